@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class GC_GetOnekeyLayout_Msg {
+    public int feedback;
+    public DefenseInfo defenseInfoList = new DefenseInfo();
+
+    public short optionalSize;
+    public byte[] optionalData;
+
+    public GC_GetOnekeyLayout_Msg() {
+        feedback = 0;
+        optionalSize = 0;
+        optionalData = null;
+    }
+
+    public void Read(MsgReader reader) {
+        feedback=reader.readInt();
+        defenseInfoList.Read(reader);
+        optionalSize = reader.readShort();
+        if (optionalSize > 0)
+        {
+            optionalData = reader.readBytes(optionalSize);
+        }
+    }
+
+    public void Write(MsgWriter writer) {
+        writer.writeInt(this.feedback);
+        defenseInfoList.Write(writer);
+        if(optionalSize==0 || optionalData == null || optionalData.Length!=optionalSize)
+        {
+            writer.writeShort(0);
+        }   
+        else
+        {
+            writer.writeShort(optionalSize);
+            writer.writeBytes(optionalData);
+        }
+    }
+}

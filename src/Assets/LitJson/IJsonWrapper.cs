@@ -1,0 +1,4 @@
+namespace LitJson
+{
+    public delegate IJsonWrapper WrapperFactory();
+}

@@ -1,0 +1,7 @@
+public class TAchiTaskManager : TableManager<TAchiTask, TAchiTaskManager>
+{
+	public override string TableName ()
+	{
+		return "TAchiTask";
+	}
+}

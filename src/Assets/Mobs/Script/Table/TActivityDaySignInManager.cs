@@ -1,0 +1,7 @@
+public class TActivityDaySignInManager : TableManager<TActivityDaySignIn, TActivityDaySignInManager>
+{
+	public override string TableName ()
+	{
+		return "TActivityDaySignIn";
+	}
+}

@@ -1,0 +1,7 @@
+public class TActivityLuckDrawDropManager : TableManager<TActivityLuckDrawDrop, TActivityLuckDrawDropManager>
+{
+	public override string TableName ()
+	{
+		return "TActivityLuckDrawDrop";
+	}
+}

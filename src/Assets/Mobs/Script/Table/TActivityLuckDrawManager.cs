@@ -1,0 +1,7 @@
+public class TActivityLuckDrawManager : TableManager<TActivityLuckDraw, TActivityLuckDrawManager>
+{
+	public override string TableName ()
+	{
+		return "TActivityLuckDraw";
+	}
+}

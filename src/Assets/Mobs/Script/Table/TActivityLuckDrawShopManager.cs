@@ -1,0 +1,7 @@
+public class TActivityLuckDrawShopManager : TableManager<TActivityLuckDrawShop, TActivityLuckDrawShopManager>
+{
+	public override string TableName ()
+	{
+		return "TActivityLuckDrawShop";
+	}
+}

@@ -1,0 +1,7 @@
+public class TActivitySevenDaysManager : TableManager<TActivitySevenDays, TActivitySevenDaysManager>
+{
+	public override string TableName ()
+	{
+		return "TActivitySevenDays";
+	}
+}

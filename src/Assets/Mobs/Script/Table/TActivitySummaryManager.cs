@@ -1,0 +1,7 @@
+public class TActivitySummaryManager : TableManager<TActivitySummary, TActivitySummaryManager>
+{
+	public override string TableName ()
+	{
+		return "TActivitySummary";
+	}
+}

@@ -1,0 +1,7 @@
+public class TAiInfoManager : TableManager<TAiInfo, TAiInfoManager>
+{
+    public override string TableName ()
+    {
+        return "TAiInfo";
+    }
+}

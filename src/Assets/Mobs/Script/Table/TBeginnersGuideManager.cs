@@ -1,0 +1,7 @@
+public class TBeginnersGuideManager : TableManager<TBeginnersGuide, TBeginnersGuideManager>
+{
+	public override string TableName ()
+	{
+		return "TBeginnersGuide";
+	}
+}

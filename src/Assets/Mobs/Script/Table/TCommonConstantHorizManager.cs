@@ -1,0 +1,7 @@
+public class TCommonConstantHorizManager : TableManager<TCommonConstantHoriz, TCommonConstantHorizManager>
+{
+	public override string TableName ()
+	{
+		return "TCommonConstantHoriz";
+	}
+}

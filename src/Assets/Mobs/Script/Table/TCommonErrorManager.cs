@@ -1,0 +1,7 @@
+public class TCommonErrorManager : TableManager<TCommonError, TCommonErrorManager>
+{
+	public override string TableName ()
+	{
+		return "TCommonError";
+	}
+}

@@ -1,0 +1,9 @@
+using System.Net.Sockets;
+
+public class OffonCGMessage : CGMessage
+{
+	public OffonCGMessage()
+	{
+	}
+	
+}

@@ -1,0 +1,28 @@
+public class GC_ModifyMapId_Msg
+{
+    public int mapid;
+    public int feedback;
+    public short optionalSize;
+    public byte[] optionalData;
+    
+    public void Read(MsgReader reader)
+    {
+        mapid = reader.readInt();
+        feedback = reader.readInt();
+        optionalSize = reader.readShort();
+        if (optionalSize > 0) {
+            optionalData = reader.readBytes(optionalSize);
+        }
+    }
+    public void Write(MsgWriter writer)
+    {
+        writer.writeInt(mapid);
+        writer.writeInt(feedback);
+        if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize){
+            writer.writeShort(0);
+        }else{
+            writer.writeShort(optionalSize);
+            writer.writeBytes(optionalData);
+        }
+    }
+}

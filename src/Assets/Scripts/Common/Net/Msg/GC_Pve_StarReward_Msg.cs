@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+
+public class GC_Pve_StarReward_Msg
+{
+    public int feedback;
+    public List<int> rewardList = new List<int>();
+    public List<ShowItemInfo> reward = new List<ShowItemInfo>();
+    public short optionalSize;
+    public byte[] optionalData;
+    
+    public void Read(MsgReader reader)
+    {
+        feedback = reader.readInt();
+        int _rewardListLen = reader.readInt();
+        for (int _rewardListIndex = 0; _rewardListIndex < _rewardListLen; _rewardListIndex++)
+        {
+            int v;
+            v = reader.readInt();
+            rewardList.Add(v);
+        }
+        int _rewardLen = reader.readInt();
+        for (int _rewardIndex = 0; _rewardIndex < _rewardLen; _rewardIndex++)
+        {
+            ShowItemInfo v;
+            v = new ShowItemInfo();
+            v.Read(reader);
+            reward.Add(v);
+        }
+        optionalSize = reader.readShort();
+        if (optionalSize > 0) {
+            optionalData = reader.readBytes(optionalSize);
+        }
+    }
+    public void Write(MsgWriter writer)
+    {
+        writer.writeInt(feedback);
+        int _rewardListLen = rewardList.Count;
+        writer.writeInt(_rewardListLen);
+        for (int _rewardListIndex = 0; _rewardListIndex < _rewardListLen; _rewardListIndex++)
+        {
+           writer.writeInt(rewardList[_rewardListIndex]);
+        }
+        int _rewardLen = reward.Count;
+        writer.writeInt(_rewardLen);
+        for (int _rewardIndex = 0; _rewardIndex < _rewardLen; _rewardIndex++)
+        {
+           reward[_rewardIndex].Write(writer);
+        }
+        if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize){
+            writer.writeShort(0);
+        }else{
+            writer.writeShort(optionalSize);
+            writer.writeBytes(optionalData);
+        }
+    }
+}

@@ -1,0 +1,1 @@
+public delegate void UpdateResultBytes(bool _status, byte[] _content);

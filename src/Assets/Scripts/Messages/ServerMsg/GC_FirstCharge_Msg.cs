@@ -1,0 +1,29 @@
+public class GC_FirstCharge_Msg {
+	public int feedback ;
+	public int state ;
+	public short optionalSize ;
+	public byte[] optionalData ;
+
+	public GC_FirstCharge_Msg() {
+	}
+
+	public void Read( MsgReader reader ) {
+		feedback = reader.readInt();
+		state = reader.readInt();
+		optionalSize = reader.readShort();
+		if( optionalSize > 0 ) {
+			optionalData = reader.readBytes( optionalSize );
+		}
+	}
+
+	public void Write( MsgWriter writer ) {
+		writer.writeInt( feedback );
+		writer.writeInt( state );
+		if( optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize ) {
+			writer.writeShort( 0 );
+		} else {
+  			writer.writeShort( optionalSize );
+    		writer.writeBytes( optionalData );
+		}
+	}
+}

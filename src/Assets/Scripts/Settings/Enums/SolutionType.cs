@@ -1,0 +1,6 @@
+public enum SolutionType
+{
+	None,
+	Local,
+	Other
+}

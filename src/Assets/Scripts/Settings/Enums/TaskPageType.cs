@@ -1,0 +1,7 @@
+public enum TaskPageType
+{
+	None,
+	page1,
+	page2,
+	page3
+}

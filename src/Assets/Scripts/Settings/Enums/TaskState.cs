@@ -1,0 +1,6 @@
+public enum TaskState
+{
+	UnDone,
+	UnGet,
+	isGet
+}

@@ -1,0 +1,7 @@
+public enum TurnDirection
+{
+    none=0,
+    left,
+    right,
+    back
+}

@@ -1,0 +1,5 @@
+public enum UnionCheckState
+{
+	Reject,	//拒绝
+	Agree,	//同意
+}

@@ -1,0 +1,6 @@
+public enum UnionJobType
+{
+	Member,		//成员
+	CDR,		//首脑
+	Deputy,		//副首脑
+}

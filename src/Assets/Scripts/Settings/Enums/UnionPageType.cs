@@ -1,0 +1,5 @@
+public enum UnionPageType
+{
+	Union=1,
+	Friend,
+}

@@ -1,0 +1,5 @@
+public enum UnionTipType
+{
+	Text,
+	Input,
+}

@@ -1,0 +1,7 @@
+public enum WorldDiretion
+{
+	up=0,
+	right,
+	down,
+	left,
+}

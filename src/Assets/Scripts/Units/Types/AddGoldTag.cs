@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AddGoldTag : UITag {
+    public UILabel AddGoldLabel;
+
+    public void OnTweenFinish()
+    {
+        Destroy(gameObject);
+    }
+}

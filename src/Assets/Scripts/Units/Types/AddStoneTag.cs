@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AddStoneTag : UITag {
+    public UILabel AddStoneLabel;
+
+    public void OnTweenFinish()
+    {
+        Destroy(gameObject);
+    }
+}

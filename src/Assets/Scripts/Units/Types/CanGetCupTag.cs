@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CanGetCupTag : UITag
+{
+    public UITable CanGetCupTable;
+    public UILabel CanGetCupLabel;
+}

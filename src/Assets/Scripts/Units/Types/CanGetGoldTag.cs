@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CanGetGoldTag : UITag {
+    public UITable CanGetGoldTable;
+    public UILabel CanGetGoldLabel;
+}

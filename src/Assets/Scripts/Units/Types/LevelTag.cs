@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelTag : UITag {
+    public UILabel LevelLabel;
+    public UILabel LongClick;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class testChoose : MonoBehaviour {
+
+	public float speed;
+
+	void Start () {
+
+	}
+
+	void Update () {
+	}
+}

@@ -1,0 +1,26 @@
+public class CG_OnekeyLayout_Msg {
+	public int id;
+	public short optionalSize;
+	public byte[] optionalData;
+
+	public CG_OnekeyLayout_Msg() {
+	}
+
+	public void Read(MsgReader reader) {
+		id = reader.readInt();
+		optionalSize = reader.readShort();
+		if (optionalSize > 0) {
+			optionalData = reader.readBytes(optionalSize);
+		}
+	}
+
+	public void Write(MsgWriter writer) {
+		writer.writeInt(id);
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize) {
+			writer.writeShort(0);
+		} else {
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+	}
+}

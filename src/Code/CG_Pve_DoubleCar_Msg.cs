@@ -1,0 +1,32 @@
+public class CG_Pve_DoubleCar_Msg {
+	public int type;
+	public int id;
+	public int star;
+	public short optionalSize;
+	public byte[] optionalData;
+
+	public CG_Pve_DoubleCar_Msg() {
+	}
+
+	public void Read(MsgReader reader) {
+		type = reader.readInt();
+		id = reader.readInt();
+		star = reader.readInt();
+		optionalSize = reader.readShort();
+		if (optionalSize > 0) {
+			optionalData = reader.readBytes(optionalSize);
+		}
+	}
+
+	public void Write(MsgWriter writer) {
+		writer.writeInt(type);
+		writer.writeInt(id);
+		writer.writeInt(star);
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize) {
+			writer.writeShort(0);
+		} else {
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+	}
+}

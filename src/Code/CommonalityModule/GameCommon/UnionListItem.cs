@@ -1,0 +1,4 @@
+class UnionListItem : AItemBase
+{ 
+
+}

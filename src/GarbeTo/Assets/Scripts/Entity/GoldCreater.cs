@@ -1,0 +1,16 @@
+using UnityEngine;
+/// <summary>
+/// 金矿厂
+/// </summary>
+public class GoldCreater : ResProducer {
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+/// <summary>
+/// 水晶矿
+/// </summary>
+public class StoneCreater : ResProducer
+{
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Totem : Build
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

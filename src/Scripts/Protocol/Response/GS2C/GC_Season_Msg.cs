@@ -1,0 +1,41 @@
+using UnityEngine;
+
+
+public class  GC_Season_Msg
+{
+    public int feedback;
+    public int seasonCup;
+    public short optionalSize;
+    public byte[] optionalData;
+
+        
+    public GC_Season_Msg(  )
+    {
+    }        
+
+    public  void Read( MsgReader reader)
+    {
+		feedback  = reader.readInt();
+		seasonCup  = reader.readInt();
+		optionalSize = reader.readShort();
+		if (optionalSize > 0)
+		{
+			optionalData = reader.readBytes(optionalSize);
+		}
+    }
+
+    public  void Write( MsgWriter writer)
+    {
+		writer.writeInt(feedback);
+		writer.writeInt(seasonCup);
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize)
+		{
+			writer.writeShort(0);
+		}
+		else
+		{
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+
+public class  GC_ShareTask_Msg
+{
+    public int feedback;
+    public short optionalSize;
+    public byte[] optionalData;
+
+        
+    public GC_ShareTask_Msg(  )
+    {
+    }        
+
+    public  void Read( MsgReader reader)
+    {
+		feedback  = reader.readInt();
+		optionalSize = reader.readShort();
+		if (optionalSize > 0)
+		{
+			optionalData = reader.readBytes(optionalSize);
+		}
+    }
+
+    public  void Write( MsgWriter writer)
+    {
+		writer.writeInt(feedback);
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize)
+		{
+			writer.writeShort(0);
+		}
+		else
+		{
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+    }
+}

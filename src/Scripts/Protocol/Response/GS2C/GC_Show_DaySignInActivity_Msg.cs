@@ -1,0 +1,47 @@
+using UnityEngine;
+
+
+public class  GC_Show_DaySignInActivity_Msg
+{
+    public int feedback;
+    public int month;
+    public int day;
+    public int state;
+    public short optionalSize;
+    public byte[] optionalData;
+
+        
+    public GC_Show_DaySignInActivity_Msg(  )
+    {
+    }        
+
+    public  void Read( MsgReader reader)
+    {
+		feedback  = reader.readInt();
+		month  = reader.readInt();
+		day  = reader.readInt();
+		state  = reader.readInt();
+		optionalSize = reader.readShort();
+		if (optionalSize > 0)
+		{
+			optionalData = reader.readBytes(optionalSize);
+		}
+    }
+
+    public  void Write( MsgWriter writer)
+    {
+		writer.writeInt(feedback);
+		writer.writeInt(month);
+		writer.writeInt(day);
+		writer.writeInt(state);
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize)
+		{
+			writer.writeShort(0);
+		}
+		else
+		{
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+
+public class  GC_UpdateGuideState_Msg
+{
+    public int feedback;
+    public int guideState;
+    public short optionalSize;
+    public byte[] optionalData;
+
+        
+    public GC_UpdateGuideState_Msg(  )
+    {
+    }        
+
+    public  void Read( MsgReader reader)
+    {
+		feedback  = reader.readInt();
+		guideState  = reader.readInt();
+		optionalSize = reader.readShort();
+		if (optionalSize > 0)
+		{
+			optionalData = reader.readBytes(optionalSize);
+		}
+    }
+
+    public  void Write( MsgWriter writer)
+    {
+		writer.writeInt(feedback);
+		writer.writeInt(guideState);
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize)
+		{
+			writer.writeShort(0);
+		}
+		else
+		{
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+    }
+}

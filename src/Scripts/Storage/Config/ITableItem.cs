@@ -1,0 +1,4 @@
+public interface ITableItem
+{
+    int Key();
+}

@@ -1,0 +1,5 @@
+public interface ITableManager
+{
+    string TableName();
+    object TableData { get; }
+}

@@ -1,0 +1,8 @@
+public interface IPoolMark
+{
+    int Age { set; get; }
+
+    void OnPush();
+
+    void OnPop();
+}

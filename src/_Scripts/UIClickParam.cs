@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIClickParam : MonoBehaviour
+{
+    public int param = -1;
+}

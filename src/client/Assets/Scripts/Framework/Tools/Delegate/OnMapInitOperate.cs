@@ -1,0 +1,5 @@
+public class OnMapInitOperate
+{
+    public delegate void OnMapInitOperateDelegate();
+    public delegate void OnLoadPropsFishOperateDelegate();
+}

@@ -1,0 +1,7 @@
+using System;
+
+public class ListenerInfo
+{
+    public EventPriority Priority;
+    public Delegate Delegate;
+}

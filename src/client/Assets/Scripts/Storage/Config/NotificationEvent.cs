@@ -1,0 +1,6 @@
+using System;
+
+public class BaseEvent
+{
+    public NotificationEvent Type { protected set; get; }
+}

@@ -1,0 +1,6 @@
+public interface IListenerEvent
+{
+    void AddEventListener();
+    void RemoveEventListener();
+    void OnHandle(BaseEvent evt);
+}
