@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-public delegate void OnPopupBtnClick(PopupType type);
 
 public class PopupView : APanelBase
 {

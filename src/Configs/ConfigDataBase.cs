@@ -35,6 +35,26 @@ public class ConfigDataBase
         { ConfigTypeEnum.TServer,typeof(ConfigServerInfo) },
     };
 
+    private static bool s_loaded;
+
+    // Reads each config Config/<ConfigTypeEnum name>.json (an array) and hands every element to its class's Parse
+    public static void LoadAll()
+    {
+        if (s_loaded)
+        {
+            return;
+        }
+        s_loaded = true;
+        foreach (KeyValuePair<ConfigTypeEnum, Type> pair in ConfigFileList)
+        {
+            LitJson.JsonData list = LitJson.JsonMapper.ToObject(Resources.Load<TextAsset>("Config/" + pair.Key).text);
+            for (int i = 0; i < list.Count; i++)
+            {
+                ((ConfigDataBase)Activator.CreateInstance(pair.Value)).Parse(list[i]);
+            }
+        }
+    }
+
     private int m_id;
     private string m_name;
     private int m_type;
@@ -80,6 +100,15 @@ public class ConfigDataBase
                 list.Add(val);
             }
         }
+        return parseResult;
+    }
+
+    // "r|g|b|a" in 0-255 to a colour
+    public bool TryParseIntListToColor(string text, out Color color)
+    {
+        List<int> list;
+        bool parseResult = TryParseIntList(text, out list) && list.Count >= 3;
+        color = parseResult ? new Color(list[0] / 255f, list[1] / 255f, list[2] / 255f, list.Count > 3 ? list[3] / 255f : 1f) : new Color();
         return parseResult;
     }
 

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using lib;
-using communication;
-using HeroStruct;
-
 public class LevelItem : MonoBehaviour {
 
 	public UILabel level;

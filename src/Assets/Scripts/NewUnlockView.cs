@@ -95,7 +95,7 @@ public class NewUnlockView : APanelBase
                 else
                 {
                     NewTipView.Instance.ShowTip(TipType.LackRes, StrUtil.GetText("进攻"), StrUtil.GetText("购买所缺少的资源:") + "\n"
-                        + StrUtil.GetText("金矿(喵石生产机)等级越高，购买越便宜!"), OnRequestBeginBattle, null, MarketType.Stone, costStone - Singleton<UserModel>.Instance.GrowStone);
+                        + StrUtil.GetText("金矿(喵石生产机)等级越高，购买越便宜!"), OnRequestBeginBattle, null, LackResType.Stone, costStone - Singleton<UserModel>.Instance.GrowStone);
                 }
             }
             else

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Sdk;
-
 public static class IconConst
 {
     public static string GetIconByType(ReLoginType Type)

@@ -1,14 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Script.Common;
-using DataMsg;
-using EliteStrike.Seldador.ProtoBuf;
-using NetMessage;
-using UI;
-using UI.DataManager;
-using Debug = Common.Str.Debug;
-
 public class MailModel : Singleton<MailModel>
 {
     public MailModel()

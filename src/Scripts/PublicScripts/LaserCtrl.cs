@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DG.Tweening;
-
 public class LaserCtrl : MonoBehaviour {
     public float offsetY = 0;
     public Vector3 tempPosition;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using BraroTor;
-
 [PanelAttribute(UIPanelName.NewSearchView)]
 public class NewSearchView : APanelBase
 {

@@ -1,4 +1,3 @@
-using Debugger;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,13 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DYUnityLibrary;
-using DYCryptLibrary;
-using DYNetworkLibrary;
-using DYMessageLibrary;
-using DYSoundsLibrary;
-using DYResourceBundleLibrary;
-
-
 [AddComponentMenu("Scripts/Views/CheckView")]
 public class CheckView : ViewBase {
     public UILabel homeCostLifePerStep;

@@ -1,12 +1,5 @@
 using UnityEngine;
 using System;
-using DYUnityLibrary;
-using DYCryptLibrary;
-using DYNetworkLibrary;
-using DYMessageLibrary;
-using DYSoundsLibrary;
-using DYResourceBundleLibrary;
-
 [AddComponentMenu("Scripts/Views/DisconnectionView")]
 public class DisconnectionView : ViewBase {
 

@@ -35,13 +35,13 @@ public class UIPanelName
     public static string EditView = "uiview_edit";
 
     // 回放
-    public static string NewReplayView = "uiview_replay";
+    public const string NewReplayView = "uiview_replay";
 
     // 切换服务器
     public static string ServerListView = "uiview_ServerList";
 
     // 搜索页
-    public static string NewSearchView = "uiview_search";
+    public const string NewSearchView = "uiview_search";
 
     // 英雄页
     public static string TipsGoodView = "uiview_tipsGood";
@@ -147,7 +147,7 @@ public class UIPanelName
     //退出界面
     public static string QuitView = "uiview_QuitView";
     // 提示界面
-    public static string ReminderView = "uiview_ReminderView";
+    public const string ReminderView = "uiview_ReminderView";
     public static string NoticeView = "uiview_NoticeView";
     //举报界面
     public static string ReportView = "uiview_commit";
@@ -175,7 +175,7 @@ public class UIPanelName
     public static string ChecRemindView = "uiview_CheckRemind";
 
     //每周预告界面
-    public static string SeasonRuleView = "uiview_SeasonRuleView";
+    public const string SeasonRuleView = "uiview_SeasonRuleView";
     //上赛季排行
     public static string LastSeasonView = "uiview_LastSeasonView";
     //语言设置界面

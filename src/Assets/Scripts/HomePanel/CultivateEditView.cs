@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-
-using Main.Utility;
-
 /// <summary>
 /// 守卫培养 编辑模式界面
 /// </summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using Main.Utility;
-
 public class CultivateSkinItem : ASelectItemBase {
     UISprite Sprite_bg;
     UILabel Label_SkinName;

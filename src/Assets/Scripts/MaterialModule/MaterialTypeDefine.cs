@@ -1,54 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-/// <summary>
-/// 物资的类型
-/// </summary>
-public enum MaterialType
-{
-    /// <summary>
-    /// 猫A1基础
-    /// </summary>
-    CatA1,
-    /// <summary>
-    /// 猫A1加成
-    /// </summary>
-    CatA1_Add,
-   /// <summary>
-   /// 猫A2基础
-   /// </summary>
-    CatA2,
-    /// <summary>
-    /// 猫A2加成
-    /// </summary>
-    CatA2_Add,
-    /// <summary>
-    /// 猫A3 基础
-    /// </summary>
-    CatA3,
-    /// <summary>
-    /// 猫A3 加成
-    /// </summary>
-    CatA3_Add,
-    /// <summary>
-    /// 猫A4 基础
-    /// </summary>
-    CatA4,
-    /// <summary>
-    /// 猫A4 加成
-    /// </summary>
-    CatA4_Add,
-    /// <summary>
-    /// 猫B1 基础
-    /// </summary>
-    CatB1,
-    /// <summary>
-    /// 猫B1 加成
-    /// </summary>
-    CatB1_Add,
-
-
-}
 
 
 /// <summary>

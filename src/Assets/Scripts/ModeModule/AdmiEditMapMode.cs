@@ -83,12 +83,12 @@ public class AdmiEditMapMode : ModeBase
     {
 
         none = new LTState();
-        none.OnEnter = delegate (IState state)
+        none.OnEnter += delegate (IState state)
         {
 
         };
 
-        none.OnUpdate = delegate (float deltaTime)
+        none.OnUpdate += delegate (float deltaTime)
         {
             if (targetState == AdmiEditMapModeState.none)
             {
@@ -101,12 +101,12 @@ public class AdmiEditMapMode : ModeBase
 
         // 加载状态
         load = new LTState();
-        load.OnEnter = delegate (IState state)
+        load.OnEnter += delegate (IState state)
         {
             DebugManager.Log("进入加载状态", DebugManager.DEBUG_TYPE.LOG);
             Load();
         };
-        load.OnExit = delegate (IState state) {
+        load.OnExit += delegate (IState state) {
             DebugManager.Log("离开加载状态", DebugManager.DEBUG_TYPE.LOG);
             LoadingView.instance.modeLoadFinish = true;
 
@@ -115,11 +115,11 @@ public class AdmiEditMapMode : ModeBase
 
         //jinru编辑状态
         edit = new LTState();
-        edit.OnEnter = delegate (IState state)
+        edit.OnEnter += delegate (IState state)
         {
             DebugManager.Log("进入编辑状态", DebugManager.DEBUG_TYPE.LOG);
         };
-        edit.OnUpdate = delegate (float deltaTime)
+        edit.OnUpdate += delegate (float deltaTime)
         {
             if (canControl)
             {
@@ -134,7 +134,7 @@ public class AdmiEditMapMode : ModeBase
 
         //none 到load
         none_load = new LTTransition(none, load);
-        none_load.OnCheck = delegate ()
+        none_load.OnCheck += delegate ()
         {
 
             return targetState == AdmiEditMapModeState.load;
@@ -143,7 +143,7 @@ public class AdmiEditMapMode : ModeBase
 
         load_edit = new LTTransition(load, edit);
 
-        load_edit.OnCheck = delegate ()
+        load_edit.OnCheck += delegate ()
         {
             return targetState == AdmiEditMapModeState.edit;
         };

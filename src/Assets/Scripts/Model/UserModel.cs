@@ -2,15 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Framework.Event;
-using GCGame;
-using GCGame.Table;
-using GCGame.Table.Local;
-using LITJson;
-using cn.sharesdk.unity3d;
-using rapid.unity;
-using RapidGUISystem;
-
 public class UserModel : Singleton<UserModel>
 {
     /// <summary>

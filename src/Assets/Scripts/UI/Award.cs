@@ -1,6 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
-
 public class Award : MonoBehaviour 
 {
 	public UILabel awardLabel;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using AnimatorEvents;
-
 public class NewCatDieView : APanelBase {
 	private UILabel Label_CostStone;
 	private GameObject Button_Yes;

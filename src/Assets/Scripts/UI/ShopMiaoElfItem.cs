@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using ASqlForUnity;
-
 public class ShopMiaoElfItem : ASelectItemBase {
 	private UISprite Sprite_bg;
 	private UILabel Label_SkinName;

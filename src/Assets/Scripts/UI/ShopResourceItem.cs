@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using ASqlForUnity;
-
 public class ShopResourceItem : ASelectItemBase {
 	private enum NeedType {
 		Diamond = 2,

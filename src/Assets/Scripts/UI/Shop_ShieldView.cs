@@ -1,6 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
-
 public class Shop_ShieldView : ViewBase
 {
     public GameObject CloseBtn;

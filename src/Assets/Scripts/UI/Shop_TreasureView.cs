@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
-using Shop;
-using UnityThreading;
-
 public class BuyTreasureBtn : MonoBehaviour 
 {
 	//UI控件

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
-
 public class TaskBar : MonoBehaviour 
 {
 	public TaskView parentView;

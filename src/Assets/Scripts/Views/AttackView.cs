@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using DYUnityLibrary;
-using DYResourceBundleLibrary;
-using DYMessageLibrary;
-using DYNetworkLibrary;
-using DYSoundsLibrary;
 [AddComponentMenu("Scripts/Views/AttackView")]
 
 public class AttackView : ViewBase {

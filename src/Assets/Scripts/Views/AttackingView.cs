@@ -1,13 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DYUnityLibrary;
-using DYCryptLibrary;
-using DYNetworkLibrary;
-using DYMessageLibrary;
-using DYSoundsLibrary;
-using DYResourceBundleLibrary;
-
 [AddComponentMenu("Scripts/Views/AttackingView")]
 public class AttackingView : ViewBase {
     public UILabel matcherGardNum;

@@ -1,10 +1,4 @@
 using UnityEngine;
-using DYUnityLibrary;
-using DYCryptLibrary;
-using DYNetworkLibrary;
-using DYMessageLibrary;
-using DYSoundsLibrary;
-using DYResourceBundleLibrary;
 [AddComponentMenu("Scripts/Views/BlankView")]
 public class BlankView : ViewBase {
     private static BlankView m_instance;

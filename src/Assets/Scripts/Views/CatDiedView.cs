@@ -1,12 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DYUnityLibrary;
-using DYCryptLibrary;
-using DYNetworkLibrary;
-using DYMessageLibrary;
-using DYSoundsLibrary;
-using DYResourceBundleLibrary;
 [AddComponentMenu("Scripts/Views/CatDiedView")]
 public class CatDiedView : ViewBase
 {

@@ -7,13 +7,6 @@ using FSM;
 /// 
 
 
-public enum GuideEditModeState
-{
-    none,
-    load,
-    edit
-}
-
 public class GuideEditMode : ModeBase
 {
     private static GuideEditMode m_instant;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Newmsg.SendData;
-
 public class UnionMemberListPage : AItemBase
 {
 	List<GuildRoleInfo> itemDate = null;
@@ -56,7 +54,7 @@ public class UnionMemberListPage : AItemBase
 
 	void showUnionDetail ()
 	{
-		Newmsg.GuildInfo baseInfo = Singleton<UnionModel>.Instance.CurUnionInfo;
+		GuildInfo baseInfo = Singleton<UnionModel>.Instance.CurUnionInfo;
 		UIUtility.Safe_NGUI<UILabel> (ref detail_name, baseInfo.name);
 		UIUtility.Safe_NGUI<UILabel> (ref detail_num, baseInfo.id);
 		UIUtility.Safe_NGUI<UILabel> (ref detail_memer, StrUtil.GetText ("成员:") + baseInfo.num + "/" + Singleton<UnionModel>.Instance.MaxPeople);

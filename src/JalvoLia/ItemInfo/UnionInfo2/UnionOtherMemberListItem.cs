@@ -1,6 +1,4 @@
 using UnityEngine;
-using Newmsg.SendData;
-
 public class UnionOtherMemberListItem : LoopItemBase
 {
 	UITexture head = null;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Newmsg.SendData;
-using Newmsg.ReceiveData;
-
 public class UnionMgrView : APanelBase
 {
     GameObject Button_Close = null;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Newmsg.SendData;
-using Newmsg.ReceiveData;
-
 public class UnionOtherTeamView : APanelBase
 {
     UIPanel panel = null;
@@ -105,7 +102,7 @@ public class UnionOtherTeamView : APanelBase
 
     void showUnionDetail(long unionID)
     {
-        Newmsg.GuildInfo baseInfo = null;
+        GuildInfo baseInfo = null;
         if (unionID == Singleton<UnionModel>.Instance.MyUnionID)
         {
             baseInfo = Singleton<UnionModel>.Instance.MyUnionInfo.info;

@@ -1,4 +1,3 @@
-using GCGame.Table;
 using UnityEngine;
 
 public partial class ActivityModel

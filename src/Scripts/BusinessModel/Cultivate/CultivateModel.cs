@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GCGame.Table;
-
 public class CultivateModel : Singleton<CultivateModel> {
     private GC_Loading_Role_Msg _srvMsg;
     private Dictionary<int, List<TSkin>> skinDict = new Dictionary<int, List<TSkin>>();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using StateMachine;
 using UnityEngine;
 
 public class ShopGuardView : APanelBase

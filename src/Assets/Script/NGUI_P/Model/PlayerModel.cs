@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Wenzil.Console;
 using System.Collections;
 
 public class PlayerModel : Singleton<PlayerModel>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Wenzil.Console;
-
 public class RankingModel : Singleton<RankingModel>
 {
     public RankingModel() { }

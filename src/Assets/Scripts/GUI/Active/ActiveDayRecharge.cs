@@ -1,4 +1,3 @@
-using XMLDATA;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
@@ -33,7 +32,7 @@ public class ActiveEveryDayRechargeView : AItemBase
         string desString = "active_daily_Buy_bar.jpg";
         TextrueLoadMgr.GetInstance().GetTextureByName(desString, refreshTexture);
        
-        List<XMLDATA.TTailyRecharge> list = new List<XMLDATA.TTailyRecharge>();
+        List<TTailyRecharge> list = new List<TTailyRecharge>();
         list.AddRange(TTailyRechargeManager.Instance.GetAllItem());
         itemGroup.DefaultRefresh(list, 0);
         RefreshLabel();

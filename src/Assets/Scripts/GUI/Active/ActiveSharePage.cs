@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using XMLDATA;
 //每日分享图环
 public class SharePage : AItemBase
 {

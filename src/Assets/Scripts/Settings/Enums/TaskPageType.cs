@@ -3,5 +3,6 @@ public enum TaskPageType
 	None,
 	page1,
 	page2,
-	page3
+	page3,
+	content
 }

@@ -9,4 +9,5 @@ public enum UnitType
 	Cat,			//猫
 	Door,			//炸弹
 	Guard,			//守卫
+	None = -1,
 }

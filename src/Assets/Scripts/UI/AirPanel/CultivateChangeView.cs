@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using LeiTai;
-
 public class CultivateChangeView : APanelBase {
 
     GameObject Button_Close;    //关闭按钮

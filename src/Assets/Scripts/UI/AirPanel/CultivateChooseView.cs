@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Bear;
 using Object = UnityEngine.Object;
 
 public class CultivateChooseView : APanelBase {

@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Bear;
-using Skill;
-using StoryDialogueSequence;
-
 public class CultivateChangeItem : ASelectItemBase {
     UISprite Sprite_bg;
     UILabel Label_SkinName;

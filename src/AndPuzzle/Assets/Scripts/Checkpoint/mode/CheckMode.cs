@@ -412,7 +412,7 @@ public class CheckMode : ModeBase
                 }
                 else
                     NewCheckView.Instance.ReturnHome(DataManager.instant.homeLocalData.LocalEnabledEditNum == 0 ? 1 :
-                      DataManager.instant.homeLocalData.LocalEnabledEditNum);
+                      DataManager.instant.homeLocalData.LocalEnabledEditNum, true);
                 EditMode.alreadyDrag = false;
             }
         };

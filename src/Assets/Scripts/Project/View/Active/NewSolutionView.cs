@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using Holoville.HOTween;
-using SDataDic;
-using Game.EDMath;
-
 public class NewSolutionView : APanelBase
 {
     public static NewSolutionView Instance
@@ -108,7 +104,7 @@ public class NewSolutionView : APanelBase
         else
         {
             matcherNameLabel.transform.parent.gameObject.SetActive(
-                AttackMode.attackType == AttackType.PVP);
+                AttackMode.attackType == AttackType1.PVP);
             matcherNameLabel.text = UserName;
             matcherIdLabel.text = ID;
         }
@@ -121,7 +117,7 @@ public class NewSolutionView : APanelBase
         SolutionMode.instant.isEnter = false;
         this.m_gameobj.SetActive(true);
         SolutionMode.instant.canControl = false;
-        ReportBtn.SetActive(FromTo == 2 && AttackMode.attackType == AttackType.PVP);
+        ReportBtn.SetActive(FromTo == 2 && AttackMode.attackType == AttackType1.PVP);
     }
 
     public override void Refresh()
@@ -136,7 +132,7 @@ public class NewSolutionView : APanelBase
                                                               Singleton<UserModel>
                                                                      .Instance.UserInfo.uid);
         }
-        else if (FromTo == 2 && AttackMode.attackType ==AttackType.PVP)
+        else if (FromTo == 2 && AttackMode.attackType ==AttackType1.PVP)
         {
             Singleton<IconModel>.Instance.SetHeadTextrueByUrl(ref head,
                                                               Singleton<PlayerModel>

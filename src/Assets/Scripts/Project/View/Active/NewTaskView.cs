@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Holoville.HOTween;
-
 public class NewTaskView : APanelBase
 {
     public static NewTaskView Instance

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Config;
-
 public abstract class ViewBase : MonoBehaviour {
     /***用到的控件s***/
     public GameObject GoldBarBtn;                           //金币部分点击按钮

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameConst;
+using static GameConst;
 using System.Collections;
 
 /// <summary>

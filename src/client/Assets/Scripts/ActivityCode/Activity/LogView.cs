@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using GameConst;
+using static GameConst;
 
 public class LogView : APanelBase
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameConst;
+using static GameConst;
 
 /// <summary>
 /// 邮件奖励预览item

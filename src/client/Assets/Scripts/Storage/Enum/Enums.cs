@@ -1,3 +1,6 @@
+//战斗状态: AttackMode、CheckMode与ReplayMode共用
+global using AttackModeState = ReplayModeState;
+global using CheckModeState = ReplayModeState;
 using System;
 
 public enum ModeType
@@ -170,6 +173,7 @@ public enum UncoverEntity
 public enum NotificationEvent
 {
     None = 0,
+    Game_Account_Update,
     End = 100,
 }
 
@@ -223,6 +227,7 @@ public enum LanguageType
     english,
     zhtw,
     japan,
+    NONE = none,
 }
 
 public enum LocalLoadType
@@ -243,8 +248,10 @@ public enum PlayerOrder
     click,
     heal,
     died,
-
+    WAITING,
     beAttack = 8,
+    PULL,
+    PUSH,
 }
 
 public enum TimeType                    //类型
@@ -362,6 +369,7 @@ public enum ReplayModeState
     slowItem,
     failReload,
     success,
+    lose,
 }
 
 //正常战斗状态
@@ -409,15 +417,6 @@ public enum CollisionTag
     Entity = 1,
 }
 
-//联盟职位类型
-public enum UnionJobType
-{
-    Tourist = 0,
-    Member,
-    Elite,
-    Manager = 4,
-    Chairman = 7,
-}
 public enum ReturnType
 {
     Check,
@@ -566,6 +565,8 @@ public enum PaymentType
     ios = 3,
 
     google = 4,
+
+    none = None,
 }
 public enum ShieldType
 {
@@ -620,7 +621,7 @@ public enum NewMapEditMode
     Map,
     LevelUp,
 }
-public enum AdmiEditModeState
+public enum AdmiEditMapModeState
 {
     none,
     load,
@@ -696,6 +697,9 @@ public enum GoodsType
     BIGFISH = 14 ,
     GUARD = 15 ,
     LOTTERY = 16 ,
+
+    GOLD = GROWUPGOLD,
+    KYARA = SHIELD,
 }
 
 //地图成就任务（ta配置）
@@ -749,6 +753,8 @@ public enum ResultMode
     None=0,
     Search,
     ManualMatch,
+    PlayerResultView,
+    ResultView,
 }
 
 public enum LastRankType
@@ -760,7 +766,7 @@ public enum LastRankType
 }
 
 //抽卡信物类型
-public enum MiaoElfGetType
+public enum TGetType
 {
     Buy,
     Recharge,
@@ -795,6 +801,7 @@ public enum LackResType
     Stone,
     Diamond,
     BJCard,
+    GrowGold = Gold,
 }
 
 //按钮盒子公用的协议
@@ -865,4 +872,226 @@ public enum RankViewEvent
 public enum LobbyTeQuanViewEvent
 {
     ClickGetBtn,
+}
+
+public enum AttackType1
+{
+    PVP,
+    PVE,
+}
+
+//搜索方式(同SearchType)
+public enum AttackType
+{
+    Match = 1,
+    BackAttack = 2,
+    DirectMatch = 3,
+    Archives,
+}
+
+public enum AccountType
+{
+    None,
+    GrowGold,
+    SystemGold,
+    Diamond,
+    Stone,
+    Cup,
+    Shield,
+    GoldCard,
+    Worker,
+    DamagePerStep,
+}
+
+public enum EditType
+{
+    Edit,
+    LevelUp,
+    TestChangeMap,
+}
+
+public enum CheckViewOpenFrom
+{
+    other,
+    Cultivate,
+}
+
+//活动页(=活动ID)
+public enum ActivePageType
+{
+    None,
+    LotteryPage,
+    FishShopPage,
+    RechargePage,
+    SevenDayPage,
+    EveryDayPage,
+    SharePage,
+    VipPage,
+}
+
+public enum ActivityType
+{
+    DAYRECHARGE = 3,
+    SEVENDAYACTIVITY = 4,
+    DayLogin = 5,
+    MonthVip = 7,
+}
+
+public enum ActiveType
+{
+    EveryDay,
+    SevenDay,
+    Share,
+}
+
+public enum RewardState
+{
+    ReadyReceived = 1,
+    HaveReceived,
+}
+
+//beans下标
+public enum CardVipType
+{
+    Month,
+    Year,
+}
+
+// 0=非Vip， 1=vip, 2=已领取; vipType 1 月卡 2 年卡
+public enum VipCardStates
+{
+    IsNotVipState,
+    CanGetRewardState,
+    MonthVipState = 1,
+    YearVipState = 2,
+}
+
+public enum RedPointState
+{
+    Read = 2,
+}
+
+public enum CheckState
+{
+    Succeed,
+    Failed,
+}
+
+public enum DefaultUnitType
+{
+    BoxAndDoor,
+    Trap,
+    Build,
+}
+
+public enum ChatType
+{
+    None,
+    World,
+    Guid,
+    Private,
+}
+
+public enum CollectResType
+{
+    GrowGold = 1,
+    GrowStone,
+}
+
+public enum EventPriority
+{
+    Priority0,
+    Priority1,
+}
+
+//同GoodsType
+public enum ItemType
+{
+    SkinItem = 6,
+    ElementItem = 15,
+    LuckyItem = 16,
+}
+
+public enum BuildType
+{
+    None,
+    Develop,
+    Douyu,
+    World,
+    PreRelease,
+}
+
+public enum PropType
+{
+    GrowUpGold = 1,
+    SystemGold = 2,
+    Stone = 4,
+    BlueElfUnit = 11,
+    DoubleCard = 12,
+    WorkerBuffThirty = 20,
+    RollBytsStone,
+    RollBytsDiamond,
+    RollBytsBoth,
+    NewWorkerUnit,
+    NewAdvanceWorkerUnit,
+    AdvanceWhiteElfUnit,
+}
+
+public enum ElementType
+{
+    Create = 1,
+    Upgrade = 2,
+    Guard = 8,
+}
+
+public enum OPERATE_TYPE
+{
+    Gold = 1,
+}
+
+public enum EReconnectType
+{
+    ReconnectWithLoginUI,
+}
+
+public enum SkinLvType
+{
+    LV1 = 1,
+}
+
+//CultivateChooseView的按钮
+public enum CultivateType
+{
+    HandBook,
+    LevelUp,
+    Cancel,
+    Skin,
+    Warehouse,
+    Change,
+}
+
+public enum ESelfNumberSettingType
+{
+    TaskPageOneBoxItem = 1,
+}
+
+public enum YxC2C_ProtoName
+{
+    E_SOLDIER_Type_MainBody = 101,
+}
+
+public enum AniFSMType
+{
+    Happy_03 = 3,
+}
+
+public enum EffectType
+{
+    Die_Cat, Die_Cat2, Die_Cat3, Attack1, Gold_01, Gold_02, Gold_03, Gem_01, Gem_02, Gem_03, Fire_GarD, Bullet,
+    Die_GardA, Die_GardA2, Die_GardA3, Die_GardB, Die_GardB2, Die_GardB3, Die_GardC, Die_GardC2, Die_GardC3,
+    Die_GardD, Die_GardD2, Die_GardD3, Die_GardE, Die_GardE2, Die_GardE3, Die_GardF, Die_GardF2, Die_GardF3,
+    Die_GardG, Die_GardG2, Die_GardG3, Die_GardH, Die_GardH2, Die_GardH3, Die_GardI, Die_GardI2, Die_GardI3,
+    OpenBox, Upgrade, FireUp, FireDown, Explode, IceAttack, SmallExplode, BlinkDown, BlinkUp, LeavesFall, TriggerBomb,
+    ToInvisible, StarExpolde, SelectEffect, LongClickEffect, CatOutDoorEffect, ChangeSkin, PurpleStartEffect,
+    YellowStartEffect, FireOut, ThreeFire,
 }

@@ -58,7 +58,7 @@ public class TaskPageOneView : AItemBase
 	public void RefreshContent(Action callback = null)
 	{
 		Singleton<TaskModel>.Instance.BoxIsCanClick = true;
-		this.boxItemDataList = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList(ESelfNumberSettingType.TaskPageOneBoxItem);
+		this.boxItemDataList = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList((int)ESelfNumberSettingType.TaskPageOneBoxItem);
 		this.boxItemGroup.DefaultRefresh<TSelfNumberSetting>(this.boxItemDataList, 0);
 		UIUtility.Safe_NGUI<UILabel>(ref this.lb_tips, StrUtil.GetText("大奖"));
 		this.itemDataList.Clear();
@@ -100,7 +100,7 @@ public class TaskPageOneView : AItemBase
 			Singleton<TaskModel>.Instance.BoxLadder
 		}));
 		UIUtility.Safe_NGUI<UILabel>(ref this.Label_fire, Singleton<TaskModel>.Instance.liveness);
-		TSelfNumberSetting item = Singleton<TSelfNumberSettingMgr>.Instance.GetItem(ESelfNumberSettingType.TaskPageOneBoxItem, this.boxItemDataList.Count);
+		TSelfNumberSetting item = Singleton<TSelfNumberSettingMgr>.Instance.GetItem((int)ESelfNumberSettingType.TaskPageOneBoxItem, this.boxItemDataList.Count);
 		int num = int.Parse(item.consume);
 		this.slider.value = (float)Singleton<TaskModel>.Instance.liveness * 1f / (float)num;
 	}

@@ -81,7 +81,7 @@ public class NewPersonView : APanelBase
 	public override void Refresh()
 	{
 		base.Refresh();
-		Tab_LogView.Reset();
+		Tab_LogView.Reset(true);
 		ElementDataInfo info = Singleton<ElementModel>.Instance.GetElementInfoList(UnitType.Cat)[0];
         UIUtility.Safe_NGUI<UISprite>(ref this.Cat, string.Format("upgrade_{0}_{1}", info.Table.actionType, info.useSkin));
         UIUtility.Safe_NGUI<UILabel>(ref CatLv, info.Level);

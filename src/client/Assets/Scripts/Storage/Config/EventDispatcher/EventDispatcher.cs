@@ -9,6 +9,8 @@ using System.Collections.Generic;
 /// </summary>
 public class EventDispatcher : IEventDispatcher
 {
+    public static readonly EventDispatcher Instance = new EventDispatcher();
+
     protected Dictionary<string, List<ListenerInfo>> _eventTable;
 
     public EventDispatcher()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDefine;
 using System.Collections.Generic;
 
 public class ShopShieldView : APanelBase {

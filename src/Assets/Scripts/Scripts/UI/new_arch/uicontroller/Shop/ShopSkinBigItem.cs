@@ -1,7 +1,5 @@
 using UnityEngine;
-using GameDefine.LogUtility;
 using System;
-using GameDefine;
 using System.Collections.Generic;
 
 public class ShopSkinBigItem : ASelectItemBase {

@@ -1,7 +1,6 @@
 //通知回掉
 public delegate void OnLog (object arg);
 public delegate void OnColorLog (object arg, string color);
-public delegate void OnPoolGC ();
 public delegate void OnPopupBtnClick(PopupType popType);
 
 //分享用到的回调

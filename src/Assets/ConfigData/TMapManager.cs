@@ -1,0 +1,63 @@
+global using TMap = ConfigDataMap;
+global using TSelfMapMgr = TMapManager;
+using System.Collections.Generic;
+using UnityEngine;
+
+// The maps are the Map config (ConfigDataMap); TMapManager/TSelfMapMgr look them up by id
+public class TMapManager : Singleton<TMapManager>
+{
+    public TMap GetItem(int id, bool logMissing = false)
+    {
+        TMap map;
+        if (!TMap.id_mapDic.TryGetValue(id, out map) && logMissing)
+        {
+            Debug.LogWarning("Map has no id " + id);
+        }
+        return map;
+    }
+
+    public List<int> GetMapSpotIntList(int mapId)
+    {
+        return GetItem(mapId).spotList;
+    }
+
+    public List<int> GetMapWaitSpotInitList(int mapId)
+    {
+        return GetItem(mapId).waitSpotList;
+    }
+
+    public List<int> GetMapDefaultSolutionList(int mapId)
+    {
+        return GetItem(mapId).defaultSolution;
+    }
+
+    public List<UnitsData> GetGuideUnitList(int mapId)
+    {
+        return GetUnits(mapId, 200, 300);
+    }
+
+    // Door and box are 301 and 302, buildings 3xx, traps 4xx
+    public List<UnitsData> GetDefaultUnitList(int mapId, DefaultUnitType type)
+    {
+        switch (type)
+        {
+            case DefaultUnitType.BoxAndDoor:
+                return GetUnits(mapId, 300, 303);
+            case DefaultUnitType.Build:
+                return GetUnits(mapId, 300, 400);
+            default:
+                return GetUnits(mapId, 400, 500);
+        }
+    }
+
+    // Copies, since callers fill them in
+    private List<UnitsData> GetUnits(int mapId, int above, int below)
+    {
+        return GetItem(mapId).defaultUnits.FindAll(u => u.type > above && u.type < below).ConvertAll(u =>
+        {
+            UnitsData copy = new UnitsData();
+            copy.Init(u.x, u.y, u.direction, u.type, u.level, u.isUpdate, u.isRest, 0, 0);
+            return copy;
+        });
+    }
+}

@@ -1,0 +1,4 @@
+// The treasure box the cat goes for.
+public class Box : Units
+{
+}

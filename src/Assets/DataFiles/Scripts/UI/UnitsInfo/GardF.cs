@@ -1,0 +1,5 @@
+// The guard that locks onto the cat (entity GardF).
+public class GardF : Gard
+{
+    public bool isLockEnemy;
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// A panel's resource bar: the account items bound to its "Account_<type>" objects, refreshed and listened to together.
+public class AccountBaseGroup
+{
+    List<AccountItem> items = new List<AccountItem>();
+
+    public static AccountItem CreateAccountItem(AccountType type, GameObject parent)
+    {
+        AccountItem item;
+        switch (type)
+        {
+            case AccountType.GrowGold:
+                item = new GrowGoldAccountItem();
+                break;
+            case AccountType.SystemGold:
+                item = new SystemGoldS();
+                break;
+            case AccountType.Stone:
+                item = new GrowStone();
+                break;
+            case AccountType.Diamond:
+            case AccountType.Shield:
+            case AccountType.Worker:
+            case AccountType.GoldCard:
+                item = new CanBuyAccountItem();
+                break;
+            default:
+                item = new AccountItem();
+                break;
+        }
+        item.Init(type);
+        item.setObj(UIUtility.Control("Account_" + type, parent));
+        return item;
+    }
+
+    public void AddAccounts(AccountType type, AccountItem item)
+    {
+        items.Add(item);
+    }
+
+    public void Refresh()
+    {
+        items.ForEach(item => item.Refresh());
+    }
+
+    public void RefreshLabel()
+    {
+        items.ForEach(item => item.RefreshLabel());
+    }
+
+    public void AddEventListener()
+    {
+        items.ForEach(item => item.AddEventListener());
+    }
+
+    public void RemoveEventListener()
+    {
+        items.ForEach(item => item.RemoveEventListener());
+    }
+}

@@ -1,0 +1,9 @@
+public class TIOSPay : ITableItem
+{
+    public int id;
+
+    public int Key()
+    {
+        return id;
+    }
+}

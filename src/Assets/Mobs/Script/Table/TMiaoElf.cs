@@ -1,0 +1,25 @@
+public class TMiaoElf : ITableItem
+{
+    public int id;
+    public string name;
+    public string des;
+    public string icon;
+    public string result;
+    public int type;
+    public int getType;
+    public int need;
+    public int sort;
+
+    public int Key()
+    {
+        return id;
+    }
+}
+
+public class TMiaoElfManager : TableManager<TMiaoElf, TMiaoElfManager>
+{
+    public override string TableName()
+    {
+        return "TMiaoElf";
+    }
+}

@@ -1,0 +1,28 @@
+namespace FSM
+{
+	public class LTTransition : ITransition
+	{
+		public event LTTransitionDelegat OnCheck;
+		public event LTTransitionDelegat OnTransition;
+
+		public IState From { get; private set; }
+		public IState To { get; private set; }
+
+		public LTTransition(IState from, IState to)
+		{
+			From = from;
+			To = to;
+		}
+
+		public bool ShouldBegin()
+		{
+			return OnCheck != null && OnCheck();
+		}
+
+		// true once the transition has finished (at once when nothing is bound)
+		public bool TransitionCallback()
+		{
+			return OnTransition == null || OnTransition();
+		}
+	}
+}

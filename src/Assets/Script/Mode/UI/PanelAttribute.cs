@@ -1,0 +1,13 @@
+using System;
+
+// Names the prefab (a UIPanelName value) a panel class is shown from.
+[AttributeUsage(AttributeTargets.Class)]
+public class PanelAttribute : Attribute
+{
+    public readonly string Name;
+
+    public PanelAttribute(string name)
+    {
+        Name = name;
+    }
+}

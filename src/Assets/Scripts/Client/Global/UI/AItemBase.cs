@@ -1,0 +1,73 @@
+using UnityEngine;
+
+// A part of a panel (list item, page, button) bound to one of its GameObjects with setObj.
+public abstract class AItemBase
+{
+    public GameObject m_gameobj;
+    public Transform Trans;
+    // index of the data row the item shows (set by UIUtility.CreateItems)
+    public int dataIndex;
+
+    public bool IsActive
+    {
+        get { return m_gameobj.activeSelf; }
+        set { m_gameobj.SetActive(value); }
+    }
+
+    public virtual void setObj(GameObject obj)
+    {
+        m_gameobj = obj;
+        Trans = obj.transform;
+    }
+
+    public virtual void Refresh<T>(T data)
+    {
+    }
+
+    public virtual void Refresh()
+    {
+    }
+
+    public virtual void RefreshLabel()
+    {
+    }
+
+    public virtual void getPara(object args)
+    {
+    }
+
+    public virtual void OnClick(GameObject obj)
+    {
+    }
+
+    public virtual void AddEventListener()
+    {
+    }
+
+    public virtual void RemoveEventListener()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void CloseUI()
+    {
+    }
+
+    public virtual void Clear()
+    {
+    }
+
+    public virtual void Destroy()
+    {
+        GameObject.Destroy(m_gameobj);
+    }
+
+    // a hidden item takes no clicks
+    public bool CanClick()
+    {
+        return m_gameobj.activeInHierarchy;
+    }
+}

@@ -1,0 +1,252 @@
+using System;
+using UnityEngine;
+
+// A panel: a plain object over its prefab Resources/UI/<panel name>, loaded under the UI root when first shown; UIMgr opens and closes it.
+public abstract partial class APanelBase
+{
+    public string m_strPanelViewName;
+    public GameObject m_gameobj;
+    public Transform Trans;
+
+    // an overlay: showing it does not close the other panels
+    public bool isFilm;
+    public bool IsFirstOrder;
+    public bool m_IsKeepOpen;
+    public bool isCommon;
+    public bool isAutoClose;
+    // false while the open/close tween plays: clicks are ignored
+    public bool canControl;
+
+    public GameObject alb;
+    public UITweener[] TweenPos;
+
+    public Action<APanelBase> OnOpenEvent;
+    public Action<APanelBase> OnCloseEvent;
+    public Action<APanelBase> OnCloseDoneCallBack;
+    public Action OnCloseTweenDone;
+
+    public bool IsOpen
+    {
+        get { return m_gameobj != null && m_gameobj.activeSelf; }
+    }
+
+    public virtual void ShowUI(string uiName, bool isPlayTween = true)
+    {
+        bool opening = !IsOpen;
+        if (m_gameobj == null)
+        {
+            m_gameobj = UIUtility.Attach(GameObject.FindObjectOfType<UIRoot>().gameObject, uiName);
+            m_gameobj.name = uiName;
+            Trans = m_gameobj.transform;
+            Init();
+        }
+        if (opening)
+        {
+            m_gameobj.SetActive(true);
+            AddEventListener();
+        }
+        Refresh();
+        if (isPlayTween)
+        {
+            PlayShowAnim();
+        }
+        else
+        {
+            OpenOver();
+        }
+        if (OnOpenEvent != null)
+        {
+            Action<APanelBase> call = OnOpenEvent;
+            OnOpenEvent = null;
+            call(this);
+        }
+    }
+
+    public virtual void Init()
+    {
+        alb = Control("alb");
+        TweenPos = m_gameobj.GetComponents<UITweener>();
+        InitAccounts();
+    }
+
+    // the panel's resource bar, accountGroup (APanelBase.UIMgr.cs)
+    partial void InitAccounts();
+
+    protected virtual void PlayShowAnim()
+    {
+        canControl = false;
+        foreach (UITweener tween in TweenPos)
+        {
+            tween.ResetToBeginning();
+            tween.PlayForward();
+        }
+        if (TweenPos.Length > 0)
+        {
+            TweenPos[0].SetOnFinished(OpenOver);
+        }
+        else
+        {
+            OpenOver();
+        }
+    }
+
+    void OpenOver()
+    {
+        canControl = true;
+        OnOpenOverEvent();
+    }
+
+    public virtual void OnOpenOverEvent()
+    {
+    }
+
+    public virtual void CloseUI()
+    {
+        if (!IsOpen)
+        {
+            return;
+        }
+        RemoveEventListener();
+        LeaveOpenList();
+        PlayHideAnim();
+    }
+
+    public void CloseUINow()
+    {
+        if (!IsOpen)
+        {
+            return;
+        }
+        RemoveEventListener();
+        LeaveOpenList();
+        CloseDone();
+    }
+
+    protected virtual void PlayHideAnim()
+    {
+        canControl = false;
+        foreach (UITweener tween in TweenPos)
+        {
+            tween.PlayReverse();
+        }
+        if (TweenPos.Length > 0)
+        {
+            TweenPos[0].SetOnFinished(CloseDone);
+        }
+        else
+        {
+            CloseDone();
+        }
+    }
+
+    // UIMgr's list of open panels drops it (APanelBase.UIMgr.cs)
+    partial void LeaveOpenList();
+
+    void CloseDone()
+    {
+        if (OnCloseTweenDone != null)
+        {
+            Action call = OnCloseTweenDone;
+            OnCloseTweenDone = null;
+            call();
+        }
+        if (OnCloseDoneCallBack != null)
+        {
+            Action<APanelBase> call = OnCloseDoneCallBack;
+            OnCloseDoneCallBack = null;
+            call(this);
+        }
+        OnDisable();
+    }
+
+    // the panel is hidden (end of closing)
+    public virtual void OnDisable()
+    {
+        if (m_gameobj != null)
+        {
+            m_gameobj.SetActive(false);
+        }
+        if (OnCloseEvent != null)
+        {
+            Action<APanelBase> call = OnCloseEvent;
+            OnCloseEvent = null;
+            call(this);
+        }
+    }
+
+    public void StartPauseHide()
+    {
+        m_gameobj.SetActive(false);
+    }
+
+    public void EndPauseHide()
+    {
+        m_gameobj.SetActive(true);
+    }
+
+    public virtual void Destroy()
+    {
+        GameObject.Destroy(m_gameobj);
+        m_gameobj = null;
+        Trans = null;
+    }
+
+    public void ResetData()
+    {
+        OnOpenEvent = null;
+        OnCloseEvent = null;
+        OnCloseDoneCallBack = null;
+        OnCloseTweenDone = null;
+    }
+
+    public virtual void Clear()
+    {
+    }
+
+    public virtual void Refresh()
+    {
+    }
+
+    public virtual void Refresh<T>(T data)
+    {
+    }
+
+    public virtual void RefreshLabel()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void AddEventListener()
+    {
+    }
+
+    public virtual void RemoveEventListener()
+    {
+    }
+
+    public virtual void OnClick(GameObject obj)
+    {
+    }
+
+    public virtual void OnHandle(BaseEvent evt)
+    {
+    }
+
+    public bool CanClick()
+    {
+        return canControl;
+    }
+
+    public GameObject Control(string name)
+    {
+        return UIUtility.Control(name, m_gameobj);
+    }
+
+    public T GetComponent<T>(string name) where T : Component
+    {
+        return UIUtility.GetComponent<T>(Trans, name);
+    }
+}

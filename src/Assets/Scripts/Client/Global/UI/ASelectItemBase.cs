@@ -1,0 +1,11 @@
+// An item of UISelectGridGroup/UISelectTableGroup: the group calls InSelect on the chosen one, NoSelect on the others.
+public abstract class ASelectItemBase : AItemBase
+{
+    public virtual void InSelect()
+    {
+    }
+
+    public virtual void NoSelect()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+// An item of UILoopGroup; widget is the UIWidget on its object.
+public abstract class LoopItemBase : AItemBase
+{
+    public UIWidget widget;
+
+    public override void setObj(GameObject obj)
+    {
+        base.setObj(obj);
+        widget = obj.GetComponent<UIWidget>();
+    }
+}

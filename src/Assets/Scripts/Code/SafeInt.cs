@@ -1,0 +1,20 @@
+// The int of battle rewards and cups; reads and writes as a plain int.
+public struct SafeInt
+{
+    private int value;
+
+    public static implicit operator SafeInt(int value)
+    {
+        return new SafeInt { value = value };
+    }
+
+    public static implicit operator int(SafeInt safeInt)
+    {
+        return safeInt.value;
+    }
+
+    public override string ToString()
+    {
+        return value.ToString();
+    }
+}

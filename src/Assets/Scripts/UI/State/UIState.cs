@@ -1,0 +1,16 @@
+using UnityEngine;
+
+// A many-state object: Value i shows its child i and hides the others.
+public class UIState : MonoBehaviour
+{
+    public int Value
+    {
+        set
+        {
+            for (int i = 0; i < transform.childCount; i++)
+            {
+                transform.GetChild(i).gameObject.SetActive(i == value);
+            }
+        }
+    }
+}

@@ -1,0 +1,238 @@
+using System.Collections.Generic;
+using FSM;
+using UnityEngine;
+
+// The home base: shows the player's map as MapModel.InitHomeMap loaded it, with the buildings' tags,
+// and follows guards bought or removed, skins, upgrades and bought boosts.
+public class HomeMode : ModeBase
+{
+    private static HomeMode m_instant;
+
+    public static HomeMode instant
+    {
+        get { return m_instant; }
+    }
+
+    public Entity upgradingEntity;
+    public HomeModeState targetState;
+
+    private LTStateMachine fsm;
+    private LTState none, load, manage;
+
+    void Awake()
+    {
+        m_instant = this;
+        modeType = ModeType.homeMode;
+    }
+
+    void Update()
+    {
+        if (!pause)
+        {
+            fsm.UpdateCallback(Time.deltaTime);
+        }
+    }
+
+    public override void FSMinit()
+    {
+        none = new LTState();
+        none.OnUpdate += (deltaTime) =>
+        {
+            if (targetState == HomeModeState.none)
+            {
+                targetState = HomeModeState.load;
+            }
+        };
+
+        load = new LTState();
+        load.OnEnter += (state) => Load();
+        load.OnExit += (state) => LoadingView.instance.modeLoadFinish = true;
+
+        manage = new LTState();
+        manage.OnUpdate += (deltaTime) =>
+        {
+            foreach (Build build in DataManager.instant.currentBuildsData.Keys)
+            {
+                build.UpdateTag();
+            }
+        };
+
+        LTTransition none_load = new LTTransition(none, load);
+        none_load.OnCheck += () => targetState == HomeModeState.load;
+        none.AddTransition(none_load);
+        LTTransition load_manage = new LTTransition(load, manage);
+        load_manage.OnCheck += () => targetState == HomeModeState.manage;
+        load.AddTransition(load_manage);
+
+        fsm = new LTStateMachine(none);
+        fsm.AddState(load);
+        fsm.AddState(manage);
+    }
+
+    public override void ResetParam()
+    {
+        base.ResetParam();
+        canControl = true;
+        targetState = HomeModeState.none;
+    }
+
+    public override void GetData()
+    {
+        DeleteAllEntity();
+        CreatAllEntity();
+        targetState = HomeModeState.manage;
+    }
+
+    public override void CreatAllEntity()
+    {
+        base.CreatAllEntity();
+        CreatRail(DataManager.instant.loadedRail);
+        CreatRestPoint(DataManager.instant.loadedRestPoint);
+        CreatDoor(DataManager.instant.loadedDoor);
+        CreatBox(DataManager.instant.loadedBox);
+        CreatGards(DataManager.instant.loadedGards);
+        CreatWaitGards(DataManager.instant.loadedWaitGards);
+        CreatItem(DataManager.instant.loadedItem);
+        foreach (UnitsData data in DataManager.instant.loadedBuilds)
+        {
+            CreatBuild(data);
+        }
+        AllOverlapOffset();
+        foreach (KeyValuePair<Entity, UnitsData> pair in Entities())
+        {
+            InitEntity(pair.Key, pair.Value);
+        }
+    }
+
+    private void CreatBuild(UnitsData data)
+    {
+        DataManager.instant.currentBuildsData[CreatEntity<Build>(data)] = data;
+    }
+
+    // A player's element gets its level and upgrade tags and its element data.
+    private void InitEntity(Entity entity, UnitsData data)
+    {
+        ElementDataInfo info = Singleton<ElementModel>.Instance.GetElementInfoById(data.onlyId);
+        if (info == null)
+        {
+            return;
+        }
+        UITagManager.instant.CreateUITag(UITagType.LevelTag, entity.gameObject);
+        UITagManager.instant.CreateUITag(UITagType.UpgradeTag, entity.gameObject);
+        entity.LevelTag.LevelLabel.text = info.Level + string.Empty;
+        entity.InitInfo(info);
+        if (info.IsUpgrade)
+        {
+            entity.BeginUpgrade();
+        }
+    }
+
+    private IEnumerable<KeyValuePair<Entity, UnitsData>> Entities()
+    {
+        foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentUnitsData)
+        {
+            yield return new KeyValuePair<Entity, UnitsData>(pair.Key, pair.Value);
+        }
+        foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentRestUnitsData)
+        {
+            yield return new KeyValuePair<Entity, UnitsData>(pair.Key, pair.Value);
+        }
+        foreach (KeyValuePair<Build, UnitsData> pair in DataManager.instant.currentBuildsData)
+        {
+            yield return new KeyValuePair<Entity, UnitsData>(pair.Key, pair.Value);
+        }
+    }
+
+    private Entity GetEntityByType(int type)
+    {
+        foreach (KeyValuePair<Entity, UnitsData> pair in Entities())
+        {
+            if (pair.Value.type == type)
+            {
+                return pair.Key;
+            }
+        }
+        return null;
+    }
+
+    public Entity GetEntity(long onlyId)
+    {
+        foreach (KeyValuePair<Entity, UnitsData> pair in Entities())
+        {
+            if (pair.Value.onlyId == onlyId)
+            {
+                return pair.Key;
+            }
+        }
+        return null;
+    }
+
+    // Points at the element of that kind (e.g. the box to upgrade).
+    public void CreatArrowTag(int actionType)
+    {
+        Entity entity = GetEntityByType(actionType);
+        if (entity.ArrowTag == null)
+        {
+            UITagManager.instant.CreateUITag(UITagType.ArrowTag, entity.gameObject);
+        }
+        entity.ArrowTag.CurActionType = actionType;
+        entity.ArrowTag.Pos.SetActive(true);
+    }
+
+    public void OnCreateGuard(UnitsData data)
+    {
+        Units gard = CreatEntity<Units>(data);
+        (data.isRest == 1 ? DataManager.instant.currentRestUnitsData : DataManager.instant.currentUnitsData)[gard] = data;
+        InitEntity(gard, data);
+        AllOverlapOffset();
+    }
+
+    public void OnReMoveGuard(long onlyId)
+    {
+        Units gard = (Units)GetEntity(onlyId);
+        if (gard != null)
+        {
+            DataManager.instant.currentUnitsData.Remove(gard);
+            DataManager.instant.currentRestUnitsData.Remove(gard);
+            Destroy(gard.gameObject);
+        }
+    }
+
+    // A new skin: the guard's model is made again.
+    public void UpdataGuadSkin(UnitsData data)
+    {
+        OnReMoveGuard(data.onlyId);
+        OnCreateGuard(data);
+    }
+
+    public void UpdataBuildSkin(UnitsData data, int actionType)
+    {
+        Build build = (Build)GetEntityByType(actionType);
+        DataManager.instant.currentBuildsData.Remove(build);
+        Destroy(build.gameObject);
+        CreatBuild(data);
+        InitEntity(GetEntityByType(actionType), data);
+    }
+
+    // The upgrade was finished at once.
+    public void UpgradeElement(long onlyId)
+    {
+        GetEntity(onlyId).OnUpgradeFinished();
+        upgradingEntity = null;
+    }
+
+    public void showEffect(long onlyId)
+    {
+        EffectManager.instant.CreateEffect(EffectType.ChangeSkin, GetEntity(onlyId).transform, true);
+    }
+
+    // Bought boost time (3 gold, 4 stone) shines on its producer.
+    public void ShowElfEffect(int buyType)
+    {
+        if (buyType == 3 || buyType == 4)
+        {
+            Entity producer = GetEntityByType(buyType == 3 ? (int)EntityType.GoldCreater : (int)EntityType.StoneCreater);
+            EffectManager.instant.CreateEffect(buyType == 3 ? EffectType.YellowStartEffect : EffectType.PurpleStartEffect, producer.transform, true);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// Holds the game modes and switches between them: the old mode clears its map and sleeps, the new one (made once, on its own object) starts over.
+public class ModeManager
+{
+    public static readonly ModeManager instant = new ModeManager();
+
+    public ModeBase currentMode;
+    public ModeType ToMode;
+    public bool CatCanMove;
+
+    private readonly Dictionary<ModeType, ModeBase> modes = new Dictionary<ModeType, ModeBase>();
+
+    public void ChangeMode(ModeType type)
+    {
+        ToMode = type;
+        if (currentMode != null)
+        {
+            currentMode.DeleteAllEntity();
+            currentMode.gameObject.SetActive(false);
+        }
+        ModeBase mode;
+        if (!modes.TryGetValue(type, out mode))
+        {
+            string name = ModeTypeDefine.modeTypeDefineDic[type];
+            mode = (ModeBase)new GameObject(name).AddComponent(Type.GetType(name));
+            modes[type] = mode;
+        }
+        mode.gameObject.SetActive(true);
+        currentMode = mode;
+        mode.FSMinit();
+        mode.ResetParam();
+    }
+}

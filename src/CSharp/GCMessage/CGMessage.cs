@@ -1,0 +1,10 @@
+// Base of the XxxCGMessage senders (client to server)
+public class CGMessage
+{
+	public static MsgWriter msgWriter;
+
+	public static MsgWriter ObtainWriter(int id)
+	{
+		return new MsgWriter(id);
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Buffers.Binary;
+using System.IO;
+using System.Text;
+
+// Writes one packet: short id, int body length, body; big-endian like Java's DataOutputStream
+public class MsgWriter
+{
+	private MemoryStream ms = new MemoryStream();
+
+	public MsgWriter(int id)
+	{
+		writeShort(id);
+		writeInt(0);
+	}
+
+	private void write(long value, int size)
+	{
+		for (int shift = 8 * (size - 1); shift >= 0; shift -= 8)
+		{
+			ms.WriteByte((byte)(value >> shift));
+		}
+	}
+
+	public void writeInt(int value)
+	{
+		write(value, 4);
+	}
+
+	public void writeLong(long value)
+	{
+		write(value, 8);
+	}
+
+	public void writeShort(int value)
+	{
+		write(value, 2);
+	}
+
+	public void writeByte(byte value)
+	{
+		ms.WriteByte(value);
+	}
+
+	public void writeBytes(byte[] value)
+	{
+		ms.Write(value, 0, value.Length);
+	}
+
+	public void writeUTF(string value)
+	{
+		byte[] bytes = Encoding.UTF8.GetBytes(value);
+		writeShort(bytes.Length);
+		writeBytes(bytes);
+	}
+
+	// The finished packet, with the body length filled in
+	public byte[] GetPacket()
+	{
+		byte[] packet = ms.ToArray();
+		BinaryPrimitives.WriteInt32BigEndian(new Span<byte>(packet, 2, 4), packet.Length - 6);
+		return packet;
+	}
+
+	public void SendPackage(bool needWait)
+	{
+		NetService.instance.Send(GetPacket());
+	}
+}

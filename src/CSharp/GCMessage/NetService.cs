@@ -1,0 +1,90 @@
+using System;
+using System.Buffers.Binary;
+using System.Collections;
+using UnityEngine;
+
+// The connection to the game server: each packet is POSTed to the game channel URL, and every
+// packet of the reply goes to the handler registered for its id in GCMessage.dicMessageMethod.
+public class NetService : MonoBehaviour
+{
+	public static bool NET_MESSAGE_COMPRESS = false;
+	public static bool NET_MESSAGE_ENCODE = false;
+
+	private static NetService _instance;
+	private string url;
+
+	public static NetService instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = new GameObject("NetService").AddComponent<NetService>();
+				DontDestroyOnLoad(_instance.gameObject);
+			}
+			return _instance;
+		}
+	}
+
+	public void SetUrl(string url)
+	{
+		this.url = url;
+	}
+
+	// GET url and hand the answer (empty on failure) to callback
+	public void StartNewCoroutine(string url, Action<string> callback, bool needWait)
+	{
+		StartCoroutine(Get(url, callback));
+	}
+
+	private IEnumerator Get(string url, Action<string> callback)
+	{
+		WWW www = new WWW(url);
+		yield return www;
+		if (www.error != null)
+		{
+			Debug.LogError("NetService GET " + url.Split('?')[0] + " error: " + www.error);
+		}
+		callback(www.error == null ? www.text : string.Empty);
+	}
+
+	public void Send(byte[] packet)
+	{
+		StartCoroutine(Post(packet));
+	}
+
+	private IEnumerator Post(byte[] packet)
+	{
+		WWW www = new WWW(url, packet);
+		yield return www;
+		if (www.error != null)
+		{
+			Debug.LogError("NetService POST " + url + " error: " + www.error);
+			yield break;
+		}
+		Dispatch(www.bytes);
+	}
+
+	// Hands each packet (short id, int length, body) of data to its handler
+	public static void Dispatch(byte[] data)
+	{
+		int pos = 0;
+		while (pos < data.Length)
+		{
+			int id = BinaryPrimitives.ReadInt16BigEndian(data.AsSpan(pos));
+			int length = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(pos + 2));
+			MsgReader reader = GCMessage.ObtainReader(data.AsSpan(pos + 6, length).ToArray());
+			pos += 6 + length;
+			GCMessage.SocketCallbackFunc handler;
+			if (GCMessage.dicMessageMethod.TryGetValue(id, out handler))
+			{
+				handler(reader);
+			}
+			else
+			{
+				Debug.LogWarning("NetService: no handler for message " + id);
+			}
+			GCMessage.RecycleReader(reader);
+		}
+	}
+}

@@ -1,0 +1,120 @@
+// Stand-in for the game's servers on 127.0.0.1: the game channel (any POST whose body is a packet)
+// answers each request id through the handlers table, with the project's own GC_*_Msg classes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+
+public class GameServer
+{
+	// Request id -> handler that reads the request body and adds the reply packets (answer, then pushes)
+	public Dictionary<int, Action<MsgReader, List<MsgWriter>>> handlers = new Dictionary<int, Action<MsgReader, List<MsgWriter>>>();
+
+	private HttpListener listener;
+
+	public GameServer()
+	{
+		handlers[13090] = Heartbeat;
+	}
+
+	public static void Main(string[] args)
+	{
+		new GameServer().Start(int.Parse(args[0]));
+		Console.WriteLine("GameServer listening on 127.0.0.1:" + args[0]);
+		Thread.Sleep(Timeout.Infinite);
+	}
+
+	public void Start(int port)
+	{
+		listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Start();
+		Task.Run(Loop);
+	}
+
+	public void Stop()
+	{
+		listener.Close();
+	}
+
+	private async Task Loop()
+	{
+		while (true)
+		{
+			HttpListenerContext context;
+			try
+			{
+				context = await listener.GetContextAsync();
+			}
+			catch (Exception) when (!listener.IsListening)
+			{
+				return;
+			}
+			Handle(context);
+		}
+	}
+
+	private void Handle(HttpListenerContext context)
+	{
+		try
+		{
+			MemoryStream body = new MemoryStream();
+			context.Request.InputStream.CopyTo(body);
+			if (context.Request.HttpMethod == "POST")
+			{
+				context.Response.OutputStream.Write(GameChannel(body.ToArray()));
+			}
+			else
+			{
+				context.Response.StatusCode = 404;
+			}
+		}
+		catch (Exception e)
+		{
+			Console.Error.WriteLine("GameServer: " + context.Request.Url + ": " + e);
+			context.Response.StatusCode = 500;
+		}
+		context.Response.Close();
+	}
+
+	private byte[] GameChannel(byte[] packet)
+	{
+		MsgReader request = new MsgReader(packet);
+		int id = request.readShort();
+		request.readInt();
+		List<MsgWriter> replies = new List<MsgWriter>();
+		Action<MsgReader, List<MsgWriter>> handler;
+		if (handlers.TryGetValue(id, out handler))
+		{
+			handler(request, replies);
+		}
+		else
+		{
+			Console.WriteLine("GameServer: no reply for request " + id);
+		}
+		MemoryStream output = new MemoryStream();
+		foreach (MsgWriter reply in replies)
+		{
+			output.Write(reply.GetPacket());
+		}
+		return output.ToArray();
+	}
+
+	// Writes one reply packet with id through the message's own Write
+	public static MsgWriter Reply(int id, Action<MsgWriter> write)
+	{
+		MsgWriter writer = new MsgWriter(id);
+		write(writer);
+		return writer;
+	}
+
+	private void Heartbeat(MsgReader request, List<MsgWriter> replies)
+	{
+		replies.Add(Reply(13091, new GC_Heartbeat_Msg().Write));
+		GC_System_Time_Msg time = new GC_System_Time_Msg();
+		time.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		replies.Add(Reply(13001, time.Write));
+	}
+}

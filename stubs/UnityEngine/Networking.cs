@@ -1,0 +1,207 @@
+// Stand-in for UnityEngine's WWW and UnityEngine.Networking: real HTTP requests (and file:// reads) made with HttpClient.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using System.Web;
+
+namespace UnityEngine
+{
+    internal struct HttpResult
+    {
+        public byte[] body;
+        public long code;
+        public string error;
+
+        static readonly HttpClient client = new HttpClient();
+
+        // GET, or POST when there is post data; error is null on success, else the failure (non-2xx status or exception message).
+        public static async Task<HttpResult> Fetch(string url, byte[] postData)
+        {
+            try
+            {
+                Uri uri = new Uri(url);
+                if (uri.IsFile)
+                {
+                    return new HttpResult { body = await File.ReadAllBytesAsync(uri.LocalPath), code = 200 };
+                }
+                using (HttpResponseMessage response = postData == null ? await client.GetAsync(uri) : await client.PostAsync(uri, new ByteArrayContent(postData)))
+                {
+                    HttpResult result = new HttpResult { body = await response.Content.ReadAsByteArrayAsync(), code = (long)response.StatusCode };
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        result.error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
+                    return result;
+                }
+            }
+            catch (Exception e)
+            {
+                return new HttpResult { body = new byte[0], error = e.Message };
+            }
+        }
+    }
+
+    public class AssetBundle : Object
+    {
+    }
+
+    public class AudioClip : Object
+    {
+    }
+
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        readonly string url;
+        readonly Task<HttpResult> request;
+        Texture2D blank;
+
+        public WWW(string url) : this(url, null)
+        {
+        }
+
+        public WWW(string url, byte[] postData)
+        {
+            this.url = url;
+            request = HttpResult.Fetch(url, postData);
+        }
+
+        public bool isDone
+        {
+            get { return request.IsCompleted; }
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !isDone; }
+        }
+
+        public float progress
+        {
+            get { return isDone ? 1f : 0f; }
+        }
+
+        public byte[] bytes
+        {
+            get { return request.Result.body; }
+        }
+
+        public string text
+        {
+            get { return Encoding.UTF8.GetString(bytes); }
+        }
+
+        public string error
+        {
+            get { return request.Result.error; }
+        }
+
+        public Texture2D texture
+        {
+            get { return blank ?? (blank = new Texture2D(2, 2)); }
+        }
+
+        public AssetBundle assetBundle
+        {
+            get { return null; }
+        }
+
+        public AudioClip GetAudioClip()
+        {
+            return new AudioClip { name = url };
+        }
+
+        public static string EscapeURL(string s, Encoding e)
+        {
+            return HttpUtility.UrlEncode(s, e);
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        public byte[] data { get; internal set; }
+
+        public string text
+        {
+            get { return data == null ? null : Encoding.UTF8.GetString(data); }
+        }
+    }
+
+    public class DownloadHandlerTexture : DownloadHandler
+    {
+        Texture2D blank;
+
+        public DownloadHandlerTexture(bool readable)
+        {
+        }
+
+        public Texture2D texture
+        {
+            get { return blank ?? (blank = new Texture2D(2, 2)); }
+        }
+    }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        readonly Task request;
+
+        internal UnityWebRequestAsyncOperation(Task request)
+        {
+            this.request = request;
+        }
+
+        public override bool isDone
+        {
+            get { return request.IsCompleted; }
+        }
+    }
+
+    public class UnityWebRequest : IDisposable
+    {
+        public UnityWebRequest(string url)
+        {
+            this.url = url;
+        }
+
+        public string url { get; set; }
+
+        public DownloadHandler downloadHandler { get; set; }
+
+        public string error { get; private set; }
+
+        public long responseCode { get; private set; }
+
+        public static UnityWebRequest Get(string uri)
+        {
+            return new UnityWebRequest(uri) { downloadHandler = new DownloadHandler() };
+        }
+
+        public UnityWebRequestAsyncOperation Send()
+        {
+            return new UnityWebRequestAsyncOperation(Run());
+        }
+
+        async Task Run()
+        {
+            HttpResult result = await HttpResult.Fetch(url, null);
+            error = result.error;
+            responseCode = result.code;
+            if (downloadHandler != null)
+            {
+                downloadHandler.data = result.body;
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class UtilityTests
+{
+    [Fact]
+    public void StringUtilsReadsPairsAndSkipsMalformedParts()
+    {
+        Assert.Equal(new List<int> { 2, 3 }, StringUtils.StringToList("2_3", 2, '_'));
+        Assert.Empty(StringUtils.StringToList("2_3_4", 2, '_'));
+        Assert.Empty(StringUtils.StringToList("2_x", 2, '_'));
+
+        Dictionary<int, int> dic = StringUtils.StringDicNN("1_2|5|3_4|1_9");
+        Assert.Equal(2, dic.Count);
+        Assert.Equal(2, dic[1]);
+        Assert.Equal(4, dic[3]);
+    }
+
+    [Fact]
+    public void BadWordFilterFindsAndMasksWordsAndSymbols()
+    {
+        BadWordFitler filter = BadWordFitler.Inst;
+        filter.Clear();
+        filter.LaunchBadWord(new List<string> { "zombie", "ca*t" });
+
+        Assert.False(filter.Match("kitty"));
+        Assert.True(filter.Match("bigzombie"));
+        Assert.True(filter.Match("kit ty"));
+        Assert.Equal("x*x*****", filter.ReplaceBadWord("xzombiex", '*'));
+    }
+}
