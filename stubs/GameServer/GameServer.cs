@@ -1,22 +1,31 @@
-// Stand-in for the game's servers on 127.0.0.1: the game channel (any POST whose body is a packet)
-// answers each request id through the handlers table, with the project's own GC_*_Msg classes.
+// Stand-in for the game's servers on 127.0.0.1: the center and login server (GET requests, answered in the text formats
+// LoginServerTest parses, see Login.cs) and the game channel (any POST whose body is a packet), which answers each
+// request id through the handlers table, with the project's own GC_*_Msg classes.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
-public class GameServer
+public partial class GameServer
 {
 	// Request id -> handler that reads the request body and adds the reply packets (answer, then pushes)
 	public Dictionary<int, Action<MsgReader, List<MsgWriter>>> handlers = new Dictionary<int, Action<MsgReader, List<MsgWriter>>>();
 
+	// The account whose packet is being answered (the game channel URL's uid)
+	public Account current;
+
 	private HttpListener listener;
+	private int port;
 
 	public GameServer()
 	{
 		handlers[13090] = Heartbeat;
+		handlers[13018] = LoadingRole;
+		handlers[13101] = Refresh;
+		handlers[13134] = Season;
 	}
 
 	public static void Main(string[] args)
@@ -28,6 +37,7 @@ public class GameServer
 
 	public void Start(int port)
 	{
+		this.port = port;
 		listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
@@ -58,22 +68,32 @@ public class GameServer
 
 	private void Handle(HttpListenerContext context)
 	{
+		HttpListenerRequest request = context.Request;
 		try
 		{
 			MemoryStream body = new MemoryStream();
-			context.Request.InputStream.CopyTo(body);
-			if (context.Request.HttpMethod == "POST")
+			request.InputStream.CopyTo(body);
+			if (request.HttpMethod == "POST")
 			{
+				current = accounts.Find(a => a.uid.ToString() == request.QueryString["uid"]);
 				context.Response.OutputStream.Write(GameChannel(body.ToArray()));
 			}
 			else
 			{
-				context.Response.StatusCode = 404;
+				string answer = Login(Path.GetFileName(request.Url.AbsolutePath), request.QueryString);
+				if (answer == null)
+				{
+					context.Response.StatusCode = 404;
+				}
+				else
+				{
+					context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer));
+				}
 			}
 		}
 		catch (Exception e)
 		{
-			Console.Error.WriteLine("GameServer: " + context.Request.Url + ": " + e);
+			Console.Error.WriteLine("GameServer: " + request.Url + ": " + e);
 			context.Response.StatusCode = 500;
 		}
 		context.Response.Close();
@@ -110,11 +130,16 @@ public class GameServer
 		return writer;
 	}
 
+	private static MsgWriter SystemTime()
+	{
+		GC_System_Time_Msg time = new GC_System_Time_Msg();
+		time.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		return Reply(13001, time.Write);
+	}
+
 	private void Heartbeat(MsgReader request, List<MsgWriter> replies)
 	{
 		replies.Add(Reply(13091, new GC_Heartbeat_Msg().Write));
-		GC_System_Time_Msg time = new GC_System_Time_Msg();
-		time.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-		replies.Add(Reply(13001, time.Write));
+		replies.Add(SystemTime());
 	}
 }

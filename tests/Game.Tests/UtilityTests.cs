@@ -31,4 +31,17 @@ public class UtilityTests
         Assert.True(filter.Match("kit ty"));
         Assert.Equal("x*x*****", filter.ReplaceBadWord("xzombiex", '*'));
     }
+
+    [Fact]
+    public void SortByNameUpOrdersNumbersAfterOtherNames()
+    {
+        List<Transform> list = new List<Transform>
+        {
+            new GameObject("10").transform,
+            new GameObject("2").transform,
+            new GameObject("title").transform,
+        };
+        list.Sort(SortUtility.SortByNameUp);
+        Assert.Equal(new[] { "title", "2", "10" }, list.ConvertAll(t => t.name));
+    }
 }

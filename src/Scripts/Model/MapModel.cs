@@ -227,7 +227,7 @@ public class MapModel : Singleton<MapModel>
         return total;
     }
     
-    public int GetDamageOfSkinAndLevel(int _level, int _skin, string property ,int type )
+    public int GetDamageOfSkinAndLevel(int _level, int _skin, string property ,int type = 1)
 	{
         int damage = 0;
 

@@ -174,7 +174,7 @@ public class CultivateSkinItem : ASelectItemBase {
     }
 
     private void showHandBook() {
-        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.HandbookView, session: null, moveToLast: true, isPlayTween:false);
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.HandbookView);
         HandbookView.Instance.RefreshPanel(info.Table, tSkin, 1);
         HandbookView.Instance.OpenFromUI();
     }

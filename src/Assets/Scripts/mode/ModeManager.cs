@@ -22,7 +22,7 @@ public class ModeManager
             currentMode.gameObject.SetActive(false);
         }
         ModeBase mode;
-        if (!modes.TryGetValue(type, out mode))
+        if (!modes.TryGetValue(type, out mode) || mode == null)
         {
             string name = ModeTypeDefine.modeTypeDefineDic[type];
             mode = (ModeBase)new GameObject(name).AddComponent(Type.GetType(name));

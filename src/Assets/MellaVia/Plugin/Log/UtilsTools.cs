@@ -50,7 +50,7 @@ public class UtilsTools : Singleton<UtilsTools>
     }
 
 
-    public void setUserData(string userID = "", string Togen = "", string name = "", string image = "",ReLoginType logintype=ReLoginType.None,QQInfoCallBackData QQInfoData = null,UUIDData UUData=null,PhoneData phoneData=null,FaceBookData faceBookData=null,string countryCode="")
+    public void setUserData(string userID = "", string Togen = "", string name = "", string player_head = "",ReLoginType logintype=ReLoginType.None,QQInfoCallBackData qq_info = null,UUIDData uu_data=null,PhoneData phoneData=null,FaceBookData facebook_data=null,string countryCode="")
     {
 
         var xmlObj = ReadUserData();
@@ -62,12 +62,12 @@ public class UtilsTools : Singleton<UtilsTools>
         xmlObj.playerToken = string.IsNullOrEmpty(Togen) ? xmlObj.playerToken : Togen;
         xmlObj.playerID = string.IsNullOrEmpty(userID) ? xmlObj.playerID : userID;
         xmlObj.nickname = string.IsNullOrEmpty(name) ? xmlObj.nickname : name;
-        xmlObj.headImage = string.IsNullOrEmpty(image) ? xmlObj.headImage : image;
+        xmlObj.headImage = string.IsNullOrEmpty(player_head) ? xmlObj.headImage : player_head;
         xmlObj.loginType = (int)logintype == 0 ? xmlObj.loginType : logintype;
-        xmlObj.QQInfoData = QQInfoData == null ? xmlObj.QQInfoData : QQInfoData;
-        xmlObj.UUData = UUData == null ? xmlObj.UUData : UUData;
+        xmlObj.QQInfoData = qq_info == null ? xmlObj.QQInfoData : qq_info;
+        xmlObj.UUData = uu_data == null ? xmlObj.UUData : uu_data;
         xmlObj.phoneData = phoneData == null ? xmlObj.phoneData : phoneData;
-        xmlObj.faceBook= faceBookData == null ? xmlObj.faceBook : faceBookData;
+        xmlObj.faceBook= facebook_data == null ? xmlObj.faceBook : facebook_data;
         xmlObj.countryCode = string.IsNullOrEmpty(countryCode) ? xmlObj.countryCode : countryCode;
         string content = SerializeObject(xmlObj, typeof(UserPrefsData));
 

@@ -83,7 +83,7 @@ public class NewTipView : APanelBase
 		UIUtility.RemoveClickEvent(Button_Common);
 	}
 	
-	public void ShowTip(TipType type, string title, string content, Action callback1, Action callback2, params object[] args)
+	public void ShowTip(TipType type, string title, string content, Action callback1, Action callback2 = null, params object[] args)
 	{
 		Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewTipView);
 		alb.SetActive(true);

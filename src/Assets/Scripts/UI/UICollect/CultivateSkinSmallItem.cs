@@ -390,7 +390,7 @@ public class CultivateSkinSmallItem : ASelectItemBase
             Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ShopGiftsView, panel =>
             {
                 ShopGiftsView.Instance.RefreshContent(tSkin.linkGo);
-            },isFilm: false);
+            });
             CultivateSkinView.Instance.setPanelPos(true);
         }
 
@@ -419,7 +419,7 @@ public class CultivateSkinSmallItem : ASelectItemBase
         {
             //界面切换
             ActiveCenterView.Instance.RefreshContent(ActivePageType.SevenDayPage);
-        },isFilm:false);
+        });
     }
 
     void OpenLottery()
@@ -428,7 +428,7 @@ public class CultivateSkinSmallItem : ASelectItemBase
         {
             //界面切换
             ActiveCenterView.Instance.RefreshContent(ActivePageType.LotteryPage);
-        }, isFilm: false);
+        });
     }
 
     public override void OnClick(GameObject obj)

@@ -255,7 +255,7 @@ public abstract class ViewBase : MonoBehaviour {
         PlayShowAnim(null);
     }
 
-    public virtual void HideView(ViewBase newView, object[] args)
+    public virtual void HideView(ViewBase newView = null, object[] args = null)
     {
         UnbindUIEventListeners();
         if (mIsHided == true)

@@ -1,0 +1,331 @@
+using System;
+using UnityEngine;
+
+// The first scene's object: makes what the scene held (UI root, toast, managers), loads configs and message handlers,
+// shows the title screen; then runs the heartbeat, the back key and the tutorial's steps (ConfigDataGuideInfo).
+public class GameManager : MonoBehaviour
+{
+    public static GameManager instance;
+    public static int RootHeight = 720;
+    public static bool IsIPX;
+
+    public bool IsIOS;
+    public bool IsConnect;
+    public bool BeginHeart;
+    public bool showSystemMsg;
+    public bool showGuide = true;
+
+    public int guideIndex;
+    public bool guideChangingFlag;
+    public bool guideShutDownFlag;
+    public ConfigDataGuideInfo curGuideInfo;
+    public GameObject curDragArrow;
+
+    // no heartbeat reply (or no reply to a waited request) for this long: the connection is lost
+    const float ReplyWait = 15f;
+    float heartTime = 10f;
+    float nextHeart;
+    float lastReply;
+    float waitSince = -1f;
+
+    ConfigGuideFunc guideFunc;
+    GameObject guideTips;
+    GameObject guideArrow;
+    UILabel guideLabel;
+    GameObject boundBtn;
+    UIEventListener.VoidDelegate boundClick;
+    Gard boundGard;
+    int guideStep;
+
+    void Awake()
+    {
+        instance = this;
+        guideFunc = gameObject.AddComponent<ConfigGuideFunc>();
+
+        GameObject root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>().manualHeight = RootHeight;
+        GameObject uiCamera = new GameObject("Camera");
+        uiCamera.transform.SetParent(root.transform);
+        uiCamera.AddComponent<Camera>();
+        uiCamera.AddComponent<UICamera>();
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+
+        NGUITools.AddChild(root, Resources.Load<GameObject>("Prefabs/UI/Alert"));
+        new GameObject("DebugManager").AddComponent<DebugManager>();
+        guideTips = NGUITools.AddChild(root, Resources.Load<GameObject>("Prefabs/UI/GuideTips"));
+        guideLabel = guideTips.transform.Find("TopTipLabel").GetComponent<UILabel>();
+        guideArrow = guideTips.transform.Find("GuideArrow").gameObject;
+        curDragArrow = guideTips.transform.Find("DragArrow").gameObject;
+        guideTips.SetActive(false);
+
+        new GameObject("DataManager").AddComponent<DataManager>();
+        GameObject views = new GameObject("ViewManager");
+        views.transform.SetParent(root.transform);
+        views.AddComponent<ViewManager>().dialogWindowPrefab = Resources.Load<GameObject>("Prefabs/UI/DialogWindow");
+        new GameObject("LoginServerTest").AddComponent<LoginServerTest>();
+        new GameObject("EffectManager").AddComponent<EffectManager>();
+        GameObject tags = new GameObject("UITagManager");
+        tags.transform.SetParent(root.transform);
+        tags.AddComponent<UITagManager>();
+        new GameObject("GamePool").AddComponent<GamePool>();
+        MonoSingleton<PreLoadMgr>.Instance.name = "PreLoadMgr";
+        SoundsManager.instance.isMuteSound = false;
+    }
+
+    void Start()
+    {
+        ConfigDataBase.LoadAll();
+        Singleton<TCommonErrorManager>.Instance.GetAllItem();
+        Singleton<TCommonConstantHorizManager>.Instance.GetAllItem();
+        GCMessage[] handlers =
+        {
+            new RoleGCMessage(), new CommonGCMessage(), new ActivityGCMessage(), new AchievetaskGCMessage(), new CdkGCMessage(),
+            new ChargeGCMessage(), new ChatGCMessage(), new DailytaskGCMessage(), new EmailGCMessage(), new GayfriendGCMessage(),
+            new GuildGCMessage(), new NewguideGCMessage(), new OffonGCMessage(), new AamacrosGCMessage()
+        };
+        foreach (GCMessage handler in handlers)
+        {
+            handler.GetObservers();
+        }
+        NetMsgControl.InitNetMsg();
+        NetMsgControl.InitMsg();
+        Singleton<UIMgr>.Instance.IsInLoad = false;
+        Singleton<GuideModel>.Instance.Init();
+        PreLoadMgr loader = MonoSingleton<PreLoadMgr>.Instance;
+        // PreLoadPanel is left out: it pre-shows UnionCheckListView, ActiveCenterView and ShopSkinView, whose pages and data are not there at start
+        loader.PreLoadUI(() => loader.PreLoadEntity(() => loader.PreLoadSkin(null)));
+        LoginServerTest.Instance.UpdateDownLoadServerUrl(OnServerData, null, OnNeedFix);
+        ShowLogin();
+    }
+
+    // The title screen with the login panel over it
+    void ShowLogin()
+    {
+        ViewManager.instance.ShowView(ViewType.TitleView);
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.WXLoginView, p => WXLoginView.Instance.RefreshContent(true), null, true, false);
+    }
+
+    void OnServerData()
+    {
+        LoginServerTest.Instance.DownloadServerNotice(notice =>
+        {
+            Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NoticeView, p => NoticeView.Instance.RefreshContent(notice), null, false);
+        });
+    }
+
+    void OnNeedFix()
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.HotFixTipView, null, null, false);
+    }
+
+    void Update()
+    {
+        Singleton<UIMgr>.Instance.Update();
+        float now = Time.realtimeSinceStartup;
+        if (BeginHeart)
+        {
+            if (now - lastReply > ReplyWait || waitSince >= 0f && now - waitSince > ReplyWait)
+            {
+                StopValue();
+                Singleton<UIMgr>.Instance.ShowUI(UIPanelName.DisConnectView, null, null, false);
+            }
+            else if (now >= nextHeart)
+            {
+                nextHeart = now + heartTime;
+                Singleton<NetMsgControl>.Instance.RequestHeart(() => lastReply = Time.realtimeSinceStartup, null, false);
+            }
+        }
+        if (Input.GetKeyDown(KeyCode.Escape) && ModeManager.instant.currentMode != null && !QuitView.Instance.IsOpen)
+        {
+            Singleton<UIMgr>.Instance.ShowUI(UIPanelName.QuitView, null, null, false);
+        }
+    }
+
+    // The game server took the login: messages are handled and the heartbeat starts
+    public void StartHeart()
+    {
+        IsConnect = BeginHeart = true;
+        lastReply = Time.realtimeSinceStartup;
+        nextHeart = lastReply + heartTime;
+        waitSince = -1f;
+    }
+
+    public void SetHeartTime(int seconds)
+    {
+        heartTime = seconds;
+        nextHeart = Math.Min(nextHeart, Time.realtimeSinceStartup + seconds);
+    }
+
+    // A waited request went out (true) or its reply came (false)
+    public void SetConnectState(bool waiting)
+    {
+        if (!waiting || waitSince < 0f)
+        {
+            waitSince = waiting || NetMsgControl.MsgTypeTempDict.Count > 0 ? Time.realtimeSinceStartup : -1f;
+        }
+    }
+
+    public void StopValue()
+    {
+        IsConnect = BeginHeart = false;
+        waitSince = -1f;
+        NetMsgControl.InitNetMsg();
+    }
+
+    public void ShowGameConnect()
+    {
+        StopValue();
+        Singleton<UIMgr>.Instance.CloseAllUI(true);
+        ShowLogin();
+    }
+
+    public void Register()
+    {
+        PlayerPrefs.SetString("newaccount", "user" + DateTime.Now.Ticks % 100000000);
+    }
+
+    public void OnRegister()
+    {
+        Register();
+        string account = PlayerPrefs.GetString("newaccount");
+        PlayerPrefs.SetString("DefaultAccount", account);
+        PlayerPrefs.SetString("DefaultPwd", "123456");
+        LoginServerTest.Instance.RegistAccountNormal(account, "123456", "10000000000");
+    }
+
+    // Plays step guideIndex of the tutorial part GuideModel.curStep; with the tutorial done, goes home
+    public void LoadGuide()
+    {
+        GuideModel guide = Singleton<GuideModel>.Instance;
+        ClearGuideTips();
+        ClearGuideEvents();
+        ResetDisableBtn();
+        if (!guide.showGuide || !ConfigDataGuideInfo.type_guideDic.ContainsKey(guide.curStep))
+        {
+            guideIndex = 0;
+            curGuideInfo = null;
+            Singleton<MapModel>.Instance.InitHomeMap();
+            DataManager.instant.TransformMode(TransformModeType.ToHomeMode);
+            return;
+        }
+        guideStep = guide.curStep;
+        curGuideInfo = ConfigDataGuideInfo.type_guideDic[guideStep][guideIndex];
+        guideChangingFlag = false;
+        ModeBase mode = ModeManager.instant.currentMode;
+        if (curGuideInfo.modeType.Length > 0 && (curGuideInfo.reloadMode || mode == null || mode.modeType.ToString() != curGuideInfo.modeType))
+        {
+            guide.GuideTransformMode(Parse<ModeType>(curGuideInfo.modeType), Parse<ViewType>(curGuideInfo.viewType), PlayGuide);
+        }
+        else if (curGuideInfo.viewType.Length > 0)
+        {
+            guide.showGuideView(Parse<ViewType>(curGuideInfo.viewType), PlayGuide);
+        }
+        else
+        {
+            PlayGuide();
+        }
+    }
+
+    static T Parse<T>(string name) where T : struct
+    {
+        return (T)Enum.Parse(typeof(T), name);
+    }
+
+    // Shows the step's tip and arrows, and waits for its trigger to run its ConfigGuideFunc method
+    void PlayGuide()
+    {
+        ConfigDataGuideInfo info = curGuideInfo;
+        guideTips.SetActive(true);
+        guideLabel.text = StrUtil.GetText(info.topTip_dialog.Length > 0 ? info.topTip_dialog : info.topTip);
+        GameObject target = info.arrowTarget.Length > 0 ? GameObject.Find(info.arrowTarget) : null;
+        guideArrow.SetActive(target != null);
+        if (target != null)
+        {
+            guideArrow.transform.position = target.transform.position;
+            guideArrow.GetComponent<UISprite>().spriteName = "arrow_" + info.arrowDirection;
+        }
+        curDragArrow.SetActive(info.dragArrow_from.Length > 0);
+        string trigger = info.trgArg1 == null ? string.Empty : info.trgArg1.ToString();
+        switch (info.trigger)
+        {
+            case ConfigDataGuideInfo.TRIGGER_TYPE.CLICK:
+            case ConfigDataGuideInfo.TRIGGER_TYPE.CLICK_BTN:
+            case ConfigDataGuideInfo.TRIGGER_TYPE.LONGCLICK:
+                boundBtn = GameObject.Find(trigger);
+                UIEventListener listener = UIEventListener.Get(boundBtn);
+                boundClick = listener.onClick;
+                listener.onClick = go =>
+                {
+                    ResetDisableBtn();
+                    RunGuideFunc();
+                };
+                break;
+            case ConfigDataGuideInfo.TRIGGER_TYPE.CLICK_GARD:
+            case ConfigDataGuideInfo.TRIGGER_TYPE.DRAG_GARD:
+                boundGard = GameObject.Find(trigger).GetComponent<Gard>();
+                boundGard.OnClick = RunGuideFunc;
+                break;
+            case ConfigDataGuideInfo.TRIGGER_TYPE.TIMER:
+                Invoke("RunGuideFunc", float.Parse(trigger));
+                break;
+            case ConfigDataGuideInfo.TRIGGER_TYPE.NONE:
+                RunGuideFunc();
+                break;
+        }
+    }
+
+    void RunGuideFunc()
+    {
+        guideFunc.Invoke(curGuideInfo.function.Length > 0 ? curGuideInfo.function : "NextGuide", curGuideInfo.delay);
+    }
+
+    // After a step the server saved: the next step of the same part, or the first of the new one
+    public void DoNextGuide()
+    {
+        guideIndex = guideStep == Singleton<GuideModel>.Instance.curStep ? guideIndex + 1 : 0;
+        LoadGuide();
+    }
+
+    public void DoResetGuide()
+    {
+        ClearGuideTips();
+        ClearGuideEvents();
+        ResetDisableBtn();
+        guideShutDownFlag = false;
+    }
+
+    public void ClearGuideTips()
+    {
+        guideTips.SetActive(false);
+    }
+
+    public void ClearGuideEvents()
+    {
+        CancelInvoke();
+        guideFunc.CancelInvoke();
+        if (boundGard != null)
+        {
+            boundGard.OnClick = null;
+            boundGard = null;
+        }
+    }
+
+    // The button the step took over gets its own click back
+    public void ResetDisableBtn()
+    {
+        if (boundBtn != null)
+        {
+            UIEventListener.Get(boundBtn).onClick = boundClick;
+            boundBtn = null;
+        }
+    }
+
+    public void ClearArrow(Action callback)
+    {
+        guideArrow.SetActive(false);
+        curDragArrow.SetActive(false);
+        callback();
+    }
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+// The first-recharge gift: before the first recharge its button leads to the shop, after it the button
+// fetches the gift (RechargeModel closes the panel and shows the rewards when the server answers).
+public class FristRechargeView : APanelBase
+{
+    GameObject Button_Close;
+    GameObject Button_Get;
+    UILabel Label_Get;
+
+    public static FristRechargeView Instance { get { return Singleton<FristRechargeView>.Instance; } }
+
+    public FristRechargeView()
+    {
+        isFilm = true;
+    }
+
+    public override void Init()
+    {
+        base.Init();
+        Button_Close = Control("Button_Close");
+        Button_Get = Control("Button_Get");
+        Label_Get = GetComponent<UILabel>("Label_Get");
+    }
+
+    public override void AddEventListener()
+    {
+        base.AddEventListener();
+        UIUtility.BindClickEvent(Button_Close, OnClick);
+        UIUtility.BindClickEvent(Button_Get, OnClick);
+    }
+
+    public override void RemoveEventListener()
+    {
+        base.RemoveEventListener();
+        UIUtility.RemoveClickEvent(Button_Close);
+        UIUtility.RemoveClickEvent(Button_Get);
+    }
+
+    // RechargeModel.FirstRecharge: 0 not recharged yet, 1 gift to fetch, 2 fetched
+    public override void Refresh()
+    {
+        base.Refresh();
+        int state = Singleton<RechargeModel>.Instance.FirstRecharge;
+        Button_Get.SetActive(state < 2);
+        UIUtility.Safe_NGUI(ref Label_Get, StrUtil.GetText(state == 1 ? "领取" : "去充值"));
+    }
+
+    public override void OnClick(GameObject obj)
+    {
+        base.OnClick(obj);
+        if (!CanClick())
+        {
+            return;
+        }
+        if (obj.Equals(Button_Close))
+        {
+            CloseUI();
+        }
+        else if (obj.Equals(Button_Get))
+        {
+            if (Singleton<RechargeModel>.Instance.FirstRecharge == 1)
+            {
+                Singleton<NetMsgControl>.Instance.RequestFirstRechargeReward();
+            }
+            else
+            {
+                Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewShopView);
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+// The first pop-up of the home queue (UIMgr.GetPopIdx): tells the player a defence layout is required; its button closes it.
+public class NewForceLayoutNotifityView : APanelBase
+{
+    public static NewForceLayoutNotifityView Instance { get { return Singleton<NewForceLayoutNotifityView>.Instance; } }
+
+    public NewForceLayoutNotifityView()
+    {
+        isFilm = true;
+    }
+
+    public override void Init()
+    {
+        base.Init();
+        UIUtility.BindClickEvent(Trans, "Button_sure", OnClick);
+    }
+
+    public override void OnClick(GameObject obj)
+    {
+        base.OnClick(obj);
+        if (CanClick()) CloseUI();
+    }
+}

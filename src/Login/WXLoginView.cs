@@ -1,0 +1,151 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// The login panel over the title screen: a button for each login type of the TServer config that the game's own login
+// server takes (guest, account, phone). After the login server's check the title's start button brings it back to go
+// into the game server, load the player and go on (GuideModel.TitleToHome: home, or the tutorial).
+public class WXLoginView : APanelBase
+{
+    public static WXLoginView Instance
+    {
+        get { return Singleton<WXLoginView>.Instance; }
+    }
+
+    GameObject Button_Server;
+    UILabel Label_ServerName;
+    UILabel label_tips;
+    Dictionary<GameObject, ReLoginType> loginButtons = new Dictionary<GameObject, ReLoginType>();
+    bool logging;
+    bool waitUser;
+
+    public override void Init()
+    {
+        base.Init();
+        Button_Server = Control("Button_Server");
+        Label_ServerName = GetComponent<UILabel>("Label_ServerName");
+        label_tips = GetComponent<UILabel>("label_tips");
+        loginButtons[Control("Button_UUID")] = ReLoginType.UUID;
+        loginButtons[Control("Button_PCLogin")] = ReLoginType.PCLogin;
+        loginButtons[Control("Button_MPhone")] = ReLoginType.MPhone;
+    }
+
+    public override void AddEventListener()
+    {
+        base.AddEventListener();
+        UIUtility.BindClickEvent(Button_Server, OnClick);
+        foreach (GameObject button in loginButtons.Keys)
+        {
+            UIUtility.BindClickEvent(button, OnClick);
+        }
+    }
+
+    public override void RemoveEventListener()
+    {
+        base.RemoveEventListener();
+        UIUtility.RemoveClickEvent(Button_Server);
+        foreach (GameObject button in loginButtons.Keys)
+        {
+            UIUtility.RemoveClickEvent(button);
+        }
+    }
+
+    public override void Refresh()
+    {
+        base.Refresh();
+        RefreshServerName();
+    }
+
+    // Shows the login choices (true) or that a login is under way (false)
+    public void RefreshContent(bool showLogin)
+    {
+        logging = !showLogin;
+        List<ReLoginType> offered = ConfigServerInfo.id_taskDic[1].LonginList;
+        foreach (KeyValuePair<GameObject, ReLoginType> pair in loginButtons)
+        {
+            pair.Key.SetActive(showLogin && offered.Contains(pair.Value));
+        }
+        Button_Server.SetActive(showLogin && BuildMgr.Instance.IsShowTestUI);
+        RefreshLabel();
+    }
+
+    public override void RefreshLabel()
+    {
+        base.RefreshLabel();
+        UIUtility.Safe_NGUI(ref label_tips, StrUtil.GetText(logging ? "正在登录..." : "请选择登录方式"));
+    }
+
+    public void RefreshServerName()
+    {
+        UIUtility.Safe_NGUI(ref Label_ServerName, BuildMgr.Instance.GetNameByType(BuildType.None));
+    }
+
+    public override void OnClick(GameObject obj)
+    {
+        base.OnClick(obj);
+        if (!CanClick() || logging)
+        {
+            return;
+        }
+        if (obj.Equals(Button_Server))
+        {
+            Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ServerSelectView);
+        }
+        else if (loginButtons.ContainsKey(obj))
+        {
+            Login(loginButtons[obj]);
+        }
+    }
+
+    void Login(ReLoginType type)
+    {
+        ReLoginMgr.LoginType = type;
+        LoginServerTest.Instance.userID = string.Empty;
+        RefreshContent(false);
+        LoginBase login = type == ReLoginType.UUID ? new UULogin() : type == ReLoginType.MPhone ? (LoginBase)new PhoneLogin() : new PCLogin();
+        login.SendToLogin(state =>
+        {
+            waitUser = state == CheckState.Succeed;
+            if (!waitUser)
+            {
+                RefreshContent(true);
+            }
+        });
+    }
+
+    // A login counts once the login server has named the user (a new guest's registration answers after the check);
+    // the title screen then offers the server list and the start (TitleView.LoginBtn, which calls OtherLogin)
+    public override void Update()
+    {
+        base.Update();
+        if (waitUser && !string.IsNullOrEmpty(LoginServerTest.Instance.userID))
+        {
+            waitUser = false;
+            CloseUI();
+        }
+    }
+
+    // Into the game server with the signed-in user, then the player's data
+    public void OtherLogin()
+    {
+        RefreshContent(false);
+        LoginServerTest.Instance.EnterGameServer(LoginServerTest.isFirstLogin, OnEnterGame, (code, why) =>
+        {
+            DebugManager.AlertMsg(why);
+            RefreshContent(true);
+        });
+    }
+
+    void OnEnterGame()
+    {
+        GameManager.instance.StartHeart();
+        Singleton<NetMsgControl>.Instance.RequestLoadingRole(Singleton<ReLoginMgr>.Instance.GetHeadUrl(), Singleton<ReLoginMgr>.Instance.GetNickName(),
+            IPConnector.GetInstance().CurCountryCode, () => Singleton<GuideModel>.Instance.TitleToHome());
+    }
+
+    // After another server was chosen: its center data again, then the login choices
+    public void TestLogin()
+    {
+        RefreshContent(false);
+        LoginServerTest.Instance.UpdateDownLoadServerUrl(() => RefreshContent(true), () => RefreshContent(true));
+    }
+}

@@ -1,0 +1,19 @@
+// The player's country: no geo-IP lookup here, it is the TServer config's CountryCode.
+public class IPConnector
+{
+    private static readonly IPConnector instance = new IPConnector();
+
+    public static IPConnector GetInstance()
+    {
+        return instance;
+    }
+
+    public string CurCountryCode
+    {
+        get
+        {
+            ConfigDataBase.LoadAll();
+            return ConfigServerInfo.id_taskDic[1].CountryCode;
+        }
+    }
+}

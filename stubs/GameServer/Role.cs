@@ -1,0 +1,81 @@
+// The game-channel part of the stand-in: each account's player record and the role requests the login and the home screen send.
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	// CG_Loading_Role -> GC_Loading_Role (then the time): a first load makes the player's record, later ones return it
+	private void LoadingRole(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_Loading_Role_Msg asked = new CG_Loading_Role_Msg();
+		asked.Read(request);
+		if (current.role == null)
+		{
+			current.role = new Role(asked.name == "" ? "游客" + current.uid : asked.name, asked.image);
+		}
+		Role role = current.role;
+		GC_Loading_Role_Msg msg = new GC_Loading_Role_Msg();
+		msg.uid = current.uid;
+		msg.name = role.name;
+		msg.image = role.image;
+		msg.lv = msg.maplv = role.lv;
+		msg.mapid = Role.Map;
+		msg.layout = role.layout.id;
+		msg.diamond = role.diamond;
+		msg.growupgold = role.gold;
+		msg.stone = role.stone;
+		msg.cup = msg.maxCup = role.cup;
+		msg.guideState = role.guideState;
+		msg.maxThread = 1;
+		msg.elementInfoList = role.elements;
+		msg.defenseInfoList.Add(role.layout);
+		replies.Add(Reply(13019, msg.Write));
+		replies.Add(SystemTime());
+	}
+
+	private void Refresh(MsgReader request, List<MsgWriter> replies)
+	{
+		replies.Add(Reply(13102, new GC_Refresh_Msg().Write));
+	}
+
+	private void Season(MsgReader request, List<MsgWriter> replies)
+	{
+		GC_Season_Msg msg = new GC_Season_Msg();
+		msg.seasonCup = current.role.cup;
+		replies.Add(Reply(13135, msg.Write));
+	}
+}
+
+// One player's record. A new one lives on the home map (Config/Map.json id 1): the cat (TElement 101), the six buildings
+// the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in its first skin (TSkin).
+// Its tutorial counts as done (guideState 17 = GuideModel.MaxGuide), so a login goes to the home screen.
+public class Role
+{
+	public const int Map = 1;
+
+	public string name;
+	public string image;
+	public int lv = 1;
+	public int diamond = 50;
+	public int gold = 500;
+	public int stone = 50;
+	public int cup;
+	public int guideState = 17;
+	public List<ElementInfo> elements = new List<ElementInfo>();
+	public DefenseInfo layout = new DefenseInfo { id = 1 };
+
+	public Role(string name, string image)
+	{
+		this.name = name;
+		this.image = image;
+		int[] codes = { 101, 301, 302, 303, 304, 305, 306, 1, 1 };
+		int[] skins = { 601, 701, 201, 501, 101, 301, 401, 801, 801 };
+		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		for (int i = 0; i < codes.Length; i++)
+		{
+			elements.Add(new ElementInfo { id = i + 1, code = codes[i], lv = 1, useSkin = skins[i], collectStartTime = now });
+		}
+		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 8, x = 4, y = 10, orientation = 2 });
+		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 9, x = 4, y = 14, orientation = 2 });
+	}
+}
