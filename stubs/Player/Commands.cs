@@ -39,8 +39,7 @@ public static class Commands
                 return "typed into " + words[1];
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
-                PlayerLoop.Step(0.02f);
-                return "pressed " + words[1];
+                return "pressed " + words[1] + " (seen in the next frame)";
             case "screen":
                 StringBuilder text = new StringBuilder();
                 Print(GameObject.FindObjectOfType<UIRoot>().transform, 0, text);

@@ -70,8 +70,8 @@ public class GameManager : MonoBehaviour
         tags.transform.SetParent(root.transform);
         tags.AddComponent<UITagManager>();
         new GameObject("GamePool").AddComponent<GamePool>();
-        MonoSingleton<PreLoadMgr>.Instance.name = "PreLoadMgr";
-        SoundsManager.instance.isMuteSound = false;
+        new GameObject("PreLoadMgr").AddComponent<PreLoadMgr>();
+        GC.KeepAlive(SoundsManager.instance);
     }
 
     void Start()
@@ -91,7 +91,7 @@ public class GameManager : MonoBehaviour
         }
         NetMsgControl.InitNetMsg();
         NetMsgControl.InitMsg();
-        Singleton<UIMgr>.Instance.IsInLoad = false;
+        GC.KeepAlive(Singleton<UIMgr>.Instance);
         Singleton<GuideModel>.Instance.Init();
         PreLoadMgr loader = MonoSingleton<PreLoadMgr>.Instance;
         // PreLoadPanel is left out: it pre-shows UnionCheckListView, ActiveCenterView and ShopSkinView, whose pages and data are not there at start

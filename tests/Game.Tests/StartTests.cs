@@ -1,0 +1,181 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+// The start as a player meets it, driven with the Player's commands: the title screen, a guest login on the stand-in
+// server that reaches the home screen, a login the server refuses, and a connection that is lost.
+public class StartTests : IDisposable
+{
+    readonly GameServer server = new GameServer();
+
+    // A stand-in server on a free port, which the start reaches through GAME_SERVER
+    public StartTests()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        server.Start(port);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/");
+    }
+
+    // What the Player does on a fresh install: a new scene, its GameManager, the first second
+    static void Boot()
+    {
+        PlayerLoop.Reset();
+        Singleton<UtilsTools>.Instance.ClearUserData();
+        Commands.Boot();
+        Commands.Run("wait 1");
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER", null);
+    }
+
+    static void Do(string command, string said)
+    {
+        Assert.Equal(said, Commands.Run(command));
+    }
+
+    // Game time goes on until done (the servers answer in real time)
+    static void WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++)
+        {
+            Commands.Run("wait 0.5");
+        }
+        Assert.True(done());
+    }
+
+    static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<UILabel>().text;
+    }
+
+    // The name the guest login (UULogin) gives this device
+    static string GuestName()
+    {
+        string id = SystemInfo.deviceUniqueIdentifier.Replace("-", "");
+        return "Android" + id.Substring(Math.Max(0, id.Length - 15));
+    }
+
+    // The guest button and its notice; once the login server took the guest, the title's start button enters the game
+    static void LogInAsGuest()
+    {
+        Do("click Button_UUID", "clicked Button_UUID");
+        Commands.Run("wait 0.5");
+        Do("click Button_sure", "clicked Button_sure");
+        WaitFor(() => Commands.Find("LoginBtn") != null);
+    }
+
+    static bool AtHome()
+    {
+        return NewHomeView.Instance.IsOpen && HomeView.instance != null && HomeView.instance.gameObject.activeInHierarchy;
+    }
+
+    static bool AtLogin()
+    {
+        return WXLoginView.Instance.IsOpen && TitleView.instance.gameObject.activeInHierarchy && Commands.Find("Button_UUID") != null;
+    }
+
+    [Fact]
+    public void AGuestLogsInAndTheHomeScreenShowsThePlayerFromTheServer()
+    {
+        Boot();
+        string title = Commands.Run("screen");
+        Assert.Contains("TitleView", title);
+        Assert.Contains("uiview_WXLogin", title);
+        Assert.True(AtLogin());
+
+        LogInAsGuest();
+        Assert.False(WXLoginView.Instance.IsOpen);
+        Assert.Equal("本地服", Text("ServerBtn/Label_ServerName"));
+        Do("click ServerBtn", "clicked ServerBtn");
+        Commands.Run("wait 0.5");
+        Assert.Equal("本地服", Text("Grid_Item/0/server_name"));
+        Do("click Bg", "clicked Bg");
+        Assert.Equal(1, LoginServerTest.Instance.CurGameServer.ID);
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(AtHome);
+        Commands.Run("wait 2");
+
+        Account account = server.accounts.Single();
+        Assert.Equal(GuestName(), account.name);
+        Role role = account.role;
+        Assert.True(GameManager.instance.IsConnect);
+        Assert.False(WXLoginView.Instance.IsOpen);
+        Assert.False(TitleView.instance.gameObject.activeInHierarchy);
+        Assert.Equal(role.name, Text("HomeView(Clone)/UnameLabel"));
+        Assert.Equal(role.name + " 的 家园", Text("HomeView(Clone)/TitleLabel"));
+        Assert.Equal(account.uid.ToString(), Text("HomeView(Clone)/UidLabel"));
+        Assert.Equal(role.lv.ToString(), Text("HomeView(Clone)/MapIdLabel"));
+        Assert.Equal(role.gold.ToString(), Text("Account_GrowGold/Label_Nums"));
+        Assert.Equal(role.diamond.ToString(), Text("Account_Diamond/Label_Nums"));
+        Assert.Equal(role.cup.ToString(), Text("Account_Cup/Label_Nums"));
+        Assert.Equal(role.stone.ToString(), Text("KeyBar/StoneLabelTween"));
+        Assert.Contains("LevelLabel \"1\"", Commands.Run("screen"));
+    }
+
+    [Fact]
+    public void ALoginTheServerRefusesShowsTheGamesTextForItsCodeAndStaysOnTheLogin()
+    {
+        server.refused.Add(GuestName());
+        Boot();
+
+        Do("click Button_UUID", "clicked Button_UUID");
+        Commands.Run("wait 0.5");
+        Do("click Button_sure", "clicked Button_sure");
+        WaitFor(() => Commands.Find("Button_UUID") != null);
+        Commands.Run("wait 2");
+
+        // login.py answers 11 (LOGIN_PASSWORD_ERROR), so the guest registers; register.py answers 1002 (REGISTER_FAILED)
+        Assert.Equal(StrUtil.GetText("注册失败"), Text("Alert/AlertLabel"));
+        Assert.True(AtLogin());
+        Assert.False(GameManager.instance.IsConnect);
+        Assert.False(NewHomeView.Instance.IsOpen);
+        Assert.Null(server.accounts.Find(a => a.role != null));
+    }
+
+    [Fact]
+    public void WhenTheServerStopsAnsweringTheHeartbeatTheReconnectPanelLeadsBackToTheLogin()
+    {
+        Boot();
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(AtHome);
+
+        server.handlers[13090] = (request, replies) => { };
+        Commands.Run("wait 10");
+        Assert.False(DisConnectView.Instance.IsOpen);
+        WaitFor(() => DisConnectView.Instance.IsOpen);
+        Assert.False(GameManager.instance.IsConnect);
+        string screen = Commands.Run("screen");
+        Assert.Contains("uiview_DisConnectView", screen);
+        Assert.Contains("CommonBtn", screen);
+
+        Do("click CommonBtn", "clicked CommonBtn");
+        Commands.Run("wait 1");
+        Assert.False(DisConnectView.Instance.IsOpen);
+        Assert.False(NewHomeView.Instance.IsOpen);
+        Assert.True(AtLogin());
+    }
+
+    [Fact]
+    public void TheServersNoticeShowsOverTheLoginAndCloses()
+    {
+        server.notices.Add("今晚维护");
+        Boot();
+        WaitFor(() => NoticeView.Instance.IsOpen);
+        Assert.Equal("今晚维护", Text("uiview_NoticeView/Label_Content"));
+        Assert.True(AtLogin());
+        Do("click Button_Close", "clicked Button_Close");
+        Commands.Run("wait 0.5");
+        Assert.False(NoticeView.Instance.IsOpen);
+        Assert.True(AtLogin());
+    }
+}
