@@ -1,88 +1,10 @@
-using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using UnityEngine;
 using Xunit;
 
 // The start as a player meets it, driven with the Player's commands: the title screen, a guest login on the stand-in
 // server that reaches the home screen, a login the server refuses, and a connection that is lost.
-public class StartTests : IDisposable
+public class StartTests : GameTest
 {
-    readonly GameServer server = new GameServer();
-
-    // A stand-in server on a free port, which the start reaches through GAME_SERVER
-    public StartTests()
-    {
-        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        server.Start(port);
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/");
-    }
-
-    // What the Player does on a fresh install: a new scene, its GameManager, the first second
-    static void Boot()
-    {
-        PlayerLoop.Reset();
-        Singleton<UtilsTools>.Instance.ClearUserData();
-        Commands.Boot();
-        Commands.Run("wait 1");
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        Environment.SetEnvironmentVariable("GAME_SERVER", null);
-    }
-
-    static void Do(string command, string said)
-    {
-        Assert.Equal(said, Commands.Run(command));
-    }
-
-    // Game time goes on until done (the servers answer in real time)
-    static void WaitFor(Func<bool> done)
-    {
-        for (int i = 0; i < 100 && !done(); i++)
-        {
-            Commands.Run("wait 0.5");
-        }
-        Assert.True(done());
-    }
-
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
-    // The name the guest login (UULogin) gives this device
-    static string GuestName()
-    {
-        string id = SystemInfo.deviceUniqueIdentifier.Replace("-", "");
-        return "Android" + id.Substring(Math.Max(0, id.Length - 15));
-    }
-
-    // The guest button and its notice; once the login server took the guest, the title's start button enters the game
-    static void LogInAsGuest()
-    {
-        Do("click Button_UUID", "clicked Button_UUID");
-        Commands.Run("wait 0.5");
-        Do("click Button_sure", "clicked Button_sure");
-        WaitFor(() => Commands.Find("LoginBtn") != null);
-    }
-
-    static bool AtHome()
-    {
-        return NewHomeView.Instance.IsOpen && HomeView.instance != null && HomeView.instance.gameObject.activeInHierarchy;
-    }
-
-    static bool AtLogin()
-    {
-        return WXLoginView.Instance.IsOpen && TitleView.instance.gameObject.activeInHierarchy && Commands.Find("Button_UUID") != null;
-    }
-
     [Fact]
     public void AGuestLogsInAndTheHomeScreenShowsThePlayerFromTheServer()
     {
@@ -144,10 +66,7 @@ public class StartTests : IDisposable
     [Fact]
     public void WhenTheServerStopsAnsweringTheHeartbeatTheReconnectPanelLeadsBackToTheLogin()
     {
-        Boot();
-        LogInAsGuest();
-        Do("click LoginBtn", "clicked LoginBtn");
-        WaitFor(AtHome);
+        GoHome();
 
         server.handlers[13090] = (request, replies) => { };
         Commands.Run("wait 10");

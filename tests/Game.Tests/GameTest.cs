@@ -1,0 +1,94 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+// A game as the Player runs it, against the stand-in server started on a free port, which the start reaches
+// through GAME_SERVER; the base of the tests that drive a job from the program's start.
+public abstract class GameTest : IDisposable
+{
+    protected readonly GameServer server = new GameServer();
+
+    protected GameTest()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        server.Start(port);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/");
+    }
+
+    // What the Player does on a fresh install: a new scene, its GameManager, the first second
+    protected static void Boot()
+    {
+        PlayerLoop.Reset();
+        Singleton<UtilsTools>.Instance.ClearUserData();
+        Commands.Boot();
+        Commands.Run("wait 1");
+    }
+
+    public virtual void Dispose()
+    {
+        server.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER", null);
+    }
+
+    protected static void Do(string command, string said)
+    {
+        Assert.Equal(said, Commands.Run(command));
+    }
+
+    // Game time goes on until done (the servers answer in real time)
+    protected static void WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++)
+        {
+            Commands.Run("wait 0.5");
+        }
+        Assert.True(done());
+    }
+
+    protected static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<UILabel>().text;
+    }
+
+    // The name the guest login (UULogin) gives this device
+    protected static string GuestName()
+    {
+        string id = SystemInfo.deviceUniqueIdentifier.Replace("-", "");
+        return "Android" + id.Substring(Math.Max(0, id.Length - 15));
+    }
+
+    // The guest button and its notice; once the login server took the guest, the title's start button enters the game
+    protected static void LogInAsGuest()
+    {
+        Do("click Button_UUID", "clicked Button_UUID");
+        Commands.Run("wait 0.5");
+        Do("click Button_sure", "clicked Button_sure");
+        WaitFor(() => Commands.Find("LoginBtn") != null);
+    }
+
+    protected static bool AtHome()
+    {
+        return NewHomeView.Instance.IsOpen && HomeView.instance != null && HomeView.instance.gameObject.activeInHierarchy;
+    }
+
+    protected static bool AtLogin()
+    {
+        return WXLoginView.Instance.IsOpen && TitleView.instance.gameObject.activeInHierarchy && Commands.Find("Button_UUID") != null;
+    }
+
+
+    // A new guest's home screen, as the start test reaches it
+    protected static void GoHome()
+    {
+        Boot();
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(AtHome);
+        Commands.Run("wait 1");
+    }
+}
