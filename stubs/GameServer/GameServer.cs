@@ -26,7 +26,25 @@ public partial class GameServer
 		handlers[13018] = LoadingRole;
 		handlers[13101] = Refresh;
 		handlers[13134] = Season;
+		HomeReplies();
+		EditReplies();
+		PveReplies();
+		BattleReplies();
+		ShopReplies();
+		MailTaskReplies();
+		LadderReplies();
+		SocialReplies();
 	}
+
+	// Each job's replies stand in a file of their own
+	partial void HomeReplies();
+	partial void EditReplies();
+	partial void PveReplies();
+	partial void BattleReplies();
+	partial void ShopReplies();
+	partial void MailTaskReplies();
+	partial void LadderReplies();
+	partial void SocialReplies();
 
 	public static void Main(string[] args)
 	{
