@@ -146,8 +146,9 @@ public class ViewManager : MonoBehaviour {
         {
             return null;
         }
+        int count = m_viewStack.Count - 1;
         ViewBase view = ShowView(m_viewStack.Pop(), new object[] { "NoShowMusic" });
-        m_viewStack.Pop();  // 不要顺序错了
+        if (m_viewStack.Count > count) m_viewStack.Pop();  // 不要顺序错了
         return view;
     }
 

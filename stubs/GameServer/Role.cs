@@ -19,14 +19,17 @@ public partial class GameServer
 		msg.name = role.name;
 		msg.image = role.image;
 		msg.lv = msg.maplv = role.lv;
-		msg.mapid = Role.Map;
+		msg.mapid = role.mapid;
 		msg.layout = role.layout.id;
 		msg.diamond = role.diamond;
 		msg.growupgold = role.gold;
 		msg.stone = role.stone;
 		msg.cup = msg.maxCup = role.cup;
 		msg.guideState = role.guideState;
-		msg.maxThread = 1;
+		msg.guild = role.guild;
+		msg.maxThread = role.maxThread;
+		msg.shieldTime = role.shieldTime;
+		msg.buyItemInfoList = role.bought;
 		msg.elementInfoList = role.elements;
 		msg.defenseInfoList.Add(role.layout);
 		replies.Add(Reply(13019, msg.Write));
@@ -46,8 +49,10 @@ public partial class GameServer
 	}
 }
 
-// One player's record. A new one lives on the home map (Config/Map.json id 1): the cat (TElement 101), the six buildings
-// the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in its first skin (TSkin).
+// One player's record. A new one lives on the home map (Config/Map.json id 1): the cat (TElement 101) on the map's door
+// (0512), the six buildings the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in
+// its first skin (TSkin). Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes
+// into ids).
 // Its tutorial counts as done (guideState 17 = GuideModel.MaxGuide), so a login goes to the home screen.
 public class Role
 {
@@ -56,11 +61,16 @@ public class Role
 	public string name;
 	public string image;
 	public int lv = 1;
+	public int mapid = Map;
 	public int diamond = 50;
 	public int gold = 500;
 	public int stone = 50;
 	public int cup;
 	public int guideState = 17;
+	public int maxThread = 1;
+	public long shieldTime;
+	public List<BuyItemInfo> bought = new List<BuyItemInfo>();
+	public long guild;
 	public List<ElementInfo> elements = new List<ElementInfo>();
 	public DefenseInfo layout = new DefenseInfo { id = 1 };
 
@@ -73,9 +83,10 @@ public class Role
 		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		for (int i = 0; i < codes.Length; i++)
 		{
-			elements.Add(new ElementInfo { id = i + 1, code = codes[i], lv = 1, useSkin = skins[i], collectStartTime = now });
+			elements.Add(new ElementInfo { id = 1001 + i, code = codes[i], lv = 1, useSkin = skins[i], collectStartTime = now });
 		}
-		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 8, x = 4, y = 10, orientation = 2 });
-		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 9, x = 4, y = 14, orientation = 2 });
+		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1001, x = 5, y = 12, orientation = 2 });
+		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1008, x = 4, y = 10, orientation = 2 });
+		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1009, x = 4, y = 14, orientation = 2 });
 	}
 }

@@ -1,4 +1,4 @@
-// The player's commands (wait, click, type, key, screen), one a line; each returns what it did. The tests drive the same.
+// The player's commands (wait, click, type, key, swipe, screen), one a line; each returns what it did. The tests drive the same.
 using System;
 using System.Text;
 using System.Threading;
@@ -40,12 +40,21 @@ public static class Commands
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 return "pressed " + words[1] + " (seen in the next frame)";
+            case "swipe":
+                // a finger across the screen's middle, a tenth of its width up, right, down or left ("tap" stays put)
+                int d = Array.IndexOf(new[] { "up", "right", "down", "left" }, words[1]);
+                Vector3 middle = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+                Input.Finger(middle, true);
+                Wait(0.1f);
+                Input.Finger(middle + (d < 0 ? Vector3.zero : new Vector3(Units.DirX[d], Units.DirY[d], 0) * (Screen.width / 10)), false);
+                Wait(0.1f);
+                return "swiped " + words[1];
             case "screen":
                 StringBuilder text = new StringBuilder();
                 Print(GameObject.FindObjectOfType<UIRoot>().transform, 0, text);
                 return text.ToString().TrimEnd();
         }
-        return "commands: wait SECONDS, click NAME, type NAME TEXT, key KEY, screen, quit";
+        return "commands: wait SECONDS, click NAME, type NAME TEXT, key KEY, swipe up|right|down|left|tap, screen, quit";
     }
 
     // Game time goes on in frames of 0.1 s; between frames the replies of the servers have a moment to come in

@@ -43,16 +43,21 @@ namespace UnityEngine
             throw new ArgumentException("Index out of bounds.");
         }
 
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        static bool held, pressed, released;
+
+        public static bool GetMouseButton(int button) { return held; }
+        public static bool GetMouseButtonDown(int button) { return pressed; }
+        public static bool GetMouseButtonUp(int button) { return released; }
+
+        // A finger goes down (or up) at a point: the button's press (or release), seen in the next frame.
+        public static void Finger(Vector3 at, bool down) { mousePosition = at; held = down; pressed |= down; released |= !down; }
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
         // The key counts as pressed this frame, until EndFrame.
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
 
-        public static void EndFrame() { keysDown.Clear(); }
+        public static void EndFrame() { keysDown.Clear(); pressed = released = false; }
     }
 
     public enum RuntimePlatform

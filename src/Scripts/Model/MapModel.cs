@@ -168,7 +168,9 @@ public class MapModel : Singleton<MapModel>
             {
                 case UnitType.Box:
                 case UnitType.Door:
-                    UnitsData info = curDefaultList.Find(a => a.type == curList[i].Table.actionType);
+                case UnitType.Cat:
+                    // the cat starts on the door
+                    UnitsData info = curDefaultList.Find(a => a.type == (curList[i].type == UnitType.Cat ? 301 : curList[i].Table.actionType));
                     if (info != null)
                     {
                         defaultInfo.Add(new LayoutInfo

@@ -220,7 +220,7 @@ public class PreLoadMgr : MonoSingleton<PreLoadMgr>
             return item;
         }
 
-        if (PreUIDict.ContainsKey(name))
+        if (GetPreLoadUIByName(name) != null)
         {
             GameObject gameObject = Instantiate(PreUIDict[name]) as GameObject;
             gameObject.SetActive(true);

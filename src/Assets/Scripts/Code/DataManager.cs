@@ -3242,7 +3242,7 @@ public class DataManager : MonoBehaviour
             case ModeType.editMode:
                 break;
             case ModeType.checkMode:
-                labelTemp = CheckView.instance.StepLabel;
+                labelTemp = NewCheckView.Instance.Cat_step;
                 break;
             case ModeType.homeMode:
                 break;

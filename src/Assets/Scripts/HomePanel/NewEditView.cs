@@ -1,7 +1,8 @@
 using UnityEngine;
 
 // The panel of EditMode, where the player moves the guards of a home layout; saving hands the layout to the check (CheckMode),
-// whose passing saves it on the server and makes it the enabled layout (laskClickPos).
+// whose passing saves it on the server and makes it the enabled layout (laskClickPos). Changing the map asks the server
+// for another one and places the guards on it in MapEditMode (NewMapEdittView, subMode Map).
 public class NewEditView : APanelBase
 {
     // the layout being edited
@@ -14,6 +15,7 @@ public class NewEditView : APanelBase
 
     GameObject ReturnBtn;
     GameObject SaveBtn;
+    GameObject ChangeMapBtn;
 
     public static NewEditView Instance { get { return Singleton<NewEditView>.Instance; } }
 
@@ -27,6 +29,7 @@ public class NewEditView : APanelBase
         base.Init();
         ReturnBtn = Control("ReturnBtn");
         SaveBtn = Control("SaveBtn");
+        ChangeMapBtn = Control("ChangeMapBtn");
     }
 
     public override void AddEventListener()
@@ -34,6 +37,7 @@ public class NewEditView : APanelBase
         base.AddEventListener();
         UIUtility.BindClickEvent(ReturnBtn, OnClick);
         UIUtility.BindClickEvent(SaveBtn, OnClick);
+        UIUtility.BindClickEvent(ChangeMapBtn, OnClick);
     }
 
     public override void RemoveEventListener()
@@ -41,6 +45,7 @@ public class NewEditView : APanelBase
         base.RemoveEventListener();
         UIUtility.RemoveClickEvent(ReturnBtn);
         UIUtility.RemoveClickEvent(SaveBtn);
+        UIUtility.RemoveClickEvent(ChangeMapBtn);
     }
 
     public override void Refresh()
@@ -72,6 +77,15 @@ public class NewEditView : APanelBase
         {
             SaveGuideLayout();
             DataManager.instant.TransformMode(TransformModeType.ToCheckMode);
+        }
+        else if (obj.Equals(ChangeMapBtn))
+        {
+            // the diamonds (TCommonConstantHoriz 14) are taken once the new map's layout is saved
+            NewTipView.Instance.ShowTip(TipType.LackRes, StrUtil.GetText("更换地图"), StrUtil.GetText("确认更换地图吗?您将随机获得一张地图。\n重新布局并保存后，才会扣除钻石 ? "), () =>
+            {
+                NewMapEdittView.subMode = NewMapEditMode.Map;
+                Singleton<NetMsgControl>.Instance.RequestChangeMap(() => DataManager.instant.TransformMode(TransformModeType.ToMapEditMode));
+            }, null, 3, int.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(14).value));
         }
     }
 }

@@ -121,10 +121,18 @@ public class HomeMode : ModeBase
         UITagManager.instant.CreateUITag(UITagType.UpgradeTag, entity.gameObject);
         entity.LevelTag.LevelLabel.text = info.Level + string.Empty;
         entity.InitInfo(info);
+        UIEventListener.Get(entity.gameObject).onClick = go => ShowUpgrade(data.onlyId);
         if (info.IsUpgrade)
         {
             entity.BeginUpgrade();
         }
+    }
+
+    // A tap on an element opens its upgrade panel.
+    private void ShowUpgrade(long onlyId)
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewUpgradeView);
+        NewUpgradeView.Instance.Refresh(Singleton<ElementModel>.Instance.GetElementInfoById(onlyId));
     }
 
     private IEnumerable<KeyValuePair<Entity, UnitsData>> Entities()

@@ -181,7 +181,7 @@ public class CheckMode : ModeBase
 			Cat cat = null;
 			foreach(var item in DataManager.instant.currentUnitsData)
 			{
-				cat = item.Key as Cat;
+				cat = cat ?? item.Key as Cat;
 			}
 			if(cat == null)
 			{

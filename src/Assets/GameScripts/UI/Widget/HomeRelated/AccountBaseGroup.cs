@@ -53,10 +53,18 @@ public class AccountBaseGroup
     public void AddEventListener()
     {
         items.ForEach(item => item.AddEventListener());
+        EventDispatcher.Instance.AddEventListener(GameEvent.Game_Account_Update, OnAccountUpdate);
     }
 
     public void RemoveEventListener()
     {
         items.ForEach(item => item.RemoveEventListener());
+        EventDispatcher.Instance.RemoveEventListener(GameEvent.Game_Account_Update, OnAccountUpdate);
+    }
+
+    // The server changed the player's resources or attributes
+    void OnAccountUpdate(BaseEvent e)
+    {
+        Refresh();
     }
 }

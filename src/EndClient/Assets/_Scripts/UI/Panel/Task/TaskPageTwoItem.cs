@@ -94,9 +94,10 @@ public class TaskPageTwoItem : LoopItemBase
 
 	public void OnGetReward()
 	{
-		Singleton<NetMsgControl>.Instance.RequestAchieveTaskReward((int)this.info.taskid, delegate
+		int taskid = this.info.taskid;
+		Singleton<NetMsgControl>.Instance.RequestAchieveTaskReward(taskid, delegate
 		{
-			Singleton<RedPointModel>.Instance.ReMoveRedPt(RedPointType.AchieveTask, (int)this.info.taskid);
+			Singleton<RedPointModel>.Instance.ReMoveRedPt(RedPointType.AchieveTask, taskid);
 		}, null, true);
 	}
 

@@ -1,0 +1,257 @@
+// The attack part of the stand-in: the opponent a search finds (another player's record; a first search on a server
+// with no other player opens one), the battle fought on the opponent's base, and the battles kept as the players'
+// attack and defense logs and replays.
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	public class Battle
+	{
+		public long id;
+		public Account attacker;
+		public Account defender;
+		public int type;
+		public int stars;
+		public int gold;
+		public int cup;
+		public bool doubled;
+		public long time;
+		public string aidkitPos = "";
+		public List<int> steps = new List<int>();
+		public List<RewardBean> rewards = new List<RewardBean>();
+	}
+
+	// The battles fought, in order (a battle's id is its place + 1)
+	public List<Battle> battles = new List<Battle>();
+
+	// Each attacker's battle under way, from its search to its result
+	public Dictionary<Account, Battle> fighting = new Dictionary<Account, Battle>();
+
+	// The spots of the home map's buildings (Config/Map.json id 1, defaultUnits: code -> x, y)
+	static readonly Dictionary<int, int[]> Spots = new Dictionary<int, int[]>
+	{
+		{ 301, new[] { 5, 12 } }, { 302, new[] { 21, 10 } }, { 303, new[] { 2, 4 } },
+		{ 304, new[] { 2, 8 } }, { 305, new[] { 2, 16 } }, { 306, new[] { 2, 20 } },
+	};
+
+	partial void BattleReplies()
+	{
+		handlers[13046] = SearchOpponent;
+		handlers[13048] = (request, replies) => replies.Add(Reply(13049, new GC_BeginBattle_Msg { feedback = GoesOn(request, true) }.Write));
+		handlers[13050] = (request, replies) => replies.Add(Reply(13051, new GC_AgainBeginBattle_Msg { feedback = GoesOn(request, false) }.Write));
+		handlers[13052] = SaveArchives;
+		handlers[13056] = WinBattle;
+		handlers[13076] = DoubleGold;
+		handlers[13032] = RecordList;
+		handlers[13074] = RecordSolution;
+	}
+
+	// A player's base as the attacker meets it: the buildings on their spots, the guards where the layout puts them
+	public static List<BattleLayoutInfo> BaseOf(Role role)
+	{
+		List<BattleLayoutInfo> units = new List<BattleLayoutInfo>();
+		foreach (ElementInfo element in role.elements)
+		{
+			LayoutInfo placed = role.layout.layoutInfoList.Find(l => l.layoutid == element.id);
+			int[] spot = placed != null ? new[] { placed.x, placed.y, placed.orientation } : Spots.ContainsKey(element.code) ? new[] { Spots[element.code][0], Spots[element.code][1], 2 } : null;
+			if (spot != null)
+			{
+				units.Add(new BattleLayoutInfo { code = element.code, lv = element.lv, skin = element.useSkin, x = spot[0], y = spot[1], orientation = spot[2] });
+			}
+		}
+		return units;
+	}
+
+	// 1 a match (the first other player; one is opened if there is none), 2 a back attack on the log's battle id,
+	// 3 a direct match on a player's uid. A search costs the map's cost in gold (TCommonNumberSetting 15)
+	private void SearchOpponent(MsgReader request, List<MsgWriter> replies)
+	{
+		int type = request.readInt();
+		long id = request.readLong();
+		Account opponent;
+		if (type == 1)
+		{
+			opponent = accounts.Find(a => a != current && a.role != null);
+			if (opponent == null)
+			{
+				opponent = Open("opponent", "");
+				opponent.role = new Role("喵喵" + opponent.uid, "");
+			}
+		}
+		else if (type == 2)
+		{
+			opponent = id > 0 && id <= battles.Count && battles[(int)id - 1].defender == current ? battles[(int)id - 1].attacker : null;
+		}
+		else
+		{
+			opponent = accounts.Find(a => a != current && a.role != null && a.uid == id);
+		}
+		GC_SearchOpponent_Msg msg = new GC_SearchOpponent_Msg { stype = type, name = "", image = "", aidkitPos = "" };
+		int cost = type == 1 ? CityInterface.GetNumberSettingValue(NumsettingType.MapCostAndLevel, current.role.lv) : 0;
+		if (opponent == null || current.role.gold < cost)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(13047, msg.Write));
+			return;
+		}
+		current.role.gold -= cost;
+		Role role = opponent.role;
+		Battle battle = fighting[current] = new Battle { attacker = current, defender = opponent, type = type };
+		msg.uid = opponent.uid;
+		msg.name = role.name;
+		msg.image = role.image;
+		msg.tmpcup = msg.cup = role.cup;
+		msg.tmpgold = msg.gold = msg.growupgold = role.gold;
+		msg.mapid = Role.Map;
+		msg.battleLayoutInfoList = BaseOf(role);
+		// What each result (0 to 3 stars) would bring: a tenth of the opponent's gold a star, 10 cups a star, 10 lost on a defeat
+		for (int stars = 0; stars <= 3; stars++)
+		{
+			battle.rewards.Add(new RewardBean { gold = type == 3 ? 0 : role.gold * stars / 10, cup = type == 3 ? 0 : stars == 0 ? -10 : 10 * stars });
+		}
+		msg.rewardList = battle.rewards;
+		replies.Add(Reply(13047, msg.Write));
+	}
+
+	// Begin (uid, the aid kit's spot) and again (uid): the battle under way with that opponent goes on
+	private int GoesOn(MsgReader request, bool begin)
+	{
+		long uid = request.readLong();
+		Battle battle;
+		if (!fighting.TryGetValue(current, out battle) || battle.defender.uid != uid)
+		{
+			return -1;
+		}
+		if (begin)
+		{
+			battle.aidkitPos = request.readUTF();
+		}
+		return 0;
+	}
+
+	private void SaveArchives(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_SaveArchives_Msg asked = new CG_SaveArchives_Msg();
+		asked.Read(request);
+		Battle battle;
+		GC_SaveArchives_Msg msg = new GC_SaveArchives_Msg();
+		if (fighting.TryGetValue(current, out battle))
+		{
+			battle.steps = asked.steps;
+		}
+		else
+		{
+			msg.feedback = -1;
+		}
+		replies.Add(Reply(13053, msg.Write));
+	}
+
+	// The result (uid, stars, the cat's steps): the battle goes to the logs, its gold and cups pass between the two
+	private void WinBattle(MsgReader request, List<MsgWriter> replies)
+	{
+		long uid = request.readLong();
+		int stars = Math.Clamp(request.readInt(), 0, 3);
+		List<int> steps = new List<int>();
+		for (int count = request.readInt(); count > 0; count--)
+		{
+			steps.Add(request.readByte());
+		}
+		Battle battle;
+		GC_WinBattle_Msg msg = new GC_WinBattle_Msg();
+		if (!fighting.Remove(current, out battle) || battle.defender.uid != uid)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(13057, msg.Write));
+			return;
+		}
+		battle.stars = msg.stars = stars;
+		battle.steps = steps;
+		battle.gold = battle.rewards[stars].gold;
+		battle.cup = battle.rewards[stars].cup;
+		battle.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		battles.Add(battle);
+		battle.id = msg.logId = battles.Count;
+		current.role.gold += battle.gold;
+		battle.defender.role.gold -= battle.gold;
+		current.role.cup = Math.Max(0, current.role.cup + battle.cup);
+		battle.defender.role.cup = Math.Max(0, battle.defender.role.cup - battle.cup);
+		replies.Add(Reply(13057, msg.Write));
+	}
+
+	// The double card doubles the gold of the last battle won, once
+	private void DoubleGold(MsgReader request, List<MsgWriter> replies)
+	{
+		Battle battle = battles.FindLast(b => b.attacker == current);
+		GC_UserDoubleCard_Msg msg = new GC_UserDoubleCard_Msg();
+		if (battle == null || battle.gold == 0 || battle.doubled)
+		{
+			msg.feedback = -1;
+		}
+		else
+		{
+			msg.mul = 2;
+			msg.addGold = battle.gold;
+			current.role.gold += battle.gold;
+			battle.doubled = true;
+		}
+		replies.Add(Reply(13077, msg.Write));
+	}
+
+	// 1 the battles on the player's base, 2 the player's attacks, the latest first
+	private void RecordList(MsgReader request, List<MsgWriter> replies)
+	{
+		int type = request.readInt();
+		GC_GetDefenseRecordList_Msg msg = new GC_GetDefenseRecordList_Msg();
+		foreach (Battle battle in battles)
+		{
+			Account other = type == 1 ? battle.attacker : battle.defender;
+			if ((type == 1 ? battle.defender : battle.attacker) == current)
+			{
+				msg.defenseRecordInfoList.Insert(0, new DefenseRecordInfo
+				{
+					id = battle.id, uid = other.uid, name = other.role.name, image = other.role.image, tmpcup = other.role.cup,
+					gold = type == 1 ? -battle.gold : battle.gold, cup = type == 1 ? -battle.cup : battle.cup, start = battle.stars,
+					canCounterattack = type == 1 && battle.type == 2 ? 3 : 0, battleTime = battle.time
+				});
+			}
+		}
+		replies.Add(Reply(13033, msg.Write));
+	}
+
+	// A battle's replay: the defender's base as it is and the attacker's cat and steps
+	private void RecordSolution(MsgReader request, List<MsgWriter> replies)
+	{
+		long id = request.readLong();
+		Battle battle = id > 0 && id <= battles.Count ? battles[(int)id - 1] : null;
+		GC_GetDefenseRecordSolution_Msg msg = new GC_GetDefenseRecordSolution_Msg { aidkitPos = "", attackUname = "", attackPic = "", defendName = "", defendPic = "" };
+		if (battle == null || (battle.attacker != current && battle.defender != current))
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(13075, msg.Write));
+			return;
+		}
+		Role attacker = battle.attacker.role;
+		Role defender = battle.defender.role;
+		ElementInfo cat = attacker.elements.Find(e => e.code == 101);
+		msg.defendMapid = Role.Map;
+		msg.aidkitPos = battle.aidkitPos;
+		msg.crackList = battle.steps;
+		msg.attackUid = battle.attacker.uid;
+		msg.attackUname = attacker.name;
+		msg.attackPic = attacker.image;
+		msg.attackMeowLv = cat.lv;
+		msg.attackMeowSkin = cat.useSkin;
+		msg.attackCup = attacker.cup;
+		msg.defendUid = battle.defender.uid;
+		msg.defendName = defender.name;
+		msg.defendPic = defender.image;
+		msg.defendCup = defender.cup;
+		msg.defendMapLV = defender.lv;
+		msg.winGold = battle.gold;
+		msg.winCup = battle.cup;
+		msg.battleTime = battle.time;
+		msg.battleLayoutInfoList = BaseOf(defender);
+		replies.Add(Reply(13075, msg.Write));
+	}
+}

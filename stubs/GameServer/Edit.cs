@@ -1,0 +1,132 @@
+// The layout part of the stand-in: the home layout the check saved (plain, forced, with a replaced guard, or as the
+// one enabled), the other map a change offers (taken with its cost once the new layout is saved), and the next arena's
+// map, whose saved layout raises the map level and brings the level's reward (TCommonNumberSetting type 16).
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	// The map each player was offered by a change (13064) or a level-up (13060), until its layout is saved
+	public Dictionary<Role, int> offeredMap = new Dictionary<Role, int>();
+
+	partial void EditReplies()
+	{
+		handlers[13040] = (request, replies) =>
+		{
+			CG_SaveLayout_Msg asked = new CG_SaveLayout_Msg();
+			asked.Read(request);
+			Save(asked.defenseInfoList, replies, feedback => Reply(13041, new GC_SaveLayout_Msg { feedback = feedback }.Write));
+		};
+		handlers[13042] = (request, replies) =>
+		{
+			current.role.layout.id = request.readInt();
+			replies.Add(Reply(13043, new GC_EnableLayout_Msg { id = current.role.layout.id }.Write));
+		};
+		handlers[13072] = ReplaceElement;
+		handlers[13112] = (request, replies) =>
+		{
+			Keep(Layout(request));
+			replies.Add(Reply(13113, new GC_ForceSaveLayout_Msg().Write));
+		};
+		handlers[13064] = (request, replies) => replies.Add(Reply(13065, new GC_ModifyMapId_Msg { mapid = Offer(current.role.mapid % 2 + 1) }.Write));
+		handlers[13066] = (request, replies) =>
+		{
+			CG_SaveModifyMapId_Msg asked = new CG_SaveModifyMapId_Msg();
+			asked.Read(request);
+			Save(asked.defenseInfoList, replies, feedback => Reply(13067, new GC_SaveModifyMapId_Msg { feedback = feedback }.Write));
+		};
+		handlers[13060] = (request, replies) => replies.Add(Reply(13061, new GC_OpenAdvanced_Msg { mapid = Offer(current.role.lv + 1) }.Write));
+		handlers[13062] = FinishAdvanced;
+	}
+
+	private int Offer(int map)
+	{
+		offeredMap[current.role] = map;
+		return map;
+	}
+
+	// The layout of a request that carries only that (13112, 13062)
+	private static DefenseInfo Layout(MsgReader request)
+	{
+		DefenseInfo layout = new DefenseInfo();
+		layout.Read(request);
+		return layout;
+	}
+
+	// The layout as the game sent it
+	private void Keep(DefenseInfo layout)
+	{
+		current.role.layout.layoutInfoList = layout.layoutInfoList;
+		current.role.layout.solution = layout.solution;
+	}
+
+	// A layout saved after a map change moves the player to that map, for the change's cost in diamonds
+	// (TCommonConstantHoriz 14); without the diamonds the save fails (-1)
+	private int TakeMap(List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		int map;
+		if (!offeredMap.Remove(role, out map))
+		{
+			return 0;
+		}
+		int cost = int.Parse(TCommonConstantHorizManager.Instance.GetItem(14).value);
+		if (role.diamond < cost)
+		{
+			return -1;
+		}
+		role.diamond -= cost;
+		role.mapid = map;
+		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
+		replies.Add(Reply(13003, items.Write));
+		return 0;
+	}
+
+	// The answer, then the diamonds a map change took
+	private void Save(DefenseInfo layout, List<MsgWriter> replies, Func<int, MsgWriter> answer)
+	{
+		List<MsgWriter> pushes = new List<MsgWriter>();
+		int feedback = TakeMap(pushes);
+		if (feedback == 0)
+		{
+			Keep(layout);
+		}
+		replies.Add(answer(feedback));
+		replies.AddRange(pushes);
+	}
+
+	// A guard replaced by another of that code (type 2: with the layout the game sent)
+	private void ReplaceElement(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_ReplaceElement_Msg asked = new CG_ReplaceElement_Msg();
+		asked.Read(request);
+		ElementInfo element = current.role.elements.Find(e => e.id == asked.elementId);
+		element.code = asked.code;
+		Keep(asked.defenseInfoList);
+		replies.Add(Reply(13073, new GC_ReplaceElement_Msg { elementInfo = element, defenseInfoList = current.role.layout }.Write));
+	}
+
+	// The next arena's layout: the player goes up a map level, onto the offered map, and gets the level's reward
+	// (2 gold, 3 diamonds, 4 stones: kind_0_amount)
+	private void FinishAdvanced(MsgReader request, List<MsgWriter> replies)
+	{
+		DefenseInfo layout = Layout(request);
+		Role role = current.role;
+		offeredMap.Remove(role, out role.mapid);
+		role.lv++;
+		Keep(layout);
+		GC_FinishAdvanced_Msg msg = new GC_FinishAdvanced_Msg { mapid = role.mapid, maplv = role.lv };
+		msg.defenseInfoList.Add(role.layout);
+		replies.Add(Reply(13063, msg.Write));
+		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
+		foreach (string reward in CityInterface.GetNumberSettingStringValue(NumsettingType.MapLevelUpReward, role.lv).Split('|'))
+		{
+			string[] kind = reward.Split('_');
+			int left = kind[0] == "2" ? role.gold += int.Parse(kind[2]) : kind[0] == "3" ? role.diamond += int.Parse(kind[2])
+				: role.stone += int.Parse(kind[2]);
+			items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = kind[0] == "2" ? 1 : int.Parse(kind[0]), itemNum = left });
+		}
+		replies.Add(Reply(13003, items.Write));
+	}
+}

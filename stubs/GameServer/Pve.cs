@@ -1,0 +1,203 @@
+// The PvE levels part of the stand-in: each player's stars per level and the star boxes taken, the level's layout,
+// its cost (TPve need / againNeed, stone) and its gold (TPve drop), the box rewards (TCommonNumberSetting types 34/35).
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	public class PveRecord
+	{
+		public List<int> stars = new List<int>();
+		public List<int> boxes = new List<int>();
+		public List<int> won = new List<int>();
+		public List<byte> steps;
+	}
+
+	public Dictionary<Role, PveRecord> pve = new Dictionary<Role, PveRecord>();
+
+	// Every level is fought on map 1's rail, from the door at its left end (5,12) to the box at its right end (19,12), by a guard
+	// standing off that row at (10,16) looking up
+	public static List<BattleLayoutInfo> PveLayout()
+	{
+		return new List<BattleLayoutInfo>
+		{
+			new BattleLayoutInfo { code = 301, lv = 1, skin = 201, x = 5, y = 12, orientation = 2 },
+			new BattleLayoutInfo { code = 302, lv = 1, skin = 101, x = 19, y = 12, orientation = 2 },
+			new BattleLayoutInfo { code = 1, lv = 1, skin = 801, x = 10, y = 16, orientation = 0 },
+		};
+	}
+
+	// The solution of that layout: seven steps right (PlayerOrder values)
+	public static readonly int[] PveSolution = { 1, 1, 1, 1, 1, 1, 1 };
+
+	partial void PveReplies()
+	{
+		handlers[13114] = PveInfo;
+		handlers[13116] = (request, replies) => PveLevel(request, replies, 13117, false);
+		handlers[13124] = (request, replies) => PveLevel(request, replies, 13125, true);
+		handlers[13118] = PveAgain;
+		handlers[13120] = PveWin;
+		handlers[13122] = PveStarReward;
+		handlers[13126] = PveDouble;
+		handlers[13132] = PveSolutionReply;
+	}
+
+	PveRecord Pve()
+	{
+		PveRecord record;
+		if (!pve.TryGetValue(current.role, out record))
+		{
+			record = pve[current.role] = new PveRecord();
+		}
+		return record;
+	}
+
+	static int TotalStars(PveRecord record)
+	{
+		int total = 0;
+		record.stars.ForEach(s => total += s);
+		return total;
+	}
+
+	// "type_id_num" of a table cell
+	static ShowItemInfo Item(string cell)
+	{
+		string[] parts = cell.Split('_');
+		return new ShowItemInfo { itemType = int.Parse(parts[0]), itemId = int.Parse(parts[1]), itemNum = int.Parse(parts[2]) };
+	}
+
+	// Takes a stone cost; 1 when the player lacks it
+	int PayStone(string cell)
+	{
+		int cost = Item(cell).itemNum;
+		if (current.role.stone < cost)
+		{
+			return 1;
+		}
+		current.role.stone -= cost;
+		return 0;
+	}
+
+	private void PveInfo(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_Pve_Info_Msg asked = new CG_Pve_Info_Msg();
+		asked.Read(request);
+		PveRecord record = Pve();
+		GC_Pve_Info_Msg msg = new GC_Pve_Info_Msg { type = asked.type, totalStar = TotalStars(record) };
+		msg.starList.AddRange(record.stars);
+		msg.rewardList.AddRange(record.boxes);
+		replies.Add(Reply(13115, msg.Write));
+	}
+
+	// Begin shows the level, Plan enters it and takes its cost; a level past the first one not yet won is refused
+	private void PveLevel(MsgReader request, List<MsgWriter> replies, int id, bool pay)
+	{
+		CG_Pve_Begin_Msg asked = new CG_Pve_Begin_Msg();
+		asked.Read(request);
+		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
+		GC_Pve_Begin_Msg msg = new GC_Pve_Begin_Msg { mapId = Role.Map };
+		if (level == null || asked.id > Pve().stars.Count + 1)
+		{
+			msg.feedback = 1;
+		}
+		else
+		{
+			msg.feedback = pay ? PayStone(level.need) : 0;
+			msg.battleLayoutInfoList = PveLayout();
+			msg.reward.Add(Item(level.drop));
+		}
+		replies.Add(Reply(id, msg.Write));
+	}
+
+	private void PveAgain(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_Pve_Again_Msg asked = new CG_Pve_Again_Msg();
+		asked.Read(request);
+		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
+		GC_Pve_Again_Msg msg = new GC_Pve_Again_Msg { feedback = level == null ? 1 : PayStone(level.againNeed) };
+		replies.Add(Reply(13119, msg.Write));
+	}
+
+	// A win keeps the level's best stars and gives its gold
+	private void PveWin(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_Pve_Win_Msg asked = new CG_Pve_Win_Msg();
+		asked.Read(request);
+		PveRecord record = Pve();
+		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
+		GC_Pve_Win_Msg msg = new GC_Pve_Win_Msg { star = asked.star };
+		if (level == null || asked.id > record.stars.Count + 1)
+		{
+			msg.feedback = 1;
+		}
+		else
+		{
+			if (asked.id > record.stars.Count)
+			{
+				record.stars.Add(0);
+			}
+			record.stars[asked.id - 1] = Math.Max(record.stars[asked.id - 1], asked.star);
+			record.won.Add(asked.id);
+			record.steps = asked.steps;
+			ShowItemInfo gold = Item(level.drop);
+			current.role.gold += gold.itemNum;
+			msg.reward.Add(gold);
+		}
+		replies.Add(Reply(13121, msg.Write));
+	}
+
+	// The next box (count = boxes taken + 1) opens once the stars reach its consume (type 34); its reward is type 35
+	private void PveStarReward(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_Pve_StarReward_Msg asked = new CG_Pve_StarReward_Msg();
+		asked.Read(request);
+		PveRecord record = Pve();
+		TCommonNumberSetting box = Singleton<TCommonNumberSettingManager>.Instance.GetItem(34, asked.boxId);
+		TCommonNumberSetting reward = Singleton<TCommonNumberSettingManager>.Instance.GetItem(35, asked.boxId);
+		GC_Pve_StarReward_Msg msg = new GC_Pve_StarReward_Msg();
+		if (box == null || asked.boxId != record.boxes.Count + 1 || TotalStars(record) < int.Parse(box.consume))
+		{
+			msg.feedback = 1;
+		}
+		else
+		{
+			record.boxes.Add(asked.boxId);
+			if (reward != null)
+			{
+				msg.reward.AddRange(GameConst.getShowItemInfoByStr(reward.consume));
+			}
+		}
+		msg.rewardList.AddRange(record.boxes);
+		replies.Add(Reply(13123, msg.Write));
+	}
+
+	// Doubling the gold of a level just won, once
+	private void PveDouble(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_Pve_DoubleCar_Msg asked = new CG_Pve_DoubleCar_Msg();
+		asked.Read(request);
+		PveRecord record = Pve();
+		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
+		GC_Pve_DoubleCar_Msg msg = new GC_Pve_DoubleCar_Msg();
+		if (level == null || !record.won.Remove(asked.id))
+		{
+			msg.feedback = 1;
+		}
+		else
+		{
+			msg.mul = 2;
+			msg.addGold = Item(level.drop).itemNum;
+			current.role.gold += msg.addGold;
+		}
+		replies.Add(Reply(13127, msg.Write));
+	}
+
+	private void PveSolutionReply(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_Pve_SeeSolution_Msg asked = new CG_Pve_SeeSolution_Msg();
+		asked.Read(request);
+		GC_Pve_SeeSolution_Msg msg = new GC_Pve_SeeSolution_Msg();
+		msg.stepList.AddRange(PveSolution);
+		replies.Add(Reply(13133, msg.Write));
+	}
+}

@@ -1,0 +1,131 @@
+// The shop part of the stand-in: guards (TElement price), shields (TShield), resources and blue elves (TResources,
+// TMiaoElf), each taking its cost from the player's record as the table says, then pushing the changed attributes and items.
+// Recharges go through the login server's pay scripts, which answer unpaid; nothing here gives diamonds for money.
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	partial void ShopReplies()
+	{
+		handlers[13026] = BuyGuard;
+		handlers[13028] = BuyShield;
+		handlers[13030] = BuyResource;
+	}
+
+	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 3 diamond, 4 stone) if the player has it
+	static bool Pay(Role role, int type, int price)
+	{
+		int have = type == 1 ? role.gold : type == 3 ? role.diamond : role.stone;
+		if (have < price)
+		{
+			return false;
+		}
+		Give(role, type, -price);
+		return true;
+	}
+
+	static void Give(Role role, int type, int count)
+	{
+		if (type == 1)
+		{
+			role.gold += count;
+		}
+		else if (type == 3)
+		{
+			role.diamond += count;
+		}
+		else
+		{
+			role.stone += count;
+		}
+	}
+
+	// The pushes after a purchase: the attributes (13084) and the resources (13003)
+	static void ShopPushes(Role role, List<MsgWriter> replies)
+	{
+		GC_UpdateAtt_Msg att = new GC_UpdateAtt_Msg();
+		att.shieldTime = role.shieldTime;
+		att.maxThread = role.maxThread;
+		replies.Add(Reply(13084, att.Write));
+		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg();
+		items.maxCup = role.cup;
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = role.gold });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 4, itemNum = role.stone });
+		replies.Add(Reply(13003, items.Write));
+	}
+
+	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on no spot yet
+	private void BuyGuard(MsgReader request, List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		TElement guard = Singleton<TElementManager>.Instance.GetItem(request.readInt());
+		GC_BuyGuard_Msg msg = new GC_BuyGuard_Msg();
+		if (guard == null || !Pay(role, guard.purchaseType == 3 ? 1 : 3, guard.price))
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(13027, msg.Write));
+			return;
+		}
+		msg.elementInfo = new ElementInfo { id = role.elements.Count + 1, code = guard.ID, lv = 1, useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(guard.actionType).ID, collectStartTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
+		role.elements.Add(msg.elementInfo);
+		msg.defenseInfoList.Add(role.layout);
+		replies.Add(Reply(13027, msg.Write));
+		ShopPushes(role, replies);
+	}
+
+	// A shield of that type (ShieldType: 1 two hours, 2 a day, 3 two days) for its TShield price in diamonds, once its cool-down is over
+	private void BuyShield(MsgReader request, List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		int type = request.readInt();
+		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		TShield shield = Array.Find(Singleton<TShieldManager>.Instance.GetAllItem(), s => s.type == type);
+		BuyItemInfo last = role.bought.Find(b => b.code == type);
+		GC_BuyShield_Msg msg = new GC_BuyShield_Msg();
+		if (shield == null || (last != null && now - last.lastBuyTime < shield.CDTime * 1000L) || !Pay(role, 3, shield.buyprice))
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(13029, msg.Write));
+			return;
+		}
+		int[] hours = { 0, 2, 24, 48 };
+		role.shieldTime = Math.Max(role.shieldTime, now) + hours[type] * 3600000L;
+		role.bought.Remove(last);
+		role.bought.Add(new BuyItemInfo { code = type, lastBuyTime = now });
+		msg.shieldTime = role.shieldTime;
+		msg.buyItemInfo = role.bought[role.bought.Count - 1];
+		replies.Add(Reply(13029, msg.Write));
+		ShopPushes(role, replies);
+	}
+
+	// A blue elf (PropType 11) for its TMiaoElf diamonds adds a worker; grow gold (PropType 1) costs its TResources consume
+	// in diamonds (buyType 2) or stone (buyType 4) and gives the count asked
+	private void BuyResource(MsgReader request, List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		int type = request.readInt();
+		int count = request.readInt();
+		TMiaoElf elf = Array.Find(Singleton<TMiaoElfManager>.Instance.GetAllItem(), e => e.type == type);
+		TResources res = Array.Find(Singleton<TResourcesManager>.Instance.GetAllItem(), r => r.type == type);
+		GC_BuyResource_Msg msg = new GC_BuyResource_Msg();
+		if (elf != null && type == 11 && Pay(role, 3, elf.need))
+		{
+			role.maxThread++;
+		}
+		else if (res != null && type == 1 && Pay(role, res.buyType == 2 ? 3 : 4, res.consume))
+		{
+			Give(role, 1, count);
+		}
+		else
+		{
+			msg.feedback = -1;
+		}
+		replies.Add(Reply(13031, msg.Write));
+		if (msg.feedback == 0)
+		{
+			ShopPushes(role, replies);
+		}
+	}
+}

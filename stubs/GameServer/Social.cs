@@ -1,0 +1,268 @@
+// The social part of the stand-in: unions (create, recommend, search, join, info, appoint, leave), union chat and friends
+// (list, requests, recommend, search, delete, gifts), kept in memory for the players of this server.
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	// Creating a union costs its diamonds (TCommonConstantHoriz 80)
+	public const int UnionCost = 30;
+
+	public class UnionRecord
+	{
+		public long id;
+		public string name;
+		public string pic = "1";
+		public string desc = "";
+		// member uid -> position (UnionJobType), in joining order
+		public Dictionary<long, int> members = new Dictionary<long, int>();
+		public List<ChatInfo> chats = new List<ChatInfo>();
+	}
+
+	public List<UnionRecord> unions = new List<UnionRecord>();
+	// pairs of uids: friends (both ways), requests (from, to), gifts given (from, to)
+	public List<(long, long)> friends = new List<(long, long)>();
+	public List<(long, long)> friendRequests = new List<(long, long)>();
+	public List<(long, long)> gifts = new List<(long, long)>();
+
+	partial void SocialReplies()
+	{
+		handlers[16000] = (request, replies) =>
+		{
+			GC_Guild_Recommend_Msg msg = new GC_Guild_Recommend_Msg();
+			msg.info = unions.FindAll(u => !u.members.ContainsKey(current.uid)).ConvertAll(GuildOf);
+			replies.Add(Reply(16001, msg.Write));
+		};
+		handlers[16002] = (request, replies) =>
+		{
+			UnionRecord union = UnionById(request.readLong());
+			GC_Guild_Search_Msg msg = new GC_Guild_Search_Msg();
+			msg.info = union == null ? new GuildInfo { name = "", pic = "0", desc = "" } : GuildOf(union);
+			replies.Add(Reply(16003, msg.Write));
+		};
+		handlers[16004] = CreateUnion;
+		handlers[16006] = (request, replies) =>
+		{
+			UnionRecord union = UnionById(request.readLong());
+			GC_Guild_Info_Msg msg = new GC_Guild_Info_Msg();
+			msg.feedback = union == null ? -1 : 0;
+			if (union != null)
+			{
+				msg.info = GuildOf(union);
+				foreach (KeyValuePair<long, int> member in union.members)
+				{
+					Role role = RoleOf(member.Key);
+					msg.roleList.Add(new GuildRoleInfo { id = member.Key, name = role.name, pic = role.image, cup = role.cup, position = member.Value, online = 1 });
+				}
+			}
+			replies.Add(Reply(16007, msg.Write));
+		};
+		handlers[16008] = (request, replies) =>
+		{
+			int position = request.readInt();
+			long uid = request.readLong();
+			UnionRecord union = UnionById(current.role.guild);
+			if (position == 1)
+			{
+				union.members[current.uid] = 0;
+			}
+			union.members[uid] = position;
+			replies.Add(Reply(16009, new GC_Guild_Appoint_Msg().Write));
+		};
+		handlers[16010] = JoinUnion;
+		handlers[16016] = LeaveUnion;
+		handlers[14019] = (request, replies) =>
+		{
+			request.readInt();
+			UnionRecord union = UnionById(request.readLong());
+			ChatInfo chat = new ChatInfo { id = current.uid, name = current.role.name, pic = current.role.image, msg = request.readUTF() };
+			chat.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			union.chats.Add(chat);
+			replies.Add(Reply(14020, new GC_Chat_Send_Msg().Write));
+		};
+		handlers[14021] = (request, replies) =>
+		{
+			GC_Chat_Refresh_Msg msg = new GC_Chat_Refresh_Msg();
+			msg.type = request.readInt();
+			UnionRecord union = UnionById(current.role.guild);
+			if (union != null)
+			{
+				msg.msgs.AddRange(union.chats);
+			}
+			replies.Add(Reply(14022, msg.Write));
+		};
+		FriendReplies();
+	}
+
+	private void CreateUnion(MsgReader request, List<MsgWriter> replies)
+	{
+		GC_Guild_Create_Msg msg = new GC_Guild_Create_Msg();
+		Role role = current.role;
+		if (role.diamond < UnionCost || role.guild != 0)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(16005, msg.Write));
+			return;
+		}
+		role.diamond -= UnionCost;
+		UnionRecord union = new UnionRecord { id = 20001 + unions.Count, name = request.readUTF() };
+		union.members[current.uid] = 1;
+		unions.Add(union);
+		role.guild = msg.guildId = union.id;
+		replies.Add(Reply(16005, msg.Write));
+		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg();
+		items.maxCup = role.cup;
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
+		replies.Add(Reply(13003, items.Write));
+	}
+
+	// Unions take anyone who asks: the player joins at once, and hears of the new position
+	private void JoinUnion(MsgReader request, List<MsgWriter> replies)
+	{
+		UnionRecord union = UnionById(request.readLong());
+		GC_Guild_Apply_Msg msg = new GC_Guild_Apply_Msg();
+		if (union == null || current.role.guild != 0)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(16015, msg.Write));
+			return;
+		}
+		union.members[current.uid] = 0;
+		current.role.guild = msg.id = union.id;
+		replies.Add(Reply(16015, msg.Write));
+		GC_Guild_RoleChange_Msg change = new GC_Guild_RoleChange_Msg();
+		change.id = union.id;
+		replies.Add(Reply(16030, change.Write));
+	}
+
+	// type 0: the player leaves (the next member leads if the leader left); 1: the player puts a member out
+	private void LeaveUnion(MsgReader request, List<MsgWriter> replies)
+	{
+		request.readInt();
+		long uid = request.readLong();
+		UnionRecord union = UnionById(current.role.guild);
+		bool leader = union.members[uid] == 1;
+		union.members.Remove(uid);
+		RoleOf(uid).guild = 0;
+		if (union.members.Count == 0)
+		{
+			unions.Remove(union);
+		}
+		else if (leader)
+		{
+			foreach (long next in union.members.Keys)
+			{
+				union.members[next] = 1;
+				break;
+			}
+		}
+		replies.Add(Reply(16017, new GC_Guild_Out_Msg().Write));
+	}
+
+	private void FriendReplies()
+	{
+		handlers[17000] = (request, replies) =>
+		{
+			GC_Gayfriend_List_Msg msg = new GC_Gayfriend_List_Msg();
+			msg.gayfriendList.Add(FriendInfo(current.uid));
+			foreach ((long, long) pair in friends.FindAll(f => f.Item1 == current.uid))
+			{
+				msg.gayfriendList.Add(FriendInfo(pair.Item2));
+			}
+			msg.gayfriendList.Sort((a, b) => b.cup.CompareTo(a.cup));
+			msg.giveList = gifts.FindAll(g => g.Item1 == current.uid).ConvertAll(g => g.Item2);
+			replies.Add(Reply(17001, msg.Write));
+		};
+		handlers[17002] = (request, replies) =>
+		{
+			long uid = request.readLong();
+			GC_Gayfriend_Apply_Msg msg = new GC_Gayfriend_Apply_Msg();
+			msg.feedback = RoleOf(uid) == null ? -1 : 0;
+			if (msg.feedback == 0 && !friendRequests.Contains((current.uid, uid)))
+			{
+				friendRequests.Add((current.uid, uid));
+			}
+			replies.Add(Reply(17003, msg.Write));
+		};
+		handlers[17004] = (request, replies) =>
+		{
+			long uid = request.readLong();
+			friends.Remove((current.uid, uid));
+			friends.Remove((uid, current.uid));
+			replies.Add(Reply(17005, new GC_Gayfriend_Delete_Msg().Write));
+		};
+		handlers[17006] = (request, replies) =>
+		{
+			GC_Gayfriend_CheckList_Msg msg = new GC_Gayfriend_CheckList_Msg();
+			msg.gayfriendList = friendRequests.FindAll(r => r.Item2 == current.uid).ConvertAll(r => FriendInfo(r.Item1));
+			replies.Add(Reply(17007, msg.Write));
+		};
+		// type 0 agrees, 1 refuses
+		handlers[17008] = (request, replies) =>
+		{
+			int type = request.readInt();
+			long uid = request.readLong();
+			friendRequests.Remove((uid, current.uid));
+			if (type == 0 && !friends.Contains((uid, current.uid)))
+			{
+				friends.Add((uid, current.uid));
+				friends.Add((current.uid, uid));
+			}
+			replies.Add(Reply(17009, new GC_Gayfriend_Check_Msg().Write));
+		};
+		handlers[17010] = (request, replies) =>
+		{
+			GC_Gayfriend_Recommend_Msg msg = new GC_Gayfriend_Recommend_Msg();
+			foreach (Account other in accounts)
+			{
+				if (other.role != null && other != current && !friends.Contains((current.uid, other.uid)))
+				{
+					msg.gayfriendList.Add(FriendInfo(other.uid));
+				}
+			}
+			msg.applyList = friendRequests.FindAll(r => r.Item1 == current.uid).ConvertAll(r => r.Item2);
+			replies.Add(Reply(17011, msg.Write));
+		};
+		handlers[17012] = (request, replies) =>
+		{
+			long uid = request.readLong();
+			GC_Gayfriend_Search_Msg msg = new GC_Gayfriend_Search_Msg();
+			msg.feedback = RoleOf(uid) == null ? -1 : 0;
+			msg.gayfriend = msg.feedback == 0 ? FriendInfo(uid) : new GayfriendInfo { name = "", pic = "", guildName = "" };
+			replies.Add(Reply(17013, msg.Write));
+		};
+		handlers[17014] = (request, replies) =>
+		{
+			gifts.Add((current.uid, request.readLong()));
+			replies.Add(Reply(17015, new GC_Gayfriend_Give_Msg().Write));
+		};
+	}
+
+	private Role RoleOf(long uid)
+	{
+		Account account = accounts.Find(a => a.uid == uid);
+		return account == null ? null : account.role;
+	}
+
+	private UnionRecord UnionById(long id)
+	{
+		return unions.Find(u => u.id == id);
+	}
+
+	private GuildInfo GuildOf(UnionRecord union)
+	{
+		int cup = 0;
+		foreach (long uid in union.members.Keys)
+		{
+			cup += RoleOf(uid).cup;
+		}
+		return new GuildInfo { id = union.id, name = union.name, pic = union.pic, num = union.members.Count, cup = cup, desc = union.desc };
+	}
+
+	private GayfriendInfo FriendInfo(long uid)
+	{
+		Role role = RoleOf(uid);
+		UnionRecord union = UnionById(role.guild);
+		return new GayfriendInfo { id = uid, name = role.name, pic = role.image, cup = role.cup, guildId = role.guild, guildName = union == null ? "" : union.name, guildPic = union == null ? 0 : int.Parse(union.pic) };
+	}
+}

@@ -1,0 +1,99 @@
+using UnityEngine;
+using Xunit;
+
+// The home base's jobs from the home screen: collecting what the mines made (13020), and a tap on a building that
+// opens its upgrade panel to upgrade (13024), speed up with gold or finish with diamonds (13022).
+public class HomeJobTests : GameTest
+{
+    static ElementDataInfo Element(UnitType type)
+    {
+        return Singleton<ElementModel>.Instance.GetOnlyElement(type);
+    }
+
+    Role Role()
+    {
+        return server.accounts[0].role;
+    }
+
+    // An hour goes by for the mines, on the server as in the game
+    void HourPasses()
+    {
+        foreach (ElementInfo element in Role().elements)
+        {
+            element.collectStartTime -= 3600000;
+        }
+        Element(UnitType.GoldCreator).DataMsg.collectStartTime -= 3600000;
+        Element(UnitType.StoneCreator).DataMsg.collectStartTime -= 3600000;
+    }
+
+    [Fact]
+    public void CollectGold()
+    {
+        GoHome();
+        Assert.Null(Commands.Find("GetBtn"));
+        HourPasses();
+        WaitFor(() => Commands.Find("GetBtn") != null);
+        Do("click GetBtn", "clicked GetBtn");
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 600);
+        Assert.Equal(100, Singleton<UserModel>.Instance.CollectedGold);
+        Assert.Equal(600, Role().gold);
+        Assert.Equal(0, Element(UnitType.GoldCreator).ResNum);
+        WaitFor(() => Text("Account_GrowGold/Label_Nums") == "600");
+    }
+
+    [Fact]
+    public void UpgradeSpeedUpAndFinish()
+    {
+        GoHome();
+        ElementDataInfo mine = Element(UnitType.GoldCreator);
+        Do("click GoldCreater", "clicked GoldCreater");
+        Assert.Equal("升级到2级?", Text("uiview_upgrade/Label_Content"));
+        Assert.Equal("300", Text("Label_CostGold"));
+        Assert.Equal("200", Text("Grid_Content/1/Table/Label_To"));
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        WaitFor(() => mine.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        Assert.Equal(200, Role().gold);
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 200);
+
+        Do("click GoldCreater", "clicked GoldCreater");
+        Assert.Equal("150", Text("Label_SpeedUpNeedGold"));
+        Do("click Button_SpeedUp", "clicked Button_SpeedUp");
+        Assert.Equal("支付金币以减少50%的时间(5分)", Text("uiview_tip/Table_Content/Label_Content"));
+        Do("click Button_Common", "clicked Button_Common");
+        WaitFor(() => mine.UpgradeLeftTime < 300000);
+        Assert.Equal(50, Role().gold);
+
+        Do("click GoldCreater", "clicked GoldCreater");
+        Do("click Button_Finish", "clicked Button_Finish");
+        Assert.Equal("1", Text("Label_CostDiamond"));
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => mine.Level == 2 && !mine.IsUpgrade);
+        Assert.Equal(49, Role().diamond);
+        Assert.Equal(2, Role().elements.Find(e => e.id == mine.OnlyId).lv);
+        Assert.Equal(200, mine.ProduceSpeed);
+    }
+
+    // The door's upgrade costs 600 of the 500 gold: the game offers to buy the lack and sends nothing; with the one
+    // worker busy, a second upgrade is offered to finish the first
+    [Fact]
+    public void UpgradeRefusals()
+    {
+        GoHome();
+        Do("click Door", "clicked Door");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Assert.Equal("100", Text("Label_LackGold"));
+        Commands.Run("wait 1");
+        Assert.False(Element(UnitType.Door).IsUpgrade);
+        Assert.Equal(500, Role().gold);
+        Do("click Button_Close", "clicked Button_Close");
+
+        Do("click GoldCreater", "clicked GoldCreater");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        WaitFor(() => Element(UnitType.GoldCreator).IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        Do("click StoneCreater", "clicked StoneCreater");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Assert.Equal("蓝色喵精灵全部都在忙。是否立刻完成当前建造？", Text("uiview_tip/Table_Content/Label_Content"));
+        Commands.Run("wait 1");
+        Assert.False(Element(UnitType.StoneCreator).IsUpgrade);
+    }
+}

@@ -1,0 +1,213 @@
+using UnityEngine;
+using Xunit;
+
+// The ladder (home screen's cup), the rank lists (Button_OpenRanking), another player's profile, and the own profile
+// with rename and settings (the PersonMsg panel, which no button of the tree opens), against the stand-in server.
+public class LadderJobTests : GameTest
+{
+    // Panels are plain singletons that outlive a test's scene: each test starts with none shown
+    public LadderJobTests()
+    {
+        Singleton<UIMgr>.Instance.DestoryAllUI();
+    }
+
+    Account Me()
+    {
+        return server.accounts.Find(a => a.role != null);
+    }
+
+    Account Other(long uid, string name, int cup)
+    {
+        Account other = new Account { uid = uid, name = name, role = new Role(name, "") { cup = cup } };
+        server.accounts.Add(other);
+        return other;
+    }
+
+    static void Click(string path)
+    {
+        Do("click " + path, "clicked " + path);
+    }
+
+    [Fact]
+    public void LadderAndSeason()
+    {
+        GoHome();
+        Click("Account_Cup");
+        WaitFor(() => NewLadderView.Instance.IsOpen);
+        Assert.Equal(0, UserModel.Instance.CurSeasonLv);
+        Assert.True(Commands.Find("Ladder") != null && Commands.Find("Competition") == null);
+        Assert.Equal("白银竞技场", Text("Ladder/Scroll View/grid/0/Label_name"));
+        Assert.Equal("500+", Text("Ladder/Scroll View/grid/0/Label_cup"));
+        Assert.Equal("最大上阵守卫数:4", Text("Ladder/Scroll View/grid/0/Label_maxguard"));
+        Assert.Equal("青铜竞技场", Text("Ladder/Scroll View/grid/1/Label_name"));
+        Assert.Equal("400 - 500", Text("Ladder/Scroll View/grid/0/label_coin"));
+
+        Click("btn_competition");
+        Assert.Equal("白银赛季", Text("Competition/Scroll View/grid/0/Label_name"));
+        Assert.Equal("100+", Text("Competition/Scroll View/grid/1/Label_cup"));
+        Assert.Equal("赛季重置后，奖杯重置为100", Text("Competition/Scroll View/grid/0/Label_Intro"));
+        Click("Button_Close");
+        Commands.Run("wait 1");
+        Assert.False(NewLadderView.Instance.IsOpen);
+
+        // a season cup of 150 reaches the first match level: the ladder opens on the season page
+        Me().role.cup = 150;
+        Click("Account_Cup");
+        WaitFor(() => NewLadderView.Instance.IsOpen);
+        Assert.Equal(150, UserModel.Instance.SeasonCup);
+        Assert.Equal(1, UserModel.Instance.CurSeasonLv);
+        Assert.True(Commands.Find("Competition") != null && Commands.Find("Ladder") == null);
+    }
+
+    [Fact]
+    public void RankListsWorldAndUnion()
+    {
+        Other(30001, "猫王", 500);
+        Other(30002, "猫二", 200);
+        GameServer.UnionRecord union = new GameServer.UnionRecord { id = 20001, name = "猫咪联盟" };
+        union.members[30001] = 1;
+        server.unions.Add(union);
+        GoHome();
+        Click("Button_OpenRanking");
+        WaitFor(() => Commands.Find("RankList_WroldPage") != null);
+        Assert.Equal("猫王", Text("Grid_Self/0/Label_Name"));
+        Assert.Equal("第1名", Text("Grid_Self/0/Medal1/Label"));
+        Assert.Equal("猫二", Text("Grid_Self/1/Label_Name"));
+        Assert.Equal("第3名", Text("PMedal3/Label (2)"));
+        Assert.Equal("1. 暂无数据", Text("RankList_WroldPage/RankOneName"));
+
+        Click("LastResult");
+        Commands.Run("wait 0.5");
+        Assert.Equal("暂无上赛季数据", Text("AlertLabel"));
+        Assert.False(LastSeasonView.Instance.IsOpen);
+        Click("desc");
+        WaitFor(() => SeasonRuleView.Instance.IsOpen);
+        Assert.Equal("个人赛规则", Text("uiview_SeasonRuleView/Label_Title"));
+        Assert.StartsWith("个人赛每月一个赛季。\n", Text("Label_Content"));
+        Click("uiview_SeasonRuleView/Button_Close");
+        Commands.Run("wait 0.5");
+
+        Click("Grid_Tab/1");
+        WaitFor(() => Commands.Find("RankList_UnionPage") != null);
+        Assert.Equal(4, SeniorityModel.Instance.RankUnionInfo.rankAtt);
+        Assert.Equal("猫咪联盟", Text("RankList_UnionPage/ScrollView_Self/Grid_Self/0/Label_Name"));
+        Assert.Equal("500", Text("RankList_UnionPage/ScrollView_Self/Grid_Self/0/GetCupLabel"));
+        Assert.Equal("第一名:  500", Text("OneLine"));
+    }
+
+    [Fact]
+    public void LastSeasonList()
+    {
+        server.lastSeason.Add(new RankingInfo { uid = 30001, name = "上季猫王", image = "", value = 900, ranking = 1 });
+        GoHome();
+        Click("Button_OpenRanking");
+        WaitFor(() => Commands.Find("RankList_WroldPage") != null);
+        Assert.Equal("1. 上季猫王", Text("RankList_WroldPage/RankOneName"));
+        Click("LastResult");
+        WaitFor(() => LastSeasonView.Instance.IsOpen);
+        Assert.Equal("上季猫王", Text("uiview_LastSeasonView/sv/grid/0/world/Label_Name"));
+        Assert.Equal("第1名", Text("uiview_LastSeasonView/sv/grid/0/Medal1/label_rank"));
+    }
+
+    [Fact]
+    public void ViewAnotherPlayer()
+    {
+        Other(30001, "猫王", 500);
+        Other(30002, "走了的猫", 300);
+        GoHome();
+        Click("Button_OpenRanking");
+        WaitFor(() => Commands.Find("RankList_WroldPage") != null);
+        Click("Grid_Self/0");
+        WaitFor(() => PopupView.Instance.IsOpen);
+        Assert.Equal("个人信息", Text("uiview_PopupView/CenterPosHolder/sv/grid/0/Label_btn"));
+        Click("uiview_PopupView/CenterPosHolder/sv/grid/0");
+        WaitFor(() => OtherPersonalView.Instance.IsOpen);
+        Assert.Equal("猫王", Text("uiview_OtherPersonal/Label_Name"));
+        Assert.Equal("500", Text("uiview_OtherPersonal/Label_Cup"));
+        Assert.Equal("1阶竞技场", Text("uiview_OtherPersonal/AreneLv"));
+        Assert.Equal("当前暂无公会", Text("uiview_OtherPersonal/Union/table/UnionName"));
+        Assert.Equal(6, GameObject.Find("uiview_OtherPersonal/Build_Grid_Self").transform.childCount - 1);
+        Click("uiview_OtherPersonal/Button_Close");
+        Commands.Run("wait 1");
+
+        // a player no longer on the server: its error, and no profile
+        Click("Button_OpenRanking");
+        WaitFor(() => Commands.Find("RankList_WroldPage") != null);
+        server.accounts.RemoveAll(a => a.uid == 30002);
+        Click("Grid_Self/1");
+        WaitFor(() => PopupView.Instance.IsOpen);
+        Click("uiview_PopupView/CenterPosHolder/sv/grid/0");
+        Commands.Run("wait 1");
+        Assert.Equal("操作失败", Text("AlertLabel"));
+        Assert.False(OtherPersonalView.Instance.IsOpen);
+    }
+
+    static void OpenProfile()
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.PersonMsg);
+        WaitFor(() => NewPersonView.Instance.IsOpen);
+    }
+
+    [Fact]
+    public void OwnProfileAndRename()
+    {
+        GoHome();
+        OpenProfile();
+        Assert.Equal(Me().role.name, Text("PersonMsg/Label_Name"));
+        Assert.Equal("1阶竞技场", Text("PersonMsg/AreneLv"));
+        Click("RenameBtn");
+        WaitFor(() => NewRenameView.Instance.IsOpen);
+        Do("type Input_Name  ", "typed into Input_Name");
+        Click("uiview_rename/Button_sure");
+        Commands.Run("wait 0.5");
+        Assert.Equal("名字不能为空", Text("AlertLabel"));
+        Do("type Input_Name 花花猫", "typed into Input_Name");
+        Click("uiview_rename/Button_sure");
+        WaitFor(() => !NewRenameView.Instance.IsOpen);
+        Assert.Equal("花花猫", Me().role.name);
+        Assert.Equal("花花猫", UserModel.Instance.Name);
+        Assert.Equal(1, UserModel.Instance.ReNameCount);
+        Assert.Equal("花花猫", Text("PersonMsg/Label_Name"));
+    }
+
+    [Fact]
+    public void SettingsGiftCodeLanguageLogOut()
+    {
+        server.giftCodes["MIAO100"] = new System.Collections.Generic.List<ShowItemInfo> { new ShowItemInfo { itemType = 3, itemNum = 100 } };
+        GoHome();
+        OpenProfile();
+        Click("Button_OpenAttack");
+        WaitFor(() => Commands.Find("PersonSetting") != null && Commands.Find("PersonMsg") == null);
+        Click("GetBtn");
+        Commands.Run("wait 0.5");
+        Assert.Equal("请输入兑换码", Text("AlertLabel"));
+        Do("type InputValue NOPE", "typed into InputValue");
+        Click("GetBtn");
+        Commands.Run("wait 1");
+        Assert.Equal("兑换码错误", Text("AlertLabel"));
+        Do("type InputValue MIAO100", "typed into InputValue");
+        Click("GetBtn");
+        WaitFor(() => UserModel.Instance.GetResourceNum(GoodsType.DIAMOND) == 150);
+        Assert.Equal(150, Me().role.diamond);
+        Assert.Equal("", Commands.Find("InputValue").GetComponent<UIInput>().value);
+        Do("type InputValue MIAO100", "typed into InputValue");
+        Click("GetBtn");
+        Commands.Run("wait 1");
+        Assert.Equal("兑换码已使用", Text("AlertLabel"));
+        Assert.Equal(150, Me().role.diamond);
+
+        Click("Button_Language");
+        WaitFor(() => LanguageView.Instance.IsOpen);
+        Click("Button_english");
+        Commands.Run("wait 0.5");
+        Assert.Equal(LanguageType.english, UserModel.Instance.CurLanguage);
+        Click("Button_Language");
+        WaitFor(() => LanguageView.Instance.IsOpen);
+        Click("Button_china");
+        Commands.Run("wait 0.5");
+        Assert.Equal(LanguageType.china, UserModel.Instance.CurLanguage);
+
+        Click("QuitBtn");
+        WaitFor(AtLogin);
+    }
+}
