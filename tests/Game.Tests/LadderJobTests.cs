@@ -5,10 +5,16 @@ using Xunit;
 // with rename and settings (the PersonMsg panel, which no button of the tree opens), against the stand-in server.
 public class LadderJobTests : GameTest
 {
-    // Panels are plain singletons that outlive a test's scene: each test starts with none shown
+    // Panels are plain singletons that outlive a test's scene: each test starts and ends with none shown
     public LadderJobTests()
     {
         Singleton<UIMgr>.Instance.DestoryAllUI();
+    }
+
+    public override void Dispose()
+    {
+        Singleton<UIMgr>.Instance.DestoryAllUI();
+        base.Dispose();
     }
 
     Account Me()
