@@ -34,6 +34,9 @@ public partial class GameServer
 		MailTaskReplies();
 		LadderReplies();
 		SocialReplies();
+		ActivityReplies();
+		SkinReplies();
+		MoreReplies();
 	}
 
 	// Each job's replies stand in a file of their own
@@ -45,6 +48,9 @@ public partial class GameServer
 	partial void MailTaskReplies();
 	partial void LadderReplies();
 	partial void SocialReplies();
+	partial void ActivityReplies();
+	partial void SkinReplies();
+	partial void MoreReplies();
 
 	public static void Main(string[] args)
 	{
