@@ -9,15 +9,31 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected readonly GameServer server = new GameServer();
+    protected readonly int port = FreePort();
 
     protected GameTest()
+    {
+        server.Start(port);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/");
+    }
+
+    static int FreePort()
     {
         TcpListener free = new TcpListener(IPAddress.Loopback, 0);
         free.Start();
         int port = ((IPEndPoint)free.LocalEndpoint).Port;
         free.Stop();
-        server.Start(port);
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/");
+        return port;
+    }
+
+    // A stand-in server whose game channel NetService posts to, for the tests below the start
+    public static GameServer StartChannel()
+    {
+        int port = FreePort();
+        GameServer channel = new GameServer();
+        channel.Start(port);
+        NetService.instance.SetUrl("http://127.0.0.1:" + port + "/gameMsg?uid=1");
+        return channel;
     }
 
     // What the Player does on a fresh install: a new scene, its GameManager, the first second
@@ -29,8 +45,10 @@ public abstract class GameTest : IDisposable
         Commands.Run("wait 1");
     }
 
-    public virtual void Dispose()
+    // Panels are plain singletons that outlive a test's scene: each test leaves none shown
+    public void Dispose()
     {
+        Singleton<UIMgr>.Instance.DestoryAllUI();
         server.Stop();
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
     }

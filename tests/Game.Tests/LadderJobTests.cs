@@ -5,18 +5,6 @@ using Xunit;
 // with rename and settings (the PersonMsg panel, which no button of the tree opens), against the stand-in server.
 public class LadderJobTests : GameTest
 {
-    // Panels are plain singletons that outlive a test's scene: each test starts and ends with none shown
-    public LadderJobTests()
-    {
-        Singleton<UIMgr>.Instance.DestoryAllUI();
-    }
-
-    public override void Dispose()
-    {
-        Singleton<UIMgr>.Instance.DestoryAllUI();
-        base.Dispose();
-    }
-
     Account Me()
     {
         return server.accounts.Find(a => a.role != null);

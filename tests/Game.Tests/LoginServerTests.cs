@@ -1,17 +1,13 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
-public class LoginServerTests
+public class LoginServerTests : GameTest
 {
 	[Fact]
 	public void RegisteredAccountEntersTheListedGameServerWhoseChannelAnswersAsThatPlayer()
 	{
-		int port;
-		GameServer server = StartServer(out port);
 		GCMessage.SocketCallbackFunc old;
 		GCMessage.dicMessageMethod.TryGetValue(13019, out old);
 		GC_Loading_Role_Msg role = null;
@@ -36,55 +32,27 @@ public class LoginServerTests
 		finally
 		{
 			if (old == null) GCMessage.dicMessageMethod.Remove(13019); else GCMessage.dicMessageMethod[13019] = old;
-			StopServer(server);
 		}
 	}
 
 	[Fact]
 	public void CenterAnnouncingAnotherVersionThanTheBuildsAsksForTheFix()
 	{
-		GameServer server = StartServer(out _);
 		server.version = "9.9.9";
-		try
-		{
-			LoginServerTest login = NewLogin();
-			bool loaded = false;
-			bool needFix = false;
-			login.UpdateDownLoadServerUrl(() => loaded = true, null, () => needFix = true);
-			StepUntil(() => loaded);
+		LoginServerTest login = NewLogin();
+		bool loaded = false;
+		bool needFix = false;
+		login.UpdateDownLoadServerUrl(() => loaded = true, null, () => needFix = true);
+		StepUntil(() => loaded);
 
-			Assert.NotEqual("9.9.9", MonoSingleton<BuildMgr>.Instance.GetVersion());
-			Assert.True(needFix);
-		}
-		finally
-		{
-			StopServer(server);
-		}
+		Assert.NotEqual("9.9.9", MonoSingleton<BuildMgr>.Instance.GetVersion());
+		Assert.True(needFix);
 	}
 
 	private static LoginServerTest NewLogin()
 	{
 		PlayerLoop.Reset();
 		return new GameObject("LoginServerTest").AddComponent<LoginServerTest>();
-	}
-
-	// A stand-in server on a free port, which BuildMgr's GAME_SERVER setting points the center address at
-	private static GameServer StartServer(out int port)
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameServer server = new GameServer();
-		server.Start(port);
-		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/");
-		return server;
-	}
-
-	private static void StopServer(GameServer server)
-	{
-		Environment.SetEnvironmentVariable("GAME_SERVER", null);
-		server.Stop();
 	}
 
 	private static void StepUntil(Func<bool> done)

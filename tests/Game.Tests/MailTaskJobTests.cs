@@ -6,14 +6,6 @@ using Xunit;
 // from the home screen's buttons against the stand-in server's record of the player.
 public class MailTaskJobTests : GameTest
 {
-    // The panels are singletons that outlive a test's scene: each test leaves them closed, as a player would
-    public override void Dispose()
-    {
-        LogView.Instance.CloseUI();
-        NewTaskView.Instance.CloseUI();
-        base.Dispose();
-    }
-
     GameServer.MailTaskRecord Record()
     {
         return server.MailTask(server.accounts[0].role);
@@ -80,12 +72,11 @@ public class MailTaskJobTests : GameTest
         Assert.Equal(80, UserModel.Instance.UserInfo.stone);
         WaitFor(() => Shown(Mails + "1") && !Shown(Mails + "2"));
         Do("click 0", "clicked 0");
-        WaitFor(() => Shown("Right/0"));
-        Assert.False(Shown("Right/0/ActObj_HasItems/Button_Receive"));
+        WaitFor(() => Shown("Right/0") && !Shown("Right/0/ActObj_HasItems/Button_Receive"));
         Do("click Button_Delete", "clicked Button_Delete");
         WaitFor(() => Shown(Mails + "0") && !Shown(Mails + "1"));
         Do("click 0", "clicked 0");
-        WaitFor(() => record.mails[0].status == 1);
+        WaitFor(() => record.mails[0].status == 1 && MailModel.Instance.GetReadMailList().Count == 1);
         Do("click Button_MulDelete", "clicked Button_MulDelete");
         Assert.Equal("是否删除已读邮件", Text("uiview_tip/Table_Content/Label_Content"));
         Do("click Button_Ok", "clicked Button_Ok");

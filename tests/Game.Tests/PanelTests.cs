@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -14,7 +12,7 @@ public class PanelTests
         PlayerLoop.Reset();
         new GameObject("GameManager").AddComponent<GameManager>();
         PlayerLoop.Step(0.1f);
-        GameServer server = StartServer();
+        GameServer server = GameTest.StartChannel();
         CG_Rename_Msg sent = null;
         server.handlers[13097] = (reader, replies) =>
         {
@@ -86,15 +84,4 @@ public class PanelTests
         Assert.False(GetRewardView.Instance.IsOpen);
     }
 
-    static GameServer StartServer()
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        GameServer server = new GameServer();
-        server.Start(port);
-        NetService.instance.SetUrl("http://127.0.0.1:" + port + "/gameMsg?uid=1");
-        return server;
-    }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -50,7 +48,7 @@ public class PanelTests2
         PlayerLoop.Reset();
         new GameObject("GameManager").AddComponent<GameManager>();
         new GameObject("UI Root").AddComponent<UIRoot>();
-        GameServer server = StartServer();
+        GameServer server = GameTest.StartChannel();
         CG_Report_Msg got = null;
         server.handlers[13109] = (reader, replies) => { CG_Report_Msg msg = new CG_Report_Msg(); msg.Read(reader); got = msg; };
         Singleton<UserModel>.Instance.OnRetParseRoleMsg(new GC_Loading_Role_Msg { uid = 11 });
@@ -81,15 +79,4 @@ public class PanelTests2
         Assert.Equal((1, 11L, 22L, "1,3", "walls everywhere", 33L), (got.code, got.reportedUid, got.beReportedUid, got.reportedType, got.report, got.logId));
     }
 
-    static GameServer StartServer()
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        GameServer server = new GameServer();
-        server.Start(port);
-        NetService.instance.SetUrl("http://127.0.0.1:" + port + "/gameMsg?uid=1");
-        return server;
-    }
 }

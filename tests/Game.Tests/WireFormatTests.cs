@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -57,7 +55,7 @@ public class WireFormatTests
 	[Fact]
 	public void CgHelperWritesItsIdAndFieldsInTheOrderTheCgMsgReads()
 	{
-		GameServer server = StartServer();
+		GameServer server = GameTest.StartChannel();
 		CG_Loading_Role_Msg got = null;
 		server.handlers[13018] = (reader, replies) => { CG_Loading_Role_Msg msg = new CG_Loading_Role_Msg(); msg.Read(reader); got = msg; };
 		try
@@ -76,7 +74,7 @@ public class WireFormatTests
 	[Fact]
 	public void HeartbeatComesBackAsHeartbeatAndSystemTimeToTheirHandlers()
 	{
-		GameServer server = StartServer();
+		GameServer server = GameTest.StartChannel();
 		GC_Heartbeat_Msg heartbeat = null;
 		GC_System_Time_Msg time = null;
 		long before = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
@@ -98,17 +96,6 @@ public class WireFormatTests
 		Assert.InRange(time.time, before, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 	}
 
-	private static GameServer StartServer()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameServer server = new GameServer();
-		server.Start(port);
-		NetService.instance.SetUrl("http://127.0.0.1:" + port + "/gameMsg?uid=1");
-		return server;
-	}
 
 	private static void WithHandler(int id, GCMessage.SocketCallbackFunc handler, Action body)
 	{
