@@ -66,13 +66,13 @@ public partial class GameServer
 		return new ShowItemInfo { itemType = int.Parse(parts[0]), itemId = int.Parse(parts[1]), itemNum = int.Parse(parts[2]) };
 	}
 
-	// Takes a stone cost; 1 when the player lacks it
+	// Takes a stone cost; -1 (TCommonError FAILED, as every refusal here) when the player lacks it
 	int PayStone(string cell)
 	{
 		int cost = Item(cell).itemNum;
 		if (current.role.stone < cost)
 		{
-			return 1;
+			return -1;
 		}
 		current.role.stone -= cost;
 		return 0;
@@ -98,7 +98,7 @@ public partial class GameServer
 		GC_Pve_Begin_Msg msg = new GC_Pve_Begin_Msg { mapId = Role.Map };
 		if (level == null || asked.id > Pve().stars.Count + 1)
 		{
-			msg.feedback = 1;
+			msg.feedback = -1;
 		}
 		else
 		{
@@ -107,6 +107,10 @@ public partial class GameServer
 			msg.reward.Add(Item(level.drop));
 		}
 		replies.Add(Reply(id, msg.Write));
+		if (pay)
+		{
+			HomeResources(replies);
+		}
 	}
 
 	private void PveAgain(MsgReader request, List<MsgWriter> replies)
@@ -114,11 +118,12 @@ public partial class GameServer
 		CG_Pve_Again_Msg asked = new CG_Pve_Again_Msg();
 		asked.Read(request);
 		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
-		GC_Pve_Again_Msg msg = new GC_Pve_Again_Msg { feedback = level == null ? 1 : PayStone(level.againNeed) };
+		GC_Pve_Again_Msg msg = new GC_Pve_Again_Msg { feedback = level == null ? -1 : PayStone(level.againNeed) };
 		replies.Add(Reply(13119, msg.Write));
+		HomeResources(replies);
 	}
 
-	// A win keeps the level's best stars and gives its gold
+	// A win keeps the level's best stars and gives its gold; a give-up (no star) keeps and gives nothing
 	private void PveWin(MsgReader request, List<MsgWriter> replies)
 	{
 		CG_Pve_Win_Msg asked = new CG_Pve_Win_Msg();
@@ -128,9 +133,9 @@ public partial class GameServer
 		GC_Pve_Win_Msg msg = new GC_Pve_Win_Msg { star = asked.star };
 		if (level == null || asked.id > record.stars.Count + 1)
 		{
-			msg.feedback = 1;
+			msg.feedback = -1;
 		}
-		else
+		else if (asked.star > 0)
 		{
 			if (asked.id > record.stars.Count)
 			{
@@ -157,7 +162,7 @@ public partial class GameServer
 		GC_Pve_StarReward_Msg msg = new GC_Pve_StarReward_Msg();
 		if (box == null || asked.boxId != record.boxes.Count + 1 || TotalStars(record) < int.Parse(box.consume))
 		{
-			msg.feedback = 1;
+			msg.feedback = -1;
 		}
 		else
 		{
@@ -171,7 +176,7 @@ public partial class GameServer
 		replies.Add(Reply(13123, msg.Write));
 	}
 
-	// Doubling the gold of a level just won, once
+	// Doubling the gold of a level just won, once, with a double card
 	private void PveDouble(MsgReader request, List<MsgWriter> replies)
 	{
 		CG_Pve_DoubleCar_Msg asked = new CG_Pve_DoubleCar_Msg();
@@ -179,17 +184,19 @@ public partial class GameServer
 		PveRecord record = Pve();
 		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
 		GC_Pve_DoubleCar_Msg msg = new GC_Pve_DoubleCar_Msg();
-		if (level == null || !record.won.Remove(asked.id))
+		if (level == null || current.role.doubleCard < 1 || !record.won.Remove(asked.id))
 		{
-			msg.feedback = 1;
+			msg.feedback = -1;
 		}
 		else
 		{
 			msg.mul = 2;
 			msg.addGold = Item(level.drop).itemNum;
 			current.role.gold += msg.addGold;
+			current.role.doubleCard--;
 		}
 		replies.Add(Reply(13127, msg.Write));
+		ShopPushes(current.role, replies);
 	}
 
 	private void PveSolutionReply(MsgReader request, List<MsgWriter> replies)

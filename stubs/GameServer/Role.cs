@@ -28,8 +28,10 @@ public partial class GameServer
 		msg.guideState = role.guideState;
 		msg.guild = role.guild;
 		msg.maxThread = role.maxThread;
+		msg.doubleCard = role.doubleCard;
 		msg.shieldTime = role.shieldTime;
 		msg.buyItemInfoList = role.bought;
+		msg.skinList = role.skinList;
 		msg.elementInfoList = role.elements;
 		msg.defenseInfoList.Add(role.layout);
 		replies.Add(Reply(13019, msg.Write));
@@ -68,8 +70,11 @@ public class Role
 	public int cup;
 	public int guideState = 17;
 	public int maxThread = 1;
+	// double cards: a new record holds the most that recover (TCommonConstantHoriz 43 doubleCardMax)
+	public int doubleCard = 3;
 	public long shieldTime;
 	public List<BuyItemInfo> bought = new List<BuyItemInfo>();
+	public List<int> skinList = new List<int>();
 	public long guild;
 	public List<ElementInfo> elements = new List<ElementInfo>();
 	public DefenseInfo layout = new DefenseInfo { id = 1 };

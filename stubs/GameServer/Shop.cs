@@ -47,6 +47,7 @@ public partial class GameServer
 		GC_UpdateAtt_Msg att = new GC_UpdateAtt_Msg();
 		att.shieldTime = role.shieldTime;
 		att.maxThread = role.maxThread;
+		att.doubleCard = role.doubleCard;
 		replies.Add(Reply(13084, att.Write));
 		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg();
 		items.maxCup = role.cup;
@@ -56,7 +57,7 @@ public partial class GameServer
 		replies.Add(Reply(13003, items.Write));
 	}
 
-	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on no spot yet
+	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on a free rest spot of the map
 	private void BuyGuard(MsgReader request, List<MsgWriter> replies)
 	{
 		Role role = current.role;
@@ -70,6 +71,9 @@ public partial class GameServer
 		}
 		msg.elementInfo = new ElementInfo { id = role.elements.Count + 1, code = guard.ID, lv = 1, useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(guard.actionType).ID, collectStartTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
 		role.elements.Add(msg.elementInfo);
+		ConfigDataBase.LoadAll();
+		int spot = TMapManager.Instance.GetMapWaitSpotInitList(role.mapid).Find(s => !role.layout.layoutInfoList.Exists(l => l.x * 100 + l.y == s));
+		role.layout.layoutInfoList.Add(new LayoutInfo { layoutid = msg.elementInfo.id, x = spot / 100, y = spot % 100, orientation = 2 });
 		msg.defenseInfoList.Add(role.layout);
 		replies.Add(Reply(13027, msg.Write));
 		ShopPushes(role, replies);

@@ -176,24 +176,9 @@ namespace UnityEngine
             PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, methodName = methodName, time = Time.time + time });
         }
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, methodName = methodName, time = Time.time + time, repeat = repeatRate });
-        }
-
         public void CancelInvoke()
         {
             PlayerLoop.invokes.RemoveAll(i => i.owner == this);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return PlayerLoop.invokes.Exists(i => i.owner == this && i.methodName == methodName);
         }
 
         public static void print(object message)

@@ -20,7 +20,6 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal string methodName;
             internal float time;
-            internal float repeat;
         }
 
         internal static void AddRoot(GameObject go)
@@ -132,16 +131,8 @@ namespace UnityEngine
             RunCoroutines(false);
             foreach (Invocation i in invokes.ToArray())
             {
-                if (i.time <= Time.time && invokes.Contains(i))
+                if (i.time <= Time.time && invokes.Remove(i))
                 {
-                    if (i.repeat > 0f && i.owner != null)
-                    {
-                        i.time += i.repeat;
-                    }
-                    else
-                    {
-                        invokes.Remove(i);
-                    }
                     Send(i.owner, i.methodName, null);
                 }
             }

@@ -41,11 +41,6 @@ namespace UnityEngine.Purchasing
             allowed = true;
             receipt = receiptOfEachPurchase;
         }
-
-        public static void DenyPurchases()
-        {
-            allowed = false;
-        }
     }
 
     public class IDs : IEnumerable

@@ -60,6 +60,7 @@ public class DefendLogItemUI : LogItemUI
                 ReplayMode.createBold = true;
                 ReplayMode.catEat = false;
                 NewReplayView.status = 2;
+                Singleton<PlayerModel>.Instance.ReplayId = _info.id;
                 Singleton<UIMgr>.Instance.CloseUI(UIPanelName.LogView);
                 DataManager.instant.currentStarLevel = 3;
                 DataManager.instant.TransformMode(TransformModeType.ToReplayMode);

@@ -1,0 +1,53 @@
+// The skins part of the stand-in: a skin bought for its TSkin price in diamonds (buyType 2, buyTypePar) joins the player's
+// skins; an element takes a skin of its look that is a default one (buyType 1) or one the player has.
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	partial void SkinReplies()
+	{
+		handlers[13068] = BuySkin;
+		handlers[13070] = UseSkin;
+	}
+
+	private void BuySkin(MsgReader request, List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		TSkin skin = Singleton<TSkinManager>.Instance.GetItem(request.readInt());
+		GC_BuySkin_Msg msg = new GC_BuySkin_Msg();
+		if (skin == null || skin.buyType != 2 || role.skinList.Contains(skin.ID) || !Pay(role, 3, int.Parse(skin.buyTypePar)))
+		{
+			msg.feedback = -1;
+		}
+		else
+		{
+			role.skinList.Add(skin.ID);
+		}
+		msg.skinList = role.skinList;
+		replies.Add(Reply(13069, msg.Write));
+		if (msg.feedback == 0)
+		{
+			ShopPushes(role, replies);
+		}
+	}
+
+	private void UseSkin(MsgReader request, List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		long id = request.readLong();
+		ElementInfo element = role.elements.Find(e => e.id == id);
+		TSkin skin = Singleton<TSkinManager>.Instance.GetItem(request.readInt());
+		GC_UseSkin_Msg msg = new GC_UseSkin_Msg();
+		if (element == null || skin == null || skin.actionType != Singleton<TElementManager>.Instance.GetItem(element.code).actionType
+			|| (skin.buyType != 1 && !role.skinList.Contains(skin.ID)))
+		{
+			msg.feedback = -1;
+		}
+		else
+		{
+			element.useSkin = skin.ID;
+			msg.elementInfo = element;
+		}
+		replies.Add(Reply(13071, msg.Write));
+	}
+}

@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Guards and skins from the shop: a basic guard bought for gold onto the map's free rest spot, a guard's skin bought for
+// diamonds and put on, and the guard handbook the skin page opens.
+public class SkinJobTests : GameTest
+{
+    readonly List<int> asked = new List<int>();
+
+    Role Player()
+    {
+        return server.accounts.Single().role;
+    }
+
+    // Counts each request the server receives
+    void Watch(params int[] ids)
+    {
+        foreach (int id in ids)
+        {
+            var reply = server.handlers[id];
+            server.handlers[id] = (request, replies) =>
+            {
+                asked.Add(id);
+                reply(request, replies);
+            };
+        }
+    }
+
+    static void OpenShop(string page)
+    {
+        Do("click Button_OpenShop", "clicked Button_OpenShop");
+        WaitFor(() => NewShopView.Instance.IsOpen);
+        Do("click " + page, "clicked " + page);
+        Commands.Run("wait 1");
+    }
+
+    static void Click(string path)
+    {
+        GameObject.Find(path).SendMessage("OnClick");
+        Commands.Run("wait 0.5");
+    }
+
+    // The skin page's item of the first guard (守卫, actionType 201)
+    static string GuardSkins()
+    {
+        string table = "uiview_ShopSkin/GoodsPanel/BigTable/";
+        return table + (Text(table + "0/Label_Name") == "守卫" ? "0" : "1");
+    }
+
+    [Fact]
+    public void ABasicGuardCostsItsGoldAndStandsOnTheFreeRestSpot()
+    {
+        GoHome();
+        Watch(13026);
+        OpenShop("shop5");
+        Assert.Equal("守卫B", Text("Guard0/Label_Name"));
+        Assert.Equal("200", Text("Guard0/table_twoLine/Label_twoRight"));
+        Do("click Guard0", "clicked Guard0");
+        Do("click Sprite_BuyAndUse", "clicked Sprite_BuyAndUse");
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 300 && !ShopGuardView.Instance.IsOpen);
+        Assert.Equal(300, Player().gold);
+        WaitFor(() => Text("Account_GrowGold/Label_Nums") == "300");
+        ElementInfo guard = Singleton<UserModel>.Instance.UserInfo.elementInfoList.Single(e => e.code == 2);
+        Assert.Equal(901, guard.useSkin);
+        LayoutInfo spot = Singleton<UserModel>.Instance.GetDefenseInfo(Singleton<UserModel>.Instance.CurEnableLayout).layoutInfoList.Single(l => l.layoutid == guard.id);
+        Assert.Equal((4, 18), (spot.x, spot.y));
+        Assert.False(DataManager.instant.IsEmptyRestPos(out _));
+        Assert.Equal(new[] { 13026 }, asked);
+
+        // An owned basic guard is no longer offered
+        OpenShop("shop5");
+        Assert.Null(Commands.Find("Guard0"));
+    }
+
+    [Fact]
+    public void ASkinBoughtForDiamondsIsPutOnTheGuard()
+    {
+        GoHome();
+        Watch(13068, 13070);
+        OpenShop("shop4");
+        string guard = GuardSkins();
+        Assert.Equal("1/2", Text(guard + "/table_twoLine/Label_twoRight"));
+        Click(guard);
+        Assert.Equal("金甲守卫", Text(guard + "/SmallTabel/1/Label_Name"));
+        Assert.Equal("购买并启用", Text(guard + "/SmallTabel/1/Sprite_BuyAndUse/Label_Hint"));
+        Assert.Equal("20", Text(guard + "/SmallTabel/1/table_buy/Label_Money"));
+        Click(guard + "/SmallTabel/1");
+        Click(guard + "/SmallTabel/1/Sprite_BuyAndUse");
+        WaitFor(() => !ShopSkinView.Instance.IsOpen && Singleton<UserModel>.Instance.UserInfo.diamond == 30);
+        Assert.Equal(new[] { 802 }, Player().skinList);
+        Assert.True(Singleton<CultivateModel>.Instance.isHava(802));
+        Assert.Equal(802, Player().elements.Single(e => e.id == 1008).useSkin);
+        Assert.Equal(802, Singleton<UserModel>.Instance.UserInfo.elementInfoList.Single(e => e.id == 1008).useSkin);
+        Assert.Equal("30", Text("Account_Diamond/Label_Nums"));
+        Assert.Equal(new[] { 13068, 13070 }, asked);
+    }
+
+    [Fact]
+    public void ASkinTheServerRefusesIsNeitherOwnedNorPutOn()
+    {
+        GoHome();
+        Watch(13068, 13070);
+        Player().diamond = 10;
+        OpenShop("shop4");
+        string guard = GuardSkins();
+        Click(guard);
+        Click(guard + "/SmallTabel/1");
+        Click(guard + "/SmallTabel/1/Sprite_BuyAndUse");
+        Commands.Run("wait 1");
+        Assert.Equal("操作失败", Text("Alert/AlertLabel"));
+        Assert.False(Singleton<CultivateModel>.Instance.isHava(802));
+        Assert.Empty(Player().skinList);
+        Assert.Equal(801, Player().elements.Single(e => e.id == 1008).useSkin);
+        Assert.Equal(new[] { 13068 }, asked);
+    }
+
+    [Fact]
+    public void TheSkinPageOpensTheGuardsHandbook()
+    {
+        GoHome();
+        OpenShop("shop4");
+        Click(GuardSkins() + "/sprite_handbook");
+        WaitFor(() => HandbookView.Instance.IsOpen);
+        Assert.Equal("守卫", Text("uiview_Handbook/Label_Name"));
+        Assert.Equal("1", Text("uiview_Handbook/Label_Level"));
+        Click("uiview_Handbook/Button_Close");
+        WaitFor(() => !HandbookView.Instance.IsOpen);
+    }
+}
