@@ -1,6 +1,7 @@
 using System;
 using System.Buffers.Binary;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 // The connection to the game server: each packet is POSTed to the game channel URL, and every
@@ -12,6 +13,8 @@ public class NetService : MonoBehaviour
 
 	private static NetService _instance;
 	private string url;
+	private Queue<byte[]> queue = new Queue<byte[]>();
+	private bool sending;
 
 	public static NetService instance
 	{
@@ -48,21 +51,39 @@ public class NetService : MonoBehaviour
 		callback(www.error == null ? www.text : string.Empty);
 	}
 
+	// Packets go one at a time, in the order they were sent, so replies come back in that order too
 	public void Send(byte[] packet)
 	{
-		StartCoroutine(Post(packet));
+		queue.Enqueue(packet);
+		if (!sending)
+		{
+			StartCoroutine(Post());
+		}
 	}
 
-	private IEnumerator Post(byte[] packet)
+	private IEnumerator Post()
 	{
-		WWW www = new WWW(url, packet);
-		yield return www;
-		if (www.error != null)
+		sending = true;
+		try
 		{
-			Debug.LogError("NetService POST " + url + " error: " + www.error);
-			yield break;
+			while (queue.Count > 0)
+			{
+				WWW www = new WWW(url, queue.Dequeue());
+				yield return www;
+				if (www.error != null)
+				{
+					Debug.LogError("NetService POST " + url + " error: " + www.error);
+				}
+				else
+				{
+					Dispatch(www.bytes);
+				}
+			}
 		}
-		Dispatch(www.bytes);
+		finally
+		{
+			sending = false;
+		}
 	}
 
 	// Hands each packet (short id, int length, body) of data to its handler
