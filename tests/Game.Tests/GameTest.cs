@@ -4,6 +4,9 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
+// The game's singletons and its one scene are shared: tests run one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // A game as the Player runs it, against the stand-in server started on a free port, which the start reaches
 // through GAME_SERVER; the base of the tests that drive a job from the program's start.
 public abstract class GameTest : IDisposable

@@ -13,9 +13,8 @@ public class UiFrameworkTests
         LoginTipsView view = LoginTipsView.Instance;
         bool sure = false;
 
-        // what UIMgr.ShowUI does with UULogin's open callback
-        view.OnOpenEvent += panel => LoginTipsView.Instance.RefrshContent(() => sure = true);
-        view.ShowUI(UIPanelName.LoginTipsView, !view.IsOpen);
+        // as UULogin opens it
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.LoginTipsView, panel => LoginTipsView.Instance.RefrshContent(() => sure = true));
 
         Assert.True(view.IsOpen);
         Assert.Equal(root.transform, view.Trans.parent);

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class UtilityTests
 {
     [Fact]

@@ -2,11 +2,13 @@ using System;
 using UnityEngine;
 
 // A panel: a plain object over its prefab Resources/UI/<panel name>, loaded under the UI root when first shown; UIMgr opens and closes it.
-public abstract partial class APanelBase
+public abstract class APanelBase
 {
     public string m_strPanelViewName;
     public GameObject m_gameobj;
     public Transform Trans;
+    // the panel's resource bar
+    public AccountBaseGroup accountGroup;
 
     // an overlay: showing it does not close the other panels
     public bool isFilm;
@@ -66,11 +68,8 @@ public abstract partial class APanelBase
     {
         alb = Control("alb");
         TweenPos = m_gameobj.GetComponents<UITweener>();
-        InitAccounts();
+        accountGroup = new AccountBaseGroup();
     }
-
-    // the panel's resource bar, accountGroup (APanelBase.UIMgr.cs)
-    partial void InitAccounts();
 
     protected virtual void PlayShowAnim()
     {
@@ -107,7 +106,7 @@ public abstract partial class APanelBase
             return;
         }
         RemoveEventListener();
-        LeaveOpenList();
+        Singleton<UIMgr>.Instance.RemoveByClose(this);
         PlayHideAnim();
     }
 
@@ -118,7 +117,7 @@ public abstract partial class APanelBase
             return;
         }
         RemoveEventListener();
-        LeaveOpenList();
+        Singleton<UIMgr>.Instance.RemoveByClose(this);
         CloseDone();
     }
 
@@ -138,9 +137,6 @@ public abstract partial class APanelBase
             CloseDone();
         }
     }
-
-    // UIMgr's list of open panels drops it (APanelBase.UIMgr.cs)
-    partial void LeaveOpenList();
 
     void CloseDone()
     {
