@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -37,6 +38,22 @@ public abstract class GameTest : IDisposable
         channel.Start(port);
         NetService.instance.SetUrl("http://127.0.0.1:" + port + "/gameMsg?uid=1");
         return channel;
+    }
+
+    // The watched requests the server received, in order
+    protected readonly List<int> asked = new List<int>();
+
+    protected void Watch(params int[] ids)
+    {
+        foreach (int id in ids)
+        {
+            Action<MsgReader, List<MsgWriter>> reply = server.handlers[id];
+            server.handlers[id] = (request, replies) =>
+            {
+                asked.Add(id);
+                reply(request, replies);
+            };
+        }
     }
 
     // What the Player does on a fresh install: a new scene, its GameManager, the first second

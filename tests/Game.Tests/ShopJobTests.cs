@@ -7,25 +7,9 @@ using Xunit;
 // and the first-recharge panel, each bought through the item's buy button against the stand-in server.
 public class ShopJobTests : GameTest
 {
-    readonly List<int> asked = new List<int>();
-
     Role Player()
     {
         return server.accounts.Single().role;
-    }
-
-    // Counts each shop request the server receives
-    void Watch(params int[] ids)
-    {
-        foreach (int id in ids)
-        {
-            var reply = server.handlers[id];
-            server.handlers[id] = (request, replies) =>
-            {
-                asked.Add(id);
-                reply(request, replies);
-            };
-        }
     }
 
     // Opens the shop's page (ShopType - 1) and buys its first item

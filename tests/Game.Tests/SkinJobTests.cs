@@ -7,25 +7,9 @@ using Xunit;
 // diamonds and put on, and the guard handbook the skin page opens.
 public class SkinJobTests : GameTest
 {
-    readonly List<int> asked = new List<int>();
-
     Role Player()
     {
         return server.accounts.Single().role;
-    }
-
-    // Counts each request the server receives
-    void Watch(params int[] ids)
-    {
-        foreach (int id in ids)
-        {
-            var reply = server.handlers[id];
-            server.handlers[id] = (request, replies) =>
-            {
-                asked.Add(id);
-                reply(request, replies);
-            };
-        }
     }
 
     static void OpenShop(string page)
