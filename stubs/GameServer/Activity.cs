@@ -19,7 +19,7 @@ public partial class GameServer
 		handlers[10040] = CardReward;
 		handlers[10026] = (request, replies) => replies.Add(Reply(10027, new GC_Show_LuckShopInfo_Msg { ids = new List<int>(Array.ConvertAll(TActivityLuckDrawShopManager.Instance.GetAllItem(), t => t.ID)) }.Write));
 		handlers[10028] = (request, replies) => replies.Add(Reply(10029, new GC_Buy_LuckShop_Msg { feedback = -1 }.Write));
-		handlers[10007] = (request, replies) => replies.Add(Reply(10008, new GC_Get_EvaluationSharing_ActivityInfo_Msg { activityId = (int)ActivePageType.SharePage, state = Active().shared, pushState = 1 }.Write));
+		handlers[10007] = (request, replies) => replies.Add(Reply(10008, new GC_Get_EvaluationSharing_ActivityInfo_Msg { activityId = (int)ActivePageType.SharePage, pushState = 1 }.Write));
 		handlers[10009] = (request, replies) => replies.Add(Reply(10010, new GC_Get_EvaluationSharing_ActivitySaveState_Msg().Write));
 		handlers[10011] = (request, replies) => replies.Add(Reply(10012, new GC_DayRechargeActivity_Msg().Write));
 		handlers[10030] = (request, replies) => replies.Add(Reply(10031, new GC_Show_LuckDrawInfo_Msg().Write));
@@ -103,7 +103,7 @@ public partial class GameServer
 		ActivityRecord record = Active();
 		GC_Show_Card_Msg msg = new GC_Show_Card_Msg();
 		msg.endTime = record.monthCardEnd;
-		bool month = record.monthCardEnd > DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		bool month = record.monthCardEnd > Now();
 		msg.beans.Add(new ActivityStateBean { id = 1, state = !month ? 0 : record.monthTaken == DateTime.UtcNow.Date ? 2 : 1 });
 		msg.beans.Add(new ActivityStateBean { id = 2, state = !record.lifetimeCard ? 0 : record.yearTaken == DateTime.UtcNow.Date ? 2 : 1 });
 		replies.Add(Reply(10039, msg.Write));
@@ -116,7 +116,7 @@ public partial class GameServer
 		int type = request.readInt();
 		bool month = type == 1;
 		GC_Reward_Card_Msg msg = new GC_Reward_Card_Msg();
-		bool holder = month ? record.monthCardEnd > DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() : record.lifetimeCard;
+		bool holder = month ? record.monthCardEnd > Now() : record.lifetimeCard;
 		if (!holder || (month ? record.monthTaken : record.yearTaken) == DateTime.UtcNow.Date)
 		{
 			msg.feedback = -1;
@@ -148,7 +148,6 @@ public class ActivityRecord
 	public bool lifetimeCard;
 	public DateTime monthTaken;
 	public DateTime yearTaken;
-	public int shared;
 
 	public int Day
 	{

@@ -169,7 +169,7 @@ public partial class GameServer
 		battle.steps = steps;
 		battle.gold = battle.rewards[stars].gold;
 		battle.cup = battle.rewards[stars].cup;
-		battle.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		battle.time = Now();
 		battles.Add(battle);
 		battle.id = msg.logId = battles.Count;
 		current.role.gold += battle.gold;

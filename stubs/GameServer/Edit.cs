@@ -70,16 +70,12 @@ public partial class GameServer
 		{
 			return 0;
 		}
-		int cost = int.Parse(TCommonConstantHorizManager.Instance.GetItem(14).value);
-		if (role.diamond < cost)
+		if (!Pay(role, 3, int.Parse(TCommonConstantHorizManager.Instance.GetItem(14).value)))
 		{
 			return -1;
 		}
-		role.diamond -= cost;
 		role.mapid = map;
-		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
-		replies.Add(Reply(13003, items.Write));
+		PushResources(replies);
 		return 0;
 	}
 
@@ -119,14 +115,8 @@ public partial class GameServer
 		GC_FinishAdvanced_Msg msg = new GC_FinishAdvanced_Msg { mapid = role.mapid, maplv = role.lv };
 		msg.defenseInfoList.Add(role.layout);
 		replies.Add(Reply(13063, msg.Write));
-		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
-		foreach (string reward in CityInterface.GetNumberSettingStringValue(NumsettingType.MapLevelUpReward, role.lv).Split('|'))
-		{
-			string[] kind = reward.Split('_');
-			int left = kind[0] == "2" ? role.gold += int.Parse(kind[2]) : kind[0] == "3" ? role.diamond += int.Parse(kind[2])
-				: role.stone += int.Parse(kind[2]);
-			items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = kind[0] == "2" ? 1 : int.Parse(kind[0]), itemNum = left });
-		}
-		replies.Add(Reply(13003, items.Write));
+		List<ShowItemInfo> rewards = GameConst.getShowItemInfoByStr(CityInterface.GetNumberSettingStringValue(NumsettingType.MapLevelUpReward, role.lv));
+		rewards.ForEach(reward => reward.itemType = reward.itemType == 2 ? 1 : reward.itemType);
+		Grant(rewards, replies);
 	}
 }

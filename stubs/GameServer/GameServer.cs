@@ -157,7 +157,7 @@ public partial class GameServer
 	private static MsgWriter SystemTime()
 	{
 		GC_System_Time_Msg time = new GC_System_Time_Msg();
-		time.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		time.time = Now();
 		return Reply(13001, time.Write);
 	}
 

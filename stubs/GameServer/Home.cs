@@ -14,11 +14,6 @@ public partial class GameServer
 		handlers[13022] = Accelerate;
 	}
 
-	private static long Now()
-	{
-		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-	}
-
 	private ElementDataInfo HomeElement(MsgReader request)
 	{
 		long id = request.readLong();
@@ -35,19 +30,12 @@ public partial class GameServer
 		long now = Now();
 		GC_CollectResources_Msg msg = new GC_CollectResources_Msg();
 		msg.count = (int)Math.Min(info.Capacity, info.ProduceSpeed * (now - element.collectStartTime) / 3600000 + element.tmpResource);
-		if (type == (int)CollectResType.GrowGold)
-		{
-			current.role.gold += msg.count;
-		}
-		else
-		{
-			current.role.stone += msg.count;
-		}
+		Give(current.role, type == (int)CollectResType.GrowGold ? 1 : 4, msg.count);
 		element.collectStartTime = now;
 		element.tmpResource = 0;
 		msg.elementInfo = element;
 		replies.Add(Reply(13021, msg.Write));
-		HomeResources(replies);
+		PushResources(replies);
 	}
 
 	// CG_UpgradeElement -> GC_UpgradeElement: the upgrade's gold is taken and its time starts; -1 when the gold lacks
@@ -55,20 +43,18 @@ public partial class GameServer
 	{
 		ElementDataInfo info = HomeElement(request);
 		GC_UpgradeElement_Msg msg = new GC_UpgradeElement_Msg();
-		int cost = info.GetUpgradeCostGold();
-		if (current.role.gold < cost)
+		if (!Pay(current.role, 1, info.GetUpgradeCostGold()))
 		{
 			msg.feedback = -1;
 		}
 		else
 		{
-			current.role.gold -= cost;
 			info.DataMsg.upgradesTime = Now();
 			info.DataMsg.upgrades = Now() + info.GetUpgradeCostTime() * 1000L;
 		}
 		msg.elementInfo = info.DataMsg;
 		replies.Add(Reply(13025, msg.Write));
-		HomeResources(replies);
+		PushResources(replies);
 	}
 
 	// CG_AccelerateUpgradeElement -> GC_AccelerateUpgradeElement. accelerateType 1: gold cuts the upgrade's time
@@ -102,16 +88,6 @@ public partial class GameServer
 		}
 		msg.elementInfo = element;
 		replies.Add(Reply(13023, msg.Write));
-		HomeResources(replies);
-	}
-
-	private void HomeResources(List<MsgWriter> replies)
-	{
-		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg();
-		items.maxCup = current.role.cup;
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = current.role.gold });
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = current.role.diamond });
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 4, itemNum = current.role.stone });
-		replies.Add(Reply(13003, items.Write));
+		PushResources(replies);
 	}
 }

@@ -56,12 +56,7 @@ public partial class GameServer
 		{
 			foreach (UnionRecord union in unions)
 			{
-				int cup = 0;
-				foreach (long uid in union.members.Keys)
-				{
-					cup += RoleOf(uid).cup;
-				}
-				list.Add(new RankingInfo { uid = union.id, name = union.name, image = union.pic, value = cup, guildId = union.id });
+				list.Add(new RankingInfo { uid = union.id, name = union.name, image = union.pic, value = GuildOf(union).cup, guildId = union.id });
 			}
 		}
 		else
@@ -87,20 +82,13 @@ public partial class GameServer
 	private void GiftCode(MsgReader request, List<MsgWriter> replies)
 	{
 		string code = request.readUTF();
-		Role role = current.role;
 		GC_Draw_Cdk_Msg msg = new GC_Draw_Cdk_Msg();
 		msg.cdkCode = !giftCodes.ContainsKey(code) ? 2 : !usedCodes.Add((current.uid, code)) ? 3 : 1;
 		if (msg.cdkCode == 1)
 		{
 			msg.itemList = giftCodes[code];
-			msg.itemList.ForEach(item => role.diamond += item.itemType == 3 ? item.itemNum : 0);
-			msg.itemList.ForEach(item => role.gold += item.itemType == 1 ? item.itemNum : 0);
 		}
 		replies.Add(Reply(14014, msg.Write));
-		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg();
-		items.maxCup = role.cup;
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = role.gold });
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
-		replies.Add(Reply(13003, items.Write));
+		Grant(msg.itemList, replies);
 	}
 }

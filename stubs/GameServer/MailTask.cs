@@ -121,7 +121,7 @@ public partial class GameServer
 	// A mail (type 1 plain, 2 with annex "type_id_count|...") valid for a week
 	public Email NewMail(int type, string title, string content, string annex)
 	{
-		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		long now = Now();
 		return new Email { id = ++mailIds, type = type, title = title, content = content, accessory = annex, createtime = now, expiretime = now + 7 * 86400000L };
 	}
 
@@ -159,24 +159,6 @@ public partial class GameServer
 	{
 		MailTask().mails.Remove(mail);
 		Grant(StringUtils.StringToItemInfoLis(mail.accessory, 3, '|', '_'), replies);
-	}
-
-	// Adds the items to the player and tells the game the new amounts (gold 1, diamonds 3, stones 4)
-	private void Grant(List<ShowItemInfo> items, List<MsgWriter> replies)
-	{
-		Role role = current.role;
-		GC_UpdateItemInfoList_Msg msg = new GC_UpdateItemInfoList_Msg();
-		msg.maxCup = role.cup;
-		foreach (ShowItemInfo item in items)
-		{
-			int left = item.itemType == 1 ? role.gold += item.itemNum : item.itemType == 3 ? role.diamond += item.itemNum
-				: item.itemType == 4 ? role.stone += item.itemNum : -1;
-			if (left >= 0)
-			{
-				msg.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = item.itemType, itemNum = left });
-			}
-		}
-		replies.Add(Reply(13003, msg.Write));
 	}
 
 	// One more of what a task counts (TaskType): the tasks it finishes are pushed

@@ -7,7 +7,7 @@ public partial class GameServer
 {
 	public HashSet<long> seenAttacks = new HashSet<long>();
 	public List<CG_Report_Msg> reports = new List<CG_Report_Msg>();
-	Dictionary<Account, string> announced = new Dictionary<Account, string>();
+	private Dictionary<Account, string> announced = new Dictionary<Account, string>();
 
 	partial void MoreReplies()
 	{
@@ -33,12 +33,12 @@ public partial class GameServer
 		};
 	}
 
-	List<long> UnseenAttacks()
+	private List<long> UnseenAttacks()
 	{
 		return battles.FindAll(b => b.defender == current && !seenAttacks.Contains(b.id)).ConvertAll(b => b.id);
 	}
 
-	void AnnounceAttacks(List<MsgWriter> replies)
+	private void AnnounceAttacks(List<MsgWriter> replies)
 	{
 		GC_GetAttackedRemindList_Msg msg = new GC_GetAttackedRemindList_Msg { remindList = UnseenAttacks() };
 		string ids = string.Join(",", msg.remindList);

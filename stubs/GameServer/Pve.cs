@@ -42,7 +42,7 @@ public partial class GameServer
 		handlers[13132] = PveSolutionReply;
 	}
 
-	PveRecord Pve()
+	private PveRecord Pve()
 	{
 		PveRecord record;
 		if (!pve.TryGetValue(current.role, out record))
@@ -52,7 +52,7 @@ public partial class GameServer
 		return record;
 	}
 
-	static int TotalStars(PveRecord record)
+	private static int TotalStars(PveRecord record)
 	{
 		int total = 0;
 		record.stars.ForEach(s => total += s);
@@ -60,22 +60,15 @@ public partial class GameServer
 	}
 
 	// "type_id_num" of a table cell
-	static ShowItemInfo Item(string cell)
+	private static ShowItemInfo Item(string cell)
 	{
-		string[] parts = cell.Split('_');
-		return new ShowItemInfo { itemType = int.Parse(parts[0]), itemId = int.Parse(parts[1]), itemNum = int.Parse(parts[2]) };
+		return GameConst.getShowItemInfoByStr(cell)[0];
 	}
 
 	// Takes a stone cost; -1 (TCommonError FAILED, as every refusal here) when the player lacks it
-	int PayStone(string cell)
+	private int PayStone(string cell)
 	{
-		int cost = Item(cell).itemNum;
-		if (current.role.stone < cost)
-		{
-			return -1;
-		}
-		current.role.stone -= cost;
-		return 0;
+		return Pay(current.role, 4, Item(cell).itemNum) ? 0 : -1;
 	}
 
 	private void PveInfo(MsgReader request, List<MsgWriter> replies)
@@ -109,7 +102,7 @@ public partial class GameServer
 		replies.Add(Reply(id, msg.Write));
 		if (pay)
 		{
-			HomeResources(replies);
+			PushResources(replies);
 		}
 	}
 
@@ -120,7 +113,7 @@ public partial class GameServer
 		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
 		GC_Pve_Again_Msg msg = new GC_Pve_Again_Msg { feedback = level == null ? -1 : PayStone(level.againNeed) };
 		replies.Add(Reply(13119, msg.Write));
-		HomeResources(replies);
+		PushResources(replies);
 	}
 
 	// A win keeps the level's best stars and gives its gold; a give-up (no star) keeps and gives nothing
@@ -196,7 +189,8 @@ public partial class GameServer
 			current.role.doubleCard--;
 		}
 		replies.Add(Reply(13127, msg.Write));
-		ShopPushes(current.role, replies);
+		PushAttributes(replies);
+		PushResources(replies);
 	}
 
 	private void PveSolutionReply(MsgReader request, List<MsgWriter> replies)

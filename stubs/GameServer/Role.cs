@@ -1,4 +1,5 @@
-// The game-channel part of the stand-in: each account's player record and the role requests the login and the home screen send.
+// The game-channel part of the stand-in: each account's player record and the role requests the login and the home screen send,
+// and what every job's replies share: taking a cost, giving a reward, the resources (13003) and attributes (13084) pushes.
 using System;
 using System.Collections.Generic;
 
@@ -48,6 +49,76 @@ public partial class GameServer
 		GC_Season_Msg msg = new GC_Season_Msg();
 		msg.seasonCup = current.role.cup;
 		replies.Add(Reply(13135, msg.Write));
+	}
+
+	private static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+	}
+
+	private Role RoleOf(long uid)
+	{
+		Account account = accounts.Find(a => a.uid == uid);
+		return account == null ? null : account.role;
+	}
+
+	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 3 diamond, 4 stone) if the player has it
+	private static bool Pay(Role role, int type, int price)
+	{
+		int have = type == 1 ? role.gold : type == 3 ? role.diamond : role.stone;
+		if (have < price)
+		{
+			return false;
+		}
+		Give(role, type, -price);
+		return true;
+	}
+
+	private static void Give(Role role, int type, int count)
+	{
+		if (type == 1)
+		{
+			role.gold += count;
+		}
+		else if (type == 3)
+		{
+			role.diamond += count;
+		}
+		else
+		{
+			role.stone += count;
+		}
+	}
+
+	// Gives the player the items of those types (the other items are not kept here), then pushes the resources
+	private void Grant(List<ShowItemInfo> items, List<MsgWriter> replies)
+	{
+		foreach (ShowItemInfo item in items)
+		{
+			if (item.itemType == 1 || item.itemType == 3 || item.itemType == 4)
+			{
+				Give(current.role, item.itemType, item.itemNum);
+			}
+		}
+		PushResources(replies);
+	}
+
+	// The push of the player's resources (13003)
+	private void PushResources(List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = role.gold });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 4, itemNum = role.stone });
+		replies.Add(Reply(13003, items.Write));
+	}
+
+	// The push of the player's attributes (13084)
+	private void PushAttributes(List<MsgWriter> replies)
+	{
+		Role role = current.role;
+		replies.Add(Reply(13084, new GC_UpdateAtt_Msg { shieldTime = role.shieldTime, maxThread = role.maxThread, doubleCard = role.doubleCard }.Write));
 	}
 }
 

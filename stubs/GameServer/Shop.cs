@@ -13,50 +13,6 @@ public partial class GameServer
 		handlers[13030] = BuyResource;
 	}
 
-	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 3 diamond, 4 stone) if the player has it
-	static bool Pay(Role role, int type, int price)
-	{
-		int have = type == 1 ? role.gold : type == 3 ? role.diamond : role.stone;
-		if (have < price)
-		{
-			return false;
-		}
-		Give(role, type, -price);
-		return true;
-	}
-
-	static void Give(Role role, int type, int count)
-	{
-		if (type == 1)
-		{
-			role.gold += count;
-		}
-		else if (type == 3)
-		{
-			role.diamond += count;
-		}
-		else
-		{
-			role.stone += count;
-		}
-	}
-
-	// The pushes after a purchase: the attributes (13084) and the resources (13003)
-	static void ShopPushes(Role role, List<MsgWriter> replies)
-	{
-		GC_UpdateAtt_Msg att = new GC_UpdateAtt_Msg();
-		att.shieldTime = role.shieldTime;
-		att.maxThread = role.maxThread;
-		att.doubleCard = role.doubleCard;
-		replies.Add(Reply(13084, att.Write));
-		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg();
-		items.maxCup = role.cup;
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = role.gold });
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 4, itemNum = role.stone });
-		replies.Add(Reply(13003, items.Write));
-	}
-
 	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on a free rest spot of the map
 	private void BuyGuard(MsgReader request, List<MsgWriter> replies)
 	{
@@ -69,14 +25,15 @@ public partial class GameServer
 			replies.Add(Reply(13027, msg.Write));
 			return;
 		}
-		msg.elementInfo = new ElementInfo { id = role.elements.Count + 1, code = guard.ID, lv = 1, useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(guard.actionType).ID, collectStartTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
+		msg.elementInfo = new ElementInfo { id = 1001 + role.elements.Count, code = guard.ID, lv = 1, useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(guard.actionType).ID, collectStartTime = Now() };
 		role.elements.Add(msg.elementInfo);
 		ConfigDataBase.LoadAll();
 		int spot = TMapManager.Instance.GetMapWaitSpotInitList(role.mapid).Find(s => !role.layout.layoutInfoList.Exists(l => l.x * 100 + l.y == s));
 		role.layout.layoutInfoList.Add(new LayoutInfo { layoutid = msg.elementInfo.id, x = spot / 100, y = spot % 100, orientation = 2 });
 		msg.defenseInfoList.Add(role.layout);
 		replies.Add(Reply(13027, msg.Write));
-		ShopPushes(role, replies);
+		PushAttributes(replies);
+		PushResources(replies);
 	}
 
 	// A shield of that type (ShieldType: 1 two hours, 2 a day, 3 two days) for its TShield price in diamonds, once its cool-down is over
@@ -84,7 +41,7 @@ public partial class GameServer
 	{
 		Role role = current.role;
 		int type = request.readInt();
-		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		long now = Now();
 		TShield shield = Array.Find(Singleton<TShieldManager>.Instance.GetAllItem(), s => s.type == type);
 		BuyItemInfo last = role.bought.Find(b => b.code == type);
 		GC_BuyShield_Msg msg = new GC_BuyShield_Msg();
@@ -101,7 +58,8 @@ public partial class GameServer
 		msg.shieldTime = role.shieldTime;
 		msg.buyItemInfo = role.bought[role.bought.Count - 1];
 		replies.Add(Reply(13029, msg.Write));
-		ShopPushes(role, replies);
+		PushAttributes(replies);
+		PushResources(replies);
 	}
 
 	// A blue elf (PropType 11) for its TMiaoElf diamonds adds a worker; grow gold (PropType 1) costs its TResources consume
@@ -129,7 +87,8 @@ public partial class GameServer
 		replies.Add(Reply(13031, msg.Write));
 		if (msg.feedback == 0)
 		{
-			ShopPushes(role, replies);
+			PushAttributes(replies);
+		PushResources(replies);
 		}
 	}
 }

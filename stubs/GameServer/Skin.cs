@@ -27,7 +27,8 @@ public partial class GameServer
 		replies.Add(Reply(13069, msg.Write));
 		if (msg.feedback == 0)
 		{
-			ShopPushes(role, replies);
+			PushAttributes(replies);
+		PushResources(replies);
 		}
 	}
 

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 
 public partial class GameServer
 {
-	// Creating a union costs its diamonds (TCommonConstantHoriz 80)
-	public const int UnionCost = 30;
-
 	public class UnionRecord
 	{
 		public long id;
@@ -76,7 +73,7 @@ public partial class GameServer
 			request.readInt();
 			UnionRecord union = UnionById(request.readLong());
 			ChatInfo chat = new ChatInfo { id = current.uid, name = current.role.name, pic = current.role.image, msg = request.readUTF() };
-			chat.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			chat.time = Now();
 			union.chats.Add(chat);
 			replies.Add(Reply(14020, new GC_Chat_Send_Msg().Write));
 		};
@@ -94,26 +91,23 @@ public partial class GameServer
 		FriendReplies();
 	}
 
+	// Creating a union costs its diamonds (TCommonConstantHoriz 80)
 	private void CreateUnion(MsgReader request, List<MsgWriter> replies)
 	{
 		GC_Guild_Create_Msg msg = new GC_Guild_Create_Msg();
 		Role role = current.role;
-		if (role.diamond < UnionCost || role.guild != 0)
+		if (role.guild != 0 || !Pay(role, 3, int.Parse(TCommonConstantHorizManager.Instance.GetItem(80).value)))
 		{
 			msg.feedback = -1;
 			replies.Add(Reply(16005, msg.Write));
 			return;
 		}
-		role.diamond -= UnionCost;
 		UnionRecord union = new UnionRecord { id = 20001 + unions.Count, name = request.readUTF() };
 		union.members[current.uid] = 1;
 		unions.Add(union);
 		role.guild = msg.guildId = union.id;
 		replies.Add(Reply(16005, msg.Write));
-		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg();
-		items.maxCup = role.cup;
-		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
-		replies.Add(Reply(13003, items.Write));
+		PushResources(replies);
 	}
 
 	// Unions take anyone who asks: the player joins at once, and hears of the new position
@@ -236,12 +230,6 @@ public partial class GameServer
 			gifts.Add((current.uid, request.readLong()));
 			replies.Add(Reply(17015, new GC_Gayfriend_Give_Msg().Write));
 		};
-	}
-
-	private Role RoleOf(long uid)
-	{
-		Account account = accounts.Find(a => a.uid == uid);
-		return account == null ? null : account.role;
 	}
 
 	private UnionRecord UnionById(long id)

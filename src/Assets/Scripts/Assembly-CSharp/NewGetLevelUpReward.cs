@@ -6,7 +6,6 @@ public class NewGetLevelUpReward : APanelBase
 {
     public static NewGetLevelUpReward Instance { get { return Singleton<NewGetLevelUpReward>.Instance; } }
 
-    GameObject Button_sure;
     Action onGet;
 
     public NewGetLevelUpReward()
@@ -17,7 +16,7 @@ public class NewGetLevelUpReward : APanelBase
     public override void Init()
     {
         base.Init();
-        Button_sure = UIUtility.BindClickEvent(Trans, "Button_sure", OnClick);
+        UIUtility.BindClickEvent(Trans, "Button_sure", OnClick);
     }
 
     public void Rg(Action call)

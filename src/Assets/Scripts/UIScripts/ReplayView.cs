@@ -1,5 +1,3 @@
-using UnityEngine;
-
 // The old replay view (ViewType.ReplayView): GuideReplayMode resets its step counter.
 public class ReplayView : ViewBase
 {

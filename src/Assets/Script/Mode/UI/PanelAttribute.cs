@@ -4,10 +4,7 @@ using System;
 [AttributeUsage(AttributeTargets.Class)]
 public class PanelAttribute : Attribute
 {
-    public readonly string Name;
-
     public PanelAttribute(string name)
     {
-        Name = name;
     }
 }

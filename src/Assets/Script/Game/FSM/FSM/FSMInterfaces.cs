@@ -4,7 +4,6 @@ namespace FSM
 {
 	public interface IState
 	{
-		IStateMachine Parent { get; set; }
 		List<ITransition> Transitions { get; }
 		void EnterCallback(IState pre);
 		void ExitCallback(IState next);
@@ -13,12 +12,10 @@ namespace FSM
 
 	public interface IStateMachine
 	{
-		IState CurrentState { get; }
 	}
 
 	public interface ITransition
 	{
-		IState From { get; }
 		IState To { get; }
 		bool ShouldBegin();
 		bool TransitionCallback();

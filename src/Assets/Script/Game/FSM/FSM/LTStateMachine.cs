@@ -20,7 +20,6 @@ namespace FSM
 			if (!m_states.Contains(state))
 			{
 				m_states.Add(state);
-				state.Parent = this;
 			}
 		}
 

@@ -5,12 +5,10 @@ namespace FSM
 		public event LTTransitionDelegat OnCheck;
 		public event LTTransitionDelegat OnTransition;
 
-		public IState From { get; private set; }
 		public IState To { get; private set; }
 
 		public LTTransition(IState from, IState to)
 		{
-			From = from;
 			To = to;
 		}
 

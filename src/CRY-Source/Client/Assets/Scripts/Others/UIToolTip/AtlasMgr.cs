@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 // The atlases the UI knows: finds the one holding a sprite name, or a sprite of an atlas by its index.
 public class AtlasMgr : MonoSingleton<AtlasMgr>
