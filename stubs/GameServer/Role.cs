@@ -14,6 +14,10 @@ public partial class GameServer
 		{
 			current.role = new Role(asked.name == "" ? "游客" + current.uid : asked.name, asked.image);
 		}
+		if (guideDone)
+		{
+			current.role.guideState = GuideDone;
+		}
 		Role role = current.role;
 		GC_Loading_Role_Msg msg = new GC_Loading_Role_Msg();
 		msg.uid = current.uid;
@@ -126,7 +130,7 @@ public partial class GameServer
 // (0512), the six buildings the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in
 // its first skin (TSkin). Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes
 // into ids).
-// Its tutorial counts as done (guideState 17 = GuideModel.MaxGuide), so a login goes to the home screen.
+// It starts the tutorial at its story (guideState 0; see Guide.cs).
 public class Role
 {
 	public const int Map = 1;
@@ -139,7 +143,7 @@ public class Role
 	public int gold = 500;
 	public int stone = 50;
 	public int cup;
-	public int guideState = 17;
+	public int guideState;
 	public int maxThread = 1;
 	// double cards: a new record holds the most that recover (TCommonConstantHoriz 43 doubleCardMax)
 	public int doubleCard = 3;

@@ -13,7 +13,8 @@ public partial class GameServer
 		handlers[13030] = BuyResource;
 	}
 
-	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on a free rest spot of the map
+	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on a free rest spot of the map,
+	// built in its creationTime (level 0 until then, as an upgrade to level 1)
 	private void BuyGuard(MsgReader request, List<MsgWriter> replies)
 	{
 		Role role = current.role;
@@ -25,7 +26,7 @@ public partial class GameServer
 			replies.Add(Reply(13027, msg.Write));
 			return;
 		}
-		msg.elementInfo = new ElementInfo { id = 1001 + role.elements.Count, code = guard.ID, lv = 1, useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(guard.actionType).ID, collectStartTime = Now() };
+		msg.elementInfo = new ElementInfo { id = 1001 + role.elements.Count, code = guard.ID, lv = 0, upgradesTime = Now(), upgrades = Now() + guard.creationTime * 1000L, useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(guard.actionType).ID, collectStartTime = Now() };
 		role.elements.Add(msg.elementInfo);
 		ConfigDataBase.LoadAll();
 		int spot = TMapManager.Instance.GetMapWaitSpotInitList(role.mapid).Find(s => !role.layout.layoutInfoList.Exists(l => l.x * 100 + l.y == s));

@@ -12,7 +12,7 @@ using Xunit;
 // through GAME_SERVER; the base of the tests that drive a job from the program's start.
 public abstract class GameTest : IDisposable
 {
-    protected readonly GameServer server = new GameServer();
+    protected readonly GameServer server = new GameServer { guideDone = true };
     protected readonly int port = FreePort();
 
     protected GameTest()

@@ -28,7 +28,8 @@ public class TMapManager : Singleton<TMapManager>
 
     public List<int> GetMapDefaultSolutionList(int mapId)
     {
-        return GetItem(mapId).defaultSolution;
+        // a copy: the guide's replay takes its orders off it
+        return new List<int>(GetItem(mapId).defaultSolution);
     }
 
     public List<UnitsData> GetGuideUnitList(int mapId)

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 
 // The first scene's object: makes what the scene held (UI root, toast, managers), loads configs and message handlers,
@@ -35,6 +36,7 @@ public class GameManager : MonoBehaviour
     GameObject boundBtn;
     UIEventListener.VoidDelegate boundClick;
     Gard boundGard;
+    GameObject guideTarget;
     int guideStep;
 
     void Awake()
@@ -210,12 +212,25 @@ public class GameManager : MonoBehaviour
             DataManager.instant.TransformMode(TransformModeType.ToHomeMode);
             return;
         }
+        // a new part starts at its first step (part 14 goes on to 15 without the server)
+        if (guideStep != guide.curStep)
+        {
+            guideIndex = 0;
+        }
         guideStep = guide.curStep;
         curGuideInfo = ConfigDataGuideInfo.type_guideDic[guideStep][guideIndex];
         guideChangingFlag = false;
+        if (curGuideInfo.modeLoadArg1.Length > 0)
+        {
+            DataManager.instant.guideLoadedMapId = int.Parse(curGuideInfo.modeLoadArg1);
+        }
         ModeBase mode = ModeManager.instant.currentMode;
         if (curGuideInfo.modeType.Length > 0 && (curGuideInfo.reloadMode || mode == null || mode.modeType.ToString() != curGuideInfo.modeType))
         {
+            if (curGuideInfo.modeType == ModeType.homeMode.ToString())
+            {
+                Singleton<MapModel>.Instance.InitHomeMap();
+            }
             guide.GuideTransformMode(Parse<ModeType>(curGuideInfo.modeType), Parse<ViewType>(curGuideInfo.viewType), PlayGuide);
         }
         else if (curGuideInfo.viewType.Length > 0)
@@ -252,33 +267,89 @@ public class GameManager : MonoBehaviour
         {
             case ConfigDataGuideInfo.TRIGGER_TYPE.CLICK:
             case ConfigDataGuideInfo.TRIGGER_TYPE.CLICK_BTN:
-            case ConfigDataGuideInfo.TRIGGER_TYPE.LONGCLICK:
                 boundBtn = GameObject.Find(trigger);
                 UIEventListener listener = UIEventListener.Get(boundBtn);
                 boundClick = listener.onClick;
                 listener.onClick = go =>
                 {
                     ResetDisableBtn();
-                    RunGuideFunc();
+                    RunGuideFunc(go);
                 };
                 break;
             case ConfigDataGuideInfo.TRIGGER_TYPE.CLICK_GARD:
-            case ConfigDataGuideInfo.TRIGGER_TYPE.DRAG_GARD:
                 boundGard = GameObject.Find(trigger).GetComponent<Gard>();
                 boundGard.OnClick = RunGuideFunc;
                 break;
+            case ConfigDataGuideInfo.TRIGGER_TYPE.LONGCLICK:
+                boundGard = GameObject.Find(trigger).GetComponent<Gard>();
+                boundGard.OnLongClick = RunGuideFunc;
+                break;
+            case ConfigDataGuideInfo.TRIGGER_TYPE.DRAG_GARD:
+                // the guard named trgArg1 dropped on the map's spot dragArrow_to (x * 100 + y, as the map's spot lists write it)
+                boundGard = GameObject.Find(trigger).GetComponent<Gard>();
+                int spot = int.Parse(info.dragArrow_to);
+                boundGard.dragDownPositon = new Vector3(spot / 100, spot % 100, 0f);
+                boundGard.OnDragDown = RunGuideFunc;
+                break;
             case ConfigDataGuideInfo.TRIGGER_TYPE.TIMER:
                 Invoke("RunGuideFunc", float.Parse(trigger));
+                break;
+            case ConfigDataGuideInfo.TRIGGER_TYPE.ATTACK_FINISH:
+                if (CheckMode.instant != null)
+                {
+                    CheckMode.instant.OnAttackSuccess = RunGuideFunc;
+                }
+                if (GuideAttackMode.instant != null)
+                {
+                    GuideAttackMode.instant.OnAttackSuccess = RunGuideFunc;
+                }
+                if (GuideReplayMode.instant != null)
+                {
+                    GuideReplayMode.instant.OnAttackSuccess = RunGuideFunc;
+                }
+                NewResultView.Instance.OnAttackSuccess = RunGuideFunc;
                 break;
             case ConfigDataGuideInfo.TRIGGER_TYPE.NONE:
                 RunGuideFunc();
                 break;
         }
+        if (info.function == "Unlock")
+        {
+            // the door's animation ends in NewAttackingView's guide event: the step goes on unless the server already moved on
+            NewUnlockView.Instance.GuideUnLockCall = () =>
+            {
+                if (curGuideInfo == info)
+                {
+                    guideFunc.NextGuide();
+                }
+            };
+        }
     }
 
     void RunGuideFunc()
     {
-        guideFunc.Invoke(curGuideInfo.function.Length > 0 ? curGuideInfo.function : "NextGuide", curGuideInfo.delay);
+        RunGuideFunc(null);
+    }
+
+    // The step's function runs after its delay; one that takes only a GameObject gets the touched object
+    void RunGuideFunc(GameObject go)
+    {
+        guideTarget = go;
+        Invoke("CallGuideFunc", curGuideInfo.delay);
+    }
+
+    void CallGuideFunc()
+    {
+        string name = curGuideInfo.function.Length > 0 ? curGuideInfo.function : "NextGuide";
+        MethodInfo plain = typeof(ConfigGuideFunc).GetMethod(name, Type.EmptyTypes);
+        if (plain != null)
+        {
+            plain.Invoke(guideFunc, null);
+        }
+        else
+        {
+            typeof(ConfigGuideFunc).GetMethod(name, new Type[] { typeof(GameObject) }).Invoke(guideFunc, new object[] { guideTarget });
+        }
     }
 
     // After a step the server saved: the next step of the same part, or the first of the new one
@@ -308,8 +379,23 @@ public class GameManager : MonoBehaviour
         if (boundGard != null)
         {
             boundGard.OnClick = null;
+            boundGard.OnLongClick = null;
+            boundGard.OnDragDown = null;
             boundGard = null;
         }
+        if (CheckMode.instant != null)
+        {
+            CheckMode.instant.OnAttackSuccess = null;
+        }
+        if (GuideAttackMode.instant != null)
+        {
+            GuideAttackMode.instant.OnAttackSuccess = null;
+        }
+        if (GuideReplayMode.instant != null)
+        {
+            GuideReplayMode.instant.OnAttackSuccess = null;
+        }
+        NewResultView.Instance.OnAttackSuccess = null;
     }
 
     // The button the step took over gets its own click back

@@ -58,6 +58,7 @@ public class UITagManager : MonoBehaviour {
     public UITag CreateUITag(UITagType type,GameObject go)
     {
         GameObject btn = Singleton<ResourcesManager>.Instance.InstantiateGameObject("Prefabs/UITag/" + UITagTypeDefine.uiTagTypeDefineDic[type]);
+        btn.name = UITagTypeDefine.uiTagTypeDefineDic[type];
         btn.transform.SetParent(transform);
         TransformUtilty.ResetScale(btn.transform, true);
         UITag tag= btn.GetComponent<UITag>();

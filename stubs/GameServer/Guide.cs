@@ -1,0 +1,53 @@
+// The tutorial part of the stand-in: the player's guide step (GuideModel: 0 the story, 1-16 the parts, 17 done).
+// CG_UpdateGuideState (13085) keeps the larger of the asked and the saved step and answers it (13086). A part the client
+// does not save itself (GuideModel.CanSendMsg: 6, 8-12) ends with a request; once that is answered for a player at that
+// step, the next step is saved and pushed (13086). With guideDone set, every record loads with the guide done.
+using System;
+using System.Collections.Generic;
+
+public partial class GameServer
+{
+	public const int GuideDone = 17;
+
+	// Records load with the guide done (for runs that go straight to the home screen)
+	public bool guideDone;
+
+	// Waiting step -> the request that ends its part: buying the guard, finishing the upgrade, saving the layout,
+	// the search page, the new search, the battle's start
+	private static readonly Dictionary<int, int> guideEnds = new Dictionary<int, int>
+	{
+		{ 6, 13026 }, { 8, 13022 }, { 9, 13040 }, { 10, 13114 }, { 11, 13046 }, { 12, 13048 }
+	};
+
+	partial void GuideReplies()
+	{
+		handlers[13085] = UpdateGuideState;
+		foreach (KeyValuePair<int, int> end in guideEnds)
+		{
+			int step = end.Key;
+			Action<MsgReader, List<MsgWriter>> reply = handlers[end.Value];
+			handlers[end.Value] = (request, replies) =>
+			{
+				reply(request, replies);
+				if (current.role.guideState == step)
+				{
+					current.role.guideState = step + 1;
+					replies.Add(GuideState());
+				}
+			};
+		}
+	}
+
+	private void UpdateGuideState(MsgReader request, List<MsgWriter> replies)
+	{
+		CG_UpdateGuideState_Msg asked = new CG_UpdateGuideState_Msg();
+		asked.Read(request);
+		current.role.guideState = Math.Max(current.role.guideState, Math.Min(asked.guideState, GuideDone));
+		replies.Add(GuideState());
+	}
+
+	private MsgWriter GuideState()
+	{
+		return Reply(13086, new GC_UpdateGuideState_Msg { guideState = current.role.guideState }.Write);
+	}
+}
