@@ -1,5 +1,6 @@
-// The player's commands (wait, click, type, key, swipe, screen), one a line; each returns what it did. The tests drive the same.
+// The player's commands (wait, click, type, key, swipe, drag, screen), one a line; each returns what it did. The tests drive the same.
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -15,6 +16,9 @@ public static class Commands
     public static string Run(string line)
     {
         string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        string[] all = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        int at = 1;
+        string said;
         GameObject target;
         switch (words.Length == 0 ? "" : words[0])
         {
@@ -22,13 +26,13 @@ public static class Commands
                 Wait(float.Parse(words[1]));
                 return "waited " + words[1] + " s";
             case "click":
-                target = Find(words[1]);
+                target = Named(all, ref at, out said);
                 if (target == null)
                 {
-                    return "no active " + words[1];
+                    return "no active " + said;
                 }
                 target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-                return "clicked " + words[1];
+                return "clicked " + said;
             case "type":
                 target = Find(words[1]);
                 if (target == null || target.GetComponent<UIInput>() == null)
@@ -49,12 +53,32 @@ public static class Commands
                 Input.Finger(middle + (d < 0 ? Vector3.zero : new Vector3(Units.DirX[d], Units.DirY[d], 0) * (Screen.width / 10)), false);
                 Wait(0.1f);
                 return "swiped " + words[1];
+            case "drag":
+                // a finger down on the main camera's screen point of one object, moved onto another's, up there
+                GameObject from = Named(all, ref at, out said);
+                if (from == null)
+                {
+                    return "no active " + said;
+                }
+                string fromSaid = said;
+                target = Named(all, ref at, out said);
+                if (target == null)
+                {
+                    return "no active " + said;
+                }
+                Input.Finger(Camera.main.WorldToScreenPoint(from.transform.position), true);
+                Wait(0.1f);
+                Input.Finger(Camera.main.WorldToScreenPoint(target.transform.position), true);
+                Wait(0.1f);
+                Input.Finger(Camera.main.WorldToScreenPoint(target.transform.position), false);
+                Wait(0.1f);
+                return "dragged " + fromSaid + " to " + said;
             case "screen":
                 StringBuilder text = new StringBuilder();
                 Print(GameObject.FindObjectOfType<UIRoot>().transform, 0, text);
                 return text.ToString().TrimEnd();
         }
-        return "commands: wait SECONDS, click NAME, type NAME TEXT, key KEY, swipe up|right|down|left|tap, screen, quit";
+        return "commands: wait SECONDS, click NAME [N], type NAME TEXT, key KEY, swipe up|right|down|left|tap, drag NAME [N] NAME [N], screen, quit";
     }
 
     // Game time goes on in frames of 0.1 s; between frames the replies of the servers have a moment to come in
@@ -70,29 +94,57 @@ public static class Commands
     // The active object of that name on the UI (one whose collider is off takes no clicks), else anywhere in the scene
     public static GameObject Find(string name)
     {
-        return Find(GameObject.FindObjectOfType<UIRoot>().transform, name) ?? GameObject.Find(name);
+        return Find(name, 1);
     }
 
-    static GameObject Find(Transform t, string name)
+    // The n-th active object of that name: those on the UI first, then those elsewhere in the scene
+    public static GameObject Find(string name, int n)
+    {
+        Transform ui = GameObject.FindObjectOfType<UIRoot>().transform;
+        List<GameObject> found = new List<GameObject>();
+        Find(ui, name, true, found);
+        if (n == 1 && found.Count == 0)
+        {
+            return GameObject.Find(name);
+        }
+        foreach (GameObject root in PlayerLoop.SceneRoots())
+        {
+            if (root.transform != ui.root)
+            {
+                Find(root.transform, name, false, found);
+            }
+        }
+        return n >= 1 && n <= found.Count ? found[n - 1] : null;
+    }
+
+    static void Find(Transform t, string name, bool ui, List<GameObject> found)
     {
         if (!t.gameObject.activeInHierarchy)
         {
-            return null;
+            return;
         }
         BoxCollider box = t.GetComponent<BoxCollider>();
-        if (t.name == name && (box == null || box.enabled))
+        if (t.name == name && (!ui || box == null || box.enabled))
         {
-            return t.gameObject;
+            found.Add(t.gameObject);
         }
         for (int i = 0; i < t.childCount; i++)
         {
-            GameObject found = Find(t.GetChild(i), name);
-            if (found != null)
-            {
-                return found;
-            }
+            Find(t.GetChild(i), name, ui, found);
         }
-        return null;
+    }
+
+    // NAME [N] from the word at i on: the N-th active object of that name, the first if no N follows
+    static GameObject Named(string[] words, ref int i, out string said)
+    {
+        said = i < words.Length ? words[i++] : "";
+        int n;
+        if (i < words.Length && int.TryParse(words[i], out n))
+        {
+            said += " " + words[i++];
+            return Find(said.Substring(0, said.IndexOf(' ')), n);
+        }
+        return Find(said);
     }
 
     static void Print(Transform t, int depth, StringBuilder text)

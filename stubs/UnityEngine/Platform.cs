@@ -49,8 +49,9 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return pressed; }
         public static bool GetMouseButtonUp(int button) { return released; }
 
-        // A finger goes down (or up) at a point: the button's press (or release), seen in the next frame.
-        public static void Finger(Vector3 at, bool down) { mousePosition = at; held = down; pressed |= down; released |= !down; }
+        // A finger at a point, down or up: going down is the button's press, coming up its release, seen in the next frame;
+        // a finger already down only moves there (the button stays held).
+        public static void Finger(Vector3 at, bool down) { mousePosition = at; pressed |= down && !held; released |= !down && held; held = down; }
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 

@@ -22,6 +22,12 @@ namespace UnityEngine
             internal float time;
         }
 
+        // The scene's root objects, in order (the Player looks through them for an object by name)
+        public static GameObject[] SceneRoots()
+        {
+            return roots.ToArray();
+        }
+
         internal static void AddRoot(GameObject go)
         {
             go.sceneRoot = true;

@@ -7,7 +7,8 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    // A camera that maps world to screen as identity: a point's x, y are its screen pixels.
+    // A camera that sees its own frame: a point's x, y in the camera's frame (its position and rotation) are its screen pixels, z its depth;
+    // the UI camera at the origin maps world to screen as identity, the main camera looks down on the map's x-z plane.
     public class Camera : Behaviour
     {
         static readonly List<Camera> cameras = new List<Camera>();
@@ -45,23 +46,31 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            return Quaternion.Inverse(transform.rotation) * (position - transform.position);
+        }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return transform.position + transform.rotation * position;
+        }
 
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
-            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
+            Vector3 screen = WorldToScreenPoint(position);
+            return new Vector3(screen.x / Screen.width, screen.y / Screen.height, screen.z);
         }
 
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
-            return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
+            return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
         }
 
+        // From the screen point on the camera's plane, straight ahead
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray(new Vector3(position.x, position.y, 0f), Vector3.forward);
+            return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)), transform.rotation * Vector3.forward);
         }
     }
 

@@ -51,6 +51,9 @@ public class GameManager : MonoBehaviour
         GameObject mainCamera = new GameObject("Main Camera");
         mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
+        // 俯视地图
+        mainCamera.transform.position = new Vector3(0f, 20f, 0f);
+        mainCamera.transform.eulerAngles = new Vector3(90f, 0f, 0f);
 
         NGUITools.AddChild(root, Resources.Load<GameObject>("Prefabs/UI/Alert"));
         new GameObject("DebugManager").AddComponent<DebugManager>();
