@@ -230,7 +230,8 @@ public class GameManager : MonoBehaviour
         ModeBase mode = ModeManager.instant.currentMode;
         if (curGuideInfo.modeType.Length > 0 && (curGuideInfo.reloadMode || mode == null || mode.modeType.ToString() != curGuideInfo.modeType))
         {
-            if (curGuideInfo.modeType == ModeType.homeMode.ToString())
+            // the home and its editor show the player's own map, as the home and edit buttons set it up
+            if (curGuideInfo.modeType == ModeType.homeMode.ToString() || curGuideInfo.modeType == ModeType.editMode.ToString())
             {
                 Singleton<MapModel>.Instance.InitHomeMap();
             }
