@@ -36,6 +36,27 @@ public partial class GameServer
 				}
 			};
 		}
+		Action<MsgReader, List<MsgWriter>> search = handlers[13046];
+		handlers[13046] = (request, replies) =>
+		{
+			GuideOpponent();
+			search(request, replies);
+		};
+	}
+
+	// The tutorial's search (step 11) with no other player about: the opponent opened for it holds the player's own base,
+	// as saved in the editor part (the guard 203 the handbook part shows among its guards)
+	private void GuideOpponent()
+	{
+		Role own = current.role;
+		if (own.guideState == 11 && !accounts.Exists(a => a != current && a.role != null))
+		{
+			Account opponent = Open("opponent", "");
+			opponent.role = new Role("喵喵" + opponent.uid, "");
+			opponent.role.elements = own.elements.ConvertAll(e => new ElementInfo { id = e.id, code = e.code, lv = e.lv, useSkin = e.useSkin, collectStartTime = e.collectStartTime });
+			opponent.role.layout = new DefenseInfo { id = own.layout.id };
+			opponent.role.layout.layoutInfoList = own.layout.layoutInfoList.ConvertAll(l => new LayoutInfo { layoutid = l.layoutid, x = l.x, y = l.y, orientation = l.orientation });
+		}
 	}
 
 	private void UpdateGuideState(MsgReader request, List<MsgWriter> replies)

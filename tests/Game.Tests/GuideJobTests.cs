@@ -1,12 +1,28 @@
+using System;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The tutorial a new guest meets on the shipped stand-in server: the story (GuideStoryView, GuideContext's lines),
-// then the parts of GuideInfo, each saved on the server (13085 -> 13086), until the guide is done and the home screen shows.
-public class GuideJobTests : GameTest
+// then the parts of GuideInfo, each saved on the server (13085 -> 13086, or pushed once the part's last request is
+// answered), with the guide's arrow on each step's target.
+public class GuideJobTests : GameTest, IDisposable
 {
     public GuideJobTests()
     {
         server.guideDone = false;
+    }
+
+    // The guide's model is a singleton that outlives the test's scene: the next start begins with none played
+    public new void Dispose()
+    {
+        Singleton<GuideModel>.Instance.curStep = 0;
+        base.Dispose();
+    }
+
+    Role Player()
+    {
+        return server.accounts[0].role;
     }
 
     static bool InStory()
@@ -14,7 +30,139 @@ public class GuideJobTests : GameTest
         return GuideStoryView.instance != null && GuideStoryView.instance.gameObject.activeInHierarchy;
     }
 
-    // The story's skip button sends the story's end at once; the next login starts at the saved part
+    // Game time goes on until the guide plays step index of part
+    static void At(int part, int index)
+    {
+        WaitFor(() => Singleton<GuideModel>.Instance.curStep == part && GameManager.instance.guideIndex == index && Commands.Find("GuideTips") != null);
+    }
+
+    // The step's arrow points at its target, which the player then clicks
+    static void Click(string name)
+    {
+        Assert.Equal(name, GameManager.instance.curGuideInfo.arrowTarget);
+        Assert.Equal(Commands.Find(name).transform.position, Commands.Find("GuideArrow").transform.position);
+        Do("click " + name, "clicked " + name);
+    }
+
+    // Where the cat stands on the map (x * 100 + y)
+    static int Cat()
+    {
+        UnitsData cat = DataManager.instant.currentUnitsData.First(u => u.Key is Cat).Value;
+        return cat.x * 100 + cat.y;
+    }
+
+    // The way from the door (5,12) to the box (21,10), one swipe a turn
+    static void RunToTheBox()
+    {
+        foreach (string way in new[] { "right", "right", "right", "right", "right", "right", "right", "down", "right" })
+        {
+            int before = Cat();
+            for (int tries = 0; tries < 3 && Cat() == before; tries++)
+            {
+                Do("swipe " + way, "swiped " + way);
+                for (int i = 0; i < 15 && Cat() == before; i++)
+                {
+                    Commands.Run("wait 0.2");
+                }
+            }
+            Commands.Run("wait 1");
+        }
+    }
+
+    [Fact]
+    public void ANewGuestIsLedThroughTheTutorial()
+    {
+        Watch(13085, 13020, 13026, 13022, 13040, 13046, 13048);
+        Boot();
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(InStory);
+        Assert.Equal(0, Singleton<GuideModel>.Instance.curStep);
+        WaitFor(() => Commands.Run("screen").Contains(ConfigDataGuideContext.id_taskDic[2].Text));
+        WaitFor(() => Player().guideState == 1);
+
+        // 1: the gold and the stone
+        At(1, 0);
+        Assert.True(AtHomeView());
+        Click("GetGoldTag");
+        At(1, 1);
+        Click("GetKeyTag");
+        // 2-5: the thief's replay plays on the home map's default solution
+        WaitFor(() => ModeManager.instant.currentMode is GuideReplayMode);
+        WaitFor(() => Player().guideState == 5);
+        // 6: the shop's basic guards, the second one bought (the push of 7 follows the buy)
+        At(6, 0);
+        Assert.True(NewHomeView.Instance.IsOpen);
+        Click("Button_OpenShop");
+        At(6, 1);
+        Click("shop5");
+        At(6, 2);
+        Click("Guard1");
+        At(6, 3);
+        Click("Sprite_BuyAndUse");
+        WaitFor(() => Player().guideState == 7);
+        ElementInfo guard = Player().elements.Single(e => e.code == 3);
+        Assert.True(guard.upgrades > 0);
+        // 7-8: its building finished with diamonds
+        At(7, 0);
+        Click("GardC");
+        At(8, 0);
+        Assert.True(NewUpgradeView.Instance.IsOpen);
+        Click("Button_Finish");
+        WaitFor(() => Player().guideState == 9);
+        Assert.Equal(1, guard.lv);
+        Assert.True(Player().diamond < 50);
+        // 9: the guard dragged onto the rail, the layout checked by running to the box, and saved
+        At(9, 0);
+        Click("Button_Edit");
+        At(9, 1);
+        int n = 1;
+        while (Vector3.Distance(Commands.Find("Point", n).transform.position, new Vector3(10, 0, 20)) > 0.1f)
+        {
+            n++;
+        }
+        Do("drag GardC Point " + n, "dragged GardC to Point " + n);
+        At(9, 2);
+        Click("SaveBtn");
+        At(9, 3);
+        Click("DisableButton");
+        At(9, 4);
+        RunToTheBox();
+        WaitFor(() => Player().guideState == 10);
+        LayoutInfo placed = Player().layout.layoutInfoList.Single(l => l.layoutid == guard.id);
+        Assert.Equal((10, 20), (placed.x, placed.y));
+        // 10-12: the search page, a search, the door unlocked
+        At(10, 0);
+        Click("Button_Attack");
+        At(11, 0);
+        Click("Button_Search");
+        At(12, 0);
+        Assert.True(ModeManager.instant.currentMode is AttackMode);
+        Click("Button_BeginBattle");
+        At(12, 1);
+        Click("KeyHoleBtn");
+        // 13: a long press on the opponent's guard 203 shows its handbook
+        At(13, 1);
+        Click("TopTipLabel");
+        At(13, 3);
+        Do("press GardC 1.5", "pressed GardC for 1.5 s");
+        At(13, 4);
+        Assert.True(HandbookView.Instance.IsOpen);
+        Click("Button_Close");
+        WaitFor(() => Player().guideState == 14);
+        At(14, 0);
+        Assert.Equal("GoResult", GameManager.instance.curGuideInfo.function);
+        // the parts that save themselves (the story's end, 1-5, 7, 13) and the requests the waiting ones end with
+        Assert.Equal(8, asked.Count(id => id == 13085));
+        Assert.Equal(new[] { 13020, 13020, 13026, 13022, 13040, 13046, 13048 }, asked.Where(id => id != 13085));
+    }
+
+    static bool AtHomeView()
+    {
+        return HomeView.instance != null && HomeView.instance.gameObject.activeInHierarchy;
+    }
+
+    // The story's skip button ends the story at once; the next login goes on with the saved part, not the story
     [Fact]
     public void SkippingTheStoryGoesOnToTheFirstPart()
     {
@@ -22,12 +170,17 @@ public class GuideJobTests : GameTest
         LogInAsGuest();
         Do("click LoginBtn", "clicked LoginBtn");
         WaitFor(InStory);
-        Assert.Equal(0, Singleton<GuideModel>.Instance.curStep);
-        Assert.Equal(0, server.accounts[0].role.guideState);
+        Assert.Equal(0, Player().guideState);
         Do("click SkipBtn", "clicked SkipBtn");
-        WaitFor(() => server.accounts[0].role.guideState == 1);
-        WaitFor(() => Singleton<GuideModel>.Instance.curStep == 1);
-        Commands.Run("wait 2");
-        System.Console.WriteLine(Commands.Run("screen"));
+        WaitFor(() => Player().guideState == 1);
+        At(1, 0);
+        Assert.False(InStory());
+
+        Boot();
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        At(1, 0);
+        Assert.Equal("GetGold", GameManager.instance.curGuideInfo.function);
+        Assert.Equal(1, Player().guideState);
     }
 }

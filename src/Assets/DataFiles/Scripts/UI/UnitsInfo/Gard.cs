@@ -13,6 +13,25 @@ public class Gard : Units
 
     private bool isGardGo;
     private Vector3 gardGoOffset;
+    private float pressTime = -1f;
+
+    // A finger held on the guard for a second is a long press
+    void Update()
+    {
+        if (OnLongClick == null)
+        {
+            pressTime = -1f;
+            return;
+        }
+        RaycastHit hit;
+        bool onMe = Input.GetMouseButton(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, 1) && hit.collider.gameObject == gameObject;
+        pressTime = onMe ? (pressTime < 0f ? 0f : pressTime + Time.deltaTime) : -1f;
+        if (pressTime >= 1f)
+        {
+            pressTime = -1f;
+            OnLongClick();
+        }
+    }
 
     public virtual UnitsData GoRule()
     {
