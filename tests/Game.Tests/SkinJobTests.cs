@@ -30,7 +30,12 @@ public class SkinJobTests : GameTest
     static string GuardSkins()
     {
         string table = "uiview_ShopSkin/GoodsPanel/BigTable/";
-        return table + (Text(table + "0/Label_Name") == "守卫" ? "0" : "1");
+        int i = 0;
+        while (Text(table + i + "/Label_Name") != "守卫")
+        {
+            i++;
+        }
+        return table + i;
     }
 
     [Fact]
@@ -55,7 +60,8 @@ public class SkinJobTests : GameTest
 
         // An owned basic guard is no longer offered
         OpenShop("shop5");
-        Assert.Null(Commands.Find("Guard0"));
+        Assert.Equal("暴走龙", Text("Guard0/Label_Name"));
+        Assert.Null(Commands.Find("Guard1"));
     }
 
     [Fact]
