@@ -1,6 +1,7 @@
 // Stand-in for the game's servers on 127.0.0.1: the center and login server (GET requests, answered in the text formats
 // LoginServerTest parses, see Login.cs) and the game channel (any POST whose body is a packet), which answers each
-// request id through the handlers table, with the project's own GC_*_Msg classes.
+// request id through the handlers table, with the project's own GC_*_Msg classes. A device's session is a cookie that
+// entering the game server sets; once the account signs in again elsewhere, the old session's requests are answered as kicked.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -100,17 +101,24 @@ public partial class GameServer
 			if (request.HttpMethod == "POST")
 			{
 				current = accounts.Find(a => a.uid.ToString() == request.QueryString["uid"]);
-				context.Response.OutputStream.Write(GameChannel(body.ToArray()));
+				Cookie session = request.Cookies["session"];
+				context.Response.OutputStream.Write(current != null && session != null && session.Value != current.userCode ? Kicked() : GameChannel(body.ToArray()));
 			}
 			else
 			{
-				string answer = Login(Path.GetFileName(request.Url.AbsolutePath), request.QueryString);
+				string script = Path.GetFileName(request.Url.AbsolutePath);
+				string answer = Login(script, request.QueryString);
 				if (answer == null)
 				{
 					context.Response.StatusCode = 404;
 				}
 				else
 				{
+					if (script == "loginGame.py" && answer.StartsWith("0&"))
+					{
+						// the device's session is its sign-in's userCode; the account's next sign-in ends it
+						context.Response.SetCookie(new Cookie("session", request.QueryString["userCode"], "/"));
+					}
 					context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer));
 				}
 			}
@@ -121,6 +129,12 @@ public partial class GameServer
 			context.Response.StatusCode = 500;
 		}
 		context.Response.Close();
+	}
+
+	// A request of a session the account's later sign-in ended: the account-state push (13002) with KICKED (TCommonError -1005)
+	private static byte[] Kicked()
+	{
+		return Reply(13002, new GC_User_Unusual_Msg { feedback = -1005 }.Write).GetPacket();
 	}
 
 	private byte[] GameChannel(byte[] packet)

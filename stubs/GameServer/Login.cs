@@ -11,10 +11,11 @@ public partial class GameServer
 	// Account names whose login or registration this server refuses (a test's way to see a refusal)
 	public HashSet<string> refused = new HashSet<string>();
 
-	// The client version the center announces; the shipped TServer config's Version, so no update is asked for
-	public string version = "1.0.0";
+	// The client version the center announces: GAME_VERSION when set, else the shipped TServer config's Version, so no update is asked for
+	public string version = Environment.GetEnvironmentVariable("GAME_VERSION") ?? "1.0.0";
 
-	public List<string> notices = new List<string>();
+	// The notices: GAME_NOTICE when set ('|' between two), else none
+	public List<string> notices = new List<string>((Environment.GetEnvironmentVariable("GAME_NOTICE") ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries));
 
 	private int orders;
 
@@ -40,6 +41,8 @@ public partial class GameServer
 				return EnterGame(query["userID"], query["userCode"]);
 			case "clientNotice.py":
 				return string.Join("|", notices);
+			case "uploadMap":
+				return UploadMap(query);
 			case "wxPay.py":
 			case "aliPay.py":
 			case "mobPay.py":

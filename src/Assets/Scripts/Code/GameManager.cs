@@ -60,7 +60,8 @@ public class GameManager : MonoBehaviour
         curDragArrow = guideTips.transform.Find("DragArrow").gameObject;
         guideTips.SetActive(false);
 
-        new GameObject("DataManager").AddComponent<DataManager>();
+        // the old HTTP calls (the admin map upload) go to the build's server
+        new GameObject("DataManager").AddComponent<DataManager>().url = BuildMgr.Instance.GetIpByType().TrimEnd('/');
         GameObject views = new GameObject("ViewManager");
         views.transform.SetParent(root.transform);
         views.AddComponent<ViewManager>().dialogWindowPrefab = Resources.Load<GameObject>("Prefabs/UI/DialogWindow");
@@ -115,9 +116,11 @@ public class GameManager : MonoBehaviour
         });
     }
 
+    // 版本不同: 下载 opens the update address the center named, 取消 quits
     void OnNeedFix()
     {
-        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.HotFixTipView, null, null, false);
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.HotFixTipView, p => HotFixTipView.Instance.RefreshContent(string.Empty,
+            () => Application.OpenURL(LoginServerTest.Instance.UpdateFixUrl), Application.Quit), null, false);
     }
 
     void Update()
@@ -174,10 +177,23 @@ public class GameManager : MonoBehaviour
         NetMsgControl.InitNetMsg();
     }
 
+    // Back to the login as at the start: the mode is left (its map and tags go), the player's models are emptied, the views are made anew
     public void ShowGameConnect()
     {
         StopValue();
+        ModeBase mode = ModeManager.instant.currentMode;
+        if (mode != null)
+        {
+            mode.DeleteAllEntity();
+            mode.gameObject.SetActive(false);
+            ModeManager.instant.currentMode = null;
+        }
+        Singleton<MailModel>.Instance.Clear();
+        Singleton<LogModel>.Instance.Clear();
+        Singleton<ChatModel>.Instance.Clear();
+        Singleton<ElementModel>.Instance.Clear();
         Singleton<UIMgr>.Instance.CloseAllUI(true);
+        ViewManager.instance.DestoryAllUI();
         ShowLogin();
     }
 
