@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The test UI (GAME_TEST_UI=1, or ShowTestUI in the TServer config): the server chooser on the login, and home's
+// level-up test view, other players' logs and the admin map editor.
+public class TestUiJobTests : GameTest
+{
+    // The start with the test UI on (BuildMgr reads the setting when the scene wakes)
+    static void WithTestUI(Action start)
+    {
+        Environment.SetEnvironmentVariable("GAME_TEST_UI", "1");
+        try
+        {
+            start();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_TEST_UI", null);
+        }
+    }
+
+    [Fact]
+    public void TheServerChooserSendsTheLoginToTheChosenBuildTypesAddress()
+    {
+        WithTestUI(Boot);
+        Do("click Button_Server", "clicked Button_Server");
+        Commands.Run("wait 0.5");
+        Assert.Equal("当前选择：Develop", Text("CurServer"));
+        Assert.Equal("World", Text("Grid_Item/2/name"));
+
+        // World's address (127.0.0.1:8082 in the TServer config) has no server here
+        Do("click Grid_Item/2/Bg", "clicked Grid_Item/2/Bg");
+        WaitFor(() => Commands.Find("Button_UUID") != null);
+        Assert.Equal("World", Text("Label_ServerName"));
+        Assert.Equal("http://127.0.0.1:8082/", BuildMgr.Instance.GetIpByType());
+        Assert.Equal("下载登陆服务器地址时网络连接错误,请检查您的网络设置", Text("Alert/AlertLabel"));
+
+        Do("click Button_Server", "clicked Button_Server");
+        Commands.Run("wait 0.5");
+        Do("click Grid_Item/0/Bg", "clicked Grid_Item/0/Bg");
+        WaitFor(() => Commands.Find("Button_UUID") != null);
+        Assert.Equal("Develop", Text("Label_ServerName"));
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(AtHome);
+        Assert.Equal(GuestName(), server.accounts[0].name);
+    }
+
+    [Fact]
+    public void TheLevelUpTestViewOpensTheEditorOnTheTypedMap()
+    {
+        WithTestUI(GoHome);
+        Do("click Button_Test", "clicked Button_Test");
+        Commands.Run("wait 0.5");
+        Do("type Input_Self 9", "typed into Input_Self");
+        Do("click Button_Yes", "clicked Button_Yes");
+        Commands.Run("wait 0.5");
+        Assert.Equal("输入地图Id无效", Text("Alert/AlertLabel"));
+
+        Do("type Input_Self 2", "typed into Input_Self");
+        Do("click Button_Yes", "clicked Button_Yes");
+        WaitFor(() => ModeManager.instant.currentMode is EditMode && Commands.Find("SaveBtn") != null);
+        Assert.Equal(2, DataManager.instant.loadedMapId);
+        Assert.Equal(EditType.TestChangeMap, Singleton<MapModel>.Instance.EditType);
+        Assert.False(TestLevelUpView.Instance.IsOpen);
+    }
+
+    [Fact]
+    public void TheAdminEditorUploadsItsRailToTheServer()
+    {
+        WithTestUI(GoHome);
+        Do("click Button_AdmiEdit", "clicked Button_AdmiEdit");
+        WaitFor(() => ModeManager.instant.currentMode is AdmiEditMapMode && Commands.Find("UploadMapBtn") != null);
+        AdmiEditMapMode editor = AdmiEditMapMode.instant;
+        Assert.Equal(DataManager.instant.defaultAdminEditMapSpotList, editor.currentAdmiEditMapSpotList);
+        Assert.Equal(DataManager.instant.loadedRail.Count, editor.GetComponentsInChildren<BoxCollider>().Count(c => c.tag == "canEditRail"));
+
+        Do("type MapIdInput 7", "typed into MapIdInput");
+        Do("type MapLevelInput 3", "typed into MapLevelInput");
+        Do("click UploadMapBtn", "clicked UploadMapBtn");
+        WaitFor(() => server.maps.ContainsKey(7));
+        Assert.Equal("3", server.maps[7].level);
+        Assert.Equal(editor.currentAdmiEditMapSpotList, server.maps[7].spotList);
+
+        Do("click ReturnBtn", "clicked ReturnBtn");
+        WaitFor(AtHome);
+    }
+}
