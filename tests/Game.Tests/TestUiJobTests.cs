@@ -68,7 +68,7 @@ public class TestUiJobTests : GameTest
     }
 
     [Fact]
-    public void TheAdminEditorUploadsItsRailToTheServer()
+    public void TheAdminEditorAddsAndTakesOffRailPointsAndUploadsTheRail()
     {
         WithTestUI(GoHome);
         Do("click Button_AdmiEdit", "clicked Button_AdmiEdit");
@@ -76,6 +76,20 @@ public class TestUiJobTests : GameTest
         AdmiEditMapMode editor = AdmiEditMapMode.instant;
         Assert.Equal(DataManager.instant.defaultAdminEditMapSpotList, editor.currentAdmiEditMapSpotList);
         Assert.Equal(DataManager.instant.loadedRail.Count, editor.GetComponentsInChildren<BoxCollider>().Count(c => c.tag == "canEditRail"));
+
+        // a finger on empty ground adds a rail point there (under this camera the screen's middle is the ground's (640, 360))
+        string rail = editor.currentAdmiEditMapSpotList;
+        Do("swipe tap", "swiped tap");
+        Assert.Equal(rail + "64360|", editor.currentAdmiEditMapSpotList);
+        Assert.Equal(new Vector3(640, 0, 360), editor.transform.GetChild(editor.transform.childCount - 1).position);
+
+        // a finger on a rail point takes it off the rail (its image hides)
+        GameObject point = Commands.Find("CanEditPoint");
+        string code = ((int)point.transform.position.x * 100 + (int)point.transform.position.z).ToString("0000") + "|";
+        Assert.Contains(code, rail);
+        Do("drag CanEditPoint CanEditPoint", "dragged CanEditPoint to CanEditPoint");
+        Assert.Equal(rail.Replace(code, "") + "64360|", editor.currentAdmiEditMapSpotList);
+        Assert.False(point.transform.GetChild(0).gameObject.activeSelf);
 
         Do("type MapIdInput 7", "typed into MapIdInput");
         Do("type MapLevelInput 3", "typed into MapLevelInput");
