@@ -192,9 +192,6 @@ public class GameManager : MonoBehaviour
             ModeManager.instant.currentMode = null;
         }
         Singleton<MailModel>.Instance.Clear();
-        Singleton<LogModel>.Instance.Clear();
-        Singleton<ChatModel>.Instance.Clear();
-        Singleton<ElementModel>.Instance.Clear();
         Singleton<UIMgr>.Instance.CloseAllUI(true);
         ViewManager.instance.DestoryAllUI();
         ShowLogin();
