@@ -18,6 +18,8 @@ public partial class GameServer
 		public bool doubled;
 		public long time;
 		public string aidkitPos = "";
+		// the attacker's message on it (a TExpression id, 0 none)
+		public int message;
 		public List<int> steps = new List<int>();
 		public List<RewardBean> rewards = new List<RewardBean>();
 	}
@@ -212,7 +214,7 @@ public partial class GameServer
 				{
 					id = battle.id, uid = other.uid, name = other.role.name, image = other.role.image, tmpcup = other.role.cup,
 					gold = type == 1 ? -battle.gold : battle.gold, cup = type == 1 ? -battle.cup : battle.cup, start = battle.stars,
-					canCounterattack = type == 1 && battle.type == 2 ? 3 : 0, battleTime = battle.time
+					canCounterattack = type == 1 && battle.type == 2 ? 3 : 0, battleTime = battle.time, leaveMessage = battle.message
 				});
 			}
 		}

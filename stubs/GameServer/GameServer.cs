@@ -37,6 +37,7 @@ public partial class GameServer
 		ActivityReplies();
 		SkinReplies();
 		MoreReplies();
+		MessageReplies();
 	}
 
 	// Each job's replies stand in a file of their own
@@ -51,6 +52,7 @@ public partial class GameServer
 	partial void ActivityReplies();
 	partial void SkinReplies();
 	partial void MoreReplies();
+	partial void MessageReplies();
 
 	public static void Main(string[] args)
 	{

@@ -1,0 +1,122 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Two players on one server (B attacks A): A's be-attacked alert after a 3-star and a 1-star loss (13087), the message
+// B leaves after a battle (13130) that A reads from the defence log (13032), and a player's logs asked by uid (13103, 13105).
+public class AttackedJobTests : GameTest
+{
+    public AttackedJobTests()
+    {
+        NewRemindView.Instance.Clear();
+    }
+
+    // Another player, who beats the guest's base with that many stars
+    GameServer.Battle BeatenBy(Account other, int stars)
+    {
+        GameServer.Battle battle = new GameServer.Battle { id = server.battles.Count + 1, attacker = other, defender = server.accounts[0], stars = stars, gold = 10 * stars, cup = 10 * stars };
+        battle.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        server.battles.Add(battle);
+        return battle;
+    }
+
+    static void Click(string path)
+    {
+        Do("click " + path, "clicked " + path);
+    }
+
+    static void SeeTheAlert()
+    {
+        WaitFor(() => Commands.Find("Button_InvadeTips") != null);
+        Click("Button_InvadeTips");
+        WaitFor(() => NewBeAttackView.Instance.IsOpen);
+        Assert.Equal("防守结果", Text("uiview_Samplebeattack/Label_Title"));
+        Assert.Equal("你的家园被入侵了！", Text("uiview_Samplebeattack/Label"));
+    }
+
+    [Fact]
+    public void AlertAfterAThreeStarAndAOneStarLoss()
+    {
+        GoHome();
+        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
+        server.accounts.Add(other);
+        BeatenBy(other, 3);
+        SeeTheAlert();
+        // a 3-star loss advises by the totem's level (TFailureReminding 1: two guards of level 1, as the base has)
+        Assert.True(Singleton<UserModel>.Instance.HasExitPerfect);
+        Assert.Equal("建议修改布局", Text("ConditionTip"));
+        Click("Button_Close");
+        WaitFor(() => !NewBeAttackView.Instance.IsOpen && Commands.Find("Button_InvadeTips") == null);
+
+        BeatenBy(other, 1);
+        SeeTheAlert();
+        Assert.False(Singleton<UserModel>.Instance.HasExitPerfect);
+        Assert.Null(Commands.Find("ConditionTip"));
+        Click("Button_Close");
+        WaitFor(() => !NewBeAttackView.Instance.IsOpen && Commands.Find("Button_InvadeTips") == null);
+        Assert.Equal(2, server.seenAttacks.Count);
+    }
+
+    [Fact]
+    public void LeaveAMessageThatTheDefenderReads()
+    {
+        GoHome();
+        Account a = server.accounts[0];
+        // B: the game again, with an account of its own
+        Boot();
+        Click("Button_PCLogin");
+        WaitFor(() => Commands.Find("LoginBtn") != null);
+        Click("LoginBtn");
+        WaitFor(AtHome);
+        Account b = server.accounts[1];
+        Click("Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Click("Button_Search");
+        WaitFor(() => NewAttackView.Instance.IsOpen);
+        Assert.Equal(a.uid, Singleton<PlayerModel>.Instance.Id);
+        Commands.Run("wait 1");
+        Click("Button_BeginBattle");
+        Commands.Run("wait 1");
+        Click("KeyHoleBtn");
+        WaitFor(() => NewAttackingView.Instance.IsOpen);
+        Commands.Run("wait 1");
+        Click("Button_GiveUp");
+        Commands.Run("wait 1");
+        Click("Button_Yes");
+        WaitFor(() => NewResultView.Instance.IsOpen);
+
+        // the panel opens on the first expression of TExpression; B picks the second and sends it
+        Click("Button_Remind");
+        WaitFor(() => NewRemindView.Instance.IsOpen);
+        Assert.Equal("点赞", Text("Label_name"));
+        // the icons all bear one name: the click the Player's command makes, on the second
+        NewRemindView.Instance.express[2].gameObject.SendMessage("OnClick");
+        Assert.Equal("挑衅", Text("Label_name"));
+        Assert.Equal("有本事再来！", Text("Label_use (1)"));
+        Click("btn_set");
+        WaitFor(() => !NewRemindView.Instance.IsOpen);
+        Assert.Equal("留言发送成功", Text("AlertLabel"));
+        Assert.Null(Commands.Find("Button_Remind"));
+        GameServer.Battle battle = Assert.Single(server.battles);
+        Assert.Equal((b, a, 2), (battle.attacker, battle.defender, battle.message));
+        Click("Button_Return");
+        WaitFor(AtHome);
+
+        // A again: the defence log offers the message
+        Boot();
+        LogInAsGuest();
+        Click("LoginBtn");
+        WaitFor(AtHome);
+        Click("Button_OpenLog");
+        WaitFor(() => LogView.Instance.IsOpen && Commands.Find("Remind") != null);
+        Click("Item_DefendLog/ScrollView_Self/Grid_Self/0");
+        WaitFor(() => PopupView.Instance.IsOpen);
+        Assert.Equal("查看留言", Text("uiview_PopupView/CenterPosHolder/sv/grid/1/Label_btn"));
+        Click("uiview_PopupView/CenterPosHolder/sv/grid/1");
+        WaitFor(() => CheckRemind.Instance.IsOpen);
+        Assert.Contains(b.role.name, Text("Msg"));
+        Assert.Equal("有本事再来！", Text("isGive"));
+        Click("uiview_CheckRemind/Button_Close");
+        WaitFor(() => !CheckRemind.Instance.IsOpen);
+    }
+}
