@@ -39,6 +39,7 @@ public class NewBeAttackView : APanelBase {
         base.Refresh();
         beAttackList.Refresh();
         if (Singleton<UserModel>.Instance.HasExitPerfect) {
+            ConditionTip.gameObject.SetActive(true);
             int totemLv = Singleton<ElementModel>.Instance.GetElementInfoList(UnitType.Totem)[0].Level;
             int expectedWall = Singleton<TFailureRemindingManager>.Instance.GetItem(totemLv, true).expectedGuard;
             int expectedLv = Singleton<TFailureRemindingManager>.Instance.GetItem(totemLv, true).expectedGuardLv;

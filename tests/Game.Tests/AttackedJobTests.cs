@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Two players on one server (B attacks A): A's be-attacked alert after a 3-star and a 1-star loss (13087), the message
-// B leaves after a battle (13130) that A reads from the defence log (13032), and a player's logs asked by uid (13103, 13105).
+// Two players on one server (B attacks A): A's be-attacked alert after a 1-star and a 3-star loss (13087), and the message
+// B leaves after a battle (13130) that A reads from the defence log (13032).
 public class AttackedJobTests : GameTest
 {
     public AttackedJobTests()
@@ -12,12 +12,11 @@ public class AttackedJobTests : GameTest
     }
 
     // Another player, who beats the guest's base with that many stars
-    GameServer.Battle BeatenBy(Account other, int stars)
+    void BeatenBy(Account other, int stars)
     {
         GameServer.Battle battle = new GameServer.Battle { id = server.battles.Count + 1, attacker = other, defender = server.accounts[0], stars = stars, gold = 10 * stars, cup = 10 * stars };
         battle.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         server.battles.Add(battle);
-        return battle;
     }
 
     static void Click(string path)
@@ -35,23 +34,23 @@ public class AttackedJobTests : GameTest
     }
 
     [Fact]
-    public void AlertAfterAThreeStarAndAOneStarLoss()
+    public void AlertAfterAOneStarAndAThreeStarLoss()
     {
         GoHome();
         Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
         server.accounts.Add(other);
-        BeatenBy(other, 3);
-        SeeTheAlert();
-        // a 3-star loss advises by the totem's level (TFailureReminding 1: two guards of level 1, as the base has)
-        Assert.True(Singleton<UserModel>.Instance.HasExitPerfect);
-        Assert.Equal("建议修改布局", Text("ConditionTip"));
-        Click("Button_Close");
-        WaitFor(() => !NewBeAttackView.Instance.IsOpen && Commands.Find("Button_InvadeTips") == null);
-
         BeatenBy(other, 1);
         SeeTheAlert();
         Assert.False(Singleton<UserModel>.Instance.HasExitPerfect);
         Assert.Null(Commands.Find("ConditionTip"));
+        Click("Button_Close");
+        WaitFor(() => !NewBeAttackView.Instance.IsOpen && Commands.Find("Button_InvadeTips") == null);
+
+        // a 3-star loss advises by the totem's level (TFailureReminding 1: two guards of level 1, as the base has)
+        BeatenBy(other, 3);
+        SeeTheAlert();
+        Assert.True(Singleton<UserModel>.Instance.HasExitPerfect);
+        Assert.Equal("建议修改布局", Text("ConditionTip"));
         Click("Button_Close");
         WaitFor(() => !NewBeAttackView.Instance.IsOpen && Commands.Find("Button_InvadeTips") == null);
         Assert.Equal(2, server.seenAttacks.Count);
