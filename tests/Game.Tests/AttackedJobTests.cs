@@ -88,8 +88,7 @@ public class AttackedJobTests : GameTest
         Click("Button_Remind");
         WaitFor(() => NewRemindView.Instance.IsOpen);
         Assert.Equal("点赞", Text("Label_name"));
-        // the icons all bear one name: the click the Player's command makes, on the second
-        NewRemindView.Instance.express[2].gameObject.SendMessage("OnClick");
+        Click("expressIcon(Clone) " + (NewRemindView.Instance.express[2].transform.GetSiblingIndex() + 1));
         Assert.Equal("挑衅", Text("Label_name"));
         Assert.Equal("有本事再来！", Text("Label_use (1)"));
         Click("btn_set");
