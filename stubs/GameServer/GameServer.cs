@@ -38,6 +38,7 @@ public partial class GameServer
 		ActivityReplies();
 		SkinReplies();
 		MoreReplies();
+		MessageReplies();
 	}
 
 	// Each job's replies stand in a file of their own
@@ -52,6 +53,7 @@ public partial class GameServer
 	partial void ActivityReplies();
 	partial void SkinReplies();
 	partial void MoreReplies();
+	partial void MessageReplies();
 
 	public static void Main(string[] args)
 	{
