@@ -68,6 +68,44 @@ public class TestUiJobTests : GameTest
     }
 
     [Fact]
+    public void TheOtherLogViewListsAPlayersAttacksAndReplaysOne()
+    {
+        WithTestUI(GoHome);
+        // an attack given up at once
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Do("click Button_Search", "clicked Button_Search");
+        WaitFor(() => NewAttackView.Instance.IsOpen);
+        Commands.Run("wait 1");
+        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
+        Commands.Run("wait 1");
+        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
+        WaitFor(() => NewAttackingView.Instance.IsOpen);
+        Commands.Run("wait 1");
+        Do("click Button_GiveUp", "clicked Button_GiveUp");
+        Commands.Run("wait 1");
+        Do("click Button_Yes", "clicked Button_Yes");
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Do("click Button_Return", "clicked Button_Return");
+        WaitFor(AtHome);
+
+        Account opponent = server.accounts[1];
+        Do("click Button_OtherLog", "clicked Button_OtherLog");
+        Commands.Run("wait 0.5");
+        Do("type Input_Uid " + server.accounts[0].uid, "typed into Input_Uid");
+        Do("click uiview_testOherLog/Button_Attack", "clicked uiview_testOherLog/Button_Attack");
+        WaitFor(() => TestOtherLog.Instance.IsOpen);
+        DefenseRecordInfo record = Assert.Single(Singleton<LogModel>.Instance.AttacTestkLogInfoList);
+        Assert.Equal(opponent.uid, record.uid);
+        Assert.Equal(opponent.role.name, Text("grid/0/Label_Name"));
+
+        Do("click Button_Replay", "clicked Button_Replay");
+        WaitFor(() => ModeManager.instant.currentMode is ReplayMode);
+        Assert.False(TestOtherLog.Instance.IsOpen);
+        Assert.Equal(opponent.uid, Singleton<PlayerModel>.Instance.Id);
+    }
+
+    [Fact]
     public void TheAdminEditorAddsAndTakesOffRailPointsAndUploadsTheRail()
     {
         WithTestUI(GoHome);
