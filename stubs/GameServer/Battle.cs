@@ -1,6 +1,6 @@
 // The attack part of the stand-in: the opponent a search finds (another player's record; a first search on a server
 // with no other player opens one), the battle fought on the opponent's base, and the battles kept as the players'
-// attack and defense logs and replays.
+// attack and defense logs and replays, and the defender's solution a give-up may watch.
 using System;
 using System.Collections.Generic;
 
@@ -45,6 +45,7 @@ public partial class GameServer
 		handlers[13076] = DoubleGold;
 		handlers[13032] = RecordList;
 		handlers[13074] = RecordSolution;
+		handlers[13078] = SeeSolution;
 	}
 
 	// A player's base as the attacker meets it: the buildings on their spots, the guards where the layout puts them
@@ -112,6 +113,7 @@ public partial class GameServer
 		}
 		msg.rewardList = battle.rewards;
 		replies.Add(Reply(13047, msg.Write));
+		PushResources(replies);
 	}
 
 	// Begin (uid, the aid kit's spot) and again (uid): the battle under way with that opponent goes on
@@ -177,6 +179,16 @@ public partial class GameServer
 		current.role.cup = Math.Max(0, current.role.cup + battle.cup);
 		battle.defender.role.cup = Math.Max(0, battle.defender.role.cup - battle.cup);
 		replies.Add(Reply(13057, msg.Write));
+		PushResources(replies);
+		Progress(TaskType.Attack, replies);
+		if (stars == 3)
+		{
+			Progress(TaskType.PerfectWin, replies);
+		}
+		if (stars == 0)
+		{
+			Progress(battle.defender.role, TaskType.Defend, replies);
+		}
 	}
 
 	// The double card doubles the gold of the last battle won, once
@@ -196,6 +208,7 @@ public partial class GameServer
 			battle.doubled = true;
 		}
 		replies.Add(Reply(13077, msg.Write));
+		PushResources(replies);
 	}
 
 	// 1 the battles on the player's base, 2 the player's attacks, the latest first
@@ -253,5 +266,27 @@ public partial class GameServer
 		msg.battleTime = battle.time;
 		msg.battleLayoutInfoList = BaseOf(defender);
 		replies.Add(Reply(13075, msg.Write));
+		Progress(TaskType.Watch, replies);
+	}
+
+	// The solution of a battle's base (log id): the defender's layout as its owner checked it. Watching costs the
+	// attacker the map level's diamonds (TCommonNumberSetting 21), which go to the defender
+	private void SeeSolution(MsgReader request, List<MsgWriter> replies)
+	{
+		long id = request.readLong();
+		Battle battle = id > 0 && id <= battles.Count ? battles[(int)id - 1] : null;
+		TCommonNumberSetting cost = TCommonNumberSettingManager.Instance.GetItem(21, current.role.lv);
+		int price = cost == null ? 0 : int.Parse(cost.consume);
+		GC_SeeSolution_Msg msg = new GC_SeeSolution_Msg();
+		if (battle == null || battle.attacker != current || !Pay(current.role, 3, price))
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(13079, msg.Write));
+			return;
+		}
+		Give(battle.defender.role, 3, price);
+		msg.stepList.AddRange(battle.defender.role.layout.solution);
+		replies.Add(Reply(13079, msg.Write));
+		PushResources(replies);
 	}
 }

@@ -164,17 +164,23 @@ public partial class GameServer
 	// One more of what a task counts (TaskType): the tasks it finishes are pushed
 	private void Progress(TaskType condition, List<MsgWriter> replies)
 	{
-		MailTaskRecord record = MailTask();
+		Progress(current.role, condition, replies);
+	}
+
+	// The same for any player (a defender's tasks count too); only the player asking gets the pushes
+	private void Progress(Role role, TaskType condition, List<MsgWriter> replies)
+	{
+		MailTaskRecord record = MailTask(role);
 		foreach (DailyTaskInfo task in record.daily)
 		{
-			if (Count(task, TDailyTaskManager.Instance.GetItem(task.taskid), condition))
+			if (Count(task, TDailyTaskManager.Instance.GetItem(task.taskid), condition) && role == current.role)
 			{
 				replies.Add(Reply(13010, new GC_DailyTaskFinishPush_Msg { dailyTask = task }.Write));
 			}
 		}
 		foreach (DailyTaskInfo task in record.achievements)
 		{
-			if (Count(task, TAchiTaskManager.Instance.GetItem(task.taskid), condition))
+			if (Count(task, TAchiTaskManager.Instance.GetItem(task.taskid), condition) && role == current.role)
 			{
 				replies.Add(Reply(18004, new GC_AchieveTask_FinishPush_Msg { task = task }.Write));
 			}

@@ -1,5 +1,6 @@
 // The PvE levels part of the stand-in: each player's stars per level and the star boxes taken, the level's layout,
-// its cost (TPve need / againNeed, stone) and its gold (TPve drop), the box rewards (TCommonNumberSetting types 34/35).
+// its cost (TPve need / againNeed, stone) and its gold (TPve drop, the stars' share of it: TCommonConstantHoriz 76), the box
+// rewards (TCommonNumberSetting types 34/35).
 using System;
 using System.Collections.Generic;
 
@@ -10,13 +11,16 @@ public partial class GameServer
 		public List<int> stars = new List<int>();
 		public List<int> boxes = new List<int>();
 		public List<int> won = new List<int>();
+		public ShowItemInfo gold;
 		public List<byte> steps;
 	}
 
 	public Dictionary<Role, PveRecord> pve = new Dictionary<Role, PveRecord>();
 
-	// Every level is fought on map 1's rail, from the door at its left end (5,12) to the box at its right end (19,12), by a guard
-	// standing off that row at (10,16) looking up
+	// Every level is fought on the PvE map (Config/Map.json id 101: map 1's rail with an aid kit at (11,12)), from the door at
+	// its left end (5,12) to the box at its right end (19,12), by a guard standing off that row at (10,16) looking up
+	public const int PveMap = 101;
+
 	public static List<BattleLayoutInfo> PveLayout()
 	{
 		return new List<BattleLayoutInfo>
@@ -88,7 +92,7 @@ public partial class GameServer
 		CG_Pve_Begin_Msg asked = new CG_Pve_Begin_Msg();
 		asked.Read(request);
 		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
-		GC_Pve_Begin_Msg msg = new GC_Pve_Begin_Msg { mapId = Role.Map };
+		GC_Pve_Begin_Msg msg = new GC_Pve_Begin_Msg { mapId = PveMap };
 		if (level == null || asked.id > Pve().stars.Count + 1)
 		{
 			msg.feedback = -1;
@@ -116,7 +120,7 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// A win keeps the level's best stars and gives its gold; a give-up (no star) keeps and gives nothing
+	// A win keeps the level's best stars and gives the stars' share of its gold; a give-up (no star) keeps and gives nothing
 	private void PveWin(MsgReader request, List<MsgWriter> replies)
 	{
 		CG_Pve_Win_Msg asked = new CG_Pve_Win_Msg();
@@ -138,10 +142,14 @@ public partial class GameServer
 			record.won.Add(asked.id);
 			record.steps = asked.steps;
 			ShowItemInfo gold = Item(level.drop);
-			current.role.gold += gold.itemNum;
+			string[] shares = TCommonConstantHorizManager.Instance.GetItem(76, true).value.Split('|');
+			gold.itemNum = gold.itemNum * int.Parse(shares[Math.Min(asked.star, 3)]) / 100;
+			Give(current.role, gold.itemType, gold.itemNum);
+			record.gold = gold;
 			msg.reward.Add(gold);
 		}
 		replies.Add(Reply(13121, msg.Write));
+		PushResources(replies);
 	}
 
 	// The next box (count = boxes taken + 1) opens once the stars reach its consume (type 34); its reward is type 35
@@ -167,9 +175,10 @@ public partial class GameServer
 		}
 		msg.rewardList.AddRange(record.boxes);
 		replies.Add(Reply(13123, msg.Write));
+		Grant(msg.reward, replies);
 	}
 
-	// Doubling the gold of a level just won, once, with a double card
+	// Doubling the gold of the level just won, once, with a double card
 	private void PveDouble(MsgReader request, List<MsgWriter> replies)
 	{
 		CG_Pve_DoubleCar_Msg asked = new CG_Pve_DoubleCar_Msg();
@@ -184,8 +193,8 @@ public partial class GameServer
 		else
 		{
 			msg.mul = 2;
-			msg.addGold = Item(level.drop).itemNum;
-			current.role.gold += msg.addGold;
+			msg.addGold = record.gold.itemNum;
+			Give(current.role, record.gold.itemType, msg.addGold);
 			current.role.doubleCard--;
 		}
 		replies.Add(Reply(13127, msg.Write));

@@ -24,6 +24,7 @@ public partial class GameServer
 		msg.layout = role.layout.id;
 		msg.diamond = role.diamond;
 		msg.growupgold = role.gold;
+		msg.systemgold = role.systemgold;
 		msg.stone = role.stone;
 		msg.cup = msg.maxCup = role.cup;
 		msg.guideState = role.guideState;
@@ -62,10 +63,10 @@ public partial class GameServer
 		return account == null ? null : account.role;
 	}
 
-	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 3 diamond, 4 stone) if the player has it
+	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 2 protected gold, 3 diamond, 4 stone) if the player has it
 	private static bool Pay(Role role, int type, int price)
 	{
-		int have = type == 1 ? role.gold : type == 3 ? role.diamond : role.stone;
+		int have = type == 1 ? role.gold : type == 2 ? role.systemgold : type == 3 ? role.diamond : role.stone;
 		if (have < price)
 		{
 			return false;
@@ -79,6 +80,10 @@ public partial class GameServer
 		if (type == 1)
 		{
 			role.gold += count;
+		}
+		else if (type == 2)
+		{
+			role.systemgold += count;
 		}
 		else if (type == 3)
 		{
@@ -95,7 +100,7 @@ public partial class GameServer
 	{
 		foreach (ShowItemInfo item in items)
 		{
-			if (item.itemType == 1 || item.itemType == 3 || item.itemType == 4)
+			if (item.itemType >= 1 && item.itemType <= 4)
 			{
 				Give(current.role, item.itemType, item.itemNum);
 			}
@@ -103,14 +108,16 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// The push of the player's resources (13003)
+	// The push of the player's resources (13003) and cups
 	private void PushResources(List<MsgWriter> replies)
 	{
 		Role role = current.role;
 		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = role.gold });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 2, itemNum = role.systemgold });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 4, itemNum = role.stone });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 5, itemNum = role.cup });
 		replies.Add(Reply(13003, items.Write));
 	}
 
@@ -137,6 +144,7 @@ public class Role
 	public int mapid = Map;
 	public int diamond = 50;
 	public int gold = 500;
+	public int systemgold;
 	public int stone = 50;
 	public int cup;
 	public int guideState = 17;

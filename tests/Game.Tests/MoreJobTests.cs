@@ -70,6 +70,17 @@ public class MoreJobTests : GameTest
         Assert.Equal(40, Guest().stone);
         Assert.Equal(40, Singleton<UserModel>.Instance.GrowStone);
         Assert.True(AttackMode.instant.canControl);
+
+        // a win after a retry counts one star: its share of the level's gold (TCommonConstantHoriz 76: 30 of 100)
+        for (int i = 0; i < 7; i++)
+        {
+            Commands.Run("swipe right");
+            Commands.Run("wait 3");
+        }
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Assert.Equal(1, PVEModel.Instance.win.star);
+        Assert.Equal("3", Text("Label_PVEGetGold"));
+        Assert.Equal(3, Guest().systemgold);
     }
 
     [Fact]
@@ -104,10 +115,10 @@ public class MoreJobTests : GameTest
         Assert.False(Shown("Button_Solution"));
         Do("click Button_PVEDouble", "clicked Button_PVEDouble");
         WaitFor(() => LabelIn("uiview_result", "jibeiPVE") == "已加2倍");
-        Assert.Equal(520, Guest().gold);
+        Assert.Equal(20, Guest().systemgold);
         Assert.Equal(2, Guest().doubleCard);
         Assert.Equal(2, Singleton<UserModel>.Instance.UserInfo.doubleCard);
-        Assert.Equal(520, Singleton<UserModel>.Instance.GrowGold);
+        Assert.Equal(20, Singleton<UserModel>.Instance.SystemGold);
 
         // a second double of the same win is refused with the error's text
         server.pve[server.accounts[0].role].won.Clear();
@@ -115,7 +126,7 @@ public class MoreJobTests : GameTest
         WaitFor(() => Shown("Button_PVEDouble"));
         Do("click Button_PVEDouble", "clicked Button_PVEDouble");
         WaitFor(() => Text("AlertLabel") == "操作失败");
-        Assert.Equal(520, Guest().gold);
+        Assert.Equal(20, Guest().systemgold);
 
         Do("click Button_NextCheckpoint", "clicked Button_NextCheckpoint");
         WaitFor(() => NewAttackView.Instance.IsOpen && PVEModel.Instance.Level == 2);

@@ -49,7 +49,8 @@ public class PveJobTests : GameTest
         Assert.Equal(3, PVEModel.Instance.win.star);
         Assert.Equal("10", Label("Label_PVEGetGold"));
         Assert.Equal(new List<int> { 3 }, server.pve[server.accounts[0].role].stars);
-        Assert.Equal(510, server.accounts[0].role.gold);
+        Assert.Equal(10, server.accounts[0].role.systemgold);
+        Assert.Equal(10, Singleton<UserModel>.Instance.SystemGold);
         WaitFor(() => PVEModel.Instance.TotalStar == 3);
     }
 
@@ -67,9 +68,11 @@ public class PveJobTests : GameTest
         Assert.NotNull(Commands.Find("ActivcEffect"));
 
         Do("click MyBox", "clicked MyBox");
-        WaitFor(() => PVEModel.Instance.RewardList.Count == 1);
+        WaitFor(() => PVEModel.Instance.RewardList.Count == 1 && GetRewardView.Instance.IsOpen);
         Assert.Equal(new List<int> { 1 }, server.pve[server.accounts[0].role].boxes);
-        Assert.Equal("3/Max", Label("Stars"));
+        Assert.Equal("3/6", Label("Stars"));
+        Assert.Equal(100, server.accounts[0].role.systemgold);
+        Assert.Equal(100, Singleton<UserModel>.Instance.SystemGold);
     }
 
     [Fact]

@@ -18,6 +18,11 @@ public class LoadingView
     public IEnumerator AsynLoadModeAndNewView(ModeType mode, string panelName, bool isClearAll, Action callback = null)
     {
         yield return AsynLoadMode(mode);
+        if (isClearAll)
+        {
+            // the last mode's popups (result, tips) close with it
+            Singleton<UIMgr>.Instance.CloseAllUI(true);
+        }
         Singleton<UIMgr>.Instance.ShowUI(panelName, null, null, isClearAll);
         Finish(callback);
     }

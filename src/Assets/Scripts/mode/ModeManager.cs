@@ -30,6 +30,7 @@ public class ModeManager
         }
         mode.gameObject.SetActive(true);
         currentMode = mode;
+        mode.canControl = true;
         mode.FSMinit();
         mode.ResetParam();
     }

@@ -32,6 +32,7 @@ public class Cat : Units
     public override void CheckMode_CatGoStart()
     {
         ModeBase mode = ModeManager.instant.currentMode;
+        GotAid = false;
         if (mode.orders.Count > 0)
         {
             mode.allActionRecord.Add((int)mode.orders[0]);
@@ -59,12 +60,34 @@ public class Cat : Units
         transform.eulerAngles = new Vector3(0f, catGoData.direction * 90f, 0f);
         DataManager.instant.currentUnitsData[this] = catGoData;
         bool onBox = false;
-        foreach (UnitsData data in DataManager.instant.currentUnitsData.Values)
+        Units aid = null;
+        foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentUnitsData)
         {
-            onBox |= data.type == (int)EntityType.Box && data.x == catGoData.x && data.y == catGoData.y;
+            bool here = pair.Value.x == catGoData.x && pair.Value.y == catGoData.y;
+            onBox |= here && pair.Value.type == (int)EntityType.Box;
+            if (here && pair.Value.type == (int)EntityType.ItemF)
+            {
+                aid = pair.Key;
+            }
+        }
+        if (aid != null)
+        {
+            EatAid(aid);
         }
         SetCatGoFinish(onBox);
         return true;
+    }
+
+    // The aid kit on the cat's point is eaten: the cat gets back its whole life.
+    private void EatAid(Units aid)
+    {
+        GotAid = true;
+        Singleton<PlayerModel>.Instance.IsEat = true;
+        DataManager.instant.currentUnitsData.Remove(aid);
+        Destroy(aid.gameObject);
+        Notification.Push(NotificationType.Sounds, 3, GlobalDefine.kSound_GotAid);
+        DataManager.instant.currentLife = DataManager.instant.maxLife;
+        DataManager.instant.ReduceLife(0);
     }
 
     // After its move the battle turn goes on to the items, or ends won on the box.

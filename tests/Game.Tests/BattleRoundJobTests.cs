@@ -1,0 +1,160 @@
+using AttackModeState = ReplayModeState;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Battles one after another: each takes the player's orders, the result panel leaves with its battle, an aid kit on the
+// rail gives back life, the rewards and the attack reach the home screen and the tasks at once, a give-up shows the
+// defender's solution.
+public class BattleRoundJobTests : GameTest
+{
+    public BattleRoundJobTests()
+    {
+        NewSearchView.Instance.Clear();
+    }
+
+    Role Guest()
+    {
+        return server.accounts[0].role;
+    }
+
+    static bool Shown(string name)
+    {
+        return Commands.Find(name) != null;
+    }
+
+    static void Swipes(string direction, int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Commands.Run("swipe " + direction);
+            Commands.Run("wait 3");
+        }
+    }
+
+    static void EnterBattle()
+    {
+        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
+        Commands.Run("wait 1");
+        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
+        Commands.Run("wait 1");
+        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
+        WaitFor(() => NewAttackingView.Instance.IsOpen && AttackMode.instant.targetState == AttackModeState.waitOrder);
+        Commands.Run("wait 1");
+    }
+
+    static void EnterLevelOne()
+    {
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Commands.Run("wait 0.5");
+        Do("click Level(Clone)", "clicked Level(Clone)");
+        Do("click changeBtn", "clicked changeBtn");
+        EnterBattle();
+    }
+
+    static void SearchAndEnter()
+    {
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Do("click Button_Search", "clicked Button_Search");
+        EnterBattle();
+    }
+
+    // The PvE map's aid kit (Config/Map.json 101), apart from the one each battle drops at random
+    static bool AidKitOnTheRail()
+    {
+        return new List<UnitsData>(DataManager.instant.currentUnitsData.Values).Exists(u => u.type == (int)EntityType.ItemF && u.x == 11 && u.y == 12);
+    }
+
+    [Fact]
+    public void TwoLevelsInARowAndTheAidKitOnTheSecond()
+    {
+        GoHome();
+        EnterLevelOne();
+        Swipes("right", 7);
+        WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_NextCheckpoint"));
+        Assert.Equal(10, Singleton<UserModel>.Instance.SystemGold);
+
+        Do("click Button_NextCheckpoint", "clicked Button_NextCheckpoint");
+        WaitFor(() => NewAttackView.Instance.IsOpen && PVEModel.Instance.Level == 2);
+        Assert.False(NewResultView.Instance.IsOpen);
+        EnterBattle();
+
+        // a restart costs 10 of the cat's 100 life; the aid kit three points on gives it all back
+        Do("click Button_Restart", "clicked Button_Restart");
+        WaitFor(() => Shown("Button_Ok"));
+        Do("click Button_Ok", "clicked Button_Ok");
+        WaitFor(() => AttackMode.instant.targetState == AttackModeState.waitOrder && !NewTipView.Instance.IsOpen);
+        Assert.Equal(90, DataManager.instant.currentLife);
+        Assert.True(AidKitOnTheRail());
+        Swipes("right", 3);
+        Assert.Equal(100, DataManager.instant.currentLife);
+        Assert.Equal("100", Text("Label_CurHp"));
+        Assert.True(Singleton<PlayerModel>.Instance.IsEat);
+        Assert.False(AidKitOnTheRail());
+
+        Swipes("right", 4);
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Assert.Equal(3, PVEModel.Instance.win.star);
+        Assert.Equal(new List<int> { 3, 3 }, server.pve[Guest()].stars);
+        Assert.Equal(30, Guest().systemgold);
+        Assert.Equal(30, Singleton<UserModel>.Instance.SystemGold);
+    }
+
+    [Fact]
+    public void AnAttackAfterALevelTakesOrdersAndCountsAtHomeAndInTheTasks()
+    {
+        GoHome();
+        EnterLevelOne();
+        Do("click Button_GiveUp", "clicked Button_GiveUp");
+        WaitFor(() => NewGiveUpView.Instance.IsOpen);
+        Do("click Button_Yes", "clicked Button_Yes");
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Do("click Button_Return", "clicked Button_Return");
+        WaitFor(AtHome);
+        Commands.Run("wait 1");
+
+        SearchAndEnter();
+        Assert.Equal(450, Singleton<UserModel>.Instance.GrowGold);
+        // along the opponent's rail to its box at (21,10): seven right, one down, one right
+        Swipes("right", 7);
+        Swipes("down", 1);
+        Swipes("right", 1);
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Assert.Equal(3, server.battles[0].stars);
+        Assert.Equal(600, Singleton<UserModel>.Instance.GrowGold);
+        Assert.Equal(30, Singleton<UserModel>.Instance.Cup);
+        Do("click Button_Return", "clicked Button_Return");
+        WaitFor(AtHome);
+
+        Do("click Button_OpenTask", "clicked Button_OpenTask");
+        WaitFor(() => Shown("uiview_Task/page1/GoodsPanel/grid/1/Label_slider"));
+        Assert.Equal("1/3", Text("uiview_Task/page1/GoodsPanel/grid/1/Label_slider"));
+        GameObject.Find("uiview_Task/TaskChooseList/1").SendMessage("OnClick");
+        WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/1/Label_slider"));
+        Assert.Equal("1/10", Text("uiview_Task/page2/GoodsPanel/grid/1/Label_slider"));
+    }
+
+    [Fact]
+    public void AGivenUpAttackShowsTheDefendersSolution()
+    {
+        GoHome();
+        // the player met, whose checked layout kept the steps of its check
+        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
+        other.role.layout.solution.AddRange(new[] { 1, 1, 1, 1, 1, 1, 1, 0, 1 });
+        server.accounts.Add(other);
+        SearchAndEnter();
+        Do("click Button_GiveUp", "clicked Button_GiveUp");
+        WaitFor(() => NewGiveUpView.Instance.IsOpen);
+        Do("click Button_Yes", "clicked Button_Yes");
+        WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_Solution"));
+        Do("click Button_Solution", "clicked Button_Solution");
+        WaitFor(() => Shown("Button_BuyLack"));
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => NewSolutionView.Instance.IsOpen && SolutionMode.instant != null);
+        Assert.False(NewResultView.Instance.IsOpen);
+        Assert.Equal(other.role.layout.solution, BattleInterface.othersStep);
+        Assert.Equal("大橘", Commands.Find("EnemyNameLabel").GetComponent<UILabel>().text);
+    }
+}
