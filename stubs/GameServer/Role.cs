@@ -63,10 +63,10 @@ public partial class GameServer
 		return account == null ? null : account.role;
 	}
 
-	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 2 protected gold, 3 diamond, 4 stone) if the player has it
+	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 3 diamond, 4 stone) if the player has it
 	private static bool Pay(Role role, int type, int price)
 	{
-		int have = type == 1 ? role.gold : type == 2 ? role.systemgold : type == 3 ? role.diamond : role.stone;
+		int have = type == 1 ? role.gold : type == 3 ? role.diamond : role.stone;
 		if (have < price)
 		{
 			return false;
@@ -95,7 +95,7 @@ public partial class GameServer
 		}
 	}
 
-	// Gives the player the items of those types (the other items are not kept here), then pushes the resources
+	// Gives the player the items of those types (1-4; the other items are not kept here), then pushes the resources
 	private void Grant(List<ShowItemInfo> items, List<MsgWriter> replies)
 	{
 		foreach (ShowItemInfo item in items)
@@ -144,6 +144,7 @@ public class Role
 	public int mapid = Map;
 	public int diamond = 50;
 	public int gold = 500;
+	// protected gold (item type 2): PvE levels and their boxes give it
 	public int systemgold;
 	public int stone = 50;
 	public int cup;

@@ -78,11 +78,14 @@ public class Cat : Units
         return true;
     }
 
-    // The aid kit on the cat's point is eaten: the cat gets back its whole life.
+    // The aid kit on the cat's point is eaten: the cat gets back its whole life; a battle's own kit stays eaten.
     private void EatAid(Units aid)
     {
         GotAid = true;
-        Singleton<PlayerModel>.Instance.IsEat = true;
+        if (ModeManager.instant.currentMode is AttackMode)
+        {
+            Singleton<PlayerModel>.Instance.IsEat = true;
+        }
         DataManager.instant.currentUnitsData.Remove(aid);
         Destroy(aid.gameObject);
         Notification.Push(NotificationType.Sounds, 3, GlobalDefine.kSound_GotAid);
