@@ -149,11 +149,12 @@ public class GuideJobTests : GameTest, IDisposable
         At(13, 4);
         Assert.True(HandbookView.Instance.IsOpen);
         Click("Button_Close");
-        WaitFor(() => Player().guideState == 14);
-        At(14, 0);
+        At(13, 5);
         Assert.Equal("GoResult", GameManager.instance.curGuideInfo.function);
-        // the parts that save themselves (the story's end, 1-5, 7, 13) and the requests the waiting ones end with
-        Assert.Equal(8, asked.Count(id => id == 13085));
+        // the battle goes on once the door lets the cat out (its animation's clip event)
+        Assert.Equal(13, Player().guideState);
+        // the parts that save themselves (the story's end, 1-5, 7) and the requests the waiting ones end with
+        Assert.Equal(7, asked.Count(id => id == 13085));
         Assert.Equal(new[] { 13020, 13020, 13026, 13022, 13040, 13046, 13048 }, asked.Where(id => id != 13085));
     }
 
