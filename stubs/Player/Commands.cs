@@ -75,8 +75,14 @@ public static class Commands
                 return "dragged " + fromSaid + " to " + said;
             case "press":
                 // a finger held on the main camera's screen point of an object for SECONDS (a long press), then up
-                target = Named(all, ref at, out said);
-                if (target == null || at >= all.Length)
+                if (all.Length < 3)
+                {
+                    return "press NAME [N] SECONDS";
+                }
+                said = all.Length > 3 ? all[1] + " " + all[2] : all[1];
+                target = Find(all[1], all.Length > 3 ? int.Parse(all[2]) : 1);
+                at = all.Length - 1;
+                if (target == null)
                 {
                     return "no active " + said;
                 }
