@@ -34,6 +34,7 @@ public partial class GameServer
 		MailTaskReplies();
 		LadderReplies();
 		SocialReplies();
+		UnionReplies();
 		ActivityReplies();
 		SkinReplies();
 		MoreReplies();
@@ -48,6 +49,7 @@ public partial class GameServer
 	partial void MailTaskReplies();
 	partial void LadderReplies();
 	partial void SocialReplies();
+	partial void UnionReplies();
 	partial void ActivityReplies();
 	partial void SkinReplies();
 	partial void MoreReplies();

@@ -1,10 +1,18 @@
 // The ladder, rank and profile part of the stand-in: rank lists (13038), another player's profile (13128), rename (13097)
-// and gift codes (14013), answered from the players and unions of this server.
+// and gift codes (14013), answered from the players and unions of this server; the gold columns come from the kept battles.
+// A season lasts seasonLength (the setting SEASON_MINUTES, 30 days if unset): the first login, heartbeat or rank list after
+// its end closes it, keeping its standings as last season's, giving each player its TMatch reward by mail (TEmail 4; the
+// cups go back to the row's resetNumber) and the first three unions' members theirs (TCommonNumberSetting 39, TEmail 5).
 using System;
 using System.Collections.Generic;
 
 public partial class GameServer
 {
+	public TimeSpan seasonLength = TimeSpan.FromMinutes(double.Parse(Environment.GetEnvironmentVariable("SEASON_MINUTES") ?? "43200"));
+	private long seasonStart = Now();
+	// Last season's standings by rankAtt 2-4 (cups in lastSeason)
+	private Dictionary<int, List<RankingInfo>> lastSeasons = new Dictionary<int, List<RankingInfo>>();
+
 	// Last season's standings (none until a season has ended) and the gift codes this server hands out, with their rewards
 	public List<RankingInfo> lastSeason = new List<RankingInfo>();
 	public Dictionary<string, List<ShowItemInfo>> giftCodes = new Dictionary<string, List<ShowItemInfo>>();
@@ -13,7 +21,22 @@ public partial class GameServer
 
 	partial void LadderReplies()
 	{
-		handlers[13038] = Ranking;
+		Action<MsgReader, List<MsgWriter>> login = handlers[13018], beat = handlers[13090];
+		handlers[13018] = (request, replies) =>
+		{
+			EndSeason();
+			login(request, replies);
+		};
+		handlers[13090] = (request, replies) =>
+		{
+			EndSeason();
+			beat(request, replies);
+		};
+		handlers[13038] = (request, replies) =>
+		{
+			EndSeason();
+			Ranking(request, replies);
+		};
 		handlers[13128] = (request, replies) =>
 		{
 			long uid = request.readLong();
@@ -26,7 +49,11 @@ public partial class GameServer
 				msg.roleId = uid;
 				msg.pic = role.image;
 				msg.name = role.name;
-				msg.cup = msg.maxCup = role.cup;
+				msg.cup = role.cup;
+				msg.maxCup = MaxCup(uid);
+				msg.swipeGold = Gold(battles.FindAll(b => b.attacker.uid == uid));
+				msg.defendNum = battles.FindAll(b => b.defender.uid == uid).Count;
+				msg.defendSuccess = battles.FindAll(b => b.defender.uid == uid && b.stars == 0).Count;
 				msg.mapLv = role.lv;
 				msg.guildId = role.guild;
 				msg.guildName = union == null ? "" : union.name;
@@ -45,14 +72,24 @@ public partial class GameServer
 		handlers[14013] = GiftCode;
 	}
 
-	// World lists (rankAtt 1 cups, 2 gold stolen, 3 gold lost: this server keeps no battle gold, so 0) and the union list (4)
+	// World lists (rankAtt 1 cups, 2 gold stolen, 3 gold lost in this season's battles) and the union list (4)
 	private void Ranking(MsgReader request, List<MsgWriter> replies)
 	{
 		GC_GetRanking_Msg msg = new GC_GetRanking_Msg();
 		msg.rankType = request.readInt();
 		msg.rankAtt = request.readInt();
+		List<RankingInfo> list = Standings(msg.rankAtt, seasonStart, long.MaxValue);
+		msg.rankingInfoList = list;
+		msg.roleRankingInfo = list.Find(r => r.uid == current.uid) ?? new RankingInfo { uid = current.uid, name = current.role.name, image = current.role.image, ranking = 51 };
+		msg.seasonRankingInfoList = msg.rankAtt == 1 ? lastSeason : lastSeasons.TryGetValue(msg.rankAtt, out List<RankingInfo> last) ? last : new List<RankingInfo>();
+		replies.Add(Reply(13039, msg.Write));
+	}
+
+	// The list of a rankAtt, the battles counted being those fought from one time to another, in order with their places
+	private List<RankingInfo> Standings(int rankAtt, long from, long to)
+	{
 		List<RankingInfo> list = new List<RankingInfo>();
-		if (msg.rankAtt == 4)
+		if (rankAtt == 4)
 		{
 			foreach (UnionRecord union in unions)
 			{
@@ -61,10 +98,12 @@ public partial class GameServer
 		}
 		else
 		{
+			List<Battle> fought = battles.FindAll(b => b.time >= from && b.time < to);
 			foreach (Account account in accounts.FindAll(a => a.role != null))
 			{
 				Role role = account.role;
-				list.Add(new RankingInfo { uid = account.uid, name = role.name, image = role.image, value = msg.rankAtt == 1 ? role.cup : 0, guildId = role.guild });
+				int value = rankAtt == 1 ? role.cup : (int)Gold(fought.FindAll(b => (rankAtt == 2 ? b.attacker : b.defender) == account));
+				list.Add(new RankingInfo { uid = account.uid, name = role.name, image = role.image, value = value, guildId = role.guild });
 			}
 		}
 		list.Sort((a, b) => b.value.CompareTo(a.value));
@@ -72,10 +111,71 @@ public partial class GameServer
 		{
 			list[i].ranking = i + 1;
 		}
-		msg.rankingInfoList = list;
-		msg.roleRankingInfo = list.Find(r => r.uid == current.uid) ?? new RankingInfo { uid = current.uid, name = current.role.name, image = current.role.image, ranking = 51 };
-		msg.seasonRankingInfoList = msg.rankAtt == 4 ? new List<RankingInfo>() : lastSeason;
-		replies.Add(Reply(13039, msg.Write));
+		return list;
+	}
+
+	private static long Gold(List<Battle> fought)
+	{
+		long gold = 0;
+		fought.ForEach(b => gold += b.gold);
+		return gold;
+	}
+
+	// The most cups the player had: its cups now, back through its battles, and at the end of last season
+	private int MaxCup(long uid)
+	{
+		int cup = RoleOf(uid).cup, max = cup;
+		for (int i = battles.Count - 1; i >= 0; i--)
+		{
+			cup -= battles[i].attacker.uid == uid ? battles[i].cup : battles[i].defender.uid == uid ? -battles[i].cup : 0;
+			max = Math.Max(max, cup);
+		}
+		RankingInfo last = lastSeason.Find(r => r.uid == uid);
+		return last == null ? max : Math.Max(max, last.value);
+	}
+
+	private void EndSeason()
+	{
+		long now = Now();
+		if (now < seasonStart + (long)seasonLength.TotalMilliseconds)
+		{
+			return;
+		}
+		lastSeason = Standings(1, seasonStart, now);
+		for (int att = 2; att <= 4; att++)
+		{
+			lastSeasons[att] = Standings(att, seasonStart, now);
+		}
+		foreach (RankingInfo standing in lastSeason)
+		{
+			Role role = RoleOf(standing.uid);
+			TMatch reached = null;
+			foreach (TMatch match in TMatchManager.Instance.GetAllItem())
+			{
+				if (match.matchNumber <= role.cup && (reached == null || match.matchNumber > reached.matchNumber))
+				{
+					reached = match;
+				}
+			}
+			if (reached != null)
+			{
+				SendMail(role, 4, reached.reward, reached.name, role.cup.ToString(), standing.ranking.ToString());
+				role.cup = Math.Min(role.cup, reached.resetNumber);
+			}
+		}
+		foreach (RankingInfo standing in lastSeasons[4])
+		{
+			TCommonNumberSetting reward = TCommonNumberSettingManager.Instance.GetItem(39, standing.ranking);
+			UnionRecord union = UnionById(standing.uid);
+			if (reward != null)
+			{
+				foreach (long uid in union.members.Keys)
+				{
+					SendMail(RoleOf(uid), 5, reward.consume, union.name, standing.ranking.ToString());
+				}
+			}
+		}
+		seasonStart = now;
 	}
 
 	// cdkCode 1 gives the code's rewards (once a player), 2 an unknown code, 3 a code this player used

@@ -125,6 +125,15 @@ public partial class GameServer
 		return new Email { id = ++mailIds, type = type, title = title, content = content, accessory = annex, createtime = now, expiretime = now + 7 * 86400000L };
 	}
 
+	// A mail of a TEmail template (its parameters in order), with an annex or none, to a player's next heartbeat or login
+	public void SendMail(Role role, int mode, string annex, params string[] args)
+	{
+		Email mail = NewMail(annex == "" ? 1 : 2, "", "", annex);
+		mail.modeid = mode;
+		mail.paramsList.AddRange(args);
+		MailTask(role).unsent.Add(mail);
+	}
+
 	private void SendMails(List<MsgWriter> replies)
 	{
 		if (current?.role == null)

@@ -1,5 +1,7 @@
 // The social part of the stand-in: unions (create, recommend, search, join, info, appoint, leave), union chat and friends
-// (list, requests, recommend, search, delete, gifts), kept in memory for the players of this server.
+// (list, requests, recommend, search, delete, gifts), kept in memory for the players of this server. What reaches another
+// player (a new position, a kick) waits in its pushes until that player's next heartbeat or login; the union's system
+// lines (TSystemMessage: 1 joined, 2 left, 3 kicked, 4 new leader) stand in its chat with id 0.
 using System;
 using System.Collections.Generic;
 
@@ -14,13 +16,23 @@ public partial class GameServer
 		// member uid -> position (UnionJobType), in joining order
 		public Dictionary<long, int> members = new Dictionary<long, int>();
 		public List<ChatInfo> chats = new List<ChatInfo>();
+		// 16022: checkType 0 takes anyone, 1 keeps the applications (uids, with at least needCup cups) for review
+		public int checkType;
+		public int needCup;
+		public List<long> applicants = new List<long>();
+		public int renameCount;
 	}
 
 	public List<UnionRecord> unions = new List<UnionRecord>();
 	// pairs of uids: friends (both ways), requests (from, to), gifts given (from, to)
 	public List<(long, long)> friends = new List<(long, long)>();
 	public List<(long, long)> friendRequests = new List<(long, long)>();
+	// gifts given today (from, to); giftDay is the day they were given on
 	public List<(long, long)> gifts = new List<(long, long)>();
+	private DateTime giftDay = DateTime.Today;
+	// A friend's gift: a mail (TEmail 2) with this annex
+	public const string FriendGift = "1_0_100";
+	public Dictionary<long, List<MsgWriter>> pushes = new Dictionary<long, List<MsgWriter>>();
 
 	partial void SocialReplies()
 	{
@@ -54,28 +66,21 @@ public partial class GameServer
 			}
 			replies.Add(Reply(16007, msg.Write));
 		};
-		handlers[16008] = (request, replies) =>
-		{
-			int position = request.readInt();
-			long uid = request.readLong();
-			UnionRecord union = UnionById(current.role.guild);
-			if (position == 1)
-			{
-				union.members[current.uid] = 0;
-			}
-			union.members[uid] = position;
-			replies.Add(Reply(16009, new GC_Guild_Appoint_Msg().Write));
-		};
+		handlers[16008] = Appoint;
 		handlers[16010] = JoinUnion;
 		handlers[16016] = LeaveUnion;
 		handlers[14019] = (request, replies) =>
 		{
 			request.readInt();
-			UnionRecord union = UnionById(request.readLong());
+			request.readLong();
+			UnionRecord union = UnionById(current.role.guild);
 			ChatInfo chat = new ChatInfo { id = current.uid, name = current.role.name, pic = current.role.image, msg = request.readUTF() };
 			chat.time = Now();
-			union.chats.Add(chat);
-			replies.Add(Reply(14020, new GC_Chat_Send_Msg().Write));
+			if (union != null && union.members.ContainsKey(current.uid))
+			{
+				union.chats.Add(chat);
+			}
+			replies.Add(Reply(14020, new GC_Chat_Send_Msg { feedback = union == null ? -1 : 0 }.Write));
 		};
 		handlers[14021] = (request, replies) =>
 		{
@@ -110,34 +115,88 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// Unions take anyone who asks: the player joins at once, and hears of the new position
+	// A union of checkType 0 takes anyone who asks: the player joins at once, and hears of the new position; one of checkType 1
+	// keeps the application of a player with its cups for review (id 0: not in yet)
 	private void JoinUnion(MsgReader request, List<MsgWriter> replies)
 	{
 		UnionRecord union = UnionById(request.readLong());
 		GC_Guild_Apply_Msg msg = new GC_Guild_Apply_Msg();
-		if (union == null || current.role.guild != 0)
+		if (union == null || current.role.guild != 0 || (union.checkType == 1 && current.role.cup < union.needCup))
 		{
 			msg.feedback = -1;
 			replies.Add(Reply(16015, msg.Write));
 			return;
 		}
-		union.members[current.uid] = 0;
-		current.role.guild = msg.id = union.id;
+		if (union.checkType == 1)
+		{
+			if (!union.applicants.Contains(current.uid))
+			{
+				union.applicants.Add(current.uid);
+			}
+			replies.Add(Reply(16015, msg.Write));
+			return;
+		}
+		Enter(union, current.uid);
+		msg.id = union.id;
 		replies.Add(Reply(16015, msg.Write));
-		GC_Guild_RoleChange_Msg change = new GC_Guild_RoleChange_Msg();
-		change.id = union.id;
-		replies.Add(Reply(16030, change.Write));
+		replies.Add(Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
 	}
 
-	// type 0: the player leaves (the next member leads if the leader left); 1: the player puts a member out
-	private void LeaveUnion(MsgReader request, List<MsgWriter> replies)
+	private void Enter(UnionRecord union, long uid)
 	{
-		request.readInt();
+		union.members[uid] = 0;
+		RoleOf(uid).guild = union.id;
+		SystemLine(union, 1, RoleOf(uid).name);
+	}
+
+	// 1 makes the member leader (the leader becomes a member), 2 deputy, 0 a member again: the leader's to give. Each one whose
+	// position changed hears of it (16030)
+	private void Appoint(MsgReader request, List<MsgWriter> replies)
+	{
+		int position = request.readInt();
 		long uid = request.readLong();
 		UnionRecord union = UnionById(current.role.guild);
+		GC_Guild_Appoint_Msg msg = new GC_Guild_Appoint_Msg();
+		if (union == null || union.members[current.uid] != 1 || uid == current.uid || !union.members.ContainsKey(uid) || position < 0 || position > 2)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(16009, msg.Write));
+			return;
+		}
+		union.members[uid] = position;
+		replies.Add(Reply(16009, msg.Write));
+		Push(uid, Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id, position = position }.Write));
+		if (position == 1)
+		{
+			union.members[current.uid] = 0;
+			replies.Add(Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
+			SystemLine(union, 4, RoleOf(uid).name);
+		}
+	}
+
+	// type 0: the player leaves (the next member leads if the leader left); 1: the player puts a member out (the leader anyone,
+	// a deputy only members), who is told (16030 with no union, and a mail, TEmail 3)
+	private void LeaveUnion(MsgReader request, List<MsgWriter> replies)
+	{
+		int type = request.readInt();
+		long uid = request.readLong();
+		uid = type == 0 ? current.uid : uid;
+		UnionRecord union = UnionById(current.role.guild);
+		int mine = union == null ? 0 : union.members[current.uid];
+		if (union == null || !union.members.ContainsKey(uid) || (type == 1 && (uid == current.uid || mine == 0 || (mine == 2 && union.members[uid] != 0))))
+		{
+			replies.Add(Reply(16017, new GC_Guild_Out_Msg { feedback = -1 }.Write));
+			return;
+		}
 		bool leader = union.members[uid] == 1;
 		union.members.Remove(uid);
 		RoleOf(uid).guild = 0;
+		SystemLine(union, type == 0 ? 2 : 3, RoleOf(uid).name);
+		if (type == 1)
+		{
+			Push(uid, Reply(16030, new GC_Guild_RoleChange_Msg().Write));
+			SendMail(RoleOf(uid), 3, "", union.name);
+		}
 		if (union.members.Count == 0)
 		{
 			unions.Remove(union);
@@ -153,6 +212,33 @@ public partial class GameServer
 		replies.Add(Reply(16017, new GC_Guild_Out_Msg().Write));
 	}
 
+	// A line of TSystemMessage in the union's chat, with its parameters
+	private void SystemLine(UnionRecord union, int id, params string[] args)
+	{
+		ChatInfo line = new ChatInfo { name = "", pic = "", msg = id.ToString(), time = Now() };
+		line.paramsList.AddRange(args);
+		union.chats.Add(line);
+	}
+
+	// A push for another player, sent with its next heartbeat or login
+	private void Push(long uid, MsgWriter push)
+	{
+		if (!pushes.ContainsKey(uid))
+		{
+			pushes[uid] = new List<MsgWriter>();
+		}
+		pushes[uid].Add(push);
+	}
+
+	private void SendPushes(List<MsgWriter> replies)
+	{
+		List<MsgWriter> waiting;
+		if (current != null && pushes.Remove(current.uid, out waiting))
+		{
+			replies.AddRange(waiting);
+		}
+	}
+
 	private void FriendReplies()
 	{
 		handlers[17000] = (request, replies) =>
@@ -164,7 +250,7 @@ public partial class GameServer
 				msg.gayfriendList.Add(FriendInfo(pair.Item2));
 			}
 			msg.gayfriendList.Sort((a, b) => b.cup.CompareTo(a.cup));
-			msg.giveList = gifts.FindAll(g => g.Item1 == current.uid).ConvertAll(g => g.Item2);
+			msg.giveList = Gifts().FindAll(g => g.Item1 == current.uid).ConvertAll(g => g.Item2);
 			replies.Add(Reply(17001, msg.Write));
 		};
 		handlers[17002] = (request, replies) =>
@@ -225,11 +311,29 @@ public partial class GameServer
 			msg.gayfriend = msg.feedback == 0 ? FriendInfo(uid) : new GayfriendInfo { name = "", pic = "", guildName = "" };
 			replies.Add(Reply(17013, msg.Write));
 		};
+		// a gift a day to each friend: it reaches the friend as a mail
 		handlers[17014] = (request, replies) =>
 		{
-			gifts.Add((current.uid, request.readLong()));
-			replies.Add(Reply(17015, new GC_Gayfriend_Give_Msg().Write));
+			long uid = request.readLong();
+			bool given = Gifts().Contains((current.uid, uid)) || !friends.Contains((current.uid, uid));
+			if (!given)
+			{
+				gifts.Add((current.uid, uid));
+				SendMail(RoleOf(uid), 2, FriendGift, current.role.name);
+			}
+			replies.Add(Reply(17015, new GC_Gayfriend_Give_Msg { feedback = given ? -1 : 0 }.Write));
 		};
+	}
+
+	// The gifts of today (a new day clears them)
+	private List<(long, long)> Gifts()
+	{
+		if (giftDay != DateTime.Today)
+		{
+			gifts.Clear();
+			giftDay = DateTime.Today;
+		}
+		return gifts;
 	}
 
 	private UnionRecord UnionById(long id)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
@@ -54,6 +55,26 @@ public abstract class GameTest : IDisposable
                 reply(request, replies);
             };
         }
+    }
+
+    // Another player's game: one request on the game channel under its uid; the ids of the reply packets, each with its body
+    protected List<(int, MsgReader)> As(Account account, int id, Action<MsgWriter> body)
+    {
+        MsgWriter writer = new MsgWriter(id);
+        body(writer);
+        writer.writeShort(0);
+        using HttpClient http = new HttpClient();
+        byte[] reply = http.PostAsync("http://127.0.0.1:" + port + "/gameMsg?uid=" + account.uid, new ByteArrayContent(writer.GetPacket())).Result.Content.ReadAsByteArrayAsync().Result;
+        MsgReader reader = new MsgReader(reply);
+        List<(int, MsgReader)> packets = new List<(int, MsgReader)>();
+        for (int read = 0; read < reply.Length; )
+        {
+            int packet = reader.readShort();
+            int length = reader.readInt();
+            packets.Add((packet, new MsgReader(reader.readBytes(length))));
+            read += 6 + length;
+        }
+        return packets;
     }
 
     // What the Player does on a fresh install: a new scene, its GameManager, the first second
