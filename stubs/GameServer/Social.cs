@@ -76,7 +76,7 @@ public partial class GameServer
 			UnionRecord union = UnionById(current.role.guild);
 			ChatInfo chat = new ChatInfo { id = current.uid, name = current.role.name, pic = current.role.image, msg = request.readUTF() };
 			chat.time = Now();
-			if (union != null && union.members.ContainsKey(current.uid))
+			if (union != null)
 			{
 				union.chats.Add(chat);
 			}
@@ -206,6 +206,8 @@ public partial class GameServer
 			foreach (long next in union.members.Keys)
 			{
 				union.members[next] = 1;
+				Push(next, Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id, position = 1 }.Write));
+				SystemLine(union, 4, RoleOf(next).name);
 				break;
 			}
 		}
