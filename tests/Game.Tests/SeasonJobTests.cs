@@ -6,6 +6,12 @@ using Xunit;
 // lists and profiles, from battles other players of the server fight on its game channel.
 public class SeasonJobTests : GameTest
 {
+    // The mails a test before left in the model go, as when the game logs out
+    public SeasonJobTests()
+    {
+        MailModel.Instance.Clear();
+    }
+
     Account Other(long uid, string name, int cup)
     {
         Account other = new Account { uid = uid, name = name, role = new Role(name, "") { cup = cup } };
@@ -33,8 +39,7 @@ public class SeasonJobTests : GameTest
         Account me = server.accounts.Find(a => a.name == GuestName());
         me.role = new Role("我猫", "") { cup = 120 };
         Click("LoginBtn");
-        WaitFor(AtHome);
-        Assert.Equal(1, MailModel.Instance.MyMailDic.Count);
+        WaitFor(() => AtHome() && MailModel.Instance.MyMailDic != null && MailModel.Instance.MyMailDic.Count == 1);
 
         // a season that ends now: the next heartbeat closes it
         server.seasonLength = TimeSpan.Zero;

@@ -15,6 +15,7 @@ public class UnionJobTests : GameTest
         UnionModel.Instance.Init();
         FriendModel.Instance.Init();
         ChatModel.Instance.Clear();
+        MailModel.Instance.Clear();
     }
 
     Account Other(long uid, string name, int cup)
@@ -157,8 +158,8 @@ public class UnionJobTests : GameTest
         Click("uiview_PopupView/CenterPosHolder/sv/grid/3");
         WaitFor(() => UnionTipsView.Instance.IsOpen);
         Click("Button_Ok");
-        WaitFor(() => !union.members.ContainsKey(member.uid));
-        Assert.Equal("踢出成员成功", Text("AlertLabel"));
+        WaitFor(() => Text("AlertLabel") == "踢出成员成功");
+        Assert.False(union.members.ContainsKey(member.uid));
         Assert.Equal(0, member.role.guild);
 
         List<int> told = As(member, 13090, w => { }).ConvertAll(p => p.Item1);
@@ -201,9 +202,9 @@ public class UnionJobTests : GameTest
         Click("uiview_PopupView/CenterPosHolder/sv/grid/0");
         WaitFor(() => UnionTipsView.Instance.IsOpen);
         Click("Button_Ok");
-        WaitFor(() => union.members[member.uid] == 1);
-        Assert.Equal(0, union.members[me.uid]);
         WaitFor(() => UnionModel.Instance.GetMyJob() == UnionJobType.Member);
+        Assert.Equal(1, union.members[member.uid]);
+        Assert.Equal(0, union.members[me.uid]);
         Assert.Equal("转让成功", Text("AlertLabel"));
         Assert.Equal(1, UnionModel.Instance.CurRoleList.Find(r => r.id == member.uid).position);
         Click("Union_ControlPage/grid/1");
@@ -253,7 +254,7 @@ public class UnionJobTests : GameTest
         Click("Button_OpenLog");
         WaitFor(() => LogView.Instance.IsOpen);
         Click("Button_OpenMail");
-        WaitFor(() => Commands.Find("Item_Mail/ScrollView_Mail/Grid_Mail/1") != null);
+        WaitFor(() => Commands.Find("Button_OpenMail/EmChs") != null && Commands.Find("Item_Mail/ScrollView_Mail/Grid_Mail/1") != null);
         Assert.Equal("好友赠礼", Text("Item_Mail/ScrollView_Mail/Grid_Mail/0/Label_Title"));
         Assert.Equal("欢迎来到喵星", Text("Item_Mail/ScrollView_Mail/Grid_Mail/1/Label_Title"));
         Click("Item_Mail/ScrollView_Mail/Grid_Mail/0");
