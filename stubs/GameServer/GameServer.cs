@@ -35,6 +35,7 @@ public partial class GameServer
 		MailTaskReplies();
 		LadderReplies();
 		SocialReplies();
+		UnionReplies();
 		ActivityReplies();
 		SkinReplies();
 		MoreReplies();
@@ -50,6 +51,7 @@ public partial class GameServer
 	partial void MailTaskReplies();
 	partial void LadderReplies();
 	partial void SocialReplies();
+	partial void UnionReplies();
 	partial void ActivityReplies();
 	partial void SkinReplies();
 	partial void MoreReplies();
