@@ -14,6 +14,6 @@ public class ModeTypeDefine {
         {ModeType.guideEditMode,"GuideEditMode"},
         {ModeType.admiEditMapMode,"AdmiEditMapMode"},
         {ModeType.cultivateEditMode,"CultivateEditMode"},
-		{ModeType.MapEditMode,"MapEditMode"},
+		{ModeType.MapEditMode,"MapAndLevelUpEditMode"},
     };
 }

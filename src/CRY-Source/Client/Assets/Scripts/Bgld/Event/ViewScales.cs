@@ -31,7 +31,7 @@ public class ViewScales : MonoBehaviour {
 	public void SetPos(int id)
 	{
 		var map = Singleton<TMapManager>.Instance.GetItem(DataManager.instant.loadedMapId, true);
-        sizeMin = map.cameraFv;
+        sizeMin = float.Parse(map.cameraFv);
         sizeMax = sizeMin * 1.35f;
 	}
 
