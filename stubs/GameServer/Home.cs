@@ -38,17 +38,24 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// CG_UpgradeElement -> GC_UpgradeElement: the upgrade's gold is taken and its time starts; -1 when the gold lacks
+	// CG_UpgradeElement -> GC_UpgradeElement: the upgrade's gold is taken and its time starts. Gold that lacks is bought
+	// with diamonds as the game's offer prices it (NewTipView: lack * 60 / (the gold mines' speed an hour * diamondGold));
+	// -1 when the diamonds lack too
 	private void Upgrade(MsgReader request, List<MsgWriter> replies)
 	{
 		ElementDataInfo info = HomeElement(request);
+		Role role = current.role;
 		GC_UpgradeElement_Msg msg = new GC_UpgradeElement_Msg();
-		if (!Pay(current.role, 1, info.GetUpgradeCostGold()))
+		int lack = info.GetUpgradeCostGold() - role.gold;
+		int diamonds = lack <= 0 ? 0 : Mathf.CeilToInt(lack * 60f / (GoldSpeed(role) * GameConst.Diamond.GetDiamondByType(GameConst.Diamond.diamondGold)));
+		if (role.diamond < diamonds)
 		{
 			msg.feedback = -1;
 		}
 		else
 		{
+			role.gold -= info.GetUpgradeCostGold() - Math.Max(lack, 0);
+			role.diamond -= diamonds;
 			info.DataMsg.upgradesTime = Now();
 			info.DataMsg.upgrades = Now() + info.GetUpgradeCostTime() * 1000L;
 		}
@@ -57,9 +64,22 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
+	// The gold the player's mines make in an hour
+	private static int GoldSpeed(Role role)
+	{
+		int speed = 0;
+		foreach (ElementInfo element in role.elements)
+		{
+			ElementDataInfo info = ElementDataInfo.Create(element);
+			speed += info.type == UnitType.GoldCreator ? info.ProduceSpeed : 0;
+		}
+		return speed;
+	}
+
 	// CG_AccelerateUpgradeElement -> GC_AccelerateUpgradeElement. accelerateType 1: gold cuts the upgrade's time
 	// (TCommonConstantHoriz 2 percent of it, for 3 percent of its gold); 2: diamonds finish it at once (one for each
-	// diamondTime minutes left); 4: its time is up. A finished upgrade raises the level.
+	// diamondTime minutes left); 3: the upgrade is called off and its gold given back; 4: its time is up. A finished
+	// upgrade raises the level.
 	private void Accelerate(MsgReader request, List<MsgWriter> replies)
 	{
 		ElementDataInfo info = HomeElement(request);
@@ -79,6 +99,11 @@ public partial class GameServer
 		{
 			role.gold -= gold;
 			element.upgrades -= (long)(info.GetUpgradeCostTime() * GameConst.Diamond.GetDiamondByType(2) / 100 * 1000);
+		}
+		else if (type == 3)
+		{
+			role.gold += info.GetUpgradeCostGold();
+			element.upgrades = element.upgradesTime = 0;
 		}
 		else
 		{

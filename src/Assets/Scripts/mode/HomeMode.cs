@@ -19,6 +19,10 @@ public class HomeMode : ModeBase
     private LTStateMachine fsm;
     private LTState none, load, manage;
 
+    private Entity unitsChoosed;
+    private float downTime;
+    private bool isLongClick;
+
     void Awake()
     {
         m_instant = this;
@@ -51,9 +55,13 @@ public class HomeMode : ModeBase
         manage = new LTState();
         manage.OnUpdate += (deltaTime) =>
         {
-            foreach (Build build in DataManager.instant.currentBuildsData.Keys)
+            foreach (KeyValuePair<Entity, UnitsData> pair in new List<KeyValuePair<Entity, UnitsData>>(Entities()))
             {
-                build.UpdateTag();
+                pair.Key.UpdateTag();
+            }
+            if (canControl)
+            {
+                Control(deltaTime);
             }
         };
 
@@ -121,18 +129,76 @@ public class HomeMode : ModeBase
         UITagManager.instant.CreateUITag(UITagType.UpgradeTag, entity.gameObject);
         entity.LevelTag.LevelLabel.text = info.Level + string.Empty;
         entity.InitInfo(info);
-        UIEventListener.Get(entity.gameObject).onClick = go => ShowUpgrade(data.onlyId);
+        UIEventListener.Get(entity.gameObject).onClick = go => ShowChoose(entity, false);
         if (info.IsUpgrade)
         {
             entity.BeginUpgrade();
         }
     }
 
-    // A tap on an element opens its upgrade panel.
-    private void ShowUpgrade(long onlyId)
+    // A finger on an element: a tap opens the cultivate menu over it, a second's press opens it at once (long press).
+    private void Control(float deltaTime)
     {
-        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewUpgradeView);
-        NewUpgradeView.Instance.Refresh(Singleton<ElementModel>.Instance.GetElementInfoById(onlyId));
+        downTime += deltaTime;
+        if (Input.GetMouseButtonDown(0))
+        {
+            downTime = 0;
+            isLongClick = false;
+            unitsChoosed = Touched();
+        }
+        else if (Input.GetMouseButton(0) && unitsChoosed != null && downTime >= 1f && !isLongClick)
+        {
+            isLongClick = true;
+            ShowChoose(unitsChoosed, true);
+        }
+        else if (Input.GetMouseButtonUp(0) && unitsChoosed != null)
+        {
+            if (!isLongClick && Touched() == unitsChoosed)
+            {
+                ShowChoose(unitsChoosed, false);
+            }
+            unitsChoosed = null;
+        }
+    }
+
+    // The player's element under the finger
+    private Entity Touched()
+    {
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        RaycastHit hit;
+        if (!Physics.Raycast(ray, out hit, float.PositiveInfinity, 1))
+        {
+            return null;
+        }
+        Entity entity = hit.collider.GetComponent<Entity>();
+        foreach (KeyValuePair<Entity, UnitsData> pair in Entities())
+        {
+            if (pair.Key == entity && Singleton<ElementModel>.Instance.GetElementInfoById(pair.Value.onlyId) != null)
+            {
+                return entity;
+            }
+        }
+        return null;
+    }
+
+    private void ShowChoose(Entity entity, bool isLongpress)
+    {
+        UnitsData data = null;
+        foreach (KeyValuePair<Entity, UnitsData> pair in Entities())
+        {
+            if (pair.Key == entity)
+            {
+                data = pair.Value;
+            }
+        }
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.CultivateChooseView);
+        CultivateChooseView.Instance.RefreshContent(Singleton<ElementModel>.Instance.GetElementInfoById(data.onlyId), data, isLongpress);
+        CultivateChooseView.Instance.setElementEffect(entity.transform);
+        Gard gard = entity as Gard;
+        if (gard != null && gard.OnClick != null)
+        {
+            gard.OnClick();
+        }
     }
 
     private IEnumerable<KeyValuePair<Entity, UnitsData>> Entities()

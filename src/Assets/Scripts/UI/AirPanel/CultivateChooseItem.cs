@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 // One action button (a CultivateType) of the menu CultivateChooseView opens over a unit.
@@ -7,6 +8,8 @@ public class CultivateChooseItem : AItemBase
     UILabel Label_Name;
 
     CultivateType type;
+    ElementDataInfo info;
+    UnitsData unitData;
 
     public override void setObj(GameObject obj)
     {
@@ -15,12 +18,32 @@ public class CultivateChooseItem : AItemBase
         Label_Name = UIUtility.GetComponent<UILabel>(Trans, "Label_Name");
     }
 
+    public override void AddEventListener()
+    {
+        base.AddEventListener();
+        UIUtility.BindClickEvent(m_gameobj, OnClick);
+    }
+
+    public override void RemoveEventListener()
+    {
+        base.RemoveEventListener();
+        UIUtility.RemoveClickEvent(m_gameobj);
+    }
+
     public override void Refresh<T>(T data)
     {
         base.Refresh(data);
         type = (CultivateType)(int)(object)data;
         UIUtility.Safe_NGUI(ref Sprite_Icon, Singleton<CultivateModel>.Instance.getIconNameByType(type));
         RefreshLabel();
+    }
+
+    public override void getPara(object args)
+    {
+        base.getPara(args);
+        Hashtable items = args as Hashtable;
+        info = items["ElementDataInfo"] as ElementDataInfo;
+        unitData = items["UnitsData"] as UnitsData;
     }
 
     public override void RefreshLabel()
@@ -39,6 +62,45 @@ public class CultivateChooseItem : AItemBase
         else
         {
             Trans.parent.GetComponent<UIGrid>().Reposition();
+        }
+    }
+
+    public override void OnClick(GameObject obj)
+    {
+        base.OnClick(obj);
+        CultivateChooseView.Instance.DoCloseUI();
+        switch (type)
+        {
+            case CultivateType.HandBook:
+                Singleton<UIMgr>.Instance.ShowUI(UIPanelName.HandbookView);
+                HandbookView.Instance.RefreshPanel(info, unitData.type, false);
+                HandbookView.Instance.OpenFromUI(false);
+                break;
+            case CultivateType.LevelUp:
+                Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewUpgradeView);
+                NewUpgradeView.Instance.Refresh(info);
+                break;
+            case CultivateType.Cancel:
+                //取消升级
+                long onlyId = info.OnlyId;
+                Singleton<NetMsgControl>.Instance.RequestAccelerateUpgradeElement(onlyId, info.Level == 0 ? 1 : 2, 3, () =>
+                {
+                    Entity e = HomeMode.instant.GetEntity(onlyId);
+                    if (e != null)
+                    {
+                        e.OnCancleUpgrade();
+                    }
+                }, () => Singleton<ElementModel>.Instance.RemoveUpgradeList(onlyId));
+                break;
+            case CultivateType.Skin:
+                Singleton<UIMgr>.Instance.ShowUI(UIPanelName.CultivateSkinView);
+                CultivateSkinView.Instance.RefreshContent(info);
+                CultivateSkinView.Instance.OnResetPositon();
+                break;
+            case CultivateType.Change:
+                Singleton<UIMgr>.Instance.ShowUI(UIPanelName.CultivateChangeView);
+                CultivateChangeView.Instance.RefreshContent(info, unitData);
+                break;
         }
     }
 }

@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The home units' jobs: a tap on a unit opens the cultivate menu over it (CultivateChooseView), whose buttons open the
+// handbook, the upgrade (13024, finished in time or for diamonds 13022), the skins (13070) and the change of a guard
+// through the cultivate editor and the check (13072).
+public class CultivateJobTests : GameTest
+{
+    Role Role()
+    {
+        return server.accounts[0].role;
+    }
+
+    // A new guest whose record has the totem at level 2 when the game first loads it (guards go up to level 3)
+    void GoHomeWithTotem()
+    {
+        System.Action<MsgReader, List<MsgWriter>> load = server.handlers[13018];
+        server.handlers[13018] = (request, replies) =>
+        {
+            if (server.current.role == null)
+            {
+                server.current.role = new Role("", "");
+                server.current.role.elements.Find(e => e.code == 303).lv = 2;
+            }
+            load(request, replies);
+        };
+        GoHome();
+    }
+
+    // A tap on the player's element of that id
+    static void Tap(long id)
+    {
+        HomeMode.instant.GetEntity(id).gameObject.SendMessage("OnClick");
+        Commands.Run("wait 0.5");
+    }
+
+    // The menu's button of that CultivateType
+    static void Choose(CultivateType type)
+    {
+        GameObject.Find("uiview_CultivateChoose/CenterPosHolder/grid/" + Shown(type)).SendMessage("OnClick");
+        Commands.Run("wait 0.5");
+    }
+
+    static string Shown(CultivateType type)
+    {
+        Transform grid = GameObject.Find("uiview_CultivateChoose/CenterPosHolder/grid").transform;
+        for (int i = 0; i < grid.childCount; i++)
+        {
+            Transform item = grid.GetChild(i);
+            if (item.gameObject.activeSelf && item.Find("Label_Name").GetComponent<UILabel>().text == Singleton<CultivateModel>.Instance.getNameByType(type))
+            {
+                return item.name;
+            }
+        }
+        return null;
+    }
+
+    // The upgrade's time is up, on the server as in the game
+    void TimeIsUp(long id)
+    {
+        Role().elements.Find(e => e.id == id).upgrades = 1;
+        Singleton<ElementModel>.Instance.GetElementInfoById(id).DataMsg.upgrades = 1;
+    }
+
+    [Fact]
+    public void AGuardUpgradedTwiceOnceBuyingTheLackingGold()
+    {
+        GoHomeWithTotem();
+        ElementDataInfo guard = Singleton<ElementModel>.Instance.GetElementInfoById(1008);
+        Tap(guard.OnlyId);
+        Assert.True(CultivateChooseView.Instance.ItemIsShow);
+        Choose(CultivateType.LevelUp);
+        Assert.Equal("升级到2级?", Text("uiview_upgrade/Label_Content"));
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        WaitFor(() => guard.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        Assert.Equal(300, Role().gold);
+
+        TimeIsUp(guard.OnlyId);
+        WaitFor(() => guard.Level == 2 && !guard.IsUpgrade);
+        Assert.Equal(0, Singleton<UserModel>.Instance.UserInfo.useThread);
+
+        Tap(guard.OnlyId);
+        Choose(CultivateType.LevelUp);
+        Assert.Equal("升级到3级?", Text("uiview_upgrade/Label_Content"));
+        Assert.Equal("30", Text("Grid_Content/0/Table/Label_To"));
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Assert.Equal("100", Text("Label_LackGold"));
+        Assert.Equal("6", Text("Label_CostDiamond"));
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => guard.IsUpgrade);
+        Assert.Equal((0, 44), (Role().gold, Role().diamond));
+
+        Tap(guard.OnlyId);
+        Choose(CultivateType.LevelUp);
+        Do("click Button_Finish", "clicked Button_Finish");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => guard.Level == 3 && !guard.IsUpgrade);
+        Assert.Equal(3, Role().elements.Find(e => e.id == 1008).lv);
+    }
+}
