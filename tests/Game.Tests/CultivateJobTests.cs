@@ -99,4 +99,41 @@ public class CultivateJobTests : GameTest
         WaitFor(() => guard.Level == 3 && !guard.IsUpgrade);
         Assert.Equal(3, Role().elements.Find(e => e.id == 1008).lv);
     }
+
+    static void Click(string path)
+    {
+        GameObject.Find(path).SendMessage("OnClick");
+        Commands.Run("wait 0.5");
+    }
+
+    [Fact]
+    public void AGuardsSkinBoughtAndPutOnThenItsOwnSkinAgain()
+    {
+        GoHome();
+        Watch(13068, 13070);
+        Tap(1008);
+        Choose(CultivateType.Skin);
+        string skins = "uiview_CultivateSkin/GoodsPanel/BigTable/0";
+        Assert.Equal("守卫", Text(skins + "/Label_Name"));
+        Assert.Equal("1/2", Text(skins + "/Label_Have"));
+        Click(skins);
+        Assert.Equal("金甲守卫", Text(skins + "/Small_Tabel/1/Label_Name"));
+        Click(skins + "/Small_Tabel/1");
+        Assert.Equal("购买并启用", Text(skins + "/Small_Tabel/1/Sprite_BuyAndUse/Label_Hint"));
+        Click(skins + "/Small_Tabel/1/Sprite_BuyAndUse");
+        WaitFor(() => !CultivateSkinView.Instance.IsOpen && Role().elements.Find(e => e.id == 1008).useSkin == 802);
+        Assert.Equal(30, Role().diamond);
+        Assert.Equal(802, Singleton<ElementModel>.Instance.GetElementInfoById(1008).UseSkin);
+
+        Tap(1008);
+        Choose(CultivateType.Skin);
+        Assert.Equal("金甲守卫", Text(skins + "/Label_Name"));
+        Click(skins);
+        Assert.Equal("守卫", Text(skins + "/Small_Tabel/1/Label_Name"));
+        Click(skins + "/Small_Tabel/1");
+        Click(skins + "/Small_Tabel/1/Sprite_BuyAndUse");
+        WaitFor(() => !CultivateSkinView.Instance.IsOpen && Role().elements.Find(e => e.id == 1008).useSkin == 801);
+        Assert.Equal(30, Role().diamond);
+        Assert.Equal(new[] { 13068, 13070, 13070 }, asked);
+    }
 }
