@@ -92,13 +92,14 @@ public partial class GameServer
 		replies.AddRange(pushes);
 	}
 
-	// A guard replaced by another of that code (type 2: with the layout the game sent)
+	// A guard replaced by another of that code, in that guard's first skin (type 2: with the layout the game sent)
 	private void ReplaceElement(MsgReader request, List<MsgWriter> replies)
 	{
 		CG_ReplaceElement_Msg asked = new CG_ReplaceElement_Msg();
 		asked.Read(request);
 		ElementInfo element = current.role.elements.Find(e => e.id == asked.elementId);
 		element.code = asked.code;
+		element.useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(Singleton<TElementManager>.Instance.GetItem(asked.code).actionType).ID;
 		Keep(asked.defenseInfoList);
 		replies.Add(Reply(13073, new GC_ReplaceElement_Msg { elementInfo = element, defenseInfoList = current.role.layout }.Write));
 	}

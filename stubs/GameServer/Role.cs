@@ -124,7 +124,7 @@ public partial class GameServer
 
 // One player's record. A new one lives on the home map (Config/Map.json id 1): the cat (TElement 101) on the map's door
 // (0512), the six buildings the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in
-// its first skin (TSkin). Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes
+// its first skin (TSkin); the second is a phantom (isVision), which the cultivate menu can change for another guard. Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes
 // into ids).
 // Its tutorial counts as done (guideState 17 = GuideModel.MaxGuide), so a login goes to the home screen.
 public class Role
@@ -161,6 +161,7 @@ public class Role
 		{
 			elements.Add(new ElementInfo { id = 1001 + i, code = codes[i], lv = 1, useSkin = skins[i], collectStartTime = now });
 		}
+		elements[8].isVision = 1;
 		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1001, x = 5, y = 12, orientation = 2 });
 		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1008, x = 4, y = 10, orientation = 2 });
 		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1009, x = 4, y = 14, orientation = 2 });

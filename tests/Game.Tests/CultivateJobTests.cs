@@ -136,4 +136,41 @@ public class CultivateJobTests : GameTest
         Assert.Equal(30, Role().diamond);
         Assert.Equal(new[] { 13068, 13070, 13070 }, asked);
     }
+
+    // The check: a tap starts it, then the cat's way to the box (see EditJobTests)
+    static void PassTheCheck()
+    {
+        WaitFor(() => Commands.Find("DisableButton") != null);
+        Do("click DisableButton", "clicked DisableButton");
+        Commands.Run("wait 1.5");
+        foreach (string way in new[] { "right", "right", "right", "right", "right", "right", "right", "down", "right" })
+        {
+            Do("swipe " + way, "swiped " + way);
+            Commands.Run("wait 2");
+        }
+    }
+
+    [Fact]
+    public void APhantomGuardChangedForAnotherThroughTheCultivateEditor()
+    {
+        GoHome();
+        Watch(13072, 13040);
+        Tap(1009);
+        Choose(CultivateType.Change);
+        string item = "uiview_CultivateChange/GoodsPanel/BigTable/0";
+        Assert.Equal("守卫B", Text(item + "/Label_Name"));
+        Click(item);
+        Click(item + "/btn_change");
+        WaitFor(() => ModeManager.instant.currentMode is CultivateEditMode && Commands.Find("SaveBtn") != null);
+        Assert.Equal("已上阵守卫数:0/3", Text("uiview_CultivateEditView/LimitLabel"));
+        Do("click SaveBtn", "clicked SaveBtn");
+        PassTheCheck();
+        WaitFor(AtHome);
+
+        ElementInfo guard = Role().elements.Find(e => e.id == 1009);
+        Assert.Equal((2, 901, 1), (guard.code, guard.useSkin, guard.isVision));
+        Assert.Equal(2, Singleton<ElementModel>.Instance.GetElementInfoById(1009).Table.ID);
+        Assert.Equal(202, DataManager.instant.currentRestUnitsData.Values.Single(u => u.onlyId == 1009).type);
+        Assert.Equal(new[] { 13072, 13040 }, asked);
+    }
 }
