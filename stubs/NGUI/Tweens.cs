@@ -147,8 +147,10 @@ public class UIPlayTween : MonoBehaviour
     public GameObject tweenTarget;
     public Direction playDirection = Direction.Forward;
     public bool resetOnPlay;
+    public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     int mActive;
+    bool mForward;
 
     public void Play(bool forward)
     {
@@ -159,6 +161,7 @@ public class UIPlayTween : MonoBehaviour
         }
         UITweener[] tweens = go.GetComponents<UITweener>();
         mActive = tweens.Length;
+        mForward = forward == (playDirection != Direction.Reverse);
         foreach (UITweener tw in tweens)
         {
             tw.Play(forward == (playDirection != Direction.Reverse));
@@ -174,6 +177,11 @@ public class UIPlayTween : MonoBehaviour
     {
         if (--mActive == 0)
         {
+            // the target is hidden once played the way disableWhenFinished names
+            if (disableWhenFinished != DisableCondition.DoNotDisable && mForward == (disableWhenFinished == DisableCondition.DisableAfterForward))
+            {
+                (tweenTarget == null ? gameObject : tweenTarget).SetActive(false);
+            }
             EventDelegate.Execute(onFinished);
         }
     }

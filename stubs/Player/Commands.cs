@@ -1,4 +1,4 @@
-// The player's commands (wait, click, type, key, swipe, drag, screen), one a line; each returns what it did. The tests drive the same.
+// The player's commands (wait, click, type, key, swipe, drag, press, screen), one a line; each returns what it did. The tests drive the same.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -73,12 +73,25 @@ public static class Commands
                 Input.Finger(Camera.main.WorldToScreenPoint(target.transform.position), false);
                 Wait(0.1f);
                 return "dragged " + fromSaid + " to " + said;
+            case "press":
+                // a finger held on the main camera's screen point of an object that many seconds, then up there
+                target = Named(all, ref at, out said);
+                if (target == null || at >= all.Length)
+                {
+                    return "no active " + said;
+                }
+                Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
+                Input.Finger(point, true);
+                Wait(float.Parse(all[at]));
+                Input.Finger(point, false);
+                Wait(0.1f);
+                return "pressed " + said + " for " + all[at] + " s";
             case "screen":
                 StringBuilder text = new StringBuilder();
                 Print(GameObject.FindObjectOfType<UIRoot>().transform, 0, text);
                 return text.ToString().TrimEnd();
         }
-        return "commands: wait SECONDS, click NAME [N], type NAME TEXT, key KEY, swipe up|right|down|left|tap, drag NAME [N] NAME [N], screen, quit";
+        return "commands: wait SECONDS, click NAME [N], type NAME TEXT, key KEY, swipe up|right|down|left|tap, drag NAME [N] NAME [N], press NAME [N] SECONDS, screen, quit";
     }
 
     // Game time goes on in frames of 0.1 s; between frames the replies of the servers have a moment to come in

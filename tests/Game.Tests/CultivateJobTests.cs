@@ -29,11 +29,22 @@ public class CultivateJobTests : GameTest
         GoHome();
     }
 
-    // A tap on the player's element of that id
+    // A finger on the player's element of that id (of the guards alike, the one the Player's N counts)
+    static void Press(long id, float seconds)
+    {
+        GameObject unit = HomeMode.instant.GetEntity(id).gameObject;
+        int n = 1;
+        while (n < 9 && Commands.Find(unit.name, n) != unit)
+        {
+            n++;
+        }
+        Do("press " + unit.name + " " + n + " " + seconds, "pressed " + unit.name + " " + n + " for " + seconds + " s");
+        Commands.Run("wait 0.5");
+    }
+
     static void Tap(long id)
     {
-        HomeMode.instant.GetEntity(id).gameObject.SendMessage("OnClick");
-        Commands.Run("wait 0.5");
+        Press(id, 0.2f);
     }
 
     // The menu's button of that CultivateType

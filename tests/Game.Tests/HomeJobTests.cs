@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The home base's jobs from the home screen: collecting what the mines made (13020), and a tap on a building that
-// opens its upgrade panel to upgrade (13024), speed up with gold or finish with diamonds (13022).
+// The home base's jobs from the home screen: collecting what the mines made (13020), and a tap on a building whose
+// cultivate menu opens its upgrade panel to upgrade (13024), speed up with gold or finish with diamonds (13022).
 public class HomeJobTests : GameTest
 {
     static ElementDataInfo Element(UnitType type)
@@ -26,6 +26,15 @@ public class HomeJobTests : GameTest
         Element(UnitType.StoneCreator).DataMsg.collectStartTime -= 3600000;
     }
 
+    // A tap on the unit opens the cultivate menu over it; its second button (升级) the upgrade panel
+    static void OpenUpgrade(string unit)
+    {
+        Do("press " + unit + " 0.2", "pressed " + unit + " for 0.2 s");
+        Commands.Run("wait 0.5");
+        Assert.Equal("升级", Text("uiview_CultivateChoose/CenterPosHolder/grid/1/Label_Name"));
+        GameObject.Find("uiview_CultivateChoose/CenterPosHolder/grid/1").SendMessage("OnClick");
+    }
+
     [Fact]
     public void CollectGold()
     {
@@ -46,7 +55,7 @@ public class HomeJobTests : GameTest
     {
         GoHome();
         ElementDataInfo mine = Element(UnitType.GoldCreator);
-        Do("click GoldCreater", "clicked GoldCreater");
+        OpenUpgrade("GoldCreater");
         Assert.Equal("升级到2级?", Text("uiview_upgrade/Label_Content"));
         Assert.Equal("300", Text("Label_CostGold"));
         Assert.Equal("200", Text("Grid_Content/1/Table/Label_To"));
@@ -55,7 +64,7 @@ public class HomeJobTests : GameTest
         Assert.Equal(200, Role().gold);
         WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 200);
 
-        Do("click GoldCreater", "clicked GoldCreater");
+        OpenUpgrade("GoldCreater");
         Assert.Equal("150", Text("Label_SpeedUpNeedGold"));
         Do("click Button_SpeedUp", "clicked Button_SpeedUp");
         Assert.Equal("支付金币以减少50%的时间(5分)", Text("uiview_tip/Table_Content/Label_Content"));
@@ -63,7 +72,7 @@ public class HomeJobTests : GameTest
         WaitFor(() => mine.UpgradeLeftTime < 300000);
         Assert.Equal(50, Role().gold);
 
-        Do("click GoldCreater", "clicked GoldCreater");
+        OpenUpgrade("GoldCreater");
         Do("click Button_Finish", "clicked Button_Finish");
         Assert.Equal("1", Text("Label_CostDiamond"));
         Do("click Button_BuyLack", "clicked Button_BuyLack");
@@ -73,24 +82,26 @@ public class HomeJobTests : GameTest
         Assert.Equal(200, mine.ProduceSpeed);
     }
 
-    // The door's upgrade costs 600 of the 500 gold: the game offers to buy the lack and sends nothing; with the one
-    // worker busy, a second upgrade is offered to finish the first
+    // The door's upgrade costs 600 of the 500 gold: the game offers to buy the lack and sends nothing (the upgrade panel
+    // and the offer closed, the map takes taps again); with the one worker busy, a second upgrade is offered to finish
+    // the first
     [Fact]
     public void UpgradeRefusals()
     {
         GoHome();
-        Do("click Door", "clicked Door");
+        OpenUpgrade("Door");
         Do("click Button_Upgrade", "clicked Button_Upgrade");
         Assert.Equal("100", Text("Label_LackGold"));
         Commands.Run("wait 1");
         Assert.False(Element(UnitType.Door).IsUpgrade);
         Assert.Equal(500, Role().gold);
         Do("click Button_Close", "clicked Button_Close");
+        Do("click Button_Close", "clicked Button_Close");
 
-        Do("click GoldCreater", "clicked GoldCreater");
+        OpenUpgrade("GoldCreater");
         Do("click Button_Upgrade", "clicked Button_Upgrade");
         WaitFor(() => Element(UnitType.GoldCreator).IsUpgrade && !NewUpgradeView.Instance.IsOpen);
-        Do("click StoneCreater", "clicked StoneCreater");
+        OpenUpgrade("StoneCreater");
         Do("click Button_Upgrade", "clicked Button_Upgrade");
         Assert.Equal("蓝色喵精灵全部都在忙。是否立刻完成当前建造？", Text("uiview_tip/Table_Content/Label_Content"));
         Commands.Run("wait 1");

@@ -129,7 +129,6 @@ public class HomeMode : ModeBase
         UITagManager.instant.CreateUITag(UITagType.UpgradeTag, entity.gameObject);
         entity.LevelTag.LevelLabel.text = info.Level + string.Empty;
         entity.InitInfo(info);
-        UIEventListener.Get(entity.gameObject).onClick = go => ShowChoose(entity, false);
         if (info.IsUpgrade)
         {
             entity.BeginUpgrade();
