@@ -184,4 +184,50 @@ public class CultivateJobTests : GameTest
         Assert.Equal(202, DataManager.instant.currentRestUnitsData.Values.Single(u => u.onlyId == 1009).type);
         Assert.Equal(new[] { 13072, 13040 }, asked);
     }
+
+    // A long press opens the menu at once; its handbook shows the cat, its upgrade ends when its time is up
+    [Fact]
+    public void ACatsUpgradeEndsInItsTimeAndFreesTheWorker()
+    {
+        GoHome();
+        ElementDataInfo cat = Singleton<ElementModel>.Instance.GetOnlyElement(UnitType.Cat);
+        Press(cat.OnlyId, 1.5f);
+        Assert.True(CultivateChooseView.Instance.ItemIsShow);
+        Choose(CultivateType.HandBook);
+        WaitFor(() => HandbookView.Instance.IsOpen);
+        Assert.Equal(("猫", "1"), (Text("uiview_Handbook/Label_Name"), Text("uiview_Handbook/Label_Level")));
+        Click("uiview_Handbook/Button_Close");
+        WaitFor(() => !HandbookView.Instance.IsOpen);
+
+        Tap(cat.OnlyId);
+        Choose(CultivateType.LevelUp);
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        WaitFor(() => cat.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        Assert.Equal(1, Singleton<UserModel>.Instance.UserInfo.useThread);
+        TimeIsUp(cat.OnlyId);
+        WaitFor(() => cat.Level == 2 && !cat.IsUpgrade);
+        Assert.Equal(2, Role().elements.Find(e => e.id == cat.OnlyId).lv);
+        Assert.Equal(0, Singleton<UserModel>.Instance.UserInfo.useThread);
+        Assert.Equal("2", HomeMode.instant.GetEntity(cat.OnlyId).LevelTag.LevelLabel.text);
+    }
+
+    // While a unit upgrades its menu offers to call the upgrade off (13022, type 3): the gold comes back
+    [Fact]
+    public void AnUpgradeCalledOffGivesItsGoldBack()
+    {
+        GoHome();
+        Watch(13022);
+        Tap(1008);
+        Assert.Null(Shown(CultivateType.Cancel));
+        Choose(CultivateType.LevelUp);
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        WaitFor(() => Role().gold == 300 && !NewUpgradeView.Instance.IsOpen);
+        Tap(1008);
+        Choose(CultivateType.Cancel);
+        WaitFor(() => !Singleton<ElementModel>.Instance.GetElementInfoById(1008).IsUpgrade);
+        Assert.Equal(500, Role().gold);
+        Assert.Equal((1, 0L), (Role().elements.Find(e => e.id == 1008).lv, Role().elements.Find(e => e.id == 1008).upgrades));
+        Assert.Equal(0, Singleton<UserModel>.Instance.UserInfo.useThread);
+        Assert.Equal(new[] { 13022 }, asked);
+    }
 }
