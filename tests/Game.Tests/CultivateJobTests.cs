@@ -174,6 +174,13 @@ public class CultivateJobTests : GameTest
         Click(item + "/btn_change");
         WaitFor(() => ModeManager.instant.currentMode is CultivateEditMode && Commands.Find("SaveBtn") != null);
         Assert.Equal("已上阵守卫数:0/3", Text("uiview_CultivateEditView/LimitLabel"));
+        Do("drag GardA 2 Point 34", "dragged GardA 2 to Point 34");
+        Assert.Equal("已上阵守卫数:1/3", Text("uiview_CultivateEditView/LimitLabel"));
+        Do("press GardA 2 0.2", "pressed GardA 2 for 0.2 s");
+        Do("drag GardA 1 Point 7", "dragged GardA 1 to Point 7");
+        Assert.Equal("已上阵守卫数:2/3", Text("uiview_CultivateEditView/LimitLabel"));
+        Do("drag GardA 1 RestPoint 1", "dragged GardA 1 to RestPoint 1");
+        Assert.Equal("已上阵守卫数:1/3", Text("uiview_CultivateEditView/LimitLabel"));
         Do("click SaveBtn", "clicked SaveBtn");
         PassTheCheck();
         WaitFor(AtHome);
@@ -181,7 +188,11 @@ public class CultivateJobTests : GameTest
         ElementInfo guard = Role().elements.Find(e => e.id == 1009);
         Assert.Equal((2, 901, 1), (guard.code, guard.useSkin, guard.isVision));
         Assert.Equal(2, Singleton<ElementModel>.Instance.GetElementInfoById(1009).Table.ID);
-        Assert.Equal(202, DataManager.instant.currentRestUnitsData.Values.Single(u => u.onlyId == 1009).type);
+        Assert.Equal(202, DataManager.instant.currentUnitsData.Values.Single(u => u.onlyId == 1009).type);
+        LayoutInfo phantom = Role().layout.layoutInfoList.Single(l => l.layoutid == 1009);
+        LayoutInfo back = Role().layout.layoutInfoList.Single(l => l.layoutid == 1008);
+        Assert.Equal((10, 20, 3, 1), (phantom.x, phantom.y, phantom.orientation, phantom.isBattle));
+        Assert.Equal((4, 10, 0), (back.x, back.y, back.isBattle));
         Assert.Equal(new[] { 13072, 13040 }, asked);
     }
 

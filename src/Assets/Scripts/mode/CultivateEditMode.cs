@@ -1,3 +1,5 @@
+using UnityEngine;
+
 // Changing the guards of the enabled layout from the cultivate panel (MapEditMode's dragging);
 // back from the check it shows the changed layout again.
 public class CultivateEditMode : MapEditMode
@@ -15,6 +17,15 @@ public class CultivateEditMode : MapEditMode
     {
         m_instant = this;
         modeType = ModeType.cultivateEditMode;
+    }
+
+    // A guard put down: the cultivate editor's damage per step and guards on the field follow
+    void LateUpdate()
+    {
+        if (Input.GetMouseButtonUp(0) && CultivateEditView.Instance.IsOpen)
+        {
+            CultivateEditView.Instance.RefreshStepDamage();
+        }
     }
 
     public override void GetData()
