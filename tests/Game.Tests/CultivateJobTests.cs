@@ -3,9 +3,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The home units' jobs: a tap on a unit opens the cultivate menu over it (CultivateChooseView), whose buttons open the
-// handbook, the upgrade (13024, finished in time or for diamonds 13022), the skins (13070) and the change of a guard
-// through the cultivate editor and the check (13072).
+// The home units' jobs: a finger on a unit (a tap, or a long press) opens the cultivate menu over it
+// (CultivateChooseView), whose buttons open the handbook, the upgrade (13024; finished when its time is up, or for
+// diamonds, or called off: 13022), the skins (13068, 13070) and the change of a phantom guard through the cultivate
+// editor, where guards are dragged and turned, and the check (13072, 13040).
 public class CultivateJobTests : GameTest
 {
     Role Role()
@@ -161,6 +162,8 @@ public class CultivateJobTests : GameTest
         }
     }
 
+    // The new record's phantom guard becomes 守卫B: in the editor it goes onto the far point (10,20) and is turned to
+    // face along its dead end, the other guard goes out of the rest area and back; the check passes the cat's way
     [Fact]
     public void APhantomGuardChangedForAnotherThroughTheCultivateEditor()
     {

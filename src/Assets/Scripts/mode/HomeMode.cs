@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using FSM;
 using UnityEngine;
 
-// The home base: shows the player's map as MapModel.InitHomeMap loaded it, with the buildings' tags,
-// and follows guards bought or removed, skins, upgrades and bought boosts.
+// The home base: shows the player's map as MapModel.InitHomeMap loaded it, with the units' tags (an upgrade whose time
+// is up is finished), opens the cultivate menu over a unit the player taps, and follows guards bought or removed,
+// skins, upgrades and bought boosts.
 public class HomeMode : ModeBase
 {
     private static HomeMode m_instant;
@@ -189,6 +190,10 @@ public class HomeMode : ModeBase
             {
                 data = pair.Value;
             }
+        }
+        if (data == null)
+        {
+            return;
         }
         Singleton<UIMgr>.Instance.ShowUI(UIPanelName.CultivateChooseView);
         CultivateChooseView.Instance.RefreshContent(Singleton<ElementModel>.Instance.GetElementInfoById(data.onlyId), data, isLongpress);
