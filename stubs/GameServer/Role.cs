@@ -124,8 +124,8 @@ public partial class GameServer
 
 // One player's record. A new one lives on the home map (Config/Map.json id 1): the cat (TElement 101) on the map's door
 // (0512), the six buildings the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in
-// its first skin (TSkin); the second is a phantom (isVision), which the cultivate menu can change for another guard. Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes
-// into ids).
+// its first skin (TSkin); the second is a phantom (isVision), which the cultivate menu can change for another guard.
+// Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes into ids).
 // Its tutorial counts as done (guideState 17 = GuideModel.MaxGuide), so a login goes to the home screen.
 public class Role
 {
