@@ -82,9 +82,8 @@ public class HomeJobTests : GameTest
         Assert.Equal(200, mine.ProduceSpeed);
     }
 
-    // The door's upgrade costs 600 of the 500 gold: the game offers to buy the lack and sends nothing (the upgrade panel
-    // and the offer closed, the map takes taps again); with the one worker busy, a second upgrade is offered to finish
-    // the first
+    // The door's upgrade costs 600 of the 500 gold: the game offers to buy the lack and sends nothing (while the offer
+    // shows, the map takes no taps); with the one worker busy, a second upgrade is offered to finish the first
     [Fact]
     public void UpgradeRefusals()
     {
@@ -92,6 +91,8 @@ public class HomeJobTests : GameTest
         OpenUpgrade("Door");
         Do("click Button_Upgrade", "clicked Button_Upgrade");
         Assert.Equal("100", Text("Label_LackGold"));
+        Do("press GoldCreater 0.2", "pressed GoldCreater for 0.2 s");
+        Assert.False(CultivateChooseView.Instance.ItemIsShow);
         Commands.Run("wait 1");
         Assert.False(Element(UnitType.Door).IsUpgrade);
         Assert.Equal(500, Role().gold);
