@@ -74,21 +74,16 @@ public static class Commands
                 Wait(0.1f);
                 return "dragged " + fromSaid + " to " + said;
             case "press":
-                // a finger held on the main camera's screen point of an object for SECONDS (a long press), then up
-                if (all.Length < 3)
-                {
-                    return "press NAME [N] SECONDS";
-                }
-                said = all.Length > 3 ? all[1] + " " + all[2] : all[1];
-                target = Find(all[1], all.Length > 3 ? int.Parse(all[2]) : 1);
-                at = all.Length - 1;
-                if (target == null)
+                // a finger held on the main camera's screen point of an object that many seconds, then up there
+                target = Named(all, ref at, out said);
+                if (target == null || at >= all.Length)
                 {
                     return "no active " + said;
                 }
-                Input.Finger(Camera.main.WorldToScreenPoint(target.transform.position), true);
+                Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
+                Input.Finger(point, true);
                 Wait(float.Parse(all[at]));
-                Input.Finger(Camera.main.WorldToScreenPoint(target.transform.position), false);
+                Input.Finger(point, false);
                 Wait(0.1f);
                 return "pressed " + said + " for " + all[at] + " s";
             case "screen":
