@@ -44,6 +44,13 @@ public class GuideJobTests : GameTest, IDisposable
         Do("click " + name, "clicked " + name);
     }
 
+    // A tap on the home map's unit the step's arrow points at (it opens the unit's menu, CultivateChooseView)
+    static void Tap(string name)
+    {
+        Assert.Equal(name, GameManager.instance.curGuideInfo.arrowTarget);
+        Do("press " + name + " 0.2", "pressed " + name + " for 0.2 s");
+    }
+
     // Where the cat stands on the map (x * 100 + y)
     static int Cat()
     {
@@ -105,7 +112,7 @@ public class GuideJobTests : GameTest, IDisposable
         Assert.True(guard.upgrades > 0);
         // 7-8: its building finished with diamonds
         At(7, 0);
-        Click("GardC");
+        Tap("GardC");
         At(8, 0);
         Assert.True(NewUpgradeView.Instance.IsOpen);
         Click("Button_Finish");
@@ -114,6 +121,7 @@ public class GuideJobTests : GameTest, IDisposable
         Assert.True(Player().diamond < 50);
         // 9: the guard dragged onto the rail, the layout checked by running to the box, and saved
         At(9, 0);
+        Assert.True(CultivateChooseView.Instance.IsOpen);
         Click("Button_Edit");
         At(9, 1);
         int n = 1;
