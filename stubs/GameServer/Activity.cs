@@ -1,12 +1,14 @@
 // The activity centre's part of the stand-in (10005-10041): which activities are open, the seven-day gift and the daily
 // sign-in (one a day, from the tables TActivitySevenDays / TActivityDaySignIn), the month and lifetime cards (bought
 // through pay, then one gift a day), the fish shop, the lottery, the daily recharge and the share gift.
+// The lottery's tickets (GoodsType 16) and the fish (13, 14) that it drops and the fish shop takes are kept here.
 using System;
 using System.Collections.Generic;
 
 public partial class GameServer
 {
 	public Dictionary<Role, ActivityRecord> activities = new Dictionary<Role, ActivityRecord>();
+	private Random random = new Random();
 
 	partial void ActivityReplies()
 	{
@@ -18,11 +20,16 @@ public partial class GameServer
 		handlers[10038] = ShowCard;
 		handlers[10040] = CardReward;
 		handlers[10026] = (request, replies) => replies.Add(Reply(10027, new GC_Show_LuckShopInfo_Msg { ids = new List<int>(Array.ConvertAll(TActivityLuckDrawShopManager.Instance.GetAllItem(), t => t.ID)) }.Write));
-		handlers[10028] = (request, replies) => replies.Add(Reply(10029, new GC_Buy_LuckShop_Msg { feedback = -1 }.Write));
+		handlers[10028] = BuyLuckShop;
 		handlers[10007] = (request, replies) => replies.Add(Reply(10008, new GC_Get_EvaluationSharing_ActivityInfo_Msg { activityId = (int)ActivePageType.SharePage, pushState = 1 }.Write));
 		handlers[10009] = (request, replies) => replies.Add(Reply(10010, new GC_Get_EvaluationSharing_ActivitySaveState_Msg().Write));
-		handlers[10011] = (request, replies) => replies.Add(Reply(10012, new GC_DayRechargeActivity_Msg().Write));
-		handlers[10030] = (request, replies) => replies.Add(Reply(10031, new GC_Show_LuckDrawInfo_Msg().Write));
+		handlers[10011] = ShowDayRecharge;
+		handlers[10013] = DayRechargeReward;
+		handlers[10015] = DayRechargeBox;
+		handlers[10030] = (request, replies) => replies.Add(Reply(10031, new GC_Show_LuckDrawInfo_Msg { count = Active().Draws, ids = Active().BoxesTaken }.Write));
+		handlers[10032] = LuckDraw;
+		handlers[10034] = LuckDrawReward;
+		handlers[10036] = LuckDrawBox;
 	}
 
 	public ActivityRecord Active()
@@ -135,6 +142,168 @@ public partial class GameServer
 		replies.Add(Reply(10041, msg.Write));
 		Grant(msg.rewardList, replies);
 	}
+
+	// Gives the activity's own items (fish, tickets) to the record and the others to the role, then pushes both
+	private void GrantItems(List<ShowItemInfo> items, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		foreach (ShowItemInfo item in items)
+		{
+			if (record.items.ContainsKey(item.itemType))
+			{
+				record.items[item.itemType] += item.itemNum;
+			}
+		}
+		Grant(items, replies);
+		PushActivityItems(replies);
+	}
+
+	// The push of the fish and the tickets (13003)
+	private void PushActivityItems(List<MsgWriter> replies)
+	{
+		GC_UpdateItemInfoList_Msg msg = new GC_UpdateItemInfoList_Msg { maxCup = current.role.cup };
+		foreach (KeyValuePair<int, int> item in Active().items)
+		{
+			msg.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = item.Key, itemNum = item.Value });
+		}
+		replies.Add(Reply(13003, msg.Write));
+	}
+
+	// A fish-shop exchange takes its buyTypePar of fish (buytype 13 small, 14 big) and gives its drop
+	private void BuyLuckShop(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		TActivityLuckDrawShop row = TActivityLuckDrawShopManager.Instance.GetItem(request.readInt(), true);
+		GC_Buy_LuckShop_Msg msg = new GC_Buy_LuckShop_Msg();
+		if (row == null || !record.items.ContainsKey(row.buytype) || record.items[row.buytype] < row.buyTypePar)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(10029, msg.Write));
+			return;
+		}
+		record.items[row.buytype] -= row.buyTypePar;
+		msg.rewardList = GameConst.getShowItemInfoByStr(row.drop);
+		replies.Add(Reply(10029, msg.Write));
+		GrantItems(msg.rewardList, replies);
+	}
+
+	// A draw (type 1 once, 2 ten times) costs the tickets of TCommonNumberSetting 33; each drop is picked by the weights
+	// of TActivityLuckDrawDrop and given when the client asks for them (10034)
+	private void LuckDraw(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		int type = request.readInt();
+		TCommonNumberSetting cost = TCommonNumberSettingManager.Instance.GetItem(33, type);
+		GC_Use_LuckDraw_Msg msg = new GC_Use_LuckDraw_Msg();
+		if (cost == null || record.items[16] < int.Parse(cost.consume))
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(10033, msg.Write));
+			return;
+		}
+		record.items[16] -= int.Parse(cost.consume);
+		TActivityLuckDrawDrop[] drops = TActivityLuckDrawDropManager.Instance.GetAllItem();
+		int total = 0;
+		foreach (TActivityLuckDrawDrop drop in drops)
+		{
+			total += drop.weight;
+		}
+		for (int i = 0; i < (type == 1 ? 1 : 10); i++)
+		{
+			int pick = random.Next(total);
+			TActivityLuckDrawDrop won = Array.Find(drops, d => (pick -= d.weight) < 0);
+			record.drawn.Add(won.ID);
+			msg.rewardList.Add(new ActivityStateBean { id = won.ID });
+		}
+		record.Draws += msg.rewardList.Count;
+		replies.Add(Reply(10033, msg.Write));
+		PushActivityItems(replies);
+	}
+
+	private void LuckDrawReward(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		List<ShowItemInfo> items = new List<ShowItemInfo>();
+		foreach (int id in record.drawn)
+		{
+			items.AddRange(GameConst.getShowItemInfoByStr(TActivityLuckDrawDropManager.Instance.GetItem(id).drop));
+		}
+		record.drawn.Clear();
+		replies.Add(Reply(10035, new GC_Reward_LuckDraw_Msg().Write));
+		GrantItems(items, replies);
+	}
+
+	// The box of so many draws today (TCommonNumberSetting 32), once a day
+	private void LuckDrawBox(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		int count = request.readInt();
+		TCommonNumberSetting box = TCommonNumberSettingManager.Instance.GetItem(32, count);
+		GC_Reward_LuckDrawCount_Msg msg = new GC_Reward_LuckDrawCount_Msg();
+		if (box == null || record.Draws < count || record.BoxesTaken.Contains(count))
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(10037, msg.Write));
+			return;
+		}
+		record.BoxesTaken.Add(count);
+		msg.rewardList = GameConst.getShowItemInfoByStr(box.consume);
+		replies.Add(Reply(10037, msg.Write));
+		GrantItems(msg.rewardList, replies);
+	}
+
+	// The daily recharge packs (TTailyRecharge): 2 once paid today, else 1; the day's box is ready (1) once a pack was
+	// paid today, taken 2, else 0. Pay answers unpaid, so nothing is paid here.
+	private void ShowDayRecharge(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		GC_DayRechargeActivity_Msg msg = new GC_DayRechargeActivity_Msg();
+		foreach (TTailyRecharge pack in TTailyRechargeManager.Instance.GetAllItem())
+		{
+			msg.stateList.Add(new ActivityStateBean { id = pack.ID, state = record.PaidToday.Contains(pack.ID) ? 2 : 1 });
+		}
+		msg.state = record.PaidToday.Count == 0 ? 0 : record.boxTaken == DateTime.UtcNow.Date ? 2 : 1;
+		replies.Add(Reply(10012, msg.Write));
+	}
+
+	// What the packs paid today hold, once
+	private void DayRechargeReward(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		GC_Show_DayRechargeActivityReward_Msg msg = new GC_Show_DayRechargeActivityReward_Msg();
+		foreach (int id in record.PaidToday.FindAll(id => !record.rewarded.Contains(id)))
+		{
+			record.rewarded.Add(id);
+			msg.rewardList.AddRange(GameConst.getShowItemInfoByStr(TTailyRechargeManager.Instance.GetItem(id).contain));
+		}
+		msg.feedback = msg.rewardList.Count == 0 ? -1 : 0;
+		replies.Add(Reply(10014, msg.Write));
+		GrantItems(msg.rewardList, replies);
+	}
+
+	// The day's box gives the meow stone of the packs paid today
+	private void DayRechargeBox(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		GC_GetBoxReward_Msg msg = new GC_GetBoxReward_Msg();
+		if (record.PaidToday.Count == 0 || record.boxTaken == DateTime.UtcNow.Date)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(10016, msg.Write));
+			return;
+		}
+		record.boxTaken = DateTime.UtcNow.Date;
+		foreach (int id in record.PaidToday)
+		{
+			string stone = TTailyRechargeManager.Instance.GetItem(id).meowStone;
+			if (!string.IsNullOrEmpty(stone))
+			{
+				msg.rewardList.AddRange(GameConst.getShowItemInfoByStr(stone));
+			}
+		}
+		replies.Add(Reply(10016, msg.Write));
+		GrantItems(msg.rewardList, replies);
+	}
 }
 
 // One player's activities: the first day is the day of the first look
@@ -148,6 +317,20 @@ public class ActivityRecord
 	public bool lifetimeCard;
 	public DateTime monthTaken;
 	public DateTime yearTaken;
+	// small fish, big fish, lottery tickets
+	public Dictionary<int, int> items = new Dictionary<int, int> { { 13, 0 }, { 14, 0 }, { 16, 0 } };
+	// the lottery's drops not yet given, the draws and boxes of the day
+	public List<int> drawn = new List<int>();
+	private DateTime drawDay;
+	private int draws;
+	private List<int> boxesTaken = new List<int>();
+	// the daily recharge packs paid on payDay, those whose reward was given, the day the box was taken
+	public DateTime payDay;
+	public List<int> paid = new List<int>();
+	public List<int> rewarded = new List<int>();
+	public DateTime boxTaken;
+	// the first-recharge gift: 0 before a paid recharge, 1 to claim, 2 claimed
+	public int firstCharge;
 
 	public int Day
 	{
@@ -157,6 +340,32 @@ public class ActivityRecord
 	public bool SignedToday
 	{
 		get { return lastSigned == DateTime.UtcNow.Date; }
+	}
+
+	public int Draws
+	{
+		get { return drawDay == DateTime.UtcNow.Date ? draws : 0; }
+		set { NewDrawDay(); draws = value; }
+	}
+
+	public List<int> BoxesTaken
+	{
+		get { NewDrawDay(); return boxesTaken; }
+	}
+
+	private void NewDrawDay()
+	{
+		if (drawDay != DateTime.UtcNow.Date)
+		{
+			drawDay = DateTime.UtcNow.Date;
+			draws = 0;
+			boxesTaken.Clear();
+		}
+	}
+
+	public List<int> PaidToday
+	{
+		get { return payDay == DateTime.UtcNow.Date ? paid : new List<int>(); }
 	}
 
 	public long EndTime

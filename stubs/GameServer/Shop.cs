@@ -1,6 +1,7 @@
 // The shop part of the stand-in: guards (TElement price), shields (TShield), resources and blue elves (TResources,
 // TMiaoElf), each taking its cost from the player's record as the table says, then pushing the changed attributes and items.
-// Recharges go through the login server's pay scripts, which answer unpaid; nothing here gives diamonds for money.
+// Recharges go through the login server's pay scripts, which answer unpaid; nothing here gives diamonds for money, and
+// the first-recharge gift waits for a paid recharge.
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +12,7 @@ public partial class GameServer
 		handlers[13026] = BuyGuard;
 		handlers[13028] = BuyShield;
 		handlers[13030] = BuyResource;
+		handlers[14017] = FirstChargeReward;
 	}
 
 	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on a free rest spot of the map
@@ -76,6 +78,11 @@ public partial class GameServer
 		{
 			role.maxThread++;
 		}
+		else if (elf != null && (type == 8 || type == 9) && Pay(role, 3, elf.need * count))
+		{
+			// lottery tickets: a draw's worth (8) or ten draws' (9), as TCommonNumberSetting 33 counts them
+			Active().items[16] += count * int.Parse(TCommonNumberSettingManager.Instance.GetItem(33, type == 8 ? 1 : 2).consume);
+		}
 		else if (res != null && type == 1 && Pay(role, res.buyType == 2 ? 3 : 4, res.consume))
 		{
 			Give(role, 1, count);
@@ -89,6 +96,25 @@ public partial class GameServer
 		{
 			PushAttributes(replies);
 		PushResources(replies);
+			PushActivityItems(replies);
 		}
+	}
+
+	// The first-recharge gift (the TPackage pack got by recharging, buyType 4), once, after a paid recharge
+	private void FirstChargeReward(MsgReader request, List<MsgWriter> replies)
+	{
+		ActivityRecord record = Active();
+		GC_Reward_FirstCharge_Msg msg = new GC_Reward_FirstCharge_Msg { state = record.firstCharge };
+		TPackage pack = Array.Find(TPackageManager.Instance.GetAllItem(), p => p.buyType == 4);
+		if (pack == null || record.firstCharge != 1)
+		{
+			msg.feedback = -1;
+			replies.Add(Reply(14018, msg.Write));
+			return;
+		}
+		msg.state = record.firstCharge = 2;
+		msg.rewardList = GameConst.getShowItemInfoByStr(pack.pacProp);
+		replies.Add(Reply(14018, msg.Write));
+		GrantItems(msg.rewardList, replies);
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Android WeChat/Alipay SDK bridge: there is no WeChat or Alipay here, so every payment answers unpaid ("-1")
-// and nothing is shared. Only a test's own call may set payAnswer to "0" (paid).
+// and nothing is shared.
 using System;
 using UnityEngine;
 
@@ -7,16 +7,14 @@ public class WXSdkAndroidConnector
 {
     public static readonly WXSdkAndroidConnector instance = new WXSdkAndroidConnector();
 
-    public static string payAnswer = "-1";
-
     public void WXPay(string prepayId, string sign, string mchId, string nonceStr, string time, Action<string> callback)
     {
-        callback(payAnswer);
+        callback("-1");
     }
 
     public void AliPay(string order, Action<string> callback)
     {
-        callback(payAnswer);
+        callback("-1");
     }
 
     public void WXShareImg(string path, int scene)

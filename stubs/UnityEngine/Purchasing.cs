@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Purchasing (Unity IAP): the store answers unpaid unless a test itself calls StandInStore.AllowPurchases.
+// Stand-in for UnityEngine.Purchasing (Unity IAP): there is no store here, so it never initializes and nothing is bought.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,19 +28,6 @@ namespace UnityEngine.Purchasing
     public static class GooglePlay
     {
         public const string Name = "GooglePlay";
-    }
-
-    // Test hook: only a test's own call turns purchases on; nothing in the game or the Player does.
-    public static class StandInStore
-    {
-        internal static bool allowed;
-        internal static string receipt;
-
-        public static void AllowPurchases(string receiptOfEachPurchase)
-        {
-            allowed = true;
-            receipt = receiptOfEachPurchase;
-        }
     }
 
     public class IDs : IEnumerable
@@ -88,18 +75,13 @@ namespace UnityEngine.Purchasing
 
         public string id { get; }
         public ProductMetadata metadata { get; } = new ProductMetadata();
-        public string receipt { get; internal set; }
+        public string receipt { get; }
         public bool availableToPurchase { get { return true; } }
     }
 
     public class ProductCollection
     {
-        readonly List<Product> all;
-
-        internal ProductCollection(List<Product> all)
-        {
-            this.all = all;
-        }
+        readonly List<Product> all = new List<Product>();
 
         public Product WithID(string id)
         {
@@ -109,11 +91,6 @@ namespace UnityEngine.Purchasing
 
     public class PurchaseEventArgs
     {
-        internal PurchaseEventArgs(Product purchasedProduct)
-        {
-            this.purchasedProduct = purchasedProduct;
-        }
-
         public Product purchasedProduct { get; }
     }
 
@@ -162,57 +139,7 @@ namespace UnityEngine.Purchasing
     {
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            if (StandInStore.allowed)
-            {
-                Store store = new Store(listener, new ProductCollection(new List<Product>(builder.products)));
-                listener.OnInitialized(store, store);
-            }
-            else
-            {
-                listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
-            }
-        }
-
-        class Store : IStoreController, IExtensionProvider, IAppleExtensions
-        {
-            readonly IStoreListener listener;
-
-            public Store(IStoreListener listener, ProductCollection products)
-            {
-                this.listener = listener;
-                this.products = products;
-            }
-
-            public ProductCollection products { get; }
-
-            public void InitiatePurchase(string productId)
-            {
-                InitiatePurchase(products.WithID(productId));
-            }
-
-            public void InitiatePurchase(Product product)
-            {
-                if (StandInStore.allowed && product != null)
-                {
-                    product.receipt = StandInStore.receipt;
-                    listener.ProcessPurchase(new PurchaseEventArgs(product));
-                }
-                else
-                {
-                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable);
-                }
-            }
-
-            public T GetExtension<T>()
-            {
-                return (T)(object)this;
-            }
-
-            // Nothing was bought before, so there is nothing to restore.
-            public void RestoreTransactions(Action<bool> callback)
-            {
-                callback(true);
-            }
+            listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
         }
     }
 }

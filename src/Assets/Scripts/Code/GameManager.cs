@@ -71,6 +71,7 @@ public class GameManager : MonoBehaviour
         tags.AddComponent<UITagManager>();
         new GameObject("GamePool").AddComponent<GamePool>();
         new GameObject("PreLoadMgr").AddComponent<PreLoadMgr>();
+        new GameObject("ScreenCapture").AddComponent<ScreenCapture>();
         GC.KeepAlive(SoundsManager.instance);
     }
 
