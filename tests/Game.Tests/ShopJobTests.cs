@@ -129,6 +129,8 @@ public class ShopJobTests : GameTest
         GoHome();
         Do("click Button_FirstBuy", "clicked Button_FirstBuy");
         WaitFor(() => FristRechargeView.Instance.IsOpen);
+        Assert.Equal("+100", Text("uiview_Active_FristRecharge/grid/0/item_label"));
+        Assert.Equal("+2000", Text("uiview_Active_FristRecharge/grid/1/item_label"));
         Assert.Equal("去充值", Text("Button_Get/Label_Get"));
         Do("click Button_Get", "clicked Button_Get");
         WaitFor(() => NewShopView.Instance.IsOpen);

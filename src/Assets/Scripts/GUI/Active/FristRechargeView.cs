@@ -1,12 +1,14 @@
 using UnityEngine;
 
-// The first-recharge gift: before the first recharge its button leads to the shop, after it the button
-// fetches the gift (RechargeModel closes the panel and shows the rewards when the server answers).
+// The first-recharge gift (the TPackage pack got by any recharge, buyType 4) and its items: before the first recharge its
+// button leads to the shop, after it the button fetches the gift (RechargeModel closes the panel and shows the rewards when
+// the server answers).
 public class FristRechargeView : APanelBase
 {
     GameObject Button_Close;
     GameObject Button_Get;
     UILabel Label_Get;
+    UIActionGridGroup<TaskRewardItem> itemGroup;
 
     public static FristRechargeView Instance { get { return Singleton<FristRechargeView>.Instance; } }
 
@@ -21,6 +23,8 @@ public class FristRechargeView : APanelBase
         Button_Close = Control("Button_Close");
         Button_Get = Control("Button_Get");
         Label_Get = GetComponent<UILabel>("Label_Get");
+        itemGroup = new UIActionGridGroup<TaskRewardItem>();
+        itemGroup.setObj(Control("grid"));
     }
 
     public override void AddEventListener()
@@ -42,6 +46,8 @@ public class FristRechargeView : APanelBase
     {
         base.Refresh();
         int state = Singleton<RechargeModel>.Instance.FirstRecharge;
+        TPackage pack = System.Array.Find(Singleton<TPackageManager>.Instance.GetAllItem(), t => t.buyType == 4);
+        itemGroup.DefaultRefresh(GameConst.getShowItemInfoByStr(pack.pacProp));
         Button_Get.SetActive(state < 2);
         UIUtility.Safe_NGUI(ref Label_Get, StrUtil.GetText(state == 1 ? "领取" : "去充值"));
     }
