@@ -3,9 +3,9 @@ using Message;
 using UnityEngine;
 using Xunit;
 
-// The activity centre's lottery (10030-10036, its tickets bought for diamonds through 13030), the fish it drops exchanged
-// in the fish shop (10028), the daily recharge (10011, nothing paid) and the share page; the shop's gift packs (pay
-// answers unpaid) and advanced guards (got from the lottery); a reward of more than five items.
+// The activity centre's lottery (10030-10036, its tickets bought for diamonds through 13030, its boxes earned by the day's
+// draws), the fish it drops exchanged in the fish shop (10028), the daily recharge (10011, nothing paid) and the share
+// page; the shop's gift packs (pay answers unpaid) and advanced guards (got from the lottery); a reward of more than five items.
 public class ActivityPagesJobTests : GameTest
 {
     Role Role()
@@ -28,6 +28,13 @@ public class ActivityPagesJobTests : GameTest
         GoHome();
         Do("click Button_OpenAcrive", "clicked Button_OpenAcrive");
         WaitFor(() => ActiveCenterView.Instance.IsOpen && ActiveCenterView.Instance.CurShowPage != ActivePageType.None);
+        ShowPage(page);
+    }
+
+    // The centre's button of that page; a tap while a request is awaited is not taken
+    static void ShowPage(ActivePageType page)
+    {
+        WaitFor(() => NetMsgControl.MsgTypeTempDict.Count == 0);
         int index = ActiveCenterView.Instance.ButtonGroup.CurList.FindIndex(b => b.Page == page);
         Do("click Buttons/grid/" + index, "clicked Buttons/grid/" + index);
         WaitFor(() => ActiveCenterView.Instance.CurShowPage == page);
@@ -58,18 +65,23 @@ public class ActivityPagesJobTests : GameTest
         Assert.Equal(0, user.GetResourceNum(GoodsType.LOTTERY));
         Do("click Button_sure", "clicked Button_sure");
 
+        // The box of one draw a day is now earned, once
+        Do("click right_box/0", "clicked right_box/0");
+        WaitFor(() => Role().diamond == 50);
+        Assert.Equal(new[] { 1 }, Record().BoxesTaken);
+        WaitFor(() => GetRewardView.Instance.IsOpen && Singleton<LotteryMgr>.Instance.BoxIsDone(1));
+        Do("click Button_sure", "clicked Button_sure");
+
         // Every drop is worth one exchange: 10 small fish for gold, or 5 big fish for diamonds
         bool big = Record().items[14] > 0;
         int fish = Record().items[big ? 14 : 13];
-        int index = ActiveCenterView.Instance.ButtonGroup.CurList.FindIndex(b => b.Page == ActivePageType.FishShopPage);
-        Do("click Buttons/grid/" + index, "clicked Buttons/grid/" + index);
-        WaitFor(() => ActiveCenterView.Instance.CurShowPage == ActivePageType.FishShopPage);
+        ShowPage(ActivePageType.FishShopPage);
         Do("click sv/grid/" + (big ? 1 : 0), "clicked sv/grid/" + (big ? 1 : 0));
         Do("click Sprite_BuyAndUse", "clicked Sprite_BuyAndUse");
         WaitFor(() => GetRewardView.Instance.IsOpen);
         Assert.Equal(fish - (big ? 5 : 10), Record().items[big ? 14 : 13]);
         WaitFor(() => user.GetResourceNum(big ? GoodsType.BIGFISH : GoodsType.SMALLFISH) == fish - (big ? 5 : 10));
-        Assert.Equal(big ? 90 : 40, Role().diamond);
+        Assert.Equal(big ? 100 : 50, Role().diamond);
     }
 
     // Nothing was paid today: each pack offers its price, and the day's box stays shut (a tap on it sends nothing)

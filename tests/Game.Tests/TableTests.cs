@@ -8,7 +8,7 @@ public class TableTests
     {
         TElement door = Singleton<TElementManager>.Instance.GetItem(301, true);
         Assert.Equal((int)UnitType.Door, door.elementType);
-        Assert.Equal(9, TElementManager.Instance.GetAllItem().Length);
+        Assert.Equal(10, TElementManager.Instance.GetAllItem().Length);
         Assert.Equal(1, Singleton<TElementManager>.Instance.GetGuardID(201));
         Assert.Null(TElementManager.Instance.GetItem(999));
 
