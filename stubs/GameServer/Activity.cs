@@ -278,7 +278,10 @@ public partial class GameServer
 		}
 		msg.feedback = msg.rewardList.Count == 0 ? -1 : 0;
 		replies.Add(Reply(10014, msg.Write));
-		GrantItems(msg.rewardList, replies);
+		if (msg.feedback == 0)
+		{
+			GrantItems(msg.rewardList, replies);
+		}
 	}
 
 	// The day's box gives the meow stone of the packs paid today
