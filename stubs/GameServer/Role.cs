@@ -26,6 +26,10 @@ public partial class GameServer
 		msg.growupgold = role.gold;
 		msg.systemgold = role.systemgold;
 		msg.stone = role.stone;
+		Dictionary<int, int> items = Active().items;
+		msg.smallFish = items[13];
+		msg.bigFish = items[14];
+		msg.lottery = items[16];
 		msg.cup = msg.maxCup = role.cup;
 		msg.guideState = role.guideState;
 		msg.guild = role.guild;
