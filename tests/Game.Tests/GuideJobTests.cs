@@ -108,7 +108,7 @@ public class GuideJobTests : GameTest, IDisposable
         At(6, 3);
         Click("Sprite_BuyAndUse");
         WaitFor(() => Player().guideState == 7);
-        ElementInfo guard = Player().elements.Single(e => e.code == 3);
+        ElementInfo guard = Player().elements.Single(e => e.code == 4);
         Assert.True(guard.upgrades > 0);
         // 7-8: its building finished with diamonds
         At(7, 0);
