@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The layout jobs from the home screen: edit the layout (13040), change the map (13064, 13066) and advance the base's
@@ -55,6 +57,35 @@ public class EditJobTests : GameTest
         Assert.Equal(Solution, Role().layout.solution);
         Assert.Equal(Solution, Singleton<UserModel>.Instance.GetDefenseInfo(1).solution);
         Assert.Contains(Role().layout.layoutInfoList, l => l.layoutid == 1008 && l.x == 4 && l.y == 10 && l.isBattle == 0);
+    }
+
+    // The guards of a new guest rest on the spots (4,10) and (4,14) (RestPoint 1 and 2); the editor's own touch handling
+    // (MapEditMode.Control) moves the first onto the free spot (4,18), not onto the other's, and turns it with a tap
+    [Fact]
+    public void DragAGuardToAFreeSpotAndTurnIt()
+    {
+        GoHome();
+        Do("click Button_Edit", "clicked Button_Edit");
+        WaitFor(() => ModeManager.instant.currentMode is EditMode && Commands.Find("SaveBtn") != null);
+        Units gard = Commands.Find("GardA").GetComponent<Units>();
+        UnitsData data = DataManager.instant.currentRestUnitsData[gard];
+
+        Do("drag GardA RestPoint 2", "dragged GardA to RestPoint 2");
+        Assert.Equal((4, 10), (data.x, data.y));
+        Do("drag GardA RestPoint 3", "dragged GardA to RestPoint 3");
+        Do("drag GardA GardA", "dragged GardA to GardA");
+        Assert.Equal((4, 18, 3), (data.x, data.y, data.direction));
+        Assert.Equal(new Vector3(4f, 0.01f, 18f), gard.transform.position);
+
+        Do("click SaveBtn", "clicked SaveBtn");
+        PassTheCheck();
+        WaitFor(AtHome);
+        Assert.Contains(Role().layout.layoutInfoList, l => l.layoutid == 1008 && l.x == 4 && l.y == 18 && l.orientation == 3);
+
+        GoHome();
+        Transform shown = new[] { Commands.Find("GardA", 1), Commands.Find("GardA", 2) }.First(g => g.transform.position.z > 17f).transform;
+        Assert.Equal(new Vector3(4f, 0.01f, 18f), shown.position);
+        Assert.Equal(270f, shown.eulerAngles.y, 1);
     }
 
     [Fact]
