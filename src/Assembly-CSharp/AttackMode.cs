@@ -520,7 +520,6 @@ public class AttackMode : ModeBase
             }
         }
         main.MainModelAnimator.SetInteger("targetState", 2);
-        DataManager.instant.DelayFuncHandle(1f, () => targetState = AttackModeState.waitOrder); // the door clip ends in an event that lets the cat out
     }
 
     public override void GetData()

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine's animation types: nothing moves; Animation and Animator keep what the code plays and sets.
+// Stand-in for UnityEngine's animation types: nothing moves; Animation and Animator keep what the code plays and sets, and fire
+// the one clip event a prefab gives them (clip, method, time), as the clip would once it has played that long.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -11,9 +12,36 @@ namespace UnityEngine
         public float time { get; set; }
     }
 
-    public class Animation : Behaviour, IEnumerable
+    // The clip event as the editor keeps it on the component: the method sent to the object once the clip has played that long
+    public abstract class ClipEvent : Behaviour
+    {
+        [SerializeField] protected string clip;
+        [SerializeField] string method;
+        [SerializeField] float time;
+        float played = -1f;
+
+        // The clip starts over
+        protected void Started(string name)
+        {
+            played = name == clip && method != null ? 0f : -1f;
+        }
+
+        void Update()
+        {
+            if (played >= 0f && (played += Time.deltaTime) >= time)
+            {
+                played = -1f;
+                gameObject.SendMessage(method);
+            }
+        }
+    }
+
+    public class Animation : ClipEvent, IEnumerable
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+
+        // Unity's "Play Automatically": the prefab's clip plays whenever the object becomes active
+        [SerializeField] bool playAutomatically = true;
 
         public bool isPlaying { get; private set; }
 
@@ -38,7 +66,16 @@ namespace UnityEngine
             this[animation].time = 0f;
             playingClip = animation;
             isPlaying = true;
+            Started(animation);
             return true;
+        }
+
+        void OnEnable()
+        {
+            if (playAutomatically && clip != null)
+            {
+                Play(clip);
+            }
         }
 
         public void Sample()
@@ -88,7 +125,8 @@ namespace UnityEngine
         public AnimationClip[] animationClips { get; } = new AnimationClip[0];
     }
 
-    public class Animator : Behaviour
+    // An int parameter's value leads to the state of that number, whose clip plays (a prefab's clip=2 is the clip of state 2)
+    public class Animator : ClipEvent
     {
         readonly Dictionary<string, int> integers = new Dictionary<string, int>();
 
@@ -97,6 +135,7 @@ namespace UnityEngine
         public void SetInteger(string name, int value)
         {
             integers[name] = value;
+            Started(value.ToString());
         }
 
         public void SetBool(string name, bool value)

@@ -131,7 +131,6 @@ public class NewCheckView : APanelBase
             }
         }
         mainCat.MainModelAnimator.SetInteger("targetState", (int)AniFSMType.Happy_03);
-        DataManager.instant.DelayFuncHandle(1f, () => CheckMode.instant.targetState = CheckModeState.waitOrder); // the cat's clip ends in an event that starts the check
 
         DisableBtn.SetActive(false);
         TitleLabel.SetActive(false);

@@ -131,7 +131,6 @@ public class NewUnlockView : APanelBase
                 Debugger.LogWarnning(" ----------------> " + Anim_OpenDoor["UnlockView-OpenDoor"].time);
                 isGuideOpen = true;
                 Anim_OpenDoor.Play("UnlockView-OpenDoor");
-                DataManager.instant.DelayFuncHandle(1f, OnUnlockFinished); // the door clip ends in an event that calls OnUnlockFinished
                 _isNeedPlayClose = false;
                
                 if (NewAttackView.Instance.IsOpen)
@@ -145,7 +144,6 @@ public class NewUnlockView : APanelBase
             NetMsgControl.Instance.RequestPVEPlan(PVEModel.Instance.Type, PVEModel.Instance.Level, () =>
             {
                 Anim_OpenDoor.Play("UnlockView-OpenDoor");
-                DataManager.instant.DelayFuncHandle(1f, OnUnlockFinished);
                 _isNeedPlayClose = false;
             }, true);
         }

@@ -346,7 +346,6 @@ public class NewResultView : APanelBase
 		usedDoubleCard = false;
 
 		RefreshLabel();
-		DataManager.instant.DelayFuncHandle(1f, new Action(Show)); // stands in for the open clip's end event
 
 	}
 
