@@ -18,19 +18,22 @@ namespace UnityEngine
         [SerializeField] protected string clip;
         [SerializeField] string method;
         [SerializeField] float time;
-        float played = -1f;
+        float startedAt = -1f;
+        int startedIn;
 
         // The clip starts over
         protected void Started(string name)
         {
-            played = name == clip && method != null ? 0f : -1f;
+            startedAt = name == clip && method != null ? Time.time : -1f;
+            startedIn = Time.frameCount;
         }
 
-        void Update()
+        // The frame's animation step, after Update and the coroutines (PlayerLoop): the event once its time has passed
+        internal void Advance()
         {
-            if (played >= 0f && (played += Time.deltaTime) >= time)
+            if (startedAt >= 0f && startedIn != Time.frameCount && Time.time >= startedAt + time)
             {
-                played = -1f;
+                startedAt = -1f;
                 gameObject.SendMessage(method);
             }
         }

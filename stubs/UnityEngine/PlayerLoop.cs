@@ -1,4 +1,5 @@
-// Stand-in for Unity's player loop: the scene's roots, message calls by name, and the frame step (Start, Update, coroutines, Invoke, LateUpdate, Destroy).
+// Stand-in for Unity's player loop: the scene's roots, message calls by name, and the frame step (Start, Update, coroutines, Invoke,
+// animation events, LateUpdate, Destroy).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -140,6 +141,13 @@ namespace UnityEngine
                 if (i.time <= Time.time && invokes.Remove(i))
                 {
                     Send(i.owner, i.methodName, null);
+                }
+            }
+            foreach (Component c in live)
+            {
+                if (c is ClipEvent && c.started && c.isActiveAndEnabled)
+                {
+                    ((ClipEvent)c).Advance();
                 }
             }
             Run(live, "LateUpdate");

@@ -111,6 +111,7 @@ public class MoreJobTests : GameTest
 
         // a second double of the same win is refused with the error's text
         server.pve[server.accounts[0].role].won.Clear();
+        NewResultView.Instance.CloseUINow();
         NewResultView.Instance.ShowUI(UIPanelName.NewResultView);
         WaitFor(() => Shown("Button_PVEDouble"));
         Do("click Button_PVEDouble", "clicked Button_PVEDouble");
