@@ -135,10 +135,15 @@ namespace UnityEngine
 
         public RuntimeAnimatorController runtimeAnimatorController { get; } = new RuntimeAnimatorController();
 
+        // A new value leaves the state for that of the value
         public void SetInteger(string name, int value)
         {
+            int old;
+            if (!integers.TryGetValue(name, out old) || old != value)
+            {
+                Started(value.ToString());
+            }
             integers[name] = value;
-            Started(value.ToString());
         }
 
         public void SetBool(string name, bool value)
