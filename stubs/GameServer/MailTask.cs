@@ -125,6 +125,15 @@ public partial class GameServer
 		return new Email { id = ++mailIds, type = type, title = title, content = content, accessory = annex, createtime = now, expiretime = now + 7 * 86400000L };
 	}
 
+	// A mail of a TEmail template (its parameters in order), with an annex or none, to a player's next heartbeat or login
+	public void SendMail(Role role, int mode, string annex, params string[] args)
+	{
+		Email mail = NewMail(annex == "" ? 1 : 2, "", "", annex);
+		mail.modeid = mode;
+		mail.paramsList.AddRange(args);
+		MailTask(role).unsent.Add(mail);
+	}
+
 	private void SendMails(List<MsgWriter> replies)
 	{
 		if (current?.role == null)
@@ -164,17 +173,23 @@ public partial class GameServer
 	// One more of what a task counts (TaskType): the tasks it finishes are pushed
 	private void Progress(TaskType condition, List<MsgWriter> replies)
 	{
-		MailTaskRecord record = MailTask();
+		Progress(current.role, condition, replies);
+	}
+
+	// The same for any player (a defender's tasks count too); only the player asking gets the pushes
+	private void Progress(Role role, TaskType condition, List<MsgWriter> replies)
+	{
+		MailTaskRecord record = MailTask(role);
 		foreach (DailyTaskInfo task in record.daily)
 		{
-			if (Count(task, TDailyTaskManager.Instance.GetItem(task.taskid), condition))
+			if (Count(task, TDailyTaskManager.Instance.GetItem(task.taskid), condition) && role == current.role)
 			{
 				replies.Add(Reply(13010, new GC_DailyTaskFinishPush_Msg { dailyTask = task }.Write));
 			}
 		}
 		foreach (DailyTaskInfo task in record.achievements)
 		{
-			if (Count(task, TAchiTaskManager.Instance.GetItem(task.taskid), condition))
+			if (Count(task, TAchiTaskManager.Instance.GetItem(task.taskid), condition) && role == current.role)
 			{
 				replies.Add(Reply(18004, new GC_AchieveTask_FinishPush_Msg { task = task }.Write));
 			}

@@ -24,7 +24,12 @@ public partial class GameServer
 		msg.layout = role.layout.id;
 		msg.diamond = role.diamond;
 		msg.growupgold = role.gold;
+		msg.systemgold = role.systemgold;
 		msg.stone = role.stone;
+		Dictionary<int, int> items = Active().items;
+		msg.smallFish = items[13];
+		msg.bigFish = items[14];
+		msg.lottery = items[16];
 		msg.cup = msg.maxCup = role.cup;
 		msg.guideState = role.guideState;
 		msg.guild = role.guild;
@@ -80,6 +85,10 @@ public partial class GameServer
 		{
 			role.gold += count;
 		}
+		else if (type == 2)
+		{
+			role.systemgold += count;
+		}
 		else if (type == 3)
 		{
 			role.diamond += count;
@@ -90,12 +99,12 @@ public partial class GameServer
 		}
 	}
 
-	// Gives the player the items of those types (the other items are not kept here), then pushes the resources
+	// Gives the player the items of those types (1-4; the other items are not kept here), then pushes the resources
 	private void Grant(List<ShowItemInfo> items, List<MsgWriter> replies)
 	{
 		foreach (ShowItemInfo item in items)
 		{
-			if (item.itemType == 1 || item.itemType == 3 || item.itemType == 4)
+			if (item.itemType >= 1 && item.itemType <= 4)
 			{
 				Give(current.role, item.itemType, item.itemNum);
 			}
@@ -103,14 +112,16 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// The push of the player's resources (13003)
+	// The push of the player's resources (13003) and cups
 	private void PushResources(List<MsgWriter> replies)
 	{
 		Role role = current.role;
 		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = role.gold });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 2, itemNum = role.systemgold });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 4, itemNum = role.stone });
+		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 5, itemNum = role.cup });
 		replies.Add(Reply(13003, items.Write));
 	}
 
@@ -124,8 +135,8 @@ public partial class GameServer
 
 // One player's record. A new one lives on the home map (Config/Map.json id 1): the cat (TElement 101) on the map's door
 // (0512), the six buildings the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in
-// its first skin (TSkin). Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes
-// into ids).
+// its first skin (TSkin); the second is a phantom (isVision), which the cultivate menu can change for another guard.
+// Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes into ids).
 // Its tutorial counts as done (guideState 17 = GuideModel.MaxGuide), so a login goes to the home screen.
 public class Role
 {
@@ -137,6 +148,8 @@ public class Role
 	public int mapid = Map;
 	public int diamond = 50;
 	public int gold = 500;
+	// protected gold (item type 2): PvE levels and their boxes give it
+	public int systemgold;
 	public int stone = 50;
 	public int cup;
 	public int guideState = 17;
@@ -161,6 +174,7 @@ public class Role
 		{
 			elements.Add(new ElementInfo { id = 1001 + i, code = codes[i], lv = 1, useSkin = skins[i], collectStartTime = now });
 		}
+		elements[8].isVision = 1;
 		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1001, x = 5, y = 12, orientation = 2 });
 		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1008, x = 4, y = 10, orientation = 2 });
 		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1009, x = 4, y = 14, orientation = 2 });
