@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The server's notice (LoginServerTest.DownloadServerNotice), shown over the login.
+/// <summary>
+/// 服务器公告
+/// </summary>
 public class NoticeView : APanelBase
 {
     public static NoticeView Instance

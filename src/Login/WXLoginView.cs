@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The login panel over the title screen: a button for each login type of the TServer config that the game's own login
-// server takes (guest, account, phone). After the login server's check the title's start button brings it back to go
-// into the game server, load the player and go on (GuideModel.TitleToHome: home, or the tutorial).
+/// <summary>
+/// 登录界面
+/// </summary>
 public class WXLoginView : APanelBase
 {
     public static WXLoginView Instance
@@ -55,7 +55,7 @@ public class WXLoginView : APanelBase
         RefreshServerName();
     }
 
-    // Shows the login choices (true) or that a login is under way (false)
+    //显示登录选项(true)或登录中(false)
     public void RefreshContent(bool showLogin)
     {
         logging = !showLogin;
@@ -112,8 +112,7 @@ public class WXLoginView : APanelBase
         });
     }
 
-    // A login counts once the login server has named the user (a new guest's registration answers after the check);
-    // the title screen then offers the server list and the start (TitleView.LoginBtn, which calls OtherLogin)
+    //登录服确认用户后,标题界面显示服务器列表和开始
     public override void Update()
     {
         base.Update();
@@ -124,7 +123,7 @@ public class WXLoginView : APanelBase
         }
     }
 
-    // Into the game server with the signed-in user, then the player's data
+    //进入游戏服,加载玩家数据
     public void OtherLogin()
     {
         RefreshContent(false);
@@ -142,7 +141,7 @@ public class WXLoginView : APanelBase
             IPConnector.GetInstance().CurCountryCode, () => Singleton<GuideModel>.Instance.TitleToHome());
     }
 
-    // After another server was chosen: its center data again, then the login choices
+    //换服后重新获取中心数据
     public void TestLogin()
     {
         RefreshContent(false);

@@ -1,4 +1,3 @@
-// The sign-in records: the game's own guest and phone accounts, and what the WeChat, QQ, Facebook and ShareSDK sign-ins hand back.
 public class UUIDData
 {
     public string UUID;

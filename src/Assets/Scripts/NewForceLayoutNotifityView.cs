@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The first pop-up of the home queue (UIMgr.GetPopIdx): tells the player a defence layout is required; its button closes it.
+/// <summary>
+/// 强制布阵提示
+/// </summary>
 public class NewForceLayoutNotifityView : APanelBase
 {
     public static NewForceLayoutNotifityView Instance { get { return Singleton<NewForceLayoutNotifityView>.Instance; } }

@@ -1,7 +1,9 @@
 using System;
 using UnityEngine;
 
-// Shown once the forced layout is saved (NewCheckView): lists the rewards that came back (NetMsgControl.rewardList); its button runs OnSure.
+/// <summary>
+/// 强制布阵奖励
+/// </summary>
 public class NewForceRewardView : APanelBase
 {
     public static NewForceRewardView Instance { get { return Singleton<NewForceRewardView>.Instance; } }

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-// Loads prefabs from Resources by path and makes copies of them (old views, effects, UI tags).
 public class ResourcesManager : Singleton<ResourcesManager>
 {
     public Object Load(string path)

@@ -1,4 +1,3 @@
-// Base of the XxxCGMessage senders (client to server)
 public class CGMessage
 {
 	public static MsgWriter msgWriter;

@@ -3,7 +3,7 @@ using System.Buffers.Binary;
 using System.IO;
 using System.Text;
 
-// Reads a message body, big-endian like Java's DataInputStream
+//大端读取
 public class MsgReader
 {
 	public MemoryStream ms = new MemoryStream();

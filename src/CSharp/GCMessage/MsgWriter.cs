@@ -3,7 +3,7 @@ using System.Buffers.Binary;
 using System.IO;
 using System.Text;
 
-// Writes one packet: short id, int body length, body; big-endian like Java's DataOutputStream
+//包: short id, int 长度, 包体 (大端)
 public class MsgWriter
 {
 	private MemoryStream ms = new MemoryStream();
@@ -54,7 +54,7 @@ public class MsgWriter
 		writeBytes(bytes);
 	}
 
-	// The finished packet, with the body length filled in
+	//填好长度的包
 	public byte[] GetPacket()
 	{
 		byte[] packet = ms.ToArray();

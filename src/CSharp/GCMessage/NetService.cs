@@ -4,8 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// The connection to the game server: each packet is POSTed to the game channel URL, and every
-// packet of the reply goes to the handler registered for its id in GCMessage.dicMessageMethod.
+/// <summary>
+/// 游戏服连接:POST 到游戏频道地址,回包按 id 分发
+/// </summary>
 public class NetService : MonoBehaviour
 {
 	public static bool NET_MESSAGE_COMPRESS = false;
@@ -34,7 +35,7 @@ public class NetService : MonoBehaviour
 		this.url = url;
 	}
 
-	// GET url and hand the answer (empty on failure) to callback
+	//GET url,失败时回调空
 	public void StartNewCoroutine(string url, Action<string> callback, bool needWait)
 	{
 		StartCoroutine(Get(url, callback));
@@ -51,7 +52,7 @@ public class NetService : MonoBehaviour
 		callback(www.error == null ? www.text : string.Empty);
 	}
 
-	// Packets go one at a time, in the order they were sent, so replies come back in that order too
+	//按顺序逐个发送
 	public void Send(byte[] packet)
 	{
 		queue.Enqueue(packet);
@@ -86,7 +87,7 @@ public class NetService : MonoBehaviour
 		}
 	}
 
-	// Hands each packet (short id, int length, body) of data to its handler
+	//分发每个包
 	public static void Dispatch(byte[] data)
 	{
 		int pos = 0;

@@ -1,4 +1,6 @@
-// The reward pop-up for up to five rewards (UIMgr.ShowRewardPanel): GetRewardTwoView's panel on its own prefab.
+/// <summary>
+/// 奖励弹窗(最多五个)
+/// </summary>
 public class GetRewardView : GetRewardTwoView
 {
 	public static new GetRewardView Instance => Singleton<GetRewardView>.Instance;

@@ -1,10 +1,11 @@
 using UnityEngine;
 
-// The panel of MapEditMode, where the guards are placed on the layout of the next arena (subMode LevelUp) or of a new map:
-// it counts the guards on the field against the arena's limit, which MapEditMode (and so every edit mode) reads as Limit.
+/// <summary>
+/// 换地图、基地升级时的布阵界面:统计场上守卫数量和竞技场上限
+/// </summary>
 public class NewMapEdittView : APanelBase
 {
-    // the check was entered from here: CheckMode checks LevelUpLayout, and its return comes back here
+    //从这里进入检测,检测后返回这里
     public static bool editmapreturn;
     public static NewMapEditMode subMode;
 
@@ -70,7 +71,7 @@ public class NewMapEdittView : APanelBase
         }
     }
 
-    // the damage a step of the guards on the field deals, and whether they fill the arena's limit (table type 31)
+    //场上守卫每步伤害,是否达到上限(表类型31)
     public void RefreshStepDamage()
     {
         int damage = 0;

@@ -1,7 +1,9 @@
 using System;
 using UnityEngine;
 
-// The map level-up reward pop-up: CheckMode hands it (Rg) what to do once the player takes the reward.
+/// <summary>
+/// 地图升级奖励
+/// </summary>
 public class NewGetLevelUpReward : APanelBase
 {
     public static NewGetLevelUpReward Instance { get { return Singleton<NewGetLevelUpReward>.Instance; } }

@@ -1,4 +1,6 @@
-// The player's local save and the small records kept beside it (JSON through LitJson, so public fields).
+/// <summary>
+/// 本地存档
+/// </summary>
 public class LocalData
 {
     public int id;

@@ -1,4 +1,3 @@
-// The int of battle rewards and cups; reads and writes as a plain int.
 public struct SafeInt
 {
     private int value;

@@ -1,4 +1,3 @@
-// A point of the map grid.
 public struct PosXY
 {
     public int x;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// The guard handbook: one guard's name, look, level and description. Opened over a 3-D mode
-// (OpenFromUI(false)), the mode takes no control until the handbook closes.
+/// <summary>
+/// 守卫图鉴
+/// </summary>
 public class HandbookView : APanelBase
 {
     GameObject Button_Close;

@@ -1,16 +1,16 @@
 using UnityEngine;
 
-// The panel of EditMode, where the player moves the guards of a home layout; saving hands the layout to the check (CheckMode),
-// whose passing saves it on the server and makes it the enabled layout (laskClickPos). Changing the map asks the server
-// for another one and places the guards on it in MapEditMode (NewMapEdittView, subMode Map).
+/// <summary>
+/// 布阵编辑界面:保存后进入检测,通过后保存为启用布阵
+/// </summary>
 public class NewEditView : APanelBase
 {
-    // the layout being edited
+    //编辑中的布阵
     public static int laskClickPos;
     public static int CheckBack = -1;
     public static int solutionID = -1;
 
-    // where the edit was entered from (home, or back from the check)
+    //进入来源(主城或检测返回)
     public ReturnType returnT;
 
     GameObject ReturnBtn;
@@ -52,11 +52,9 @@ public class NewEditView : APanelBase
     {
         base.Refresh();
         laskClickPos = Singleton<UserModel>.Instance.CurEnableLayout;
-        // MapEditMode checks every edit mode's drags against NewMapEdittView's guard limit
         NewMapEdittView.Instance.RefreshStepDamage();
     }
 
-    // keeps the layout on the field as the one to check (the guide moves on to the check itself)
     public void SaveGuideLayout()
     {
         Singleton<MapModel>.Instance.SaveLayout(laskClickPos);
@@ -80,7 +78,7 @@ public class NewEditView : APanelBase
         }
         else if (obj.Equals(ChangeMapBtn))
         {
-            // the diamonds (TCommonConstantHoriz 14) are taken once the new map's layout is saved
+            //新地图布阵保存后扣钻石(常量14)
             NewTipView.Instance.ShowTip(TipType.LackRes, StrUtil.GetText("更换地图"), StrUtil.GetText("确认更换地图吗?您将随机获得一张地图。\n重新布局并保存后，才会扣除钻石 ? "), () =>
             {
                 NewMapEdittView.subMode = NewMapEditMode.Map;

@@ -1,4 +1,6 @@
-// Listens for NotificationType.Sounds (Notification.Push) and keeps the music and the last sound played; nothing is heard here.
+/// <summary>
+/// 音效通知
+/// </summary>
 public class SoundsManager
 {
     public static readonly SoundsManager instance = new SoundsManager();

@@ -1,4 +1,3 @@
-// The old replay view (ViewType.ReplayView): GuideReplayMode resets its step counter.
 public class ReplayView : ViewBase
 {
     public UILabel StepLabel;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// The old views' common tip (ViewType.TipView): shows DataManager's tipTitle, tipWord and tipCommonText.
-// Its button quits the game for tipState 13 (client too old), otherwise it goes back to the view below.
+/// <summary>
+/// 通用提示:tipState 13 时退出游戏
+/// </summary>
 public class TipView : ViewBase
 {
     public UILabel TitleLabel;

@@ -1,6 +1,5 @@
 using System.IO;
 
-// Small file helpers for the game's local files (expression settings, download cache).
 public static class FileService
 {
     public static void CreateNewDirectroy(string path)

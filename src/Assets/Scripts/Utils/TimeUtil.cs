@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Delayed calls by handle: addDelayTime runs the call after the delay unless removeTime cancels it first.
+/// <summary>
+/// 延时调用
+/// </summary>
 public class TimeUtil : MonoBehaviour
 {
     static TimeUtil runner;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-// Changing the guards of the enabled layout from the cultivate panel (MapEditMode's dragging);
-// back from the check it shows the changed layout again.
+// 培养界面修改布阵的编辑模式
 public class CultivateEditMode : MapEditMode
 {
     private static CultivateEditMode m_instant;
@@ -19,7 +18,7 @@ public class CultivateEditMode : MapEditMode
         modeType = ModeType.cultivateEditMode;
     }
 
-    // A guard put down: the cultivate editor's damage per step and guards on the field follow
+    //放下守卫:更新伤害和场上数量
     void LateUpdate()
     {
         if (Input.GetMouseButtonUp(0) && CultivateEditView.Instance.IsOpen)

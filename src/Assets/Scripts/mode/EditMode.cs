@@ -1,4 +1,4 @@
-// Editing the home layout: MapEditMode's dragging and turning of guards, on the layout DataManager holds.
+// 布阵编辑模式
 public class EditMode : MapEditMode
 {
     public static EnterEditTpye editEnterType;

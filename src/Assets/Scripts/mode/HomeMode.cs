@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using FSM;
 using UnityEngine;
 
-// The home base: shows the player's map as MapModel.InitHomeMap loaded it, with the units' tags (an upgrade whose time
-// is up is finished), opens the cultivate menu over a unit the player taps, and follows guards bought or removed,
-// skins, upgrades and bought boosts.
+/// <summary>
+/// 主城:点击单位打开培养菜单
+/// </summary>
 public class HomeMode : ModeBase
 {
     private static HomeMode m_instant;
@@ -118,7 +118,7 @@ public class HomeMode : ModeBase
         DataManager.instant.currentBuildsData[CreatEntity<Build>(data)] = data;
     }
 
-    // A player's element gets its level and upgrade tags and its element data.
+    //设置元素等级、升级标签和数据
     private void InitEntity(Entity entity, UnitsData data)
     {
         ElementDataInfo info = Singleton<ElementModel>.Instance.GetElementInfoById(data.onlyId);
@@ -136,7 +136,7 @@ public class HomeMode : ModeBase
         }
     }
 
-    // A finger on an element: a tap opens the cultivate menu over it, a second's press opens it at once (long press).
+    //点击打开培养菜单,长按一秒立即打开
     private void Control(float deltaTime)
     {
         downTime += deltaTime;
@@ -161,7 +161,6 @@ public class HomeMode : ModeBase
         }
     }
 
-    // The player's element under the finger
     private Entity Touched()
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -245,7 +244,7 @@ public class HomeMode : ModeBase
         return null;
     }
 
-    // Points at the element of that kind (e.g. the box to upgrade).
+    //指向该类元素(如升级宝箱)
     public void CreatArrowTag(int actionType)
     {
         Entity entity = GetEntityByType(actionType);
@@ -276,7 +275,7 @@ public class HomeMode : ModeBase
         }
     }
 
-    // A new skin: the guard's model is made again.
+    //换皮肤后重建模型
     public void UpdataGuadSkin(UnitsData data)
     {
         OnReMoveGuard(data.onlyId);
@@ -292,7 +291,7 @@ public class HomeMode : ModeBase
         InitEntity(GetEntityByType(actionType), data);
     }
 
-    // The upgrade was finished at once.
+    //立即完成升级
     public void UpgradeElement(long onlyId)
     {
         GetEntity(onlyId).OnUpgradeFinished();
@@ -304,7 +303,7 @@ public class HomeMode : ModeBase
         EffectManager.instant.CreateEffect(EffectType.ChangeSkin, GetEntity(onlyId).transform, true);
     }
 
-    // Bought boost time (3 gold, 4 stone) shines on its producer.
+    //加速(3金币 4猫石)
     public void ShowElfEffect(int buyType)
     {
         if (buyType == 3 || buyType == 4)

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 
-// Switches the game mode behind the loading screen, then opens the mode's panel (new UI) or view (old UI).
+/// <summary>
+/// 加载中切换模式,然后打开模式的界面
+/// </summary>
 public class LoadingView
 {
     public static readonly LoadingView instance = new LoadingView();
@@ -20,7 +22,7 @@ public class LoadingView
         yield return AsynLoadMode(mode);
         if (isClearAll)
         {
-            // the last mode's popups (result, tips) close with it
+            //上个模式的弹窗一起关闭
             Singleton<UIMgr>.Instance.CloseAllUI(true);
         }
         Singleton<UIMgr>.Instance.ShowUI(panelName, null, null, isClearAll);
@@ -48,7 +50,7 @@ public class LoadingView
         callback();
     }
 
-    // The mode says it has loaded when its state machine leaves its load state.
+    //状态机离开加载状态即加载完成
     private IEnumerator AsynLoadMode(ModeType mode)
     {
         IsShowing = true;

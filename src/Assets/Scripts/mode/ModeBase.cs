@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Base of the game modes. ModeManager adds a mode to its own object and calls FSMinit and ResetParam; the mode's
-// state machine then calls Load, whose GetData fills DataManager and rebuilds the map's entities under the mode's object.
+/// <summary>
+/// 模式基类
+/// </summary>
 public class ModeBase : MonoBehaviour
 {
     public ModeType modeType;
@@ -64,7 +65,7 @@ public class ModeBase : MonoBehaviour
         m_Door = null;
     }
 
-    // The cat waits in the door.
+    //猫在门口等待
     public virtual void CreatAllEntity()
     {
         if (DataManager.instant.loadedCat != null)
@@ -73,7 +74,7 @@ public class ModeBase : MonoBehaviour
         }
     }
 
-    // A copy of the prefab standing on the point (x, y), facing dir.
+    //在(x,y)点朝dir创建
     public GameObject CreatUnits(int x, int y, WorldDiretion dir, GameObject prefab, int level, long onlyId, int useSkin, bool isVision)
     {
         GameObject go = (GameObject)Instantiate(prefab, transform);
@@ -144,7 +145,7 @@ public class ModeBase : MonoBehaviour
         }
     }
 
-    // A new cat takes the place of the one on the map.
+    //新猫替换地图上的猫
     public void CreatCat(UnitsData data, int defaultSkin)
     {
         if (m_Cat != null)
@@ -207,7 +208,7 @@ public class ModeBase : MonoBehaviour
         return item;
     }
 
-    // Units sharing a point are spread around it.
+    //同一点的单位分散
     public void AllOverlapOffset()
     {
         foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentUnitsData)
@@ -217,7 +218,7 @@ public class ModeBase : MonoBehaviour
         }
     }
 
-    // Marks the point each guard would strike next.
+    //标记守卫下次攻击的点
     public void ShowDangerPoints()
     {
         foreach (GameObject point in dangerPoints)
@@ -236,7 +237,7 @@ public class ModeBase : MonoBehaviour
         OnShowDangerPoint.ForEach(show => show());
     }
 
-    // A swipe inside the screen area (top, bottom, left, right) orders the cat up, right, down or left; a tap is a click.
+    //滑动控制猫上右下左,点击为单击
     public void CatchOrder(float top, float bottom, float left, float right)
     {
         Vector3 pos = Input.mousePosition;

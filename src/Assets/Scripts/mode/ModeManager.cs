@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Holds the game modes and switches between them: the old mode clears its map and sleeps, the new one (made once, on its own object) starts over.
+/// <summary>
+/// 模式管理
+/// </summary>
 public class ModeManager
 {
     public static readonly ModeManager instant = new ModeManager();

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 
-// The numbers of the home base by NumsettingType and level, from the TCommonNumberSetting table
+/// <summary>
+/// 主城数值 (TCommonNumberSetting)
+/// </summary>
 public static class CityInterface
 {
     public static string GetNumberSettingStringValue(NumsettingType type, int level)
@@ -9,14 +11,14 @@ public static class CityInterface
         return item == null ? string.Empty : item.consume;
     }
 
-    // 0 where the table has no such level (e.g. no more guards to buy)
+    //表中没有该等级时为0
     public static int GetNumberSettingValue(NumsettingType type, int level)
     {
         string value = GetNumberSettingStringValue(type, level);
         return value.Length == 0 ? 0 : int.Parse(value);
     }
 
-    // The totem level whose limit reaches that element level
+    //元素等级对应的图腾等级
     public static int GetNeedTotem(int level)
     {
         TSelfNumberSetting item = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList((int)NumsettingType.TotemLimitAndLevel).Find(t => int.Parse(t.consume) >= level);

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-// The prefab path, name and description of each kind of entity
 public static class EntityDefine
 {
     public static readonly Dictionary<EntityType, string> entityDefineDic = new Dictionary<EntityType, string>();
     public static readonly Dictionary<EntityType, string> entityDefineChineseName = new Dictionary<EntityType, string>();
     public static readonly Dictionary<EntityType, string> entityDefineExplain = new Dictionary<EntityType, string>();
 
-    // Points and lines under Prefabs/Other, cats and guards under Prefabs/Entity/Units, buildings and items under Prefabs/Entity/Build
+    //点和线: Prefabs/Other, 猫和守卫: Prefabs/Entity/Units, 建筑和道具: Prefabs/Entity/Build
     static EntityDefine()
     {
         foreach (EntityType type in Enum.GetValues(typeof(EntityType)))

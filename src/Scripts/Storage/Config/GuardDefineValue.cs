@@ -1,6 +1,6 @@
 public static class GuardDefineValue
 {
-    // Element ids of guards with a meaning of their own: 99 is the vision (invisible) guard
+    //99 隐身守卫
     public enum Guard_Code
     {
         Codesite = 99,

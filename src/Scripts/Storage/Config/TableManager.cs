@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The singleton of one table, read on first use through TableParser
 public abstract class TableManager<T, U> : Singleton<U>, ITableManager where T : ITableItem, new() where U : new()
 {
     private T[] m_items;

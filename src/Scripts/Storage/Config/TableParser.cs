@@ -5,12 +5,14 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 
-// Reads the tables: Table/<name> is tab-separated text, the first line names the row class's fields, one row a line
+/// <summary>
+/// 读表: Table/表名, 以tab分隔,首行为字段名
+/// </summary>
 public static class TableParser
 {
     private static Dictionary<string, string> s_pathDic = new Dictionary<string, string>();
 
-    // Registers a table file; when not fromResources it is a file UpdateCheck downloaded under persistentDataPath
+    //非fromResources时为下载到persistentDataPath的文件
     public static void AddTablePathList(string path, bool fromResources)
     {
         s_pathDic[Path.GetFileNameWithoutExtension(path)] = fromResources ? null : Application.persistentDataPath + "/" + path;

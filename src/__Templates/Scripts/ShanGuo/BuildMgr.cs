@@ -2,10 +2,9 @@ using System;
 using LitJson;
 using UnityEngine;
 
-// The build's channel settings, read from the TServer config: one entry a build type (its type), each with its
-// center server's address (127.0.0.1). The environment variable GAME_SERVER, when set (e.g. "http://127.0.0.1:9000/"),
-// replaces the default build type's (Develop) address, so that the Player and the tests reach a stand-in server on any port.
-// The test UI shows when the config's ShowTestUI is 1 or the environment variable GAME_TEST_UI is 1.
+/// <summary>
+/// 渠道配置 (TServer):GAME_SERVER 替换默认渠道的地址,ShowTestUI 或 GAME_TEST_UI 为1时显示测试界面
+/// </summary>
 public class BuildMgr : MonoSingleton<BuildMgr>
 {
     public bool IsRelease;
@@ -71,7 +70,7 @@ public class BuildMgr : MonoSingleton<BuildMgr>
         buildType = type;
     }
 
-    // Forgets the chosen build type (back to the default one)
+    //恢复默认渠道
     public void clear()
     {
         buildType = BuildType.Develop;

@@ -1,4 +1,3 @@
-// The player's country: no geo-IP lookup here, it is the TServer config's CountryCode.
 public class IPConnector
 {
     private static readonly IPConnector instance = new IPConnector();

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// The device name sent when entering a game server.
 public static class PlatformName
 {
     public static string GetPlatformName()

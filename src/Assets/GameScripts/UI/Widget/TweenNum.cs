@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Counts the number shown by the UILabel on its object from one value to another.
+/// <summary>
+/// 数字滚动
+/// </summary>
 public class TweenNum : UITweener
 {
     public int from;

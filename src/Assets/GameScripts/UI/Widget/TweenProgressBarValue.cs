@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// Moves the UIProgressBar on its object from one value to another.
+/// <summary>
+/// 进度条渐变
+/// </summary>
 public class TweenProgressBarValue : UITweener
 {
     public float from;

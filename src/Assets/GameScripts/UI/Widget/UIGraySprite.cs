@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// A sprite that can be greyed out (a locked or unavailable icon).
+/// <summary>
+/// 可置灰的图标
+/// </summary>
 public class UIGraySprite : UISprite
 {
     public void SetGray()

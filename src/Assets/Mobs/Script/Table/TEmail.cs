@@ -1,19 +1,15 @@
 public class TEmail : ITableItem
 {
-    public int id;
-    public string Title;
-    public string Content;
+	public int		id;
+	public string		Title;
+	public string		Content;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TEmailManager : TableManager<TEmail, TEmailManager>
-{
-    public override string TableName()
-    {
-        return "TEmail";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

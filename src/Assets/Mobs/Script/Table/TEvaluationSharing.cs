@@ -1,18 +1,14 @@
 public class TEvaluationSharing : ITableItem
 {
-    public int id;
-    public string reward;
+	public int		id;
+	public string		reward;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TEvaluationSharingManager : TableManager<TEvaluationSharing, TEvaluationSharingManager>
-{
-    public override string TableName()
-    {
-        return "TEvaluationSharing";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

@@ -1,20 +1,16 @@
 public class TExpression : ITableItem
 {
-    public int id;
-    public string name;
-    public string desc;
-    public string picturePreset;
+	public int		id;
+	public string		name;
+	public string		desc;
+	public string		picturePreset;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TExpressionManager : TableManager<TExpression, TExpressionManager>
-{
-    public override string TableName()
-    {
-        return "TExpression";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

@@ -1,19 +1,15 @@
 public class TFailureReminding : ITableItem
 {
-    public int id;
-    public int expectedGuard;
-    public int expectedGuardLv;
+	public int		id;
+	public int		expectedGuard;
+	public int		expectedGuardLv;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TFailureRemindingManager : TableManager<TFailureReminding, TFailureRemindingManager>
-{
-    public override string TableName()
-    {
-        return "TFailureReminding";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

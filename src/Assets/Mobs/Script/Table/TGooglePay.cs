@@ -1,18 +1,14 @@
 public class TGooglePay : ITableItem
 {
-    public int id;
-    public string googlepay;
+	public int		id;
+	public string		googlepay;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TGooglePayManager : TableManager<TGooglePay, TGooglePayManager>
-{
-    public override string TableName()
-    {
-        return "TGooglePay";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

@@ -1,20 +1,16 @@
 public class TGuildPhoto : ITableItem
 {
-    public int id;
-    public string name;
-    public string desc;
-    public string picturePreset;
+	public int		id;
+	public string		name;
+	public string		desc;
+	public string		picturePreset;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TGuildPhotoManager : TableManager<TGuildPhoto, TGuildPhotoManager>
-{
-    public override string TableName()
-    {
-        return "TGuildPhoto";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

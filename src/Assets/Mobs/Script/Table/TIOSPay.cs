@@ -1,9 +1,13 @@
 public class TIOSPay : ITableItem
 {
-    public int id;
+	public int		id;
 
-    public int Key()
-    {
-        return id;
-    }
+	#region ITableItem implementation
+
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

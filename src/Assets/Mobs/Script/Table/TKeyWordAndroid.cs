@@ -1,18 +1,14 @@
 public class TKeyWordAndroid : ITableItem
 {
-    public int id;
-    public string word;
+	public int		id;
+	public string		word;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TKeyWordAndroidManager : TableManager<TKeyWordAndroid, TKeyWordAndroidManager>
-{
-    public override string TableName()
-    {
-        return "TKeyWordAndroid";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

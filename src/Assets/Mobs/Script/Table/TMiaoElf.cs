@@ -1,25 +1,21 @@
 public class TMiaoElf : ITableItem
 {
-    public int id;
-    public string name;
-    public string des;
-    public string icon;
-    public string result;
-    public int type;
-    public int getType;
-    public int need;
-    public int sort;
+	public int		id;
+	public string		name;
+	public string		des;
+	public string		icon;
+	public string		result;
+	public int		type;
+	public int		getType;
+	public int		need;
+	public int		sort;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TMiaoElfManager : TableManager<TMiaoElf, TMiaoElfManager>
-{
-    public override string TableName()
-    {
-        return "TMiaoElf";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

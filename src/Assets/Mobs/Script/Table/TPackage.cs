@@ -1,28 +1,24 @@
 public class TPackage : ITableItem
 {
-    public int ID;
-    public string name;
-    public string des;
-    public string icon;
-    public int sort;
-    public int need;
-    public string pacProp;
-    public int buyType;
-    public int valuables;
-    public string googlepay;
-    public string iospay;
-    public string rechargeHints;
+	public int		ID;
+	public string		name;
+	public string		des;
+	public string		icon;
+	public int		sort;
+	public int		need;
+	public string		pacProp;
+	public int		buyType;
+	public int		valuables;
+	public string		googlepay;
+	public string		iospay;
+	public string		rechargeHints;
 
-    public int Key()
-    {
-        return ID;
-    }
-}
+	#region ITableItem implementation
 
-public class TPackageManager : TableManager<TPackage, TPackageManager>
-{
-    public override string TableName()
-    {
-        return "TPackage";
-    }
+	public int Key ()
+	{
+		return ID;
+	}
+
+	#endregion
 }

@@ -1,23 +1,19 @@
 public class TPve : ITableItem
 {
-    public int ID;
-    public int type;
-    public string coordinate;
-    public string assemblyCoordinate;
-    public string drop;
-    public string need;
-    public string againNeed;
+	public int		ID;
+	public int		type;
+	public string		coordinate;
+	public string		assemblyCoordinate;
+	public string		drop;
+	public string		need;
+	public string		againNeed;
 
-    public int Key()
-    {
-        return ID;
-    }
-}
+	#region ITableItem implementation
 
-public class TPveManager : TableManager<TPve, TPveManager>
-{
-    public override string TableName()
-    {
-        return "TPve";
-    }
+	public int Key ()
+	{
+		return ID;
+	}
+
+	#endregion
 }

@@ -1,25 +1,21 @@
 public class TResources : ITableItem
 {
-    public int ID;
-    public string name;
-    public string desc;
-    public string picturePreset;
-    public int type;
-    public int buyType;
-    public int consume;
-    public int exchangeValue;
-    public int discount;
+	public int		ID;
+	public string		name;
+	public string		desc;
+	public string		picturePreset;
+	public int		type;
+	public int		buyType;
+	public int		consume;
+	public int		exchangeValue;
+	public int		discount;
 
-    public int Key()
-    {
-        return ID;
-    }
-}
+	#region ITableItem implementation
 
-public class TResourcesManager : TableManager<TResources, TResourcesManager>
-{
-    public override string TableName()
-    {
-        return "TResources";
-    }
+	public int Key ()
+	{
+		return ID;
+	}
+
+	#endregion
 }

@@ -1,23 +1,19 @@
 public class TShield : ITableItem
 {
-    public int ID;
-    public string name;
-    public string desc;
-    public string picturePreset;
-    public int type;
-    public int buyprice;
-    public int CDTime;
+	public int		ID;
+	public string		name;
+	public string		desc;
+	public string		picturePreset;
+	public int		type;
+	public int		buyprice;
+	public int		CDTime;
 
-    public int Key()
-    {
-        return ID;
-    }
-}
+	#region ITableItem implementation
 
-public class TShieldManager : TableManager<TShield, TShieldManager>
-{
-    public override string TableName()
-    {
-        return "TShield";
-    }
+	public int Key ()
+	{
+		return ID;
+	}
+
+	#endregion
 }

@@ -1,18 +1,14 @@
 public class TSystemMessage : ITableItem
 {
-    public int id;
-    public string content;
+	public int		id;
+	public string		content;
 
-    public int Key()
-    {
-        return id;
-    }
-}
+	#region ITableItem implementation
 
-public class TSystemMessageManager : TableManager<TSystemMessage, TSystemMessageManager>
-{
-    public override string TableName()
-    {
-        return "TSystemMessage";
-    }
+	public int Key ()
+	{
+		return id;
+	}
+
+	#endregion
 }

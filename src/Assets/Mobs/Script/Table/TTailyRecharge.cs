@@ -1,26 +1,22 @@
 public class TTailyRecharge : ITableItem
 {
-    public int ID;
-    public string name;
-    public string desc;
-    public string picturePreset;
-    public int buyTypePar;
-    public string contain;
-    public string meowStone;
-    public string googlepay;
-    public string iospay;
-    public string rechargeHints;
+	public int		ID;
+	public string		name;
+	public string		desc;
+	public string		picturePreset;
+	public int		buyTypePar;
+	public string		contain;
+	public string		meowStone;
+	public string		googlepay;
+	public string		iospay;
+	public string		rechargeHints;
 
-    public int Key()
-    {
-        return ID;
-    }
-}
+	#region ITableItem implementation
 
-public class TTailyRechargeManager : TableManager<TTailyRecharge, TTailyRechargeManager>
-{
-    public override string TableName()
-    {
-        return "TTailyRecharge";
-    }
+	public int Key ()
+	{
+		return ID;
+	}
+
+	#endregion
 }

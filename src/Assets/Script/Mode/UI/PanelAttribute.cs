@@ -1,6 +1,8 @@
 using System;
 
-// Names the prefab (a UIPanelName value) a panel class is shown from.
+/// <summary>
+/// 界面对应的预制体
+/// </summary>
 [AttributeUsage(AttributeTargets.Class)]
 public class PanelAttribute : Attribute
 {

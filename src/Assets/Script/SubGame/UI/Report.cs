@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The report pop-up: the player ticks reasons, may write a note, and reports the opponent of the solution
-// (ReportType 1, NewSolutionView) or the attacker of the replayed record (ReportType 2, NewReplayView).
+/// <summary>
+/// 举报:1 布阵对手, 2 录像攻击者
+/// </summary>
 public class Report : APanelBase
 {
     public static Report Instance { get { return Singleton<Report>.Instance; } }

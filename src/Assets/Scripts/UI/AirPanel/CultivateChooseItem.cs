@@ -1,7 +1,9 @@
 using System.Collections;
 using UnityEngine;
 
-// One action button (a CultivateType) of the menu CultivateChooseView opens over a unit.
+/// <summary>
+/// 培养菜单按钮
+/// </summary>
 public class CultivateChooseItem : AItemBase
 {
     UISprite Sprite_Icon;
@@ -52,7 +54,7 @@ public class CultivateChooseItem : AItemBase
         UIUtility.Safe_NGUI(ref Label_Name, Singleton<CultivateModel>.Instance.getNameByType(type));
     }
 
-    // Folded into the menu's centre, or back in the menu grid's row.
+    //收到菜单中心,或回到网格
     public void SetItemPosition(bool isFolded)
     {
         if (isFolded)

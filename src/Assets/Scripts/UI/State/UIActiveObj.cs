@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A two-state object: value true shows its children, false hides them.
 public class UIActiveObj : MonoBehaviour
 {
     public bool value

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A many-state object: Value i shows its child i and hides the others.
 public class UIState : MonoBehaviour
 {
     public int Value

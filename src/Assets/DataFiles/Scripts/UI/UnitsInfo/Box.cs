@@ -1,4 +1,3 @@
-// The treasure box the cat goes for.
 public class Box : Units
 {
 }

@@ -1,5 +1,4 @@
-// The guard that locks onto the cat (entity GardF).
 public class GardF : Gard
 {
-    public bool isLockEnemy;
+	public bool isLockEnemy;
 }

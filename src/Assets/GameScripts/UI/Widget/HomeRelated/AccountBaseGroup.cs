@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A panel's resource bar: the account items bound to its "Account_<type>" objects, refreshed and listened to together.
+/// <summary>
+/// 界面的资源栏
+/// </summary>
 public class AccountBaseGroup
 {
     List<AccountItem> items = new List<AccountItem>();
@@ -62,7 +64,7 @@ public class AccountBaseGroup
         EventDispatcher.Instance.RemoveEventListener(GameEvent.Game_Account_Update, OnAccountUpdate);
     }
 
-    // The server changed the player's resources or attributes
+    //资源或属性变化
     void OnAccountUpdate(BaseEvent e)
     {
         Refresh();

@@ -17,7 +17,7 @@ namespace FSM
 			return OnCheck != null && OnCheck();
 		}
 
-		// true once the transition has finished (at once when nothing is bound)
+		//过渡是否结束(未绑定时立即结束)
 		public bool TransitionCallback()
 		{
 			return OnTransition == null || OnTransition();

@@ -1,11 +1,13 @@
 using UnityEngine;
 
-// A part of a panel (list item, page, button) bound to one of its GameObjects with setObj.
+/// <summary>
+/// 界面子项,setObj绑定物体
+/// </summary>
 public abstract class AItemBase
 {
     public GameObject m_gameobj;
     public Transform Trans;
-    // index of the data row the item shows (set by UIUtility.CreateItems)
+    //显示的数据索引
     public int dataIndex;
 
     public bool IsActive
@@ -65,7 +67,7 @@ public abstract class AItemBase
         GameObject.Destroy(m_gameobj);
     }
 
-    // a hidden item takes no clicks
+    //隐藏时不响应点击
     public bool CanClick()
     {
         return m_gameobj.activeInHierarchy;

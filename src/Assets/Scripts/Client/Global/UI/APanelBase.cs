@@ -1,22 +1,24 @@
 using System;
 using UnityEngine;
 
-// A panel: a plain object over its prefab Resources/UI/<panel name>, loaded under the UI root when first shown; UIMgr opens and closes it.
+/// <summary>
+/// 界面基类:首次显示时加载 Resources/UI/界面名
+/// </summary>
 public abstract class APanelBase
 {
     public string m_strPanelViewName;
     public GameObject m_gameobj;
     public Transform Trans;
-    // the panel's resource bar
+    //资源栏
     public AccountBaseGroup accountGroup;
 
-    // an overlay: showing it does not close the other panels
+    //弹出层:显示时不关闭其它界面
     public bool isFilm;
     public bool IsFirstOrder;
     public bool m_IsKeepOpen;
     public bool isCommon;
     public bool isAutoClose;
-    // false while the open/close tween plays: clicks are ignored
+    //动画播放中不响应点击
     public bool canControl;
 
     public GameObject alb;
@@ -155,7 +157,7 @@ public abstract class APanelBase
         OnDisable();
     }
 
-    // the panel is hidden (end of closing)
+    //关闭结束
     public virtual void OnDisable()
     {
         if (m_gameobj != null)

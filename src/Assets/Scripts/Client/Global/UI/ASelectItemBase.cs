@@ -1,4 +1,3 @@
-// An item of UISelectGridGroup/UISelectTableGroup: the group calls InSelect on the chosen one, NoSelect on the others.
 public abstract class ASelectItemBase : AItemBase
 {
     public virtual void InSelect()

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// An item of UILoopGroup; widget is the UIWidget on its object.
 public abstract class LoopItemBase : AItemBase
 {
     public UIWidget widget;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-// A grid group refreshed with an action for each new item and one after each refresh.
 public class UIActionGridGroup<T> : UIGroup<T> where T : AItemBase
 {
     public void Refresh<U>(List<U> dataList, Action<T, U> itemAction, Action<T> refreshAction = null)

@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// A list of items T over a UIGrid or UITable: its first child is the template, cloned once per data row.
+/// <summary>
+/// 列表:第一个子物体为模板,每行数据复制一个
+/// </summary>
 public class UIGroup<T> : AItemBase where T : AItemBase
 {
     public List<T> CurList = new List<T>();
     GameObject cloneObj;
 
-    // children are created in data order, named by index: the order sort gives
+    //按数据顺序创建,以索引命名
     public void setObj(GameObject obj, Comparison<Transform> sort)
     {
         setObj(obj);
@@ -21,7 +23,6 @@ public class UIGroup<T> : AItemBase where T : AItemBase
         cloneObj.SetActive(false);
     }
 
-    // callers pass 0: the first row, where a fresh list starts anyway
     public void DefaultRefresh<U>(List<U> dataList, int startIdx)
     {
         DefaultRefresh(dataList);

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The list component of a UILoopGroup: the items shown, in row order.
 public class UILoop : MonoBehaviour
 {
     public List<LoopItemBase> LoopItemList = new List<LoopItemBase>();
 
-    // back to the first row: the scroll view holding the list goes to its start
+    //回到第一行
     public void ResetPosition()
     {
         UIScrollView scrollView = GetComponentInParent<UIScrollView>();

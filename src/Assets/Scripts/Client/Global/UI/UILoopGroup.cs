@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// A scrolled list of LoopItemBase items; its UILoop (added if the grid lacks it) holds the items shown.
-// U names the rows of the list; callers refresh it with any row type.
+/// <summary>
+/// 滚动列表
+/// </summary>
 public class UILoopGroup<T, U> : UIGroup<T> where T : LoopItemBase
 {
     public UILoop Loop;

@@ -1,4 +1,3 @@
-// A group with one selected item: InSelect on it, NoSelect on the others.
 public class UISelectGridGroup<T> : UIGroup<T> where T : ASelectItemBase
 {
     T selectItem;
@@ -8,7 +7,7 @@ public class UISelectGridGroup<T> : UIGroup<T> where T : ASelectItemBase
         get { return CurList.IndexOf(selectItem); }
     }
 
-    // -1 (or any index out of the list) selects nothing
+    //-1 不选中
     public int SelectItemIndex
     {
         set { setSelectItem(value >= 0 && value < CurList.Count ? CurList[value] : null); }

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// The records ViewOtherLog fetched (LogModel's test lists), a row each; a row's replay button plays that record.
 public class TestOtherLog : APanelBase
 {
     public static TestOtherLog Instance { get { return Singleton<TestOtherLog>.Instance; } }
@@ -22,7 +21,7 @@ public class TestOtherLog : APanelBase
         items.setObj(Control("grid"));
     }
 
-    // state 1: defence records (replayed from the attacker's side, as LogView's defence list), 2: attack records
+    //1 防守记录, 2 进攻记录
     public void RefreshContent(int state)
     {
         replayStatus = state == 1 ? 2 : 1;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// A test pop-up (home's "other log" button): fetches the defence (1) or attack (2) records of the player
-// whose uid is typed, then lists them in TestOtherLog.
+/// <summary>
+/// 测试:查看他人记录
+/// </summary>
 public class ViewOtherLog : APanelBase
 {
     public static ViewOtherLog Instance { get { return Singleton<ViewOtherLog>.Instance; } }

@@ -1,6 +1,5 @@
 using LuaInterface;
 
-// A Lua listener of NotificationCenterForLua: the owner and the function called with it and the event.
 public class LuaCallbackInfo
 {
     public object Owner;

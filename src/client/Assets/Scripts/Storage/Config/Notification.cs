@@ -1,6 +1,5 @@
 using System;
 
-// A message of the given NotificationType with its sub-type (SoundsEvent, GuideEvent, ... or their number) and argument, posted through NotificationCenter.
 public class Notification : BaseEvent
 {
     public int Id;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// The atlases the UI knows: finds the one holding a sprite name, or a sprite of an atlas by its index.
 public class AtlasMgr : MonoSingleton<AtlasMgr>
 {
     public List<UIAtlas> atlases = new List<UIAtlas>();

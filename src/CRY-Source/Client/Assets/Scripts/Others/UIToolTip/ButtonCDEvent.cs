@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The click cool-down UIUtility.BindClickEvent puts on a button: after a click its collider takes no touch for cd seconds.
+/// <summary>
+/// 按钮点击冷却
+/// </summary>
 public class ButtonCDEvent : MonoBehaviour
 {
     public float cd = 0.5f;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// The UIUtility calls code makes on GameObjects and Transforms.
 public static class UIUtilityExtension
 {
     public static GameObject BindClickEvent(this GameObject obj, UIEventListener.VoidDelegate call, bool needCD = true)

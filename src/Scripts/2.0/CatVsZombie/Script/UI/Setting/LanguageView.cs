@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The language choice (PersonSetting's language button): a button per language; the chosen one is saved
-// and becomes the current language, and the open panels redraw their texts.
+/// <summary>
+/// 语言选择
+/// </summary>
 public class LanguageView : APanelBase
 {
     public static LanguageView Instance { get { return Singleton<LanguageView>.Instance; } }

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The rename pop-up of the profile page: sends the typed name to the server, which answers with the name the player now bears.
+/// <summary>
+/// 改名
+/// </summary>
 public class NewRenameView : APanelBase
 {
     UIInput Input_Name;

@@ -1,6 +1,5 @@
 using System;
 
-// An EventDispatcher event named by one of the NotificationEvent names (the data callers pass is not read).
 public class GameEvent : BaseEvent
 {
     public const string Game_Account_Update = "Game_Account_Update";

@@ -1,0 +1,7 @@
+public class TDailyTaskManager : TableManager<TDailyTask, TDailyTaskManager>
+{
+	public override string TableName ()
+	{
+		return "TDailyTask";
+	}
+}

@@ -1,0 +1,7 @@
+public class TEmailManager : TableManager<TEmail, TEmailManager>
+{
+	public override string TableName ()
+	{
+		return "TEmail";
+	}
+}

@@ -1,0 +1,7 @@
+public class TEvaluationSharingManager : TableManager<TEvaluationSharing, TEvaluationSharingManager>
+{
+	public override string TableName ()
+	{
+		return "TEvaluationSharing";
+	}
+}

@@ -1,0 +1,7 @@
+public class TExpressionManager : TableManager<TExpression, TExpressionManager>
+{
+	public override string TableName ()
+	{
+		return "TExpression";
+	}
+}

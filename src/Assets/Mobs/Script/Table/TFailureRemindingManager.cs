@@ -1,0 +1,7 @@
+public class TFailureRemindingManager : TableManager<TFailureReminding, TFailureRemindingManager>
+{
+	public override string TableName ()
+	{
+		return "TFailureReminding";
+	}
+}

@@ -1,0 +1,7 @@
+public class TGooglePayManager : TableManager<TGooglePay, TGooglePayManager>
+{
+	public override string TableName ()
+	{
+		return "TGooglePay";
+	}
+}

@@ -1,0 +1,7 @@
+public class TGuildPhotoManager : TableManager<TGuildPhoto, TGuildPhotoManager>
+{
+	public override string TableName ()
+	{
+		return "TGuildPhoto";
+	}
+}

@@ -1,0 +1,7 @@
+public class TKeyWordAndroidManager : TableManager<TKeyWordAndroid, TKeyWordAndroidManager>
+{
+	public override string TableName ()
+	{
+		return "TKeyWordAndroid";
+	}
+}

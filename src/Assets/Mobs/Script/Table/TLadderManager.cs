@@ -1,0 +1,7 @@
+public class TLadderManager : TableManager<TLadder, TLadderManager>
+{
+	public override string TableName ()
+	{
+		return "TLadder";
+	}
+}

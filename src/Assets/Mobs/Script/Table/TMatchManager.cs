@@ -1,0 +1,7 @@
+public class TMatchManager : TableManager<TMatch, TMatchManager>
+{
+	public override string TableName ()
+	{
+		return "TMatch";
+	}
+}

@@ -1,0 +1,7 @@
+public class TMiaoElfManager : TableManager<TMiaoElf, TMiaoElfManager>
+{
+	public override string TableName ()
+	{
+		return "TMiaoElf";
+	}
+}

@@ -1,0 +1,7 @@
+public class TPackageManager : TableManager<TPackage, TPackageManager>
+{
+	public override string TableName ()
+	{
+		return "TPackage";
+	}
+}

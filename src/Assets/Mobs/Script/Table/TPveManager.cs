@@ -1,0 +1,7 @@
+public class TPveManager : TableManager<TPve, TPveManager>
+{
+	public override string TableName ()
+	{
+		return "TPve";
+	}
+}

@@ -1,0 +1,7 @@
+public class TResourcesManager : TableManager<TResources, TResourcesManager>
+{
+	public override string TableName ()
+	{
+		return "TResources";
+	}
+}

@@ -1,0 +1,7 @@
+public class TShieldManager : TableManager<TShield, TShieldManager>
+{
+	public override string TableName ()
+	{
+		return "TShield";
+	}
+}

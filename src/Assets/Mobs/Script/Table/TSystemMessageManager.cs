@@ -1,0 +1,7 @@
+public class TSystemMessageManager : TableManager<TSystemMessage, TSystemMessageManager>
+{
+	public override string TableName ()
+	{
+		return "TSystemMessage";
+	}
+}

@@ -1,0 +1,7 @@
+public class TTailyRechargeManager : TableManager<TTailyRecharge, TTailyRechargeManager>
+{
+	public override string TableName ()
+	{
+		return "TTailyRecharge";
+	}
+}

@@ -1,0 +1,7 @@
+public class TTreasureManager : TableManager<TTreasure, TTreasureManager>
+{
+	public override string TableName ()
+	{
+		return "TTreasure";
+	}
+}
