@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // The tutorial a new guest meets on the shipped stand-in server: the story (GuideStoryView, GuideContext's lines),
-// then the parts of GuideInfo, each saved on the server (13085 -> 13086, or pushed once the part's last request is
-// answered), with the guide's arrow on each step's target.
+// then the parts 1-16 of GuideInfo, each saved on the server (13085 -> 13086, or pushed once the part's last request is
+// answered), with the guide's arrow on each step's target, until the guide is done and the home screen shows.
 public class GuideJobTests : GameTest, IDisposable
 {
     public GuideJobTests()
@@ -157,13 +157,37 @@ public class GuideJobTests : GameTest, IDisposable
         At(13, 4);
         Assert.True(HandbookView.Instance.IsOpen);
         Click("Button_Close");
+        // the cat runs to the box; the won battle's result is saved as the guide's step 14
         At(13, 5);
         Assert.Equal("GoResult", GameManager.instance.curGuideInfo.function);
-        // the battle goes on once the door lets the cat out (its animation's clip event)
-        Assert.Equal(13, Player().guideState);
-        // the parts that save themselves (the story's end, 1-5, 7) and the requests the waiting ones end with
-        Assert.Equal(7, asked.Count(id => id == 13085));
+        RunToTheBox();
+        // 14: the ladder from the result, moved and closed, then the result closed
+        At(14, 0);
+        Assert.Equal(14, Player().guideState);
+        Assert.True(NewResultView.Instance.IsOpen);
+        Assert.True(Player().cup > 0);
+        Click("Button_Return");
+        At(14, 2);
+        Assert.True(NewLadderView.Instance.IsOpen);
+        Click("Button_Close");
+        At(14, 3);
+        Click("Button_Return");
+        // 15-16: home, and the guide done
+        At(15, 0);
+        WaitFor(() => Player().guideState == 17);
+        WaitFor(AtHome);
+        Assert.False(Singleton<GuideModel>.Instance.showGuide);
+        // the parts that save themselves (the story's end, 1-5, 7, 13 with the result, 15, 16) and the requests the waiting ones end with
+        Assert.Equal(10, asked.Count(id => id == 13085));
         Assert.Equal(new[] { 13020, 13020, 13026, 13022, 13040, 13046, 13048 }, asked.Where(id => id != 13085));
+
+        // logging in again starts at home
+        Boot();
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(AtHome);
+        Assert.False(InStory());
+        Assert.False(Singleton<GuideModel>.Instance.showGuide);
     }
 
     static bool AtHomeView()
