@@ -63,7 +63,6 @@ public class UIInput : MonoBehaviour
 public class UIToggle : MonoBehaviour
 {
     static readonly List<UIToggle> list = new List<UIToggle>();
-    public static UIToggle current;
     public int group;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     bool mValue;
@@ -89,10 +88,7 @@ public class UIToggle : MonoBehaviour
                     }
                 }
             }
-            UIToggle before = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = before;
         }
     }
 
@@ -114,7 +110,6 @@ public class UIToggle : MonoBehaviour
 
 public class UIProgressBar : MonoBehaviour
 {
-    public static UIProgressBar current;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     float mValue = 1f;
 
@@ -134,10 +129,7 @@ public class UIProgressBar : MonoBehaviour
         mValue = val;
         if (notify)
         {
-            UIProgressBar before = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = before;
         }
     }
 }

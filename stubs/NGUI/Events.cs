@@ -1,5 +1,4 @@
 // Stand-in for NGUI's input side: UIEventListener, UIButton and UICamera. A click is SendMessage("OnClick") on the touched object.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -58,9 +57,6 @@ public class UIEventListener : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
-    public static UIButton current;
-    public List<EventDelegate> onClick = new List<EventDelegate>();
-
     // Enabled means its collider (if it has one) takes touches.
     public bool isEnabled
     {
@@ -80,16 +76,6 @@ public class UIButton : MonoBehaviour
             {
                 enabled = value;
             }
-        }
-    }
-
-    void OnClick()
-    {
-        if (isEnabled)
-        {
-            current = this;
-            EventDelegate.Execute(onClick);
-            current = null;
         }
     }
 }

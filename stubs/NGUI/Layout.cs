@@ -6,36 +6,29 @@ public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    public int maxPerLine;
 
     void Start()
     {
         Reposition();
     }
 
-    // Active children in order, left to right, a new line every maxPerLine (0: one line).
+    // Active children in order, left to right on one line.
     public void Reposition()
     {
-        int x = 0, y = 0;
+        int x = 0;
         foreach (Transform t in transform)
         {
             if (!t.gameObject.activeSelf)
             {
                 continue;
             }
-            t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
-            if (++x >= maxPerLine && maxPerLine > 0)
-            {
-                x = 0;
-                y++;
-            }
+            t.localPosition = new Vector3(cellWidth * x++, 0f, t.localPosition.z);
         }
     }
 }
 
 public class UITable : MonoBehaviour
 {
-    public int columns = 1;
     public Vector2 padding;
 
     void Start()
@@ -43,11 +36,10 @@ public class UITable : MonoBehaviour
         Reposition();
     }
 
-    // Active children in order, each placed by its widgets' bounds plus padding, a new row every `columns` (0: one row).
+    // Active children in order, one a row, each placed by its widgets' bounds plus padding.
     public void Reposition()
     {
-        float x = 0f, y = 0f, rowHeight = 0f;
-        int col = 0;
+        float y = 0f;
         foreach (Transform t in transform)
         {
             if (!t.gameObject.activeSelf)
@@ -56,16 +48,8 @@ public class UITable : MonoBehaviour
             }
             Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t);
             Vector3 min = b.center - b.extents, max = b.center + b.extents;
-            t.localPosition = new Vector3(x + padding.x - min.x, y - padding.y - max.y, t.localPosition.z);
-            x += b.size.x + padding.x * 2f;
-            rowHeight = Math.Max(rowHeight, b.size.y + padding.y * 2f);
-            if (++col >= columns && columns > 0)
-            {
-                col = 0;
-                x = 0f;
-                y -= rowHeight;
-                rowHeight = 0f;
-            }
+            t.localPosition = new Vector3(padding.x - min.x, y - padding.y - max.y, t.localPosition.z);
+            y -= b.size.y + padding.y * 2f;
         }
     }
 }
@@ -77,8 +61,6 @@ public class UIScrollView : MonoBehaviour
     {
         Horizontal,
         Vertical,
-        Unrestricted,
-        Custom,
     }
 
     public Movement movement;

@@ -1,21 +1,13 @@
 // Stand-in for NGUI's tweens (UITweener, TweenPosition, TweenScale, TweenAlpha, UIPlayTween): a factor runs 0..1 over frames, sets the value, and fires onFinished at the end.
+// Only TweenPosition's ends are set (by the code); a scale or alpha tween, whose ends no prefab gives, only takes its time.
 using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style
-    {
-        Once,
-        Loop,
-        PingPong,
-    }
-
-    public Style style;
     public float delay;
     public float duration = 1f;
-    public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     float mFactor;
     float mWait;
@@ -26,7 +18,7 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float dt = Time.unscaledDeltaTime;
         if (!mStarted)
         {
             mStarted = true;
@@ -38,25 +30,16 @@ public abstract class UITweener : MonoBehaviour
             return;
         }
         mFactor += (duration > 0f ? dt / duration : 1f) * (mReverse ? -1f : 1f);
-        if (style == Style.Loop && mFactor > 1f)
-        {
-            mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
-        {
-            mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
-            mReverse = !mReverse;
-        }
-        if (style == Style.Once && (mReverse ? mFactor <= 0f : mFactor >= 1f))
+        if (mReverse ? mFactor <= 0f : mFactor >= 1f)
         {
             mFactor = Mathf.Clamp01(mFactor);
-            Sample(mFactor, true);
+            OnUpdate(mFactor, true);
             enabled = false;
             EventDelegate.Execute(onFinished);
         }
         else
         {
-            Sample(mFactor, false);
+            OnUpdate(mFactor, false);
         }
     }
 
@@ -85,12 +68,7 @@ public abstract class UITweener : MonoBehaviour
     {
         mStarted = false;
         mFactor = mReverse ? 1f : 0f;
-        Sample(mFactor, false);
-    }
-
-    public void Sample(float factor, bool isFinished)
-    {
-        OnUpdate(factor, isFinished);
+        OnUpdate(mFactor, false);
     }
 
     public void SetOnFinished(EventDelegate.Callback del)
@@ -117,34 +95,21 @@ public class TweenPosition : UITweener
 
 public class TweenScale : UITweener
 {
-    public Vector3 from = Vector3.one;
-    public Vector3 to = Vector3.one;
-
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        transform.localScale = from * (1f - factor) + to * factor;
     }
 }
 
 public class TweenAlpha : UITweener
 {
-    public float from = 1f;
-    public float to = 1f;
-
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        UIRect rect = GetComponent<UIRect>();
-        if (rect != null)
-        {
-            rect.alpha = from * (1f - factor) + to * factor;
-        }
     }
 }
 
-// Plays the tweens on tweenTarget (itself by default) and fires onFinished once all of them are done.
+// Plays the tweens on its own object and fires onFinished once all of them are done.
 public class UIPlayTween : MonoBehaviour
 {
-    public GameObject tweenTarget;
     public Direction playDirection = Direction.Forward;
     public bool resetOnPlay;
     public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
@@ -154,12 +119,11 @@ public class UIPlayTween : MonoBehaviour
 
     public void Play(bool forward)
     {
-        GameObject go = tweenTarget == null ? gameObject : tweenTarget;
-        if (!go.activeSelf)
+        if (!gameObject.activeSelf)
         {
-            go.SetActive(true);
+            gameObject.SetActive(true);
         }
-        UITweener[] tweens = go.GetComponents<UITweener>();
+        UITweener[] tweens = GetComponents<UITweener>();
         mActive = tweens.Length;
         mForward = forward == (playDirection != Direction.Reverse);
         foreach (UITweener tw in tweens)
@@ -180,7 +144,7 @@ public class UIPlayTween : MonoBehaviour
             // the target is hidden once played the way disableWhenFinished names
             if (disableWhenFinished != DisableCondition.DoNotDisable && mForward == (disableWhenFinished == DisableCondition.DisableAfterForward))
             {
-                (tweenTarget == null ? gameObject : tweenTarget).SetActive(false);
+                gameObject.SetActive(false);
             }
             EventDelegate.Execute(onFinished);
         }

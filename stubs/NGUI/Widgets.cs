@@ -28,8 +28,6 @@ public abstract class UIRect : MonoBehaviour
     public AnchorPoint leftAnchor;
     public AnchorPoint bottomAnchor;
 
-    public abstract float alpha { get; set; }
-
     // Anchors only keep their settings: without a renderer there is no layout pass to run.
     public void UpdateAnchors()
     {
@@ -59,7 +57,6 @@ public class UIWidget : UIRect
     {
         Free,
         BasedOnWidth,
-        BasedOnHeight,
     }
 
     public Color color = Color.white;
@@ -69,12 +66,6 @@ public class UIWidget : UIRect
     int mHeight = 100;
     float mAspect = 1f;
     AspectRatioSource mKeep;
-
-    public override float alpha
-    {
-        get { return color.a; }
-        set { color.a = value; }
-    }
 
     public AspectRatioSource keepAspectRatio
     {
@@ -102,14 +93,7 @@ public class UIWidget : UIRect
     public int height
     {
         get { return mHeight; }
-        set
-        {
-            mHeight = value;
-            if (mKeep == AspectRatioSource.BasedOnHeight)
-            {
-                mWidth = Mathf.RoundToInt(value * mAspect);
-            }
-        }
+        set { mHeight = value; }
     }
 
     // Bottom-left, top-left, top-right, bottom-right, from the pivot and size.
@@ -148,8 +132,6 @@ public class UILabel : UIWidget
     {
         ShrinkContent,
         ClampContent,
-        ResizeFreely,
-        ResizeHeight,
     }
 
     public string text = "";
@@ -240,7 +222,7 @@ public class UIPanel : UIRect
     Vector2 mClipOffset;
     float mAlpha = 1f;
 
-    public override float alpha
+    public float alpha
     {
         get { return mAlpha; }
         set { mAlpha = value; }

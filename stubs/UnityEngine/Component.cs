@@ -48,11 +48,6 @@ namespace UnityEngine
             return gameObject.GetComponent(type);
         }
 
-        public Component GetComponent(string type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return gameObject.GetComponents<T>();
@@ -73,29 +68,9 @@ namespace UnityEngine
             return gameObject.GetComponentInParent<T>();
         }
 
-        public void SendMessage(string methodName)
-        {
-            gameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            gameObject.SendMessage(methodName, value);
-        }
-
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             gameObject.SendMessage(methodName, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            gameObject.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null)
-        {
-            gameObject.BroadcastMessage(methodName, value);
         }
     }
 
@@ -154,16 +129,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             PlayerLoop.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName && c.Stop());
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            PlayerLoop.coroutines.RemoveAll(c => c.owner == this && c.routine == routine && c.Stop());
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            PlayerLoop.coroutines.RemoveAll(c => c == routine && c.Stop());
         }
 
         public void StopAllCoroutines()

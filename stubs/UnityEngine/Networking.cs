@@ -11,7 +11,6 @@ namespace UnityEngine
     internal struct HttpResult
     {
         public byte[] body;
-        public long code;
         public string error;
 
         static readonly HttpClient client = new HttpClient();
@@ -24,11 +23,11 @@ namespace UnityEngine
                 Uri uri = new Uri(url);
                 if (uri.IsFile)
                 {
-                    return new HttpResult { body = await File.ReadAllBytesAsync(uri.LocalPath), code = 200 };
+                    return new HttpResult { body = await File.ReadAllBytesAsync(uri.LocalPath) };
                 }
                 using (HttpResponseMessage response = postData == null ? await client.GetAsync(uri) : await client.PostAsync(uri, new ByteArrayContent(postData)))
                 {
-                    HttpResult result = new HttpResult { body = await response.Content.ReadAsByteArrayAsync(), code = (long)response.StatusCode };
+                    HttpResult result = new HttpResult { body = await response.Content.ReadAsByteArrayAsync() };
                     if (!response.IsSuccessStatusCode)
                     {
                         result.error = (int)response.StatusCode + " " + response.ReasonPhrase;
@@ -51,7 +50,7 @@ namespace UnityEngine
     {
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         readonly string url;
         readonly Task<HttpResult> request;
@@ -116,10 +115,6 @@ namespace UnityEngine
         {
             return HttpUtility.UrlEncode(s, e);
         }
-
-        public void Dispose()
-        {
-        }
     }
 }
 
@@ -177,8 +172,6 @@ namespace UnityEngine.Networking
 
         public string error { get; private set; }
 
-        public long responseCode { get; private set; }
-
         public static UnityWebRequest Get(string uri)
         {
             return new UnityWebRequest(uri) { downloadHandler = new DownloadHandler() };
@@ -193,7 +186,6 @@ namespace UnityEngine.Networking
         {
             HttpResult result = await HttpResult.Fetch(url, null);
             error = result.error;
-            responseCode = result.code;
             if (downloadHandler != null)
             {
                 downloadHandler.data = result.body;

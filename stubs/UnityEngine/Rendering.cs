@@ -18,8 +18,6 @@ namespace UnityEngine
             cameras.Add(this);
         }
 
-        public float fieldOfView { get; set; } = 60f;
-
         public float nearClipPlane { get; set; } = 0.3f;
 
         public RenderTexture targetTexture { get; set; }
