@@ -26,7 +26,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public Vector2 position { get; }
         public TouchPhase phase { get; }
     }
 
