@@ -40,6 +40,7 @@ public partial class GameServer
 		SkinReplies();
 		MoreReplies();
 		MessageReplies();
+		GuideReplies();
 	}
 
 	// Each job's replies stand in a file of their own
@@ -56,6 +57,7 @@ public partial class GameServer
 	partial void SkinReplies();
 	partial void MoreReplies();
 	partial void MessageReplies();
+	partial void GuideReplies();
 
 	public static void Main(string[] args)
 	{

@@ -14,6 +14,10 @@ public partial class GameServer
 		{
 			current.role = new Role(asked.name == "" ? "游客" + current.uid : asked.name, asked.image);
 		}
+		if (guideDone)
+		{
+			current.role.guideState = GuideDone;
+		}
 		Role role = current.role;
 		GC_Loading_Role_Msg msg = new GC_Loading_Role_Msg();
 		msg.uid = current.uid;
@@ -137,7 +141,7 @@ public partial class GameServer
 // (0512), the six buildings the map places (301-306) and two guards (1) on the map's rest spots 0410 and 0414, each in
 // its first skin (TSkin); the second is a phantom (isVision), which the cultivate menu can change for another guard.
 // Element ids start at 1001, apart from the TElement codes (UserModel.ReplaceLayout turns codes into ids).
-// Its tutorial counts as done (guideState 17 = GuideModel.MaxGuide), so a login goes to the home screen.
+// It starts the tutorial at its story (guideState 0; see Guide.cs).
 public class Role
 {
 	public const int Map = 1;
@@ -152,7 +156,7 @@ public class Role
 	public int systemgold;
 	public int stone = 50;
 	public int cup;
-	public int guideState = 17;
+	public int guideState;
 	public int maxThread = 1;
 	// double cards: a new record holds the most that recover (TCommonConstantHoriz 43 doubleCardMax)
 	public int doubleCard = 3;
