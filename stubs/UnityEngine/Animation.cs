@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's animation types: nothing moves; Animation and Animator keep what the code plays and sets, and fire
 // the one clip event a prefab gives them (clip, method, time), as the clip would once it has played that long.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,9 +14,9 @@ namespace UnityEngine
     // The clip event as the editor keeps it on the component: the method sent to the object once the clip has played that long
     public abstract class ClipEvent : Behaviour
     {
-        [SerializeField] protected string clip;
-        [SerializeField] string method;
-        [SerializeField] float time;
+        protected string clip;
+        string method;
+        float time;
         float startedAt = -1f;
         int startedIn;
 
@@ -39,16 +38,14 @@ namespace UnityEngine
         }
     }
 
-    public class Animation : ClipEvent, IEnumerable
+    public class Animation : ClipEvent
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
         // Unity's "Play Automatically": the prefab's clip plays whenever the object becomes active
-        [SerializeField] bool playAutomatically = true;
+        bool playAutomatically = true;
 
         public bool isPlaying { get; private set; }
-
-        public string playingClip { get; private set; }
 
         public AnimationState this[string name]
         {
@@ -67,7 +64,6 @@ namespace UnityEngine
         public bool Play(string animation)
         {
             this[animation].time = 0f;
-            playingClip = animation;
             isPlaying = true;
             Started(animation);
             return true;
@@ -83,11 +79,6 @@ namespace UnityEngine
 
         public void Sample()
         {
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return states.Values.GetEnumerator();
         }
     }
 

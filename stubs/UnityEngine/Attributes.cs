@@ -1,13 +1,8 @@
-// Stand-in for UnityEngine's editor attributes that src puts on classes, fields and methods (no effect here but SerializeField, which the prefab loader reads).
+// Stand-in for UnityEngine's editor attributes that src puts on classes, fields and methods (no effect here).
 using System;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
     {

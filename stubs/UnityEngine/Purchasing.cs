@@ -22,7 +22,6 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable
     }
 
     public static class GooglePlay
