@@ -239,12 +239,25 @@ public partial class GameServer
 	{
 		long id = request.readLong();
 		Battle battle = id > 0 && id <= battles.Count ? battles[(int)id - 1] : null;
+		if (battle != null && battle.attacker != current && battle.defender != current)
+		{
+			battle = null;
+		}
+		replies.Add(Reply(13075, Solution(battle).Write));
+		if (battle != null)
+		{
+			Progress(TaskType.Watch, replies);
+		}
+	}
+
+	// The replay of a kept battle (-1 without one); 13106 has the same layout
+	private GC_GetDefenseRecordSolution_Msg Solution(Battle battle)
+	{
 		GC_GetDefenseRecordSolution_Msg msg = new GC_GetDefenseRecordSolution_Msg { aidkitPos = "", attackUname = "", attackPic = "", defendName = "", defendPic = "" };
-		if (battle == null || (battle.attacker != current && battle.defender != current))
+		if (battle == null)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13075, msg.Write));
-			return;
+			return msg;
 		}
 		Role attacker = battle.attacker.role;
 		Role defender = battle.defender.role;
@@ -267,8 +280,7 @@ public partial class GameServer
 		msg.winCup = battle.cup;
 		msg.battleTime = battle.time;
 		msg.battleLayoutInfoList = BaseOf(defender);
-		replies.Add(Reply(13075, msg.Write));
-		Progress(TaskType.Watch, replies);
+		return msg;
 	}
 
 	// The solution of a battle's base (log id): the defender's layout as its owner checked it. Watching costs the

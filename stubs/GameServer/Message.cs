@@ -64,38 +64,9 @@ public partial class GameServer
 		replies.Add(Reply(13104, msg.Write));
 	}
 
-	// Any kept battle's replay: the defender's base as it is and the attacker's cat and steps
+	// Any kept battle's replay
 	private void OtherRecordSolution(MsgReader request, List<MsgWriter> replies)
 	{
-		Battle battle = Kept(request.readLong());
-		GC_GetOtherDefenseRecordSolution_Msg msg = new GC_GetOtherDefenseRecordSolution_Msg { aidkitPos = "", attackUname = "", attackPic = "", defendName = "", defendPic = "" };
-		if (battle == null)
-		{
-			msg.feedback = -1;
-			replies.Add(Reply(13106, msg.Write));
-			return;
-		}
-		Role attacker = battle.attacker.role;
-		Role defender = battle.defender.role;
-		ElementInfo cat = attacker.elements.Find(e => e.code == 101);
-		msg.defendMapid = Role.Map;
-		msg.aidkitPos = battle.aidkitPos;
-		msg.crackList = battle.steps;
-		msg.attackUid = battle.attacker.uid;
-		msg.attackUname = attacker.name;
-		msg.attackPic = attacker.image;
-		msg.attackMeowLv = cat.lv;
-		msg.attackMeowSkin = cat.useSkin;
-		msg.attackCup = attacker.cup;
-		msg.defendUid = battle.defender.uid;
-		msg.defendName = defender.name;
-		msg.defendPic = defender.image;
-		msg.defendCup = defender.cup;
-		msg.defendMapLV = defender.lv;
-		msg.winGold = battle.gold;
-		msg.winCup = battle.cup;
-		msg.battleTime = battle.time;
-		msg.battleLayoutInfoList = BaseOf(defender);
-		replies.Add(Reply(13106, msg.Write));
+		replies.Add(Reply(13106, Solution(Kept(request.readLong())).Write));
 	}
 }
