@@ -3,7 +3,9 @@ global using TSelfMapMgr = TMapManager;
 using System.Collections.Generic;
 using UnityEngine;
 
-// The maps are the Map config (ConfigDataMap); TMapManager/TSelfMapMgr look them up by id
+/// <summary>
+/// 地图表(ConfigDataMap),按id查找
+/// </summary>
 public class TMapManager : Singleton<TMapManager>
 {
     public TMap GetItem(int id, bool logMissing = false)
@@ -28,7 +30,7 @@ public class TMapManager : Singleton<TMapManager>
 
     public List<int> GetMapDefaultSolutionList(int mapId)
     {
-        // a copy: the guide's replay takes its orders off it
+        //返回副本,引导回放会取走指令
         return new List<int>(GetItem(mapId).defaultSolution);
     }
 
@@ -37,7 +39,7 @@ public class TMapManager : Singleton<TMapManager>
         return GetUnits(mapId, 200, 300);
     }
 
-    // Door and box are 301 and 302, buildings 3xx, traps 4xx
+    //门301 宝箱302 建筑3xx 陷阱4xx
     public List<UnitsData> GetDefaultUnitList(int mapId, DefaultUnitType type)
     {
         switch (type)
@@ -51,7 +53,7 @@ public class TMapManager : Singleton<TMapManager>
         }
     }
 
-    // Copies, since callers fill them in
+    //返回副本
     private List<UnitsData> GetUnits(int mapId, int above, int below)
     {
         return GetItem(mapId).defaultUnits.FindAll(u => u.type > above && u.type < below).ConvertAll(u =>

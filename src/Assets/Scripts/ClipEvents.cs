@@ -1,21 +1,23 @@
 using UnityEngine;
 
-// 动画事件：动画片段结束时的事件挂在播放它的物体上，由这里转给界面和模式
+/// <summary>
+/// 动画事件:片段结束时转给界面和模式
+/// </summary>
 public class ClipEvents : MonoBehaviour
 {
-    // 解锁界面开门动画结束
+    //解锁界面开门动画结束
     public void OnUnlockFinished()
     {
         NewUnlockView.Instance.OnUnlockFinished();
     }
 
-    // 结算界面打开动画结束
+    //结算界面打开动画结束
     public void Show()
     {
         NewResultView.Instance.Show();
     }
 
-    // 门打开，猫出门后等待指令
+    //门打开，猫出门后等待指令
     public void OnDoorOpened()
     {
         if (ModeManager.instant.currentMode is AttackMode)
@@ -24,7 +26,7 @@ public class ClipEvents : MonoBehaviour
         }
     }
 
-    // 猫欢呼结束，开始检测
+    //猫欢呼结束，开始检测
     public void OnHappyFinished()
     {
         if (ModeManager.instant.currentMode is CheckMode)

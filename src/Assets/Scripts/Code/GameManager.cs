@@ -2,8 +2,9 @@ using System;
 using System.Reflection;
 using UnityEngine;
 
-// The first scene's object: makes what the scene held (UI root, toast, managers), loads configs and message handlers,
-// shows the title screen; then runs the heartbeat, the back key and the tutorial's steps (ConfigDataGuideInfo).
+/// <summary>
+/// 启动:创建UI根节点和各管理器,加载配置,显示登录;心跳、返回键和新手引导
+/// </summary>
 public class GameManager : MonoBehaviour
 {
     public static GameManager instance;
@@ -22,7 +23,7 @@ public class GameManager : MonoBehaviour
     public ConfigDataGuideInfo curGuideInfo;
     public GameObject curDragArrow;
 
-    // no heartbeat reply (or no reply to a waited request) for this long: the connection is lost
+    //超过该时间无心跳或请求回包则断线
     const float ReplyWait = 15f;
     float heartTime = 10f;
     float nextHeart;
@@ -53,7 +54,7 @@ public class GameManager : MonoBehaviour
         GameObject mainCamera = new GameObject("Main Camera");
         mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
-        // 俯视地图
+        //俯视地图
         mainCamera.transform.position = new Vector3(0f, 20f, 0f);
         mainCamera.transform.eulerAngles = new Vector3(90f, 0f, 0f);
 
@@ -65,7 +66,7 @@ public class GameManager : MonoBehaviour
         curDragArrow = guideTips.transform.Find("DragArrow").gameObject;
         guideTips.SetActive(false);
 
-        // the old HTTP calls (the admin map upload) go to the build's server
+        //HTTP请求地址
         new GameObject("DataManager").AddComponent<DataManager>().url = BuildMgr.Instance.GetIpByType().TrimEnd('/');
         GameObject views = new GameObject("ViewManager");
         views.transform.SetParent(root.transform);
@@ -101,13 +102,13 @@ public class GameManager : MonoBehaviour
         GC.KeepAlive(Singleton<UIMgr>.Instance);
         Singleton<GuideModel>.Instance.Init();
         PreLoadMgr loader = MonoSingleton<PreLoadMgr>.Instance;
-        // PreLoadPanel is left out: it pre-shows UnionCheckListView, ActiveCenterView and ShopSkinView, whose pages and data are not there at start
+        //PreLoadPanel预显示的界面此时还没有数据
         loader.PreLoadUI(() => loader.PreLoadEntity(() => loader.PreLoadSkin(null)));
         LoginServerTest.Instance.UpdateDownLoadServerUrl(OnServerData, null, OnNeedFix);
         ShowLogin();
     }
 
-    // The title screen with the login panel over it
+    //标题界面和登录界面
     void ShowLogin()
     {
         ViewManager.instance.ShowView(ViewType.TitleView);
@@ -122,7 +123,7 @@ public class GameManager : MonoBehaviour
         });
     }
 
-    // 版本不同: 下载 opens the update address the center named, 取消 quits
+    //版本不同:下载打开更新地址,取消退出
     void OnNeedFix()
     {
         Singleton<UIMgr>.Instance.ShowUI(UIPanelName.HotFixTipView, p => HotFixTipView.Instance.RefreshContent(string.Empty,
@@ -152,7 +153,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    // The game server took the login: messages are handled and the heartbeat starts
+    //进入游戏服,开始心跳
     public void StartHeart()
     {
         IsConnect = BeginHeart = true;
@@ -167,7 +168,7 @@ public class GameManager : MonoBehaviour
         nextHeart = Math.Min(nextHeart, Time.realtimeSinceStartup + seconds);
     }
 
-    // A waited request went out (true) or its reply came (false)
+    //等待回包的请求发出(true)或收到回包(false)
     public void SetConnectState(bool waiting)
     {
         if (!waiting || waitSince < 0f)
@@ -183,7 +184,7 @@ public class GameManager : MonoBehaviour
         NetMsgControl.InitNetMsg();
     }
 
-    // Back to the login as at the start: the mode is left (its map and tags go), the player's models are emptied, the views are made anew
+    //断线后回到登录:退出当前模式,清空数据和界面
     public void ShowGameConnect()
     {
         StopValue();
@@ -214,7 +215,8 @@ public class GameManager : MonoBehaviour
         LoginServerTest.Instance.RegistAccountNormal(account, "123456", "10000000000");
     }
 
-    // Plays step guideIndex of the tutorial part GuideModel.curStep; with the tutorial done, goes home
+    #region 新手引导
+    //播放当前引导步骤,引导结束则回主城
     public void LoadGuide()
     {
         GuideModel guide = Singleton<GuideModel>.Instance;
@@ -229,7 +231,7 @@ public class GameManager : MonoBehaviour
             DataManager.instant.TransformMode(TransformModeType.ToHomeMode);
             return;
         }
-        // a new part starts at its first step (part 14 goes on to 15 without the server)
+        //新的引导从第一步开始(14直接进入15)
         if (guideStep != guide.curStep)
         {
             guideIndex = 0;
@@ -244,7 +246,7 @@ public class GameManager : MonoBehaviour
         ModeBase mode = ModeManager.instant.currentMode;
         if (curGuideInfo.modeType.Length > 0 && (curGuideInfo.reloadMode || mode == null || mode.modeType.ToString() != curGuideInfo.modeType))
         {
-            // the home and its editor show the player's own map, as the home and edit buttons set it up
+            //主城和编辑显示自己的地图
             if (curGuideInfo.modeType == ModeType.homeMode.ToString() || curGuideInfo.modeType == ModeType.editMode.ToString())
             {
                 Singleton<MapModel>.Instance.InitHomeMap();
@@ -266,7 +268,7 @@ public class GameManager : MonoBehaviour
         return (T)Enum.Parse(typeof(T), name);
     }
 
-    // Shows the step's tip and arrows, and waits for its trigger to run its ConfigGuideFunc method
+    //显示提示和箭头,等待触发条件执行引导方法
     void PlayGuide()
     {
         ConfigDataGuideInfo info = curGuideInfo;
@@ -303,7 +305,7 @@ public class GameManager : MonoBehaviour
                 boundGard.OnLongClick = RunGuideFunc;
                 break;
             case ConfigDataGuideInfo.TRIGGER_TYPE.DRAG_GARD:
-                // the guard named trgArg1 dropped on the map's spot dragArrow_to (x * 100 + y, as the map's spot lists write it)
+                //拖动守卫到dragArrow_to(x*100+y)
                 boundGard = GameObject.Find(trigger).GetComponent<Gard>();
                 int spot = int.Parse(info.dragArrow_to);
                 boundGard.dragDownPositon = new Vector3(spot / 100, spot % 100, 0f);
@@ -333,7 +335,7 @@ public class GameManager : MonoBehaviour
         }
         if (info.function == "Unlock")
         {
-            // the door's animation ends in NewAttackingView's guide event: the step goes on unless the server already moved on
+            //开门动画结束后进入下一步
             NewUnlockView.Instance.GuideUnLockCall = () =>
             {
                 if (curGuideInfo == info)
@@ -349,7 +351,7 @@ public class GameManager : MonoBehaviour
         RunGuideFunc(null);
     }
 
-    // The step's function runs after its delay; one that takes only a GameObject gets the touched object
+    //延时执行引导方法,带GameObject参数的传入点击的物体
     void RunGuideFunc(GameObject go)
     {
         guideTarget = go;
@@ -370,7 +372,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    // After a step the server saved: the next step of the same part, or the first of the new one
+    //服务器保存后进入下一步
     public void DoNextGuide()
     {
         guideIndex = guideStep == Singleton<GuideModel>.Instance.curStep ? guideIndex + 1 : 0;
@@ -416,7 +418,7 @@ public class GameManager : MonoBehaviour
         NewResultView.Instance.OnAttackSuccess = null;
     }
 
-    // The button the step took over gets its own click back
+    //恢复按钮原来的点击事件
     public void ResetDisableBtn()
     {
         if (boundBtn != null)
@@ -432,4 +434,5 @@ public class GameManager : MonoBehaviour
         curDragArrow.SetActive(false);
         callback();
     }
+    #endregion
 }

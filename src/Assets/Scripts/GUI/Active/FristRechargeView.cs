@@ -1,8 +1,8 @@
 using UnityEngine;
 
-// The first-recharge gift (the TPackage pack got by any recharge, buyType 4) and its items: before the first recharge its
-// button leads to the shop, after it the button fetches the gift (RechargeModel closes the panel and shows the rewards when
-// the server answers).
+/// <summary>
+/// 首充礼包(TPackage buyType 4):未充值时前往商店,充值后领取
+/// </summary>
 public class FristRechargeView : APanelBase
 {
     GameObject Button_Close;
@@ -41,7 +41,7 @@ public class FristRechargeView : APanelBase
         UIUtility.RemoveClickEvent(Button_Get);
     }
 
-    // RechargeModel.FirstRecharge: 0 not recharged yet, 1 gift to fetch, 2 fetched
+    //首充状态 0未充值 1可领取 2已领取
     public override void Refresh()
     {
         base.Refresh();

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A guard: walks along the rail, turning round at its end, and strikes the cat standing on the next point ahead.
+/// <summary>
+/// 守卫:沿轨道巡逻,到尽头掉头,攻击前方下一点的猫
+/// </summary>
 public class Gard : Units
 {
     public bool isCheckMode_GardAttack;
@@ -15,7 +17,7 @@ public class Gard : Units
     private Vector3 gardGoOffset;
     private float pressTime = -1f;
 
-    // A finger held on the guard for a second is a long press
+    //按住一秒为长按
     void Update()
     {
         if (OnLongClick == null)
@@ -43,7 +45,7 @@ public class Gard : Units
         return NextData(cur.x, cur.y, (cur.direction + 2) % 4);
     }
 
-    // Steps onto the cat's point when it strikes.
+    //攻击时走到猫的位置
     public virtual UnitsData AttackRule()
     {
         UnitsData cur = DataManager.instant.currentUnitsData[this];
@@ -54,7 +56,7 @@ public class Gard : Units
         return NextData(cur.x, cur.y, cur.direction);
     }
 
-    // The cat, seen, stands on the next point from (x, y) in direction d.
+    //猫未隐身且在(x,y)方向d的下一点
     public virtual bool CanAttack(int x, int y, int d)
     {
         foreach (KeyValuePair<Units, UnitsData> each in DataManager.instant.currentUnitsData)
