@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's WWW and UnityEngine.Networking: real HTTP requests (and file:// reads) made with HttpClient.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -14,9 +15,33 @@ namespace UnityEngine
         public string error;
 
         static readonly HttpClient client = new HttpClient();
+        static readonly List<Task> inFlight = new List<Task>();
 
         // GET, or POST when there is post data; error is null on success, else the failure (non-2xx status or exception message).
-        public static async Task<HttpResult> Fetch(string url, byte[] postData)
+        public static Task<HttpResult> Fetch(string url, byte[] postData)
+        {
+            Task<HttpResult> request = Request(url, postData);
+            lock (inFlight)
+            {
+                inFlight.Add(request);
+            }
+            return request;
+        }
+
+        // A frame first waits (a fifth of a second at most) for the requests in flight: game time runs ahead of the clock, so the
+        // server answers as a near one would, however busy the machine
+        internal static void Settle()
+        {
+            Task[] pending;
+            lock (inFlight)
+            {
+                inFlight.RemoveAll(t => t.IsCompleted);
+                pending = inFlight.ToArray();
+            }
+            Task.WaitAll(pending, 200);
+        }
+
+        static async Task<HttpResult> Request(string url, byte[] postData)
         {
             try
             {

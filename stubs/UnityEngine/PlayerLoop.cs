@@ -115,6 +115,7 @@ namespace UnityEngine
 
         static void Frame(float dt)
         {
+            HttpResult.Settle();
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.realtimeSinceStartup += dt;

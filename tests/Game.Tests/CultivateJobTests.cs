@@ -39,6 +39,10 @@ public class CultivateJobTests : GameTest
         {
             n++;
         }
+        if (ModeManager.instant.currentMode is HomeMode)
+        {
+            WhenTheHomeTakesTaps();
+        }
         Do("press " + unit.name + " " + n + " " + seconds, "pressed " + unit.name + " " + n + " for " + seconds + " s");
         Commands.Run("wait 0.5");
     }

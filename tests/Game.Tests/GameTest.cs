@@ -80,6 +80,9 @@ public abstract class GameTest : IDisposable
     // What the Player does on a fresh install: a new scene, its GameManager, the first second
     protected static void Boot()
     {
+        // a fresh process: no panel shown or queued by the tests below the start
+        Singleton<UIMgr>.Instance.DestoryAllUI();
+        Singleton<UIMgr>.Instance.DestoryQueue();
         PlayerLoop.Reset();
         Singleton<UtilsTools>.Instance.ClearUserData();
         Commands.Boot();
@@ -107,6 +110,12 @@ public abstract class GameTest : IDisposable
             Commands.Run("wait 0.5");
         }
         Assert.True(done());
+    }
+
+    // The home map takes a finger only while nothing covers it (HomeMode.canControl, from NewHomeView.IsCanControl each frame)
+    protected static void WhenTheHomeTakesTaps()
+    {
+        WaitFor(() => HomeMode.instant.canControl);
     }
 
     protected static string Text(string path)

@@ -48,6 +48,7 @@ public class GuideJobTests : GameTest, IDisposable
     static void Tap(string name)
     {
         Assert.Equal(name, GameManager.instance.curGuideInfo.arrowTarget);
+        WhenTheHomeTakesTaps();
         Do("press " + name + " 0.2", "pressed " + name + " for 0.2 s");
     }
 

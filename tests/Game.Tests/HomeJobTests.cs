@@ -29,6 +29,7 @@ public class HomeJobTests : GameTest
     // A tap on the unit opens the cultivate menu over it; its second button (升级) the upgrade panel
     static void OpenUpgrade(string unit)
     {
+        WhenTheHomeTakesTaps();
         Do("press " + unit + " 0.2", "pressed " + unit + " for 0.2 s");
         Commands.Run("wait 0.5");
         Assert.Equal("升级", Text("uiview_CultivateChoose/CenterPosHolder/grid/1/Label_Name"));

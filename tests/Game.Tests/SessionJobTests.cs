@@ -45,7 +45,7 @@ public class SessionJobTests : GameTest
         Action<MsgReader, System.Collections.Generic.List<MsgWriter>> logs = server.handlers[13032];
         server.handlers[13032] = (request, replies) =>
         {
-            answer.Wait(5000);
+            answer.Wait(10000);
             logs(request, replies);
         };
 
