@@ -138,7 +138,8 @@ public class WXLoginView : APanelBase
     {
         GameManager.instance.StartHeart();
         Singleton<NetMsgControl>.Instance.RequestLoadingRole(Singleton<ReLoginMgr>.Instance.GetHeadUrl(), Singleton<ReLoginMgr>.Instance.GetNickName(),
-            IPConnector.GetInstance().CurCountryCode, () => Singleton<GuideModel>.Instance.TitleToHome());
+            IPConnector.GetInstance().CurCountryCode, () => Singleton<NetMsgControl>.Instance.RequestAllActive(() =>
+            MonoSingleton<PreLoadMgr>.Instance.PreLoadPanel(Singleton<GuideModel>.Instance.TitleToHome)));
     }
 
     //换服后重新获取中心数据

@@ -80,11 +80,20 @@ public abstract class GameTest : IDisposable
     // What the Player does on a fresh install: a new scene, its GameManager, the first second
     protected static void Boot()
     {
-        // a fresh process: no panel shown or queued by the tests below the start
+        // a fresh process: no panel shown or queued by the tests below the start, nor shown hidden by an earlier login
         Singleton<UIMgr>.Instance.DestoryAllUI();
         Singleton<UIMgr>.Instance.DestoryQueue();
+        foreach (APanelBase preShown in new APanelBase[] { UnionCheckListView.Instance, ActiveCenterView.Instance, ShopSkinView.Instance })
+        {
+            if (preShown.m_gameobj != null)
+            {
+                preShown.Destroy();
+            }
+        }
         PlayerLoop.Reset();
         Singleton<UtilsTools>.Instance.ClearUserData();
+        // and the activity centre shows once at home
+        Singleton<ActivityModel>.Instance.Init();
         Commands.Boot();
         Commands.Run("wait 1");
     }
@@ -157,6 +166,15 @@ public abstract class GameTest : IDisposable
         LogInAsGuest();
         Do("click LoginBtn", "clicked LoginBtn");
         WaitFor(AtHome);
+        CloseTheActivityCentre();
+    }
+
+    // The activity centre that shows once a session over the home screen; closed, the home takes taps
+    protected static void CloseTheActivityCentre()
+    {
+        WaitFor(() => ActiveCenterView.Instance.IsOpen && ActiveCenterView.Instance.CanClick());
+        Do("click Button_Close", "clicked Button_Close");
+        WaitFor(() => !ActiveCenterView.Instance.IsOpen && NewHomeView.Instance.IsCanControl);
         Commands.Run("wait 1");
     }
 }

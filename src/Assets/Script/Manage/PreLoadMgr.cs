@@ -220,7 +220,7 @@ public class PreLoadMgr : MonoSingleton<PreLoadMgr>
             return item;
         }
 
-        if (GetPreLoadUIByName(name) != null)
+        if (PreUIDict.ContainsKey(name))
         {
             GameObject gameObject = Instantiate(PreUIDict[name]) as GameObject;
             gameObject.SetActive(true);
