@@ -14,7 +14,8 @@ namespace UnityEngine
         public byte[] body;
         public string error;
 
-        static readonly HttpClient client = new HttpClient();
+        // a new connection each request: none waits on a kept-alive one that the server no longer reads
+        static readonly HttpClient client = new HttpClient { DefaultRequestHeaders = { ConnectionClose = true } };
         static readonly List<Task> inFlight = new List<Task>();
 
         // GET, or POST when there is post data; error is null on success, else the failure (non-2xx status or exception message).
