@@ -166,12 +166,7 @@ public abstract class GameTest : IDisposable
         LogInAsGuest();
         Do("click LoginBtn", "clicked LoginBtn");
         WaitFor(AtHome);
-        CloseTheActivityCentre();
-    }
-
-    // The activity centre that shows once a session over the home screen; closed, the home takes taps
-    protected static void CloseTheActivityCentre()
-    {
+        // the activity centre shows once a session over the home screen; closed, the home takes taps
         WaitFor(() => ActiveCenterView.Instance.IsOpen && ActiveCenterView.Instance.CanClick());
         Do("click Button_Close", "clicked Button_Close");
         WaitFor(() => !ActiveCenterView.Instance.IsOpen && NewHomeView.Instance.IsCanControl);
