@@ -37,7 +37,7 @@ public class ConfigDataBase
 
     private static bool s_loaded;
 
-    // Reads each config Config/<ConfigTypeEnum name>.json (an array) and hands every element to its class's Parse
+    //读取全部配置: Config/<类型名>.json, 每个元素交给对应类Parse
     public static void LoadAll()
     {
         if (s_loaded)
@@ -103,7 +103,7 @@ public class ConfigDataBase
         return parseResult;
     }
 
-    // "r|g|b|a" in 0-255 to a colour
+    //"r|g|b|a"(0-255)解析为颜色
     public bool TryParseIntListToColor(string text, out Color color)
     {
         List<int> list;

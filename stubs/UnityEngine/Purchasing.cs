@@ -111,10 +111,7 @@ namespace UnityEngine.Purchasing
 
     public interface IStoreListener
     {
-        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
         void OnInitializeFailed(InitializationFailureReason error);
-        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
-        void OnPurchaseFailed(Product i, PurchaseFailureReason p);
     }
 
     public interface IStoreController

@@ -169,7 +169,7 @@ public class MapModel : Singleton<MapModel>
                 case UnitType.Box:
                 case UnitType.Door:
                 case UnitType.Cat:
-                    // the cat starts on the door
+                    //猫在门的位置出生
                     UnitsData info = curDefaultList.Find(a => a.type == (curList[i].type == UnitType.Cat ? 301 : curList[i].Table.actionType));
                     if (info != null)
                     {

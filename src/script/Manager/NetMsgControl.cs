@@ -670,7 +670,7 @@ public class NetMsgControl : Singleton<NetMsgControl>
         ElementDataInfo element = Singleton<ElementModel>.Instance.GetOnlyElement(UnitType.Cat);
         Singleton<MapModel>.Instance.InitPlayerMap(msg.mapid, msg.battleLayoutInfoList, element.Level, element.DataMsg.useSkin);
         Singleton<PlayerModel>.Instance.OnRetSearchOpponent(msg);
-        NewResultView.reslutMode = msg.stype == 3 ? ResultMode.ManualMatch : ResultMode.Search;
+        NewResultView.reslutMode = msg.stype == 3 ? ResultMode.PlayerResultView : ResultMode.ResultView;
         ModeManager.instant.ToMode = ModeType.attackMode;
     }
 

@@ -173,7 +173,6 @@ public enum UncoverEntity
 public enum NotificationEvent
 {
     None = 0,
-    Game_Account_Update,
     End = 100,
 }
 
@@ -753,8 +752,8 @@ public enum ResultMode
     None=0,
     Search,
     ManualMatch,
-    PlayerResultView,
-    ResultView,
+    PlayerResultView = ManualMatch,
+    ResultView = Search,
 }
 
 public enum LastRankType
