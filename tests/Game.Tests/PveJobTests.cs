@@ -54,6 +54,43 @@ public class PveJobTests : GameTest
         WaitFor(() => PVEModel.Instance.TotalStar == 3);
     }
 
+    // Back home after the won level, the home map is the player's again: its units' level tags, and a tap opens a unit's menu
+    [Fact]
+    public void BackHomeAfterAWonLevelTheUnitsShowTagsAndTakeTaps()
+    {
+        GoHome();
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Commands.Run("wait 0.5");
+        Do("click Level(Clone)", "clicked Level(Clone)");
+        Do("click changeBtn", "clicked changeBtn");
+        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
+        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
+        Commands.Run("wait 1");
+        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
+        WaitFor(() => NewAttackingView.Instance.IsOpen && AttackMode.instant.targetState == AttackModeState.waitOrder);
+        Commands.Run("wait 1");
+        for (int i = 0; i < 7; i++)
+        {
+            Commands.Run("swipe right");
+            Commands.Run("wait 3");
+        }
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Do("click Button_Return", "clicked Button_Return");
+        WaitFor(AtHome);
+        WhenTheHomeTakesTaps();
+        int tags = 0;
+        foreach (Transform tag in UITagManager.instant.transform)
+        {
+            tags += tag.name == "LevelTag" ? 1 : 0;
+        }
+        Assert.Equal(9, tags);
+        Do("press GardA 0.2", "pressed GardA for 0.2 s");
+        Commands.Run("wait 0.5");
+        Assert.True(CultivateChooseView.Instance.ItemIsShow);
+        Assert.Equal("升级", Text("uiview_CultivateChoose/CenterPosHolder/grid/1/Label_Name"));
+    }
+
     [Fact]
     public void StarsOpenTheBoxAndAWonLevelUnlocksTheNext()
     {

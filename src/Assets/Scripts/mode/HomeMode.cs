@@ -85,8 +85,10 @@ public class HomeMode : ModeBase
         targetState = HomeModeState.none;
     }
 
+    //战斗、回放、检查后回来,重新读主城布局
     public override void GetData()
     {
+        Singleton<MapModel>.Instance.InitHomeMap();
         DeleteAllEntity();
         CreatAllEntity();
         targetState = HomeModeState.manage;
