@@ -83,6 +83,39 @@ public class HomeJobTests : GameTest
         Assert.Equal(200, mine.ProduceSpeed);
     }
 
+    // The door and the box stand on the map as Units, not Builds: each finishes its upgrade, the door when its time is up
+    // (its lacking 100 gold bought for 6 diamonds), the box for diamonds, and shows level 2
+    [Fact]
+    public void TheDoorAndTheBoxFinishTheirUpgrades()
+    {
+        GoHome();
+        ElementDataInfo door = Element(UnitType.Door);
+        OpenUpgrade("Door");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => door.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        Role().elements.Find(e => e.id == door.OnlyId).upgrades = 1;
+        door.DataMsg.upgrades = 1;
+        WaitFor(() => door.Level == 2 && !door.IsUpgrade);
+        Commands.Run("wait 1");
+        Assert.Equal("2", HomeMode.instant.GetEntity(door.OnlyId).LevelTag.LevelLabel.text);
+
+        ElementDataInfo box = Element(UnitType.Box);
+        OpenUpgrade("Box");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => box.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        OpenUpgrade("Box");
+        Do("click Button_Finish", "clicked Button_Finish");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => box.Level == 2 && !box.IsUpgrade);
+        Commands.Run("wait 1");
+        Assert.False(NewUpgradeView.Instance.IsOpen);
+        Assert.Equal("2", HomeMode.instant.GetEntity(box.OnlyId).LevelTag.LevelLabel.text);
+        Assert.Equal((2, 2), (Role().elements.Find(e => e.id == door.OnlyId).lv, Role().elements.Find(e => e.id == box.OnlyId).lv));
+        Assert.Equal(25, Role().diamond);
+    }
+
     // The door's upgrade costs 600 of the 500 gold: the game offers to buy the lack and sends nothing (while the offer
     // shows, the map takes no taps); with the one worker busy, a second upgrade is offered to finish the first
     [Fact]

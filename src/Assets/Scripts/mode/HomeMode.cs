@@ -284,12 +284,33 @@ public class HomeMode : ModeBase
         OnCreateGuard(data);
     }
 
+    //门和宝箱是Units,其余建筑是Build
     public void UpdataBuildSkin(UnitsData data, int actionType)
     {
-        Build build = (Build)GetEntityByType(actionType);
-        DataManager.instant.currentBuildsData.Remove(build);
-        Destroy(build.gameObject);
-        CreatBuild(data);
+        Entity entity = GetEntityByType(actionType);
+        Units units = entity as Units;
+        if (units != null)
+        {
+            DataManager.instant.currentUnitsData.Remove(units);
+        }
+        else
+        {
+            DataManager.instant.currentBuildsData.Remove((Build)entity);
+        }
+        Destroy(entity.gameObject);
+        if (actionType == (int)EntityType.Door)
+        {
+            CreatDoor(data);
+        }
+        else if (units != null)
+        {
+            CreatBox(data);
+        }
+        else
+        {
+            CreatBuild(data);
+        }
+        AllOverlapOffset();
         InitEntity(GetEntityByType(actionType), data);
     }
 
