@@ -88,8 +88,21 @@ public class BattleJobTests : GameTest
         Assert.Equal("大橘", Text("EnemyNameLabel"));
         Do("click Button_Play", "clicked Button_Play");
         WaitFor(() => Text("Label_Steps") == "3");
-        Do("click ReturnBtn", "clicked ReturnBtn");
-        WaitFor(AtHome);
+        // the replay's end offers to watch it again; leaving it stops the replay at once, with nothing logged
+        WaitFor(() => NewTipView.Instance.IsOpen);
+        System.IO.TextWriter console = Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Do("click ReturnBtn", "clicked ReturnBtn");
+            WaitFor(AtHome);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     // A direct match on an id the server doesn't know: its error code's text, and no attack

@@ -20,6 +20,8 @@ public class ModeManager
         ToMode = type;
         if (currentMode != null)
         {
+            //离开的模式立即停止(切换可能发生在它的Update中)
+            currentMode.pause = true;
             currentMode.DeleteAllEntity();
             currentMode.gameObject.SetActive(false);
         }
