@@ -146,6 +146,8 @@ public class WXLoginView : APanelBase
     public void TestLogin()
     {
         RefreshContent(false);
+        //新服没应答时不再用旧服的地址
+        LoginServerTest.loginServerInfo = string.Empty;
         LoginServerTest.Instance.UpdateDownLoadServerUrl(() => RefreshContent(true), () => RefreshContent(true));
     }
 }

@@ -36,6 +36,13 @@ public class TestUiJobTests : GameTest
         Assert.Equal("World", Text("Label_ServerName"));
         Assert.Equal("http://127.0.0.1:8082/", BuildMgr.Instance.GetIpByType());
         Assert.Equal("下载登陆服务器地址时网络连接错误,请检查您的网络设置", Text("Alert/AlertLabel"));
+        // the guest's login asks World again, and reaches no server (none kept from Develop)
+        Do("click Button_UUID", "clicked Button_UUID");
+        Commands.Run("wait 0.5");
+        Do("click Button_sure", "clicked Button_sure");
+        Commands.Run("wait 3");
+        Assert.Empty(server.accounts);
+        Assert.NotNull(Commands.Find("Button_UUID"));
 
         Do("click Button_Server", "clicked Button_Server");
         Commands.Run("wait 0.5");
