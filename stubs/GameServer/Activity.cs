@@ -24,7 +24,6 @@ public partial class GameServer
 		handlers[10007] = (request, replies) => replies.Add(Reply(10008, new GC_Get_EvaluationSharing_ActivityInfo_Msg { activityId = (int)ActivePageType.SharePage, pushState = 1 }.Write));
 		handlers[10009] = (request, replies) => replies.Add(Reply(10010, new GC_Get_EvaluationSharing_ActivitySaveState_Msg().Write));
 		handlers[10011] = ShowDayRecharge;
-		handlers[10013] = DayRechargeReward;
 		handlers[10015] = DayRechargeBox;
 		handlers[10030] = (request, replies) => replies.Add(Reply(10031, new GC_Show_LuckDrawInfo_Msg { count = Active().Draws, ids = Active().BoxesTaken }.Write));
 		handlers[10032] = LuckDraw;
@@ -266,24 +265,6 @@ public partial class GameServer
 		replies.Add(Reply(10012, msg.Write));
 	}
 
-	// What the packs paid today hold, once
-	private void DayRechargeReward(MsgReader request, List<MsgWriter> replies)
-	{
-		ActivityRecord record = Active();
-		GC_Show_DayRechargeActivityReward_Msg msg = new GC_Show_DayRechargeActivityReward_Msg();
-		foreach (int id in record.PaidToday.FindAll(id => !record.rewarded.Contains(id)))
-		{
-			record.rewarded.Add(id);
-			msg.rewardList.AddRange(GameConst.getShowItemInfoByStr(TTailyRechargeManager.Instance.GetItem(id).contain));
-		}
-		msg.feedback = msg.rewardList.Count == 0 ? -1 : 0;
-		replies.Add(Reply(10014, msg.Write));
-		if (msg.feedback == 0)
-		{
-			GrantItems(msg.rewardList, replies);
-		}
-	}
-
 	// The day's box gives the meow stone of the packs paid today
 	private void DayRechargeBox(MsgReader request, List<MsgWriter> replies)
 	{
@@ -327,10 +308,9 @@ public class ActivityRecord
 	private DateTime drawDay;
 	private int draws;
 	private List<int> boxesTaken = new List<int>();
-	// the daily recharge packs paid on payDay, those whose reward was given, the day the box was taken
+	// the daily recharge packs paid on payDay, the day the box was taken
 	public DateTime payDay;
 	public List<int> paid = new List<int>();
-	public List<int> rewarded = new List<int>();
 	public DateTime boxTaken;
 	// the first-recharge gift: 0 before a paid recharge, 1 to claim, 2 claimed
 	public int firstCharge;

@@ -1,5 +1,5 @@
-// The ladder, rank and profile part of the stand-in: rank lists (13038), another player's profile (13128), rename (13097)
-// and gift codes (14013), answered from the players and unions of this server; the gold columns come from the kept battles.
+// The ladder, rank and profile part of the stand-in: rank lists (13038) and another player's profile (13128), answered
+// from the players and unions of this server; the gold columns come from the kept battles.
 // A season lasts seasonLength (the setting SEASON_MINUTES, 30 days if unset): the first login, heartbeat or rank list after
 // its end closes it, keeping its standings as last season's, giving each player its TMatch reward by mail (TEmail 4; the
 // cups go back to the row's resetNumber) and the first three unions' members theirs (TCommonNumberSetting 39, TEmail 5).
@@ -13,11 +13,8 @@ public partial class GameServer
 	// Last season's standings by rankAtt 2-4 (cups in lastSeason)
 	private Dictionary<int, List<RankingInfo>> lastSeasons = new Dictionary<int, List<RankingInfo>>();
 
-	// Last season's standings (none until a season has ended) and the gift codes this server hands out, with their rewards
+	// Last season's standings (none until a season has ended)
 	public List<RankingInfo> lastSeason = new List<RankingInfo>();
-	public Dictionary<string, List<ShowItemInfo>> giftCodes = new Dictionary<string, List<ShowItemInfo>>();
-	private HashSet<(long, string)> usedCodes = new HashSet<(long, string)>();
-	private Dictionary<long, int> renames = new Dictionary<long, int>();
 
 	partial void LadderReplies()
 	{
@@ -62,14 +59,6 @@ public partial class GameServer
 			}
 			replies.Add(Reply(13129, msg.Write));
 		};
-		handlers[13097] = (request, replies) =>
-		{
-			current.role.name = request.readUTF();
-			renames.TryGetValue(current.uid, out int count);
-			renames[current.uid] = count + 1;
-			replies.Add(Reply(13098, new GC_Rename_Msg { name = current.role.name, renameCount = count + 1 }.Write));
-		};
-		handlers[14013] = GiftCode;
 	}
 
 	// World lists (rankAtt 1 cups, 2 gold stolen, 3 gold lost in this season's battles) and the union list (4)
@@ -176,19 +165,5 @@ public partial class GameServer
 			}
 		}
 		seasonStart = now;
-	}
-
-	// cdkCode 1 gives the code's rewards (once a player), 2 an unknown code, 3 a code this player used
-	private void GiftCode(MsgReader request, List<MsgWriter> replies)
-	{
-		string code = request.readUTF();
-		GC_Draw_Cdk_Msg msg = new GC_Draw_Cdk_Msg();
-		msg.cdkCode = !giftCodes.ContainsKey(code) ? 2 : !usedCodes.Add((current.uid, code)) ? 3 : 1;
-		if (msg.cdkCode == 1)
-		{
-			msg.itemList = giftCodes[code];
-		}
-		replies.Add(Reply(14014, msg.Write));
-		Grant(msg.itemList, replies);
 	}
 }

@@ -89,7 +89,7 @@ public class ActivityPagesJobTests : GameTest
     public void DailyRechargeHasNothingToClaim()
     {
         OpenPage(ActivePageType.RechargePage);
-        Watch(10013, 10015);
+        Watch(10015);
         Assert.Equal("每日小礼包", PageText("Active_EveryDayRecharge/grid/0/Label_title"));
         Assert.Equal("60钻石+1000金币", PageText("Active_EveryDayRecharge/grid/0/Label_desc"));
         Assert.Equal("￥30", PageText("Active_EveryDayRecharge/grid/1/btn_Buy/Label_buy"));

@@ -3,8 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // The ladder (home screen's cup), the rank lists (Button_OpenRanking) with their gold columns, the season's end and the
-// last season, another player's profile, and the own profile
-// with rename and settings (the PersonMsg panel, which no button of the tree opens), against the stand-in server.
+// last season, and another player's profile, against the stand-in server.
 public class LadderJobTests : GameTest
 {
     Account Me()
@@ -185,74 +184,5 @@ public class LadderJobTests : GameTest
         Commands.Run("wait 1");
         Assert.Equal("操作失败", Text("AlertLabel"));
         Assert.False(OtherPersonalView.Instance.IsOpen);
-    }
-
-    static void OpenProfile()
-    {
-        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.PersonMsg);
-        WaitFor(() => NewPersonView.Instance.IsOpen);
-    }
-
-    [Fact]
-    public void OwnProfileAndRename()
-    {
-        GoHome();
-        OpenProfile();
-        Assert.Equal(Me().role.name, Text("PersonMsg/Label_Name"));
-        Assert.Equal("1阶竞技场", Text("PersonMsg/AreneLv"));
-        Click("RenameBtn");
-        WaitFor(() => NewRenameView.Instance.IsOpen);
-        Do("type Input_Name  ", "typed into Input_Name");
-        Click("uiview_rename/Button_sure");
-        Commands.Run("wait 0.5");
-        Assert.Equal("名字不能为空", Text("AlertLabel"));
-        Do("type Input_Name 花花猫", "typed into Input_Name");
-        Click("uiview_rename/Button_sure");
-        WaitFor(() => !NewRenameView.Instance.IsOpen);
-        Assert.Equal("花花猫", Me().role.name);
-        Assert.Equal("花花猫", UserModel.Instance.Name);
-        Assert.Equal(1, UserModel.Instance.ReNameCount);
-        Assert.Equal("花花猫", Text("PersonMsg/Label_Name"));
-    }
-
-    [Fact]
-    public void SettingsGiftCodeLanguageLogOut()
-    {
-        server.giftCodes["MIAO100"] = new System.Collections.Generic.List<ShowItemInfo> { new ShowItemInfo { itemType = 3, itemNum = 100 } };
-        GoHome();
-        OpenProfile();
-        Click("Button_OpenAttack");
-        WaitFor(() => Commands.Find("PersonSetting") != null && Commands.Find("PersonMsg") == null);
-        Click("GetBtn");
-        Commands.Run("wait 0.5");
-        Assert.Equal("请输入兑换码", Text("AlertLabel"));
-        Do("type InputValue NOPE", "typed into InputValue");
-        Click("GetBtn");
-        Commands.Run("wait 1");
-        Assert.Equal("兑换码错误", Text("AlertLabel"));
-        Do("type InputValue MIAO100", "typed into InputValue");
-        Click("GetBtn");
-        WaitFor(() => UserModel.Instance.GetResourceNum(GoodsType.DIAMOND) == 150);
-        Assert.Equal(150, Me().role.diamond);
-        Assert.Equal("", Commands.Find("InputValue").GetComponent<UIInput>().value);
-        Do("type InputValue MIAO100", "typed into InputValue");
-        Click("GetBtn");
-        Commands.Run("wait 1");
-        Assert.Equal("兑换码已使用", Text("AlertLabel"));
-        Assert.Equal(150, Me().role.diamond);
-
-        Click("Button_Language");
-        WaitFor(() => LanguageView.Instance.IsOpen);
-        Click("Button_english");
-        Commands.Run("wait 0.5");
-        Assert.Equal(LanguageType.english, UserModel.Instance.CurLanguage);
-        Click("Button_Language");
-        WaitFor(() => LanguageView.Instance.IsOpen);
-        Click("Button_china");
-        Commands.Run("wait 0.5");
-        Assert.Equal(LanguageType.china, UserModel.Instance.CurLanguage);
-
-        Click("QuitBtn");
-        WaitFor(AtLogin);
     }
 }
