@@ -38,24 +38,19 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// CG_UpgradeElement -> GC_UpgradeElement: the upgrade's gold is taken and its time starts. Gold that lacks is bought
-	// with diamonds as the game's offer prices it (NewTipView: lack * 60 / (the gold mines' speed an hour * diamondGold));
-	// -1 when the diamonds lack too
+	// CG_UpgradeElement -> GC_UpgradeElement: the upgrade's gold is taken (PayGold: the lack bought with diamonds) and its
+	// time starts; -1 when the diamonds lack too, or a worker lacks (each upgrade or build running takes one)
 	private void Upgrade(MsgReader request, List<MsgWriter> replies)
 	{
 		ElementDataInfo info = HomeElement(request);
 		Role role = current.role;
 		GC_UpgradeElement_Msg msg = new GC_UpgradeElement_Msg();
-		int lack = info.GetUpgradeCostGold() - role.gold;
-		int diamonds = lack <= 0 ? 0 : Mathf.CeilToInt(lack * 60f / (GoldSpeed(role) * GameConst.Diamond.GetDiamondByType(GameConst.Diamond.diamondGold)));
-		if (role.diamond < diamonds)
+		if (info.IsUpgrade || role.UseThread >= role.maxThread || !PayGold(role, info.GetUpgradeCostGold()))
 		{
 			msg.feedback = -1;
 		}
 		else
 		{
-			role.gold -= info.GetUpgradeCostGold() - Math.Max(lack, 0);
-			role.diamond -= diamonds;
 			info.DataMsg.upgradesTime = Now();
 			info.DataMsg.upgrades = Now() + info.GetUpgradeCostTime() * 1000L;
 		}
@@ -91,18 +86,17 @@ public partial class GameServer
 		int gold = Mathf.CeilToInt(info.GetUpgradeCostGold() * GameConst.Diamond.GetDiamondByType(3) / 100);
 		long left = element.upgrades - Now();
 		int diamonds = Mathf.CeilToInt(left / 60000f / GameConst.Diamond.GetDiamondByType(GameConst.Diamond.diamondTime));
-		if (!info.IsUpgrade || type == 1 && role.gold < gold || type == 2 && role.diamond < diamonds || type == 4 && left > 1000)
+		if (!info.IsUpgrade || type == 1 && !Pay(role, 1, gold) || type == 2 && role.diamond < diamonds || type == 4 && left > 1000)
 		{
 			msg.feedback = -1;
 		}
 		else if (type == 1)
 		{
-			role.gold -= gold;
 			element.upgrades -= (long)(info.GetUpgradeCostTime() * GameConst.Diamond.GetDiamondByType(2) / 100 * 1000);
 		}
 		else if (type == 3)
 		{
-			role.gold += info.GetUpgradeCostGold();
+			Give(role, 1, info.GetUpgradeCostGold());
 			element.upgrades = element.upgradesTime = 0;
 		}
 		else

@@ -2,6 +2,7 @@
 // and what every job's replies share: taking a cost, giving a reward, the resources (13003) and attributes (13084) pushes.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public partial class GameServer
 {
@@ -34,10 +35,12 @@ public partial class GameServer
 		msg.smallFish = items[13];
 		msg.bigFish = items[14];
 		msg.lottery = items[16];
-		msg.cup = msg.maxCup = role.cup;
+		msg.cup = role.cup;
+		msg.maxCup = role.MaxCup;
 		msg.guideState = role.guideState;
 		msg.guild = role.guild;
 		msg.maxThread = role.maxThread;
+		msg.useThread = role.UseThread;
 		msg.doubleCard = role.doubleCard;
 		msg.shieldTime = role.shieldTime;
 		msg.buyItemInfoList = role.bought;
@@ -71,36 +74,86 @@ public partial class GameServer
 		return account == null ? null : account.role;
 	}
 
-	// Takes price of the item type (UserModel.UpdateItem: 1 grow gold, 3 diamond, 4 stone) if the player has it
+	// Takes price of the item type (UserModel.UpdateItem: 1 gold, 3 diamond, 4 stone) if the player has it; gold is
+	// grow gold and then protected gold, as the game counts it (ShopGuardItem.checkMoney, NewUpgradeView_2)
 	private static bool Pay(Role role, int type, int price)
 	{
-		int have = type == 1 ? role.gold : type == 3 ? role.diamond : role.stone;
+		int have = type == 1 ? role.gold + role.systemgold : type == 3 ? role.diamond : role.stone;
 		if (have < price)
 		{
 			return false;
 		}
-		Give(role, type, -price);
-		return true;
-	}
-
-	private static void Give(Role role, int type, int count)
-	{
 		if (type == 1)
 		{
-			role.gold += count;
-		}
-		else if (type == 2)
-		{
-			role.systemgold += count;
-		}
-		else if (type == 3)
-		{
-			role.diamond += count;
+			int grow = Math.Min(role.gold, price);
+			role.gold -= grow;
+			role.systemgold -= price - grow;
 		}
 		else
 		{
-			role.stone += count;
+			Give(role, type, -price);
 		}
+		return true;
+	}
+
+	// Gold as above, the lack bought with diamonds as the game's offer prices it (NewTipView: lack * 60 / (the gold
+	// mines' speed an hour * diamondGold)); false when the diamonds lack too
+	private static bool PayGold(Role role, int price)
+	{
+		int lack = price - role.gold - role.systemgold;
+		int diamonds = lack <= 0 ? 0 : Mathf.CeilToInt(lack * 60f / (GoldSpeed(role) * GameConst.Diamond.GetDiamondByType(GameConst.Diamond.diamondGold)));
+		if (role.diamond < diamonds)
+		{
+			return false;
+		}
+		role.diamond -= diamonds;
+		Pay(role, 1, price - Math.Max(lack, 0));
+		return true;
+	}
+
+	// Adds count of the item type; grow gold, protected gold and stone no further than the player's stores hold
+	// (Capacity), and never less than the player had
+	private static void Give(Role role, int type, int count)
+	{
+		if (type == 3)
+		{
+			role.diamond += count;
+			return;
+		}
+		int have = type == 1 ? role.gold : type == 2 ? role.systemgold : role.stone;
+		have = count < 0 ? have + count : Math.Max(have, Math.Min(have + count, Capacity(role, type)));
+		if (type == 1)
+		{
+			role.gold = have;
+		}
+		else if (type == 2)
+		{
+			role.systemgold = have;
+		}
+		else
+		{
+			role.stone = have;
+		}
+	}
+
+	// What the player's stores hold, as the game computes it (ElementModel.GoldCapacity, StoneCapacity, ProetectedGoldCap):
+	// 1 grow gold, the boxes' capacities; 2 protected gold, the totem's (TCommonNumberSetting 17); 4 stone, the stone savers'
+	private static int Capacity(Role role, int type)
+	{
+		if (type == 2)
+		{
+			return CityInterface.GetNumberSettingValue(NumsettingType.TotemCapacityAndLevel, ElementsOf(role, UnitType.Totem)[0].Level);
+		}
+		int capacity = 0;
+		ElementsOf(role, type == 1 ? UnitType.Box : UnitType.StoneSaver).ForEach(e => capacity += e.Capacity);
+		return capacity;
+	}
+
+	// The player's elements of that kind (TElement elementType)
+	private static List<ElementDataInfo> ElementsOf(Role role, UnitType type)
+	{
+		ConfigDataBase.LoadAll();
+		return role.elements.ConvertAll(ElementDataInfo.Create).FindAll(e => e.type == type);
 	}
 
 	// Gives the player the items of those types (1-4; the other items are not kept here), then pushes the resources
@@ -120,7 +173,7 @@ public partial class GameServer
 	private void PushResources(List<MsgWriter> replies)
 	{
 		Role role = current.role;
-		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.cup };
+		GC_UpdateItemInfoList_Msg items = new GC_UpdateItemInfoList_Msg { maxCup = role.MaxCup };
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 1, itemNum = role.gold });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 2, itemNum = role.systemgold });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
@@ -133,7 +186,7 @@ public partial class GameServer
 	private void PushAttributes(List<MsgWriter> replies)
 	{
 		Role role = current.role;
-		replies.Add(Reply(13084, new GC_UpdateAtt_Msg { shieldTime = role.shieldTime, maxThread = role.maxThread, doubleCard = role.doubleCard }.Write));
+		replies.Add(Reply(13084, new GC_UpdateAtt_Msg { shieldTime = role.shieldTime, useThread = role.UseThread, maxThread = role.maxThread, doubleCard = role.doubleCard }.Write));
 	}
 }
 
@@ -156,6 +209,8 @@ public class Role
 	public int systemgold;
 	public int stone = 50;
 	public int cup;
+	// the most cups the player had (SetCup)
+	public int maxCup;
 	public int guideState;
 	public int maxThread = 1;
 	// double cards: a new record holds the most that recover (TCommonConstantHoriz 43 doubleCardMax)
@@ -166,6 +221,24 @@ public class Role
 	public long guild;
 	public List<ElementInfo> elements = new List<ElementInfo>();
 	public DefenseInfo layout = new DefenseInfo { id = 1 };
+
+	// Workers busy: the elements with an upgrade (or a build) running (ElementDataInfo.IsUpgrade)
+	public int UseThread
+	{
+		get { return elements.FindAll(e => e.upgrades > 0).Count; }
+	}
+
+	public int MaxCup
+	{
+		get { return Math.Max(maxCup, cup); }
+	}
+
+	// The cups become that many; the most the player had is kept
+	public void SetCup(int value)
+	{
+		maxCup = Math.Max(MaxCup, value);
+		cup = value;
+	}
 
 	public Role(string name, string image)
 	{

@@ -15,14 +15,15 @@ public partial class GameServer
 		handlers[14017] = FirstChargeReward;
 	}
 
-	// A basic guard: its TElement price in gold (purchaseType 3) or diamonds; the new guard stands on a free rest spot of the map,
-	// built in its creationTime (level 0 until then, as an upgrade to level 1)
+	// A basic guard: its TElement price in gold (purchaseType 3, the lack bought with diamonds as for an upgrade) or diamonds;
+	// the new guard stands on a free rest spot of the map, built in its creationTime (level 0 until then, as an upgrade to
+	// level 1, which takes a worker)
 	private void BuyGuard(MsgReader request, List<MsgWriter> replies)
 	{
 		Role role = current.role;
 		TElement guard = Singleton<TElementManager>.Instance.GetItem(request.readInt());
 		GC_BuyGuard_Msg msg = new GC_BuyGuard_Msg();
-		if (guard == null || !Pay(role, guard.purchaseType == 3 ? 1 : 3, guard.price))
+		if (guard == null || role.UseThread >= role.maxThread || !(guard.purchaseType == 3 ? PayGold(role, guard.price) : Pay(role, 3, guard.price)))
 		{
 			msg.feedback = -1;
 			replies.Add(Reply(13027, msg.Write));
@@ -66,7 +67,7 @@ public partial class GameServer
 	}
 
 	// A blue elf (PropType 11) for its TMiaoElf diamonds adds a worker; grow gold (PropType 1) costs its TResources consume
-	// in diamonds (buyType 2) or stone (buyType 4) and gives the count asked
+	// in diamonds (buyType 2) or stone (buyType 4) and gives its exchangeValue, as far as the boxes hold
 	private void BuyResource(MsgReader request, List<MsgWriter> replies)
 	{
 		Role role = current.role;
@@ -86,7 +87,7 @@ public partial class GameServer
 		}
 		else if (res != null && type == 1 && Pay(role, res.buyType == 2 ? 3 : 4, res.consume))
 		{
-			Give(role, 1, count);
+			Give(role, 1, res.exchangeValue);
 		}
 		else
 		{
@@ -96,7 +97,7 @@ public partial class GameServer
 		if (msg.feedback == 0)
 		{
 			PushAttributes(replies);
-		PushResources(replies);
+			PushResources(replies);
 			PushActivityItems(replies);
 		}
 	}

@@ -23,7 +23,7 @@ public class BattleRoundJobTests : GameTest
         return Commands.Find(name) != null;
     }
 
-    static void Swipes(string direction, int count)
+    internal static void Swipes(string direction, int count)
     {
         for (int i = 0; i < count; i++)
         {
@@ -43,7 +43,7 @@ public class BattleRoundJobTests : GameTest
         Commands.Run("wait 1");
     }
 
-    static void EnterLevelOne()
+    internal static void EnterLevelOne()
     {
         Do("click Button_Attack", "clicked Button_Attack");
         WaitFor(() => NewSearchView.Instance.IsOpen);

@@ -15,15 +15,16 @@ public class HomeJobTests : GameTest
         return server.accounts[0].role;
     }
 
-    // An hour goes by for the mines, on the server as in the game
-    void HourPasses()
+    // Hours go by for the mines, on the server as in the game
+    void HoursPass(double hours)
     {
+        long time = (long)(hours * 3600000);
         foreach (ElementInfo element in Role().elements)
         {
-            element.collectStartTime -= 3600000;
+            element.collectStartTime -= time;
         }
-        Element(UnitType.GoldCreator).DataMsg.collectStartTime -= 3600000;
-        Element(UnitType.StoneCreator).DataMsg.collectStartTime -= 3600000;
+        Element(UnitType.GoldCreator).DataMsg.collectStartTime -= time;
+        Element(UnitType.StoneCreator).DataMsg.collectStartTime -= time;
     }
 
     // A tap on the unit opens the cultivate menu over it; its second button (升级) the upgrade panel
@@ -41,7 +42,7 @@ public class HomeJobTests : GameTest
     {
         GoHome();
         Assert.Null(Commands.Find("GetBtn"));
-        HourPasses();
+        HoursPass(1);
         WaitFor(() => Commands.Find("GetBtn") != null);
         Do("click GetBtn", "clicked GetBtn");
         WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 600);
@@ -49,6 +50,15 @@ public class HomeJobTests : GameTest
         Assert.Equal(600, Role().gold);
         Assert.Equal(0, Element(UnitType.GoldCreator).ResNum);
         WaitFor(() => Text("Account_GrowGold/Label_Nums") == "600");
+
+        // three and a half hours more make 950; the shop's 100 gold (for stone) then fill the box's 1000, no further
+        HoursPass(3.5);
+        WaitFor(() => Commands.Find("GetGoldTag/Pos/GetBtn") != null);
+        Do("click GetGoldTag/Pos/GetBtn", "clicked GetGoldTag/Pos/GetBtn");
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 950);
+        ShopJobTests.Buy("shop2");
+        WaitFor(() => Text("Account_GrowGold/Label_Nums") == "1000");
+        Assert.Equal(1000, Role().gold);
     }
 
     [Fact]
@@ -81,6 +91,51 @@ public class HomeJobTests : GameTest
         Assert.Equal(49, Role().diamond);
         Assert.Equal(2, Role().elements.Find(e => e.id == mine.OnlyId).lv);
         Assert.Equal(200, mine.ProduceSpeed);
+
+        // a level won gives 10 protected gold; a guard of 200 then takes the 50 grow gold, the 10 and 5 diamonds for the
+        // lack of 140 (140 * 60 / (the mine's 200 an hour * diamondGold 10))
+        NewSearchView.Instance.Clear();
+        BattleRoundJobTests.EnterLevelOne();
+        BattleRoundJobTests.Swipes("right", 7);
+        WaitFor(() => NewResultView.Instance.IsOpen && Singleton<UserModel>.Instance.SystemGold == 10);
+        Do("click Button_Return", "clicked Button_Return");
+        WaitFor(AtHome);
+        Do("click Button_OpenShop", "clicked Button_OpenShop");
+        WaitFor(() => NewShopView.Instance.IsOpen);
+        Do("click shop5", "clicked shop5");
+        Commands.Run("wait 1");
+        Do("click Guard0", "clicked Guard0");
+        Do("click Sprite_BuyAndUse", "clicked Sprite_BuyAndUse");
+        Assert.Equal("140", Text("Label_LackGold"));
+        Assert.Equal("5", Text("Label_CostDiamond"));
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => Role().elements.Exists(e => e.code == 2) && Singleton<UserModel>.Instance.SystemGold == 0);
+        Assert.Equal((0, 0, 44), (Role().gold, Role().systemgold, Role().diamond));
+        WaitFor(() => Text("Account_Diamond/Label_Nums") == "44");
+    }
+
+    // A build takes the one worker: a shop buy's push and a new login keep it busy, and the next upgrade is offered to
+    // finish the first instead of being sent
+    [Fact]
+    public void AWorkerStaysBusyThroughABuyAndALogin()
+    {
+        GoHome();
+        Watch(13024);
+        OpenUpgrade("GoldCreater");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        WaitFor(() => Element(UnitType.GoldCreator).IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        ShopJobTests.Buy("shop2");
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 300);
+        Commands.Run("wait 1");
+        Assert.Equal("0/1", Text("Account_Worker/Label_Nums"));
+
+        GoHome();
+        Assert.Equal("0/1", Text("Account_Worker/Label_Nums"));
+        OpenUpgrade("StoneCreater");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Assert.Equal("蓝色喵精灵全部都在忙。是否立刻完成当前建造？", Text("uiview_tip/Table_Content/Label_Content"));
+        Commands.Run("wait 1");
+        Assert.Equal(new[] { 13024 }, asked);
     }
 
     // The door's upgrade costs 600 of the 500 gold: the game offers to buy the lack and sends nothing (while the offer

@@ -13,7 +13,7 @@ public class ShopJobTests : GameTest
     }
 
     // Opens the shop's page (ShopType - 1) and buys its first item
-    static void Buy(string page)
+    internal static void Buy(string page)
     {
         Do("click Button_OpenShop", "clicked Button_OpenShop");
         WaitFor(() => NewShopView.Instance.IsOpen);
