@@ -160,7 +160,7 @@ public partial class GameServer
 	// The push of the fish and the tickets (13003)
 	private void PushActivityItems(List<MsgWriter> replies)
 	{
-		GC_UpdateItemInfoList_Msg msg = new GC_UpdateItemInfoList_Msg { maxCup = current.role.cup };
+		GC_UpdateItemInfoList_Msg msg = new GC_UpdateItemInfoList_Msg { maxCup = current.role.MaxCup };
 		foreach (KeyValuePair<int, int> item in Active().items)
 		{
 			msg.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = item.Key, itemNum = item.Value });

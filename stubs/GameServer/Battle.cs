@@ -40,7 +40,11 @@ public partial class GameServer
 	partial void BattleReplies()
 	{
 		handlers[13046] = SearchOpponent;
-		handlers[13048] = (request, replies) => replies.Add(Reply(13049, new GC_BeginBattle_Msg { feedback = GoesOn(request, true) }.Write));
+		handlers[13048] = (request, replies) =>
+		{
+			replies.Add(Reply(13049, new GC_BeginBattle_Msg { feedback = GoesOn(request, true) }.Write));
+			PushResources(replies);
+		};
 		handlers[13050] = (request, replies) => replies.Add(Reply(13051, new GC_AgainBeginBattle_Msg { feedback = GoesOn(request, false) }.Write));
 		handlers[13052] = SaveArchives;
 		handlers[13056] = WinBattle;
@@ -67,7 +71,8 @@ public partial class GameServer
 	}
 
 	// 1 a match (the first other player; one is opened if there is none), 2 a back attack on the log's battle id,
-	// 3 a direct match on a player's uid. A search costs the map's cost in gold (TCommonNumberSetting 15)
+	// 3 a direct match on a player's uid. A search costs the map's cost in gold (TCommonNumberSetting 15; the lack bought
+	// with diamonds, as the game offers it)
 	private void SearchOpponent(MsgReader request, List<MsgWriter> replies)
 	{
 		int type = request.readInt();
@@ -92,13 +97,12 @@ public partial class GameServer
 		}
 		GC_SearchOpponent_Msg msg = new GC_SearchOpponent_Msg { stype = type, name = "", image = "", aidkitPos = "" };
 		int cost = type == 1 ? CityInterface.GetNumberSettingValue(NumsettingType.MapCostAndLevel, current.role.lv) : 0;
-		if (opponent == null || current.role.gold < cost)
+		if (opponent == null || !PayGold(current.role, cost))
 		{
 			msg.feedback = -1;
 			replies.Add(Reply(13047, msg.Write));
 			return;
 		}
-		current.role.gold -= cost;
 		Role role = opponent.role;
 		Battle battle = fighting[current] = new Battle { attacker = current, defender = opponent, type = type };
 		msg.uid = opponent.uid;
@@ -106,7 +110,7 @@ public partial class GameServer
 		msg.image = role.image;
 		msg.tmpcup = msg.cup = role.cup;
 		msg.tmpgold = msg.gold = msg.growupgold = role.gold;
-		msg.mapid = Role.Map;
+		msg.mapid = role.mapid;
 		msg.battleLayoutInfoList = BaseOf(role);
 		// What each result (0 to 3 stars) would bring: a tenth of the opponent's gold a star, 10 cups a star, 10 lost on a defeat
 		for (int stars = 0; stars <= 3; stars++)
@@ -118,7 +122,8 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// Begin (uid, the aid kit's spot) and again (uid): the battle under way with that opponent goes on
+	// Begin (uid, the aid kit's spot) and again (uid): the battle under way with that opponent goes on. Beginning opens
+	// the opponent's door for its stones (TCommonNumberSetting 3 at the door's level, as NewUnlockView shows them)
 	private int GoesOn(MsgReader request, bool begin)
 	{
 		long uid = request.readLong();
@@ -129,6 +134,10 @@ public partial class GameServer
 		}
 		if (begin)
 		{
+			if (!Pay(current.role, 4, CityInterface.GetNumberSettingValue(NumsettingType.DoorCostAndLevel, ElementsOf(battle.defender.role, UnitType.Door)[0].Level)))
+			{
+				return -1;
+			}
 			battle.aidkitPos = request.readUTF();
 		}
 		return 0;
@@ -176,10 +185,10 @@ public partial class GameServer
 		battle.time = Now();
 		battles.Add(battle);
 		battle.id = msg.logId = battles.Count;
-		current.role.gold += battle.gold;
+		Give(current.role, 1, battle.gold);
 		battle.defender.role.gold -= battle.gold;
-		current.role.cup = Math.Max(0, current.role.cup + battle.cup);
-		battle.defender.role.cup = Math.Max(0, battle.defender.role.cup - battle.cup);
+		current.role.SetCup(Math.Max(0, current.role.cup + battle.cup));
+		battle.defender.role.SetCup(Math.Max(0, battle.defender.role.cup - battle.cup));
 		replies.Add(Reply(13057, msg.Write));
 		PushResources(replies);
 		Progress(TaskType.Attack, replies);
@@ -193,12 +202,12 @@ public partial class GameServer
 		}
 	}
 
-	// The double card doubles the gold of the last battle won, once
+	// A double card doubles the gold of the last battle won, once
 	private void DoubleGold(MsgReader request, List<MsgWriter> replies)
 	{
 		Battle battle = battles.FindLast(b => b.attacker == current);
 		GC_UserDoubleCard_Msg msg = new GC_UserDoubleCard_Msg();
-		if (battle == null || battle.gold == 0 || battle.doubled)
+		if (battle == null || battle.gold == 0 || battle.doubled || current.role.doubleCard < 1)
 		{
 			msg.feedback = -1;
 		}
@@ -206,10 +215,12 @@ public partial class GameServer
 		{
 			msg.mul = 2;
 			msg.addGold = battle.gold;
-			current.role.gold += battle.gold;
+			Give(current.role, 1, battle.gold);
+			current.role.doubleCard--;
 			battle.doubled = true;
 		}
 		replies.Add(Reply(13077, msg.Write));
+		PushAttributes(replies);
 		PushResources(replies);
 	}
 
@@ -262,7 +273,7 @@ public partial class GameServer
 		Role attacker = battle.attacker.role;
 		Role defender = battle.defender.role;
 		ElementInfo cat = attacker.elements.Find(e => e.code == 101);
-		msg.defendMapid = Role.Map;
+		msg.defendMapid = defender.mapid;
 		msg.aidkitPos = battle.aidkitPos;
 		msg.crackList = battle.steps;
 		msg.attackUid = battle.attacker.uid;
@@ -284,12 +295,14 @@ public partial class GameServer
 	}
 
 	// The solution of a battle's base (log id): the defender's layout as its owner checked it. Watching costs the
-	// attacker the map level's diamonds (TCommonNumberSetting 21), which go to the defender
+	// attacker the diamonds of the defender's map level (TCommonNumberSetting 21, as the result view prices it), which
+	// go to the defender
 	private void SeeSolution(MsgReader request, List<MsgWriter> replies)
 	{
 		long id = request.readLong();
 		Battle battle = id > 0 && id <= battles.Count ? battles[(int)id - 1] : null;
-		TCommonNumberSetting cost = TCommonNumberSettingManager.Instance.GetItem(21, current.role.lv);
+		ConfigDataBase.LoadAll();
+		TCommonNumberSetting cost = battle == null ? null : TCommonNumberSettingManager.Instance.GetItem(21, TMapManager.Instance.GetItem(battle.defender.role.mapid).mapLevel);
 		int price = cost == null ? 0 : int.Parse(cost.consume);
 		GC_SeeSolution_Msg msg = new GC_SeeSolution_Msg();
 		if (battle == null || battle.attacker != current || !Pay(current.role, 3, price))

@@ -47,7 +47,7 @@ public partial class GameServer
 				msg.pic = role.image;
 				msg.name = role.name;
 				msg.cup = role.cup;
-				msg.maxCup = MaxCup(uid);
+				msg.maxCup = role.MaxCup;
 				msg.swipeGold = Gold(battles.FindAll(b => b.attacker.uid == uid));
 				msg.defendNum = battles.FindAll(b => b.defender.uid == uid).Count;
 				msg.defendSuccess = battles.FindAll(b => b.defender.uid == uid && b.stars == 0).Count;
@@ -110,19 +110,6 @@ public partial class GameServer
 		return gold;
 	}
 
-	// The most cups the player had: its cups now, back through its battles, and at the end of last season
-	private int MaxCup(long uid)
-	{
-		int cup = RoleOf(uid).cup, max = cup;
-		for (int i = battles.Count - 1; i >= 0; i--)
-		{
-			cup -= battles[i].attacker.uid == uid ? battles[i].cup : battles[i].defender.uid == uid ? -battles[i].cup : 0;
-			max = Math.Max(max, cup);
-		}
-		RankingInfo last = lastSeason.Find(r => r.uid == uid);
-		return last == null ? max : Math.Max(max, last.value);
-	}
-
 	private void EndSeason()
 	{
 		long now = Now();
@@ -149,7 +136,7 @@ public partial class GameServer
 			if (reached != null)
 			{
 				SendMail(role, 4, reached.reward, reached.name, role.cup.ToString(), standing.ranking.ToString());
-				role.cup = Math.Min(role.cup, reached.resetNumber);
+				role.SetCup(Math.Min(role.cup, reached.resetNumber));
 			}
 		}
 		foreach (RankingInfo standing in lastSeasons[4])

@@ -1,5 +1,6 @@
 // The be-attacked alerts and reports part of the stand-in: the attacks on a player's base not yet seen (pushed as 13092
-// with the login and the heartbeat when they changed, read with 13087), and the reports players send (13109).
+// with the login and the heartbeat when they changed, with the resources they left, read with 13087), and the reports
+// players send (13109).
 using System;
 using System.Collections.Generic;
 
@@ -47,10 +48,11 @@ public partial class GameServer
 		{
 			announced[current] = ids;
 			replies.Add(Reply(13092, msg.Write));
+			PushResources(replies);
 		}
 	}
 
-	// The asked attacks on the player's base, the latest first; they count as seen
+	// The asked attacks on the player's base, the oldest first (UserModel.OnRefreshSampleRecord turns them round); they count as seen
 	private void SeeAttacks(MsgReader request, List<MsgWriter> replies)
 	{
 		CG_SeeAttackedRecord_Msg asked = new CG_SeeAttackedRecord_Msg();
@@ -61,7 +63,7 @@ public partial class GameServer
 			if (battle.defender == current && asked.recordList.Contains(battle.id))
 			{
 				Role other = battle.attacker.role;
-				msg.attackedPromptList.Insert(0, new DefenseRecordInfo
+				msg.attackedPromptList.Add(new DefenseRecordInfo
 				{
 					id = battle.id, uid = battle.attacker.uid, name = other.name, image = other.image, gold = -battle.gold,
 					cup = -battle.cup, start = battle.stars, battleTime = battle.time

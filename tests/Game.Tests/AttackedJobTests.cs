@@ -56,6 +56,27 @@ public class AttackedJobTests : GameTest
         Assert.Equal(2, server.seenAttacks.Count);
     }
 
+    // 大橘's three stars, then one: the alert brings the gold they took (150, three tenths of 500; 35, a tenth of the 350
+    // left), and advises after the three stars though they came first
+    [Fact]
+    public void TwoAttacksLowerTheGoldAtTheAlertAndTheThreeStarsAdvise()
+    {
+        GoHome();
+        Account a = server.accounts[0];
+        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
+        server.accounts.Add(other);
+        foreach (int stars in new[] { 3, 1 })
+        {
+            As(other, 13046, w => { w.writeInt(1); w.writeLong(0); });
+            As(other, 13048, w => { w.writeLong(a.uid); w.writeUTF(""); });
+            As(other, 13056, w => { w.writeLong(a.uid); w.writeInt(stars); w.writeInt(0); });
+        }
+        WaitFor(() => Text("Account_GrowGold/Label_Nums") == "315");
+        SeeTheAlert();
+        Assert.True(Singleton<UserModel>.Instance.HasExitPerfect);
+        Assert.Equal("建议修改布局", Text("ConditionTip"));
+    }
+
     [Fact]
     public void LeaveAMessageThatTheDefenderReads()
     {

@@ -136,6 +136,35 @@ public class BattleRoundJobTests : GameTest
         Assert.Equal("1/10", Text("uiview_Task/page2/GoodsPanel/grid/1/Label_slider"));
     }
 
+    // 大橘 moved its base to map 2 (13064, 13066): the attack meets it there, its door (level 1) takes 5 of the guest's
+    // 50 stones, and the double of the three stars' 150 gold takes a double card, still taken after a new login
+    [Fact]
+    public void AnAttackOnAnotherMapTakesTheDoorsStonesAndTheDoubleItsCard()
+    {
+        GoHome();
+        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
+        server.accounts.Add(other);
+        As(other, 13064, w => { });
+        As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
+        SearchAndEnter();
+        Assert.Equal(2, Singleton<PlayerModel>.Instance.MapId);
+        Assert.Equal(45, Guest().stone);
+        Assert.Equal(45, Singleton<UserModel>.Instance.GrowStone);
+        Swipes("right", 7);
+        Swipes("down", 1);
+        Swipes("right", 1);
+        WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_Double"));
+        Do("click Button_Double", "clicked Button_Double");
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 750);
+        Assert.Equal(2, Guest().doubleCard);
+        Do("click Button_Return", "clicked Button_Return");
+        WaitFor(AtHome);
+
+        GoHome();
+        Assert.Equal("2/3", Text("Account_GoldCard/Label_Nums"));
+        Assert.Equal(45, Singleton<UserModel>.Instance.GrowStone);
+    }
+
     [Fact]
     public void AGivenUpAttackShowsTheDefendersSolution()
     {
@@ -144,6 +173,9 @@ public class BattleRoundJobTests : GameTest
         Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
         other.role.layout.solution.AddRange(new[] { 1, 1, 1, 1, 1, 1, 1, 0, 1 });
         server.accounts.Add(other);
+        // on map 2 (mapLevel 2), whose solution costs 5 diamonds (TCommonNumberSetting 21)
+        As(other, 13064, w => { });
+        As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
         SearchAndEnter();
         Do("click Button_GiveUp", "clicked Button_GiveUp");
         WaitFor(() => NewGiveUpView.Instance.IsOpen);
@@ -151,8 +183,10 @@ public class BattleRoundJobTests : GameTest
         WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_Solution"));
         Do("click Button_Solution", "clicked Button_Solution");
         WaitFor(() => Shown("Button_BuyLack"));
+        Assert.Equal("5", Text("Label_CostDiamond"));
         Do("click Button_BuyLack", "clicked Button_BuyLack");
         WaitFor(() => NewSolutionView.Instance.IsOpen && SolutionMode.instant != null);
+        Assert.Equal((45, 45), (Guest().diamond, other.role.diamond));
         Assert.False(NewResultView.Instance.IsOpen);
         Assert.Equal(other.role.layout.solution, BattleInterface.othersStep);
         Assert.Equal("大橘", Commands.Find("EnemyNameLabel").GetComponent<UILabel>().text);
