@@ -63,7 +63,8 @@ public class NewEditView : APanelBase
     public override void OnClick(GameObject obj)
     {
         base.OnClick(obj);
-        if (!CanClick())
+        //引导中只响应引导绑定的按钮
+        if (!CanClick() || !Singleton<GuideModel>.Instance.CanClickUI)
         {
             return;
         }
