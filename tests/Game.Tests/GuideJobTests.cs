@@ -81,6 +81,58 @@ public class GuideJobTests : GameTest, IDisposable
     public void ANewGuestIsLedThroughTheTutorial()
     {
         Watch(13085, 13020, 13026, 13022, 13040, 13046, 13048);
+        ElementInfo guard = UpToPartNine();
+        PartNine(guard);
+        FromPartTen();
+        // the parts that save themselves (the story's end, 1-5, 7, 13 with the result, 15, 16) and the requests the waiting ones end with
+        Assert.Equal(10, asked.Count(id => id == 13085));
+        Assert.Equal(new[] { 13020, 13020, 13026, 13022, 13040, 13046, 13048 }, asked.Where(id => id != 13085));
+
+        // logging in again starts at home
+        Boot();
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(AtHome);
+        Assert.False(InStory());
+        Assert.False(Singleton<GuideModel>.Instance.showGuide);
+    }
+
+    // A guest who quits in part 9's editor and logs in again: the part starts from the home, where the tap on the guard
+    // (part 7's step) opens its menu again, and the tutorial goes on to its end. The edit view's return does nothing
+    // during the guide, and leaves for the home once the guide is done.
+    [Fact]
+    public void AGuestWhoQuitsInPartNineGoesOnFromTheHome()
+    {
+        ElementInfo guard = UpToPartNine();
+        Click("Button_Edit");
+        At(9, 1);
+        Do("click ReturnBtn", "clicked ReturnBtn");
+        Commands.Run("wait 2");
+        Assert.True(ModeManager.instant.currentMode is EditMode && NewEditView.Instance.IsOpen);
+
+        // a new start of the game, whose guide has played nothing yet
+        Singleton<GuideModel>.Instance.curStep = 0;
+        Boot();
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        At(9, -1);
+        Assert.Equal("guide7_0", GameManager.instance.curGuideInfo.name);
+        Assert.True(NewHomeView.Instance.IsOpen);
+        Tap("GardC");
+        At(9, 0);
+        Assert.False(NewUpgradeView.Instance.IsOpen);
+        PartNine(guard);
+        FromPartTen();
+
+        Do("click Button_Edit", "clicked Button_Edit");
+        WaitFor(() => ModeManager.instant.currentMode is EditMode && NewEditView.Instance.IsOpen);
+        Do("click ReturnBtn", "clicked ReturnBtn");
+        WaitFor(AtHome);
+    }
+
+    // A new guest through the story and the parts 1-8, at part 9's first step; the guard bought in part 6
+    ElementInfo UpToPartNine()
+    {
         Boot();
         LogInAsGuest();
         Do("click LoginBtn", "clicked LoginBtn");
@@ -120,7 +172,13 @@ public class GuideJobTests : GameTest, IDisposable
         WaitFor(() => Player().guideState == 9);
         Assert.Equal(1, guard.lv);
         Assert.True(Player().diamond < 50);
-        // 9: the guard dragged onto the rail, the layout checked by running to the box, and saved
+        At(9, 0);
+        return guard;
+    }
+
+    // 9: the guard dragged onto the rail, the layout checked by running to the box, and saved
+    void PartNine(ElementInfo guard)
+    {
         At(9, 0);
         Assert.True(CultivateChooseView.Instance.IsOpen);
         Click("Button_Edit");
@@ -140,6 +198,11 @@ public class GuideJobTests : GameTest, IDisposable
         WaitFor(() => Player().guideState == 10);
         LayoutInfo placed = Player().layout.layoutInfoList.Single(l => l.layoutid == guard.id);
         Assert.Equal((10, 20), (placed.x, placed.y));
+    }
+
+    // 10-16: the attack on another base, the ladder, the guide done at home
+    void FromPartTen()
+    {
         // 10-12: the search page, a search, the door unlocked
         At(10, 0);
         Click("Button_Attack");
@@ -177,17 +240,6 @@ public class GuideJobTests : GameTest, IDisposable
         At(15, 0);
         WaitFor(() => Player().guideState == 17);
         WaitFor(AtHome);
-        Assert.False(Singleton<GuideModel>.Instance.showGuide);
-        // the parts that save themselves (the story's end, 1-5, 7, 13 with the result, 15, 16) and the requests the waiting ones end with
-        Assert.Equal(10, asked.Count(id => id == 13085));
-        Assert.Equal(new[] { 13020, 13020, 13026, 13022, 13040, 13046, 13048 }, asked.Where(id => id != 13085));
-
-        // logging in again starts at home
-        Boot();
-        LogInAsGuest();
-        Do("click LoginBtn", "clicked LoginBtn");
-        WaitFor(AtHome);
-        Assert.False(InStory());
         Assert.False(Singleton<GuideModel>.Instance.showGuide);
     }
 

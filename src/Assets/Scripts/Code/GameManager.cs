@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -39,6 +40,9 @@ public class GameManager : MonoBehaviour
     Gard boundGard;
     GameObject guideTarget;
     int guideStep;
+
+    //登录后续上的引导 -> 先播放其第一步的部分(8、9点击守卫,11进攻按钮),或进入的部分(12-14的战斗已不在)
+    static readonly Dictionary<int, int> resumeFrom = new Dictionary<int, int> { { 8, 7 }, { 9, 7 }, { 11, 10 }, { 12, 15 }, { 13, 15 }, { 14, 15 } };
 
     void Awake()
     {
@@ -196,6 +200,9 @@ public class GameManager : MonoBehaviour
             ModeManager.instant.currentMode = null;
         }
         Singleton<MailModel>.Instance.Clear();
+        //引导在登录后从保存的步骤重新开始
+        Singleton<GuideModel>.Instance.curStep = 0;
+        DoResetGuide();
         Singleton<UIMgr>.Instance.CloseAllUI(true);
         ViewManager.instance.DestoryAllUI();
         ShowLogin();
@@ -231,27 +238,49 @@ public class GameManager : MonoBehaviour
             DataManager.instant.TransformMode(TransformModeType.ToHomeMode);
             return;
         }
-        //新的引导从第一步开始(14直接进入15)
-        if (guideStep != guide.curStep)
+        ModeBase mode = ModeManager.instant.currentMode;
+        //新的引导从第一步开始(14直接进入15),登录后(还没有模式)也是
+        if (guideStep != guide.curStep || mode == null)
         {
             guideIndex = 0;
         }
+        //登录后:12-14的战斗已不在,进入15;8、9、11先播放重建界面的一步(序号-1,之后进入本部分第一步)
+        int part;
+        if (mode != null || !resumeFrom.TryGetValue(guide.curStep, out part))
+        {
+            part = guide.curStep;
+        }
+        else if (part > guide.curStep)
+        {
+            guide.curStep = part;
+        }
+        else
+        {
+            guideIndex = -1;
+        }
         guideStep = guide.curStep;
-        curGuideInfo = ConfigDataGuideInfo.type_guideDic[guideStep][guideIndex];
+        curGuideInfo = ConfigDataGuideInfo.type_guideDic[part][Math.Max(guideIndex, 0)];
         guideChangingFlag = false;
         if (curGuideInfo.modeLoadArg1.Length > 0)
         {
             DataManager.instant.guideLoadedMapId = int.Parse(curGuideInfo.modeLoadArg1);
         }
-        ModeBase mode = ModeManager.instant.currentMode;
-        if (curGuideInfo.modeType.Length > 0 && (curGuideInfo.reloadMode || mode == null || mode.modeType.ToString() != curGuideInfo.modeType))
+        string modeType = curGuideInfo.modeType;
+        string viewType = curGuideInfo.viewType;
+        //登录后没有指定模式的一步先回主城
+        if (mode == null && modeType.Length == 0)
+        {
+            modeType = ModeType.homeMode.ToString();
+            viewType = ViewType.HomeView.ToString();
+        }
+        if (modeType.Length > 0 && (curGuideInfo.reloadMode || mode == null || mode.modeType.ToString() != modeType))
         {
             //主城和编辑显示自己的地图
-            if (curGuideInfo.modeType == ModeType.homeMode.ToString() || curGuideInfo.modeType == ModeType.editMode.ToString())
+            if (modeType == ModeType.homeMode.ToString() || modeType == ModeType.editMode.ToString())
             {
                 Singleton<MapModel>.Instance.InitHomeMap();
             }
-            guide.GuideTransformMode(Parse<ModeType>(curGuideInfo.modeType), Parse<ViewType>(curGuideInfo.viewType), PlayGuide);
+            guide.GuideTransformMode(Parse<ModeType>(modeType), Parse<ViewType>(viewType), PlayGuide);
         }
         else if (curGuideInfo.viewType.Length > 0)
         {
@@ -360,7 +389,8 @@ public class GameManager : MonoBehaviour
 
     void CallGuideFunc()
     {
-        string name = curGuideInfo.function.Length > 0 ? curGuideInfo.function : "NextGuide";
+        //重建界面的一步只执行紧接的上一部分的方法(9点击守卫只要培养菜单,升级已完成)
+        string name = curGuideInfo.function.Length > 0 && curGuideInfo.type + 1 >= guideStep ? curGuideInfo.function : "NextGuide";
         MethodInfo plain = typeof(ConfigGuideFunc).GetMethod(name, Type.EmptyTypes);
         if (plain != null)
         {
