@@ -28,7 +28,7 @@ public partial class GameServer
 		if (msg.feedback == 0)
 		{
 			PushAttributes(replies);
-		PushResources(replies);
+			PushResources(replies);
 		}
 	}
 
