@@ -14,8 +14,9 @@ public class CultivateJobTests : GameTest
         return server.accounts[0].role;
     }
 
-    // A new guest whose record has the totem at level 2 when the game first loads it (guards go up to level 3)
-    void GoHomeWithTotem()
+    // A new guest whose record has the unit of that code at that level when the game first loads it (the totem at
+    // level 2: guards go up to level 3)
+    void GoHomeWith(int code, int level)
     {
         System.Action<MsgReader, List<MsgWriter>> load = server.handlers[13018];
         server.handlers[13018] = (request, replies) =>
@@ -23,7 +24,7 @@ public class CultivateJobTests : GameTest
             if (server.current.role == null)
             {
                 server.current.role = new Role("", "");
-                server.current.role.elements.Find(e => e.code == 303).lv = 2;
+                server.current.role.elements.Find(e => e.code == code).lv = level;
             }
             load(request, replies);
         };
@@ -83,7 +84,7 @@ public class CultivateJobTests : GameTest
     [Fact]
     public void AGuardUpgradedTwiceOnceBuyingTheLackingGold()
     {
-        GoHomeWithTotem();
+        GoHomeWith(303, 2);
         ElementDataInfo guard = Singleton<ElementModel>.Instance.GetElementInfoById(1008);
         Tap(guard.OnlyId);
         Assert.True(CultivateChooseView.Instance.ItemIsShow);
@@ -203,7 +204,8 @@ public class CultivateJobTests : GameTest
         Assert.Equal(new[] { 13072, 13040 }, asked);
     }
 
-    // A long press opens the menu at once; its handbook shows the cat, its upgrade ends when its time is up
+    // A long press opens the menu at once; its handbook and its skin page show the cat, its upgrade ends when its time
+    // is up, and the level-2 cat begins a PvE level with its life
     [Fact]
     public void ACatsUpgradeEndsInItsTimeAndFreesTheWorker()
     {
@@ -218,6 +220,15 @@ public class CultivateJobTests : GameTest
         WaitFor(() => !HandbookView.Instance.IsOpen);
 
         Tap(cat.OnlyId);
+        Choose(CultivateType.Skin);
+        string skins = "uiview_CultivateSkin/GoodsPanel/BigTable/0";
+        Assert.Equal(("猫", "1/1"), (Text(skins + "/Label_Name"), Text(skins + "/Label_Have")));
+        Click(skins);
+        Assert.Equal(("猫", "已获得"), (Text(skins + "/Small_Tabel/0/Label_Name"), Text(skins + "/Small_Tabel/0/Label_get")));
+        Click("uiview_CultivateSkin/Button_Close");
+        WaitFor(() => !CultivateSkinView.Instance.IsOpen);
+
+        Tap(cat.OnlyId);
         Choose(CultivateType.LevelUp);
         Do("click Button_Upgrade", "clicked Button_Upgrade");
         WaitFor(() => cat.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
@@ -227,6 +238,40 @@ public class CultivateJobTests : GameTest
         Assert.Equal(2, Role().elements.Find(e => e.id == cat.OnlyId).lv);
         Assert.Equal(0, Singleton<UserModel>.Instance.UserInfo.useThread);
         Assert.Equal("2", HomeMode.instant.GetEntity(cat.OnlyId).LevelTag.LevelLabel.text);
+
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Commands.Run("wait 0.5");
+        Do("click Level(Clone)", "clicked Level(Clone)");
+        Do("click changeBtn", "clicked changeBtn");
+        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
+        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
+        Commands.Run("wait 1");
+        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
+        WaitFor(() => NewAttackingView.Instance.IsOpen);
+        Assert.Equal(200, DataManager.instant.maxLife);
+        Assert.Equal("200", Text("uiview_attacking/ProgressBar_Hp/Label_CurHp"));
+        Assert.False(NewCatDieView.Instance.IsOpen);
+    }
+
+    // The box at level 2 (as its upgrade leaves it, loaded by the next login) holds the gold of another unit's upgrade,
+    // which starts; its own next level waits for the totem's (its level limit: the totem's level + 1)
+    [Fact]
+    public void ABoxAtLevelTwoLetsAnotherUpgradeStartAndWaitsForTheTotem()
+    {
+        GoHomeWith(302, 2);
+        Tap(Singleton<ElementModel>.Instance.GetOnlyElement(UnitType.Box).OnlyId);
+        Choose(CultivateType.LevelUp);
+        Assert.Equal(("2000", "3000"), (Text("Grid_Content/0/Table/Label_From"), Text("Grid_Content/0/Table/Label_To")));
+        Assert.Equal("请先升级图腾至2级", Text("uiview_upgrade/Button_Upgrade/Label_Limit"));
+        Click("uiview_upgrade/Button_Close");
+
+        ElementDataInfo mine = Singleton<ElementModel>.Instance.GetOnlyElement(UnitType.GoldCreator);
+        Tap(mine.OnlyId);
+        Choose(CultivateType.LevelUp);
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        WaitFor(() => mine.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        Assert.Equal(200, Role().gold);
     }
 
     // While a unit upgrades its menu offers to call the upgrade off (13022, type 3): the gold comes back

@@ -18,10 +18,10 @@ public static class CityInterface
         return value.Length == 0 ? 0 : int.Parse(value);
     }
 
-    //元素等级对应的图腾等级
+    //该等级的元素再升级所需的图腾等级 (等级上限高于该等级)
     public static int GetNeedTotem(int level)
     {
-        TSelfNumberSetting item = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList((int)NumsettingType.TotemLimitAndLevel).Find(t => int.Parse(t.consume) >= level);
+        TSelfNumberSetting item = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList((int)NumsettingType.TotemLimitAndLevel).Find(t => int.Parse(t.consume) > level);
         return item == null ? 0 : item.count;
     }
 

@@ -8,11 +8,11 @@ public class TElementManager : TableManager<TElement, TElementManager>
 	}
 
 	/// <summary>
-	/// isSpecial 取高级守卫 (heightGuard 2)
+	/// 按actionType取元素(猫、建筑同样可取), isSpecial 取高级守卫 (heightGuard 2)
 	/// </summary>
 	public TElement GetGuardByActionType (int actionType, bool isSpecial = false)
 	{
-		return System.Array.Find(GetAllItem(), e => e.elementType == (int)UnitType.Guard && e.actionType == actionType && (e.heightGuard == 2) == isSpecial);
+		return System.Array.Find(GetAllItem(), e => e.actionType == actionType && (e.heightGuard == 2) == isSpecial);
 	}
 
 	public int GetGuardID (int actionType)

@@ -13,9 +13,12 @@ public class TSkinManager : TableManager<TSkin, TSkinManager>
 		return new List<TSkin>(GetAllItem()).FindAll(t => t.actionType == actionType);
 	}
 
+	/// <summary>
+	/// 各元素(猫、建筑、守卫)的默认皮肤
+	/// </summary>
 	public List<TSkin> getAllGuradDefaultSkin ()
 	{
-		return new List<TSkin>(GetAllItem()).FindAll(t => t.buyType == 1 && t.actionType > 200 && t.actionType < 300);
+		return new List<TSkin>(GetAllItem()).FindAll(t => t.buyType == 1);
 	}
 
 	/// <summary>
