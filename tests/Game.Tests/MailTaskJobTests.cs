@@ -152,7 +152,76 @@ public class MailTaskJobTests : GameTest
         Do("click btn_reward", "clicked btn_reward");
         WaitFor(() => GetRewardView.Instance.IsOpen);
         Assert.Equal(70, UserModel.Instance.UserInfo.diamond);
-        WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/1/btn_done"));
+        WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/4/btn_done"));
         Assert.False(RedPointModel.Instance.IsShowRedPt(RedPointType.AchieveTask, 1));
+    }
+
+    // A daily task and an achievement each for a defence (another player's attack won no star), a replay watched (from
+    // the defence log) and a 3-star win (on that player's base), claimed one after another (the second reward button)
+    [Fact]
+    public void DefenceReplayAndPerfectWinTasksPay()
+    {
+        GoHome();
+        Account me = server.accounts[0];
+        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
+        server.accounts.Add(other);
+        As(other, 13046, w => { w.writeInt(3); w.writeLong(me.uid); });
+        As(other, 13048, w => { w.writeLong(me.uid); w.writeUTF("8,12"); });
+        As(other, 13056, w => { w.writeLong(me.uid); w.writeInt(0); w.writeInt(0); });
+
+        Do("click Button_OpenLog", "clicked Button_OpenLog");
+        WaitFor(() => Commands.Find("Button_Replay") != null);
+        Do("click Button_Replay", "clicked Button_Replay");
+        WaitFor(() => NewReplayView.Instance.IsOpen);
+        Do("click ReturnBtn", "clicked ReturnBtn");
+        WaitFor(AtHome);
+
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Do("click Button_Search", "clicked Button_Search");
+        WaitFor(() => NewAttackView.Instance.IsOpen);
+        Commands.Run("wait 1");
+        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
+        Commands.Run("wait 1");
+        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
+        WaitFor(() => NewAttackingView.Instance.IsOpen);
+        Commands.Run("wait 1");
+        foreach (string way in new[] { "right", "right", "right", "right", "right", "right", "right", "down", "right" })
+        {
+            Commands.Run("swipe " + way);
+            Commands.Run("wait 3");
+        }
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Assert.Equal((other, 3), (server.battles[1].defender, server.battles[1].stars));
+        Do("click Button_Return", "clicked Button_Return");
+        WaitFor(AtHome);
+
+        Do("click Button_OpenTask", "clicked Button_OpenTask");
+        WaitFor(() => Shown(Page1 + "GoodsPanel/grid/3/btn_reward"));
+        Assert.Equal(("每日防守", "每日观战", "每日完胜"), (Text(Page1 + "GoodsPanel/grid/1/Label_title"), Text(Page1 + "GoodsPanel/grid/2/Label_title"), Text(Page1 + "GoodsPanel/grid/3/Label_title")));
+        ClaimEach(Record().daily, 4, 5, 6);
+        Assert.Equal((900, 55), (me.role.gold, me.role.diamond));
+
+        Click("uiview_Task/TaskChooseList/1");
+        WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/3/btn_reward"));
+        Assert.Equal(("固若金汤", "前车之鉴", "完美胜利"), (Text("uiview_Task/page2/GoodsPanel/grid/1/Label_title"), Text("uiview_Task/page2/GoodsPanel/grid/2/Label_title"), Text("uiview_Task/page2/GoodsPanel/grid/3/Label_title")));
+        ClaimEach(Record().achievements, 3, 4, 5);
+        Assert.Equal(95, me.role.diamond);
+    }
+
+    // The page's first reward button is the login's, left unclaimed; the list shows one fewer after each claim
+    static void ClaimEach(List<DailyTaskInfo> tasks, params int[] ids)
+    {
+        int left = ids.Length;
+        foreach (int id in ids)
+        {
+            Do("click btn_reward 2", "clicked btn_reward 2");
+            WaitFor(() => tasks.Find(t => t.taskid == id).status == 2 && GetRewardView.Instance.IsOpen);
+            // a plain gift, not a buy: no buy effect
+            Assert.False(Shown("uiview_GetReward/OutEffect"));
+            Do("click Button_sure", "clicked Button_sure");
+            left--;
+            WaitFor(() => !GetRewardView.Instance.IsOpen && Commands.Find("btn_reward", left + 1) != null && Commands.Find("btn_reward", left + 2) == null);
+        }
     }
 }
