@@ -44,6 +44,12 @@ public class SocialJobTests : GameTest
         Click("btn_setup");
         WaitFor(() => UnionTipsView.Instance.IsOpen);
         Assert.Equal("30", Text("need_num"));
+        // a name holding a word of TKeyWordAndroid is refused before anything is sent
+        Do("type input_mode/input 傻逼团", "typed into input_mode/input");
+        Click("Button_Sure");
+        Assert.Equal("包含敏感字段", Text("AlertLabel"));
+        Commands.Run("wait 1");
+        Assert.Empty(server.unions);
         Do("type input_mode/input 喵喵团", "typed into input_mode/input");
         Click("Button_Sure");
         WaitFor(() => Commands.Find("Union_LogPage") != null);
@@ -57,11 +63,12 @@ public class SocialJobTests : GameTest
         Assert.Equal("创建成功", Text("AlertLabel"));
         Assert.False(UnionTipsView.Instance.IsOpen);
 
-        Do("type Union_LogPage/input 大家好", "typed into Union_LogPage/input");
+        // a chat line's listed word becomes one star, the line keeps its length
+        Do("type Union_LogPage/input 大家好傻逼", "typed into Union_LogPage/input");
         Click("btn_send");
         WaitFor(() => Commands.Find("my_state") != null);
-        Assert.Equal("大家好", union.chats[0].msg);
-        Assert.Equal("大家好", Text("my_state"));
+        Assert.Equal("大家好**", union.chats[0].msg);
+        Assert.Equal("大家好**", Text("my_state"));
         Assert.Equal(me.role.name, Text("my_name"));
     }
 
