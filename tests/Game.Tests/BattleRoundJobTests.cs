@@ -128,12 +128,13 @@ public class BattleRoundJobTests : GameTest
         Do("click Button_Return", "clicked Button_Return");
         WaitFor(AtHome);
 
+        // the attack tasks come after the finished ones (the login's and the perfect win's)
         Do("click Button_OpenTask", "clicked Button_OpenTask");
-        WaitFor(() => Shown("uiview_Task/page1/GoodsPanel/grid/1/Label_slider"));
-        Assert.Equal("1/3", Text("uiview_Task/page1/GoodsPanel/grid/1/Label_slider"));
+        WaitFor(() => Shown("uiview_Task/page1/GoodsPanel/grid/2/Label_slider"));
+        Assert.Equal("1/3", Text("uiview_Task/page1/GoodsPanel/grid/2/Label_slider"));
         GameObject.Find("uiview_Task/TaskChooseList/1").SendMessage("OnClick");
-        WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/1/Label_slider"));
-        Assert.Equal("1/10", Text("uiview_Task/page2/GoodsPanel/grid/1/Label_slider"));
+        WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/2/Label_slider"));
+        Assert.Equal("1/10", Text("uiview_Task/page2/GoodsPanel/grid/2/Label_slider"));
     }
 
     [Fact]

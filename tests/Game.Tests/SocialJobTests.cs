@@ -13,6 +13,8 @@ public class SocialJobTests : GameTest
         UnionModel.Instance.Init();
         FriendModel.Instance.Init();
         ChatModel.Instance.Clear();
+        // the filter loads TKeyWordAndroid at its first use (UtilityTests launches it with words of its own)
+        BadWordFitler.Inst.Clear();
     }
 
     // Another player of the server, known to it by a role of its own
