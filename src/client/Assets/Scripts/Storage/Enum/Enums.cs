@@ -173,6 +173,7 @@ public enum UncoverEntity
 public enum NotificationEvent
 {
     None = 0,
+    Game_Account_Update,
     End = 100,
 }
 
