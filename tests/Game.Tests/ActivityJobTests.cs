@@ -6,11 +6,6 @@ using Xunit;
 // (10018/10020), the month and lifetime cards (10038/10040, bought through pay, which answers unpaid) and the fish shop.
 public class ActivityJobTests : GameTest
 {
-    Role Role()
-    {
-        return server.accounts[0].role;
-    }
-
     // A label of the centre's open page
     static string PageText(string path)
     {

@@ -8,11 +8,6 @@ using Xunit;
 // page; the shop's gift packs (pay answers unpaid) and advanced guards (got from the lottery); a reward of more than five items.
 public class ActivityPagesJobTests : GameTest
 {
-    Role Role()
-    {
-        return server.accounts.Single().role;
-    }
-
     ActivityRecord Record()
     {
         return server.activities[Role()];

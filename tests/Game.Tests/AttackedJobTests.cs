@@ -1,27 +1,16 @@
 using System;
-using UnityEngine;
 using Xunit;
 
 // Two players on one server (B attacks A): A's be-attacked alert after a 1-star and a 3-star loss (13087), and the message
 // B leaves after a battle (13130) that A reads from the defence log (13032).
 public class AttackedJobTests : GameTest
 {
-    public AttackedJobTests()
-    {
-        NewRemindView.Instance.Clear();
-    }
-
     // Another player, who beats the guest's base with that many stars
     void BeatenBy(Account other, int stars)
     {
         GameServer.Battle battle = new GameServer.Battle { id = server.battles.Count + 1, attacker = other, defender = server.accounts[0], stars = stars, gold = 10 * stars, cup = 10 * stars };
         battle.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         server.battles.Add(battle);
-    }
-
-    static void Click(string path)
-    {
-        Do("click " + path, "clicked " + path);
     }
 
     static void SeeTheAlert()

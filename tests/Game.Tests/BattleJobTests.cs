@@ -36,12 +36,7 @@ public class BattleJobTests : GameTest
         Assert.Equal(opponent.role.name, Text("Label_OpponentName"));
         Assert.Equal("150", Text("Label_CanGetGold"));
         Assert.Equal(450, Guest().role.gold);
-        Commands.Run("wait 1");
-        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
-        Commands.Run("wait 1");
-        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
-        WaitFor(() => NewAttackingView.Instance.IsOpen);
-        Commands.Run("wait 1");
+        EnterBattle();
         Do("click Button_GiveUp", "clicked Button_GiveUp");
         Commands.Run("wait 1");
         Assert.Equal("-10", Text("Label_LostCup"));
@@ -90,19 +85,11 @@ public class BattleJobTests : GameTest
         WaitFor(() => Text("Label_Steps") == "3");
         // the replay's end offers to watch it again; leaving it stops the replay at once, with nothing logged
         WaitFor(() => NewTipView.Instance.IsOpen);
-        System.IO.TextWriter console = Console.Out;
-        System.IO.StringWriter log = new System.IO.StringWriter();
-        Console.SetOut(log);
-        try
+        Assert.DoesNotContain("Exception", Logged(() =>
         {
             Do("click ReturnBtn", "clicked ReturnBtn");
             WaitFor(AtHome);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.DoesNotContain("Exception", log.ToString());
+        }));
     }
 
     // A direct match on an id the server doesn't know: its error code's text, and no attack

@@ -8,59 +8,6 @@ using Xunit;
 // defender's solution.
 public class BattleRoundJobTests : GameTest
 {
-    public BattleRoundJobTests()
-    {
-        NewSearchView.Instance.Clear();
-    }
-
-    Role Guest()
-    {
-        return server.accounts[0].role;
-    }
-
-    static bool Shown(string name)
-    {
-        return Commands.Find(name) != null;
-    }
-
-    internal static void Swipes(string direction, int count)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            Commands.Run("swipe " + direction);
-            Commands.Run("wait 3");
-        }
-    }
-
-    static void EnterBattle()
-    {
-        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
-        Commands.Run("wait 1");
-        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
-        Commands.Run("wait 1");
-        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
-        WaitFor(() => NewAttackingView.Instance.IsOpen && AttackMode.instant.targetState == AttackModeState.waitOrder);
-        Commands.Run("wait 1");
-    }
-
-    internal static void EnterLevelOne()
-    {
-        Do("click Button_Attack", "clicked Button_Attack");
-        WaitFor(() => NewSearchView.Instance.IsOpen);
-        Commands.Run("wait 0.5");
-        Do("click Level(Clone)", "clicked Level(Clone)");
-        Do("click changeBtn", "clicked changeBtn");
-        EnterBattle();
-    }
-
-    static void SearchAndEnter()
-    {
-        Do("click Button_Attack", "clicked Button_Attack");
-        WaitFor(() => NewSearchView.Instance.IsOpen);
-        Do("click Button_Search", "clicked Button_Search");
-        EnterBattle();
-    }
-
     // The PvE map's aid kit (Config/Map.json 101), apart from the one each battle drops at random
     static bool AidKitOnTheRail()
     {
@@ -97,8 +44,8 @@ public class BattleRoundJobTests : GameTest
         Swipes("right", 4);
         WaitFor(() => NewResultView.Instance.IsOpen);
         Assert.Equal(3, PVEModel.Instance.win.star);
-        Assert.Equal(new List<int> { 3, 3 }, server.pve[Guest()].stars);
-        Assert.Equal(30, Guest().systemgold);
+        Assert.Equal(new List<int> { 3, 3 }, server.pve[Role()].stars);
+        Assert.Equal(30, Role().systemgold);
         Assert.Equal(30, Singleton<UserModel>.Instance.SystemGold);
     }
 
@@ -115,7 +62,7 @@ public class BattleRoundJobTests : GameTest
         WaitFor(AtHome);
         Commands.Run("wait 1");
 
-        SearchAndEnter();
+        AttackAPlayer();
         Assert.Equal(450, Singleton<UserModel>.Instance.GrowGold);
         // along the opponent's rail to its box at (21,10): seven right, one down, one right
         Swipes("right", 7);
@@ -147,9 +94,9 @@ public class BattleRoundJobTests : GameTest
         server.accounts.Add(other);
         As(other, 13064, w => { });
         As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
-        SearchAndEnter();
+        AttackAPlayer();
         Assert.Equal(2, Singleton<PlayerModel>.Instance.MapId);
-        Assert.Equal(45, Guest().stone);
+        Assert.Equal(45, Role().stone);
         Assert.Equal(45, Singleton<UserModel>.Instance.GrowStone);
         Swipes("right", 7);
         Swipes("down", 1);
@@ -157,7 +104,7 @@ public class BattleRoundJobTests : GameTest
         WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_Double"));
         Do("click Button_Double", "clicked Button_Double");
         WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 750);
-        Assert.Equal(2, Guest().doubleCard);
+        Assert.Equal(2, Role().doubleCard);
         Do("click Button_Return", "clicked Button_Return");
         WaitFor(AtHome);
 
@@ -177,7 +124,7 @@ public class BattleRoundJobTests : GameTest
         // on map 2 (mapLevel 2), whose solution costs 5 diamonds (TCommonNumberSetting 21)
         As(other, 13064, w => { });
         As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
-        SearchAndEnter();
+        AttackAPlayer();
         Do("click Button_GiveUp", "clicked Button_GiveUp");
         WaitFor(() => NewGiveUpView.Instance.IsOpen);
         Do("click Button_Yes", "clicked Button_Yes");
@@ -187,7 +134,7 @@ public class BattleRoundJobTests : GameTest
         Assert.Equal("5", Text("Label_CostDiamond"));
         Do("click Button_BuyLack", "clicked Button_BuyLack");
         WaitFor(() => NewSolutionView.Instance.IsOpen && SolutionMode.instant != null);
-        Assert.Equal((45, 45), (Guest().diamond, other.role.diamond));
+        Assert.Equal((45, 45), (Role().diamond, other.role.diamond));
         Assert.False(NewResultView.Instance.IsOpen);
         Assert.Equal(other.role.layout.solution, BattleInterface.othersStep);
         Assert.Equal("大橘", Commands.Find("EnemyNameLabel").GetComponent<UILabel>().text);

@@ -9,11 +9,6 @@ using Xunit;
 // editor, where guards are dragged and turned, and the check (13072, 13040).
 public class CultivateJobTests : GameTest
 {
-    Role Role()
-    {
-        return server.accounts[0].role;
-    }
-
     // A new guest whose record has the unit of that code at that level when the game first loads it (the totem at
     // level 2: guards go up to level 3)
     void GoHomeWith(int code, int level)
@@ -239,16 +234,7 @@ public class CultivateJobTests : GameTest
         Assert.Equal(0, Singleton<UserModel>.Instance.UserInfo.useThread);
         Assert.Equal("2", HomeMode.instant.GetEntity(cat.OnlyId).LevelTag.LevelLabel.text);
 
-        Do("click Button_Attack", "clicked Button_Attack");
-        WaitFor(() => NewSearchView.Instance.IsOpen);
-        Commands.Run("wait 0.5");
-        Do("click Level(Clone)", "clicked Level(Clone)");
-        Do("click changeBtn", "clicked changeBtn");
-        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
-        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
-        Commands.Run("wait 1");
-        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
-        WaitFor(() => NewAttackingView.Instance.IsOpen);
+        EnterLevelOne();
         Assert.Equal(200, DataManager.instant.maxLife);
         Assert.Equal("200", Text("uiview_attacking/ProgressBar_Hp/Label_CurHp"));
         Assert.False(NewCatDieView.Instance.IsOpen);

@@ -13,11 +13,6 @@ public class EditJobTests : GameTest
     // The orders as the game records them (PlayerOrder: up 0, right 1, down 2, left 3)
     static readonly List<int> Solution = new List<int> { 1, 1, 1, 1, 1, 1, 1, 2, 1 };
 
-    Role Role()
-    {
-        return server.accounts[0].role;
-    }
-
     // A new guest whose record has these cups and diamonds when the game first loads it
     void GoHomeWith(int cup, int diamond)
     {

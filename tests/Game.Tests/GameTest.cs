@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -92,8 +94,17 @@ public abstract class GameTest : IDisposable
         }
         PlayerLoop.Reset();
         Singleton<UtilsTools>.Instance.ClearUserData();
-        // and the activity centre shows once at home
+        // and the activity centre shows once at home; the models and the pages that keep lists start empty
         Singleton<ActivityModel>.Instance.Init();
+        NewSearchView.Instance.Clear();
+        NewRemindView.Instance.Clear();
+        UnionCenterView.Instance.Destroy();
+        UnionModel.Instance.Init();
+        FriendModel.Instance.Init();
+        ChatModel.Instance.Clear();
+        MailModel.Instance.Clear();
+        // the filter loads TKeyWordAndroid at its first use (UtilityTests launches it with words of its own)
+        BadWordFitler.Inst.Clear();
         Commands.Boot();
         Commands.Run("wait 1");
     }
@@ -111,6 +122,33 @@ public abstract class GameTest : IDisposable
         Assert.Equal(said, Commands.Run(command));
     }
 
+    // Frames go on until done, for the tests below the start
+    public static void StepUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            PlayerLoop.Step(0.02f);
+            Thread.Sleep(10);
+        }
+    }
+
+    // What the game writes to the console while body runs
+    protected static string Logged(Action body)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            body();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
     // Game time goes on until done (the servers answer in real time)
     protected static void WaitFor(Func<bool> done)
     {
@@ -125,6 +163,30 @@ public abstract class GameTest : IDisposable
     protected static void WhenTheHomeTakesTaps()
     {
         WaitFor(() => HomeMode.instant.canControl);
+    }
+
+    protected static void Click(string path)
+    {
+        Do("click " + path, "clicked " + path);
+    }
+
+    protected static bool Shown(string name)
+    {
+        return Commands.Find(name) != null;
+    }
+
+    // The guest's record on the server
+    protected Role Role()
+    {
+        return server.accounts[0].role;
+    }
+
+    // Another player of the server, known to it by a role of its own
+    protected Account Other(long uid, string name, int cup)
+    {
+        Account other = new Account { uid = uid, name = name, role = new Role(name, "") { cup = cup } };
+        server.accounts.Add(other);
+        return other;
     }
 
     protected static string Text(string path)
@@ -171,5 +233,47 @@ public abstract class GameTest : IDisposable
         Do("click Button_Close", "clicked Button_Close");
         WaitFor(() => !ActiveCenterView.Instance.IsOpen && NewHomeView.Instance.IsCanControl);
         Commands.Run("wait 1");
+    }
+
+    // From the attack view: the battle begins, the lock opens, the cat waits for orders
+    protected static void EnterBattle()
+    {
+        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
+        Commands.Run("wait 1");
+        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
+        Commands.Run("wait 1");
+        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
+        WaitFor(() => NewAttackingView.Instance.IsOpen && AttackMode.instant.targetState == ReplayModeState.waitOrder);
+        Commands.Run("wait 1");
+    }
+
+    // Level 1 from the home screen's attack button
+    protected static void EnterLevelOne()
+    {
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Commands.Run("wait 0.5");
+        Do("click Level(Clone)", "clicked Level(Clone)");
+        Do("click changeBtn", "clicked changeBtn");
+        EnterBattle();
+    }
+
+    // The opponent the search finds, from the home screen's attack button
+    protected static void AttackAPlayer()
+    {
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Do("click Button_Search", "clicked Button_Search");
+        EnterBattle();
+    }
+
+    // The cat's orders, each given its time
+    protected static void Swipes(string direction, int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Commands.Run("swipe " + direction);
+            Commands.Run("wait 3");
+        }
     }
 }

@@ -20,11 +20,6 @@ public class GuideJobTests : GameTest, IDisposable
         base.Dispose();
     }
 
-    Role Player()
-    {
-        return server.accounts[0].role;
-    }
-
     static bool InStory()
     {
         return GuideStoryView.instance != null && GuideStoryView.instance.gameObject.activeInHierarchy;
@@ -139,7 +134,7 @@ public class GuideJobTests : GameTest, IDisposable
         WaitFor(InStory);
         Assert.Equal(0, Singleton<GuideModel>.Instance.curStep);
         WaitFor(() => Commands.Run("screen").Contains(ConfigDataGuideContext.id_taskDic[2].Text));
-        WaitFor(() => Player().guideState == 1);
+        WaitFor(() => Role().guideState == 1);
 
         // 1: the gold and the stone
         At(1, 0);
@@ -149,7 +144,7 @@ public class GuideJobTests : GameTest, IDisposable
         Click("GetKeyTag");
         // 2-5: the thief's replay plays on the home map's default solution
         WaitFor(() => ModeManager.instant.currentMode is GuideReplayMode);
-        WaitFor(() => Player().guideState == 5);
+        WaitFor(() => Role().guideState == 5);
         // 6: the shop's basic guards, the second one bought (the push of 7 follows the buy)
         At(6, 0);
         Assert.True(NewHomeView.Instance.IsOpen);
@@ -160,8 +155,8 @@ public class GuideJobTests : GameTest, IDisposable
         Click("Guard1");
         At(6, 3);
         Click("Sprite_BuyAndUse");
-        WaitFor(() => Player().guideState == 7);
-        ElementInfo guard = Player().elements.Single(e => e.code == 4);
+        WaitFor(() => Role().guideState == 7);
+        ElementInfo guard = Role().elements.Single(e => e.code == 4);
         Assert.True(guard.upgrades > 0);
         // 7-8: its building finished with diamonds
         At(7, 0);
@@ -169,9 +164,9 @@ public class GuideJobTests : GameTest, IDisposable
         At(8, 0);
         Assert.True(NewUpgradeView.Instance.IsOpen);
         Click("Button_Finish");
-        WaitFor(() => Player().guideState == 9);
+        WaitFor(() => Role().guideState == 9);
         Assert.Equal(1, guard.lv);
-        Assert.True(Player().diamond < 50);
+        Assert.True(Role().diamond < 50);
         At(9, 0);
         return guard;
     }
@@ -195,8 +190,8 @@ public class GuideJobTests : GameTest, IDisposable
         Click("DisableButton");
         At(9, 4);
         RunToTheBox();
-        WaitFor(() => Player().guideState == 10);
-        LayoutInfo placed = Player().layout.layoutInfoList.Single(l => l.layoutid == guard.id);
+        WaitFor(() => Role().guideState == 10);
+        LayoutInfo placed = Role().layout.layoutInfoList.Single(l => l.layoutid == guard.id);
         Assert.Equal((10, 20), (placed.x, placed.y));
     }
 
@@ -227,9 +222,9 @@ public class GuideJobTests : GameTest, IDisposable
         RunToTheBox();
         // 14: the ladder from the result, moved and closed, then the result closed
         At(14, 0);
-        Assert.Equal(14, Player().guideState);
+        Assert.Equal(14, Role().guideState);
         Assert.True(NewResultView.Instance.IsOpen);
-        Assert.True(Player().cup > 0);
+        Assert.True(Role().cup > 0);
         Click("Button_Return");
         At(14, 2);
         Assert.True(NewLadderView.Instance.IsOpen);
@@ -238,7 +233,7 @@ public class GuideJobTests : GameTest, IDisposable
         Click("Button_Return");
         // 15-16: home, and the guide done
         At(15, 0);
-        WaitFor(() => Player().guideState == 17);
+        WaitFor(() => Role().guideState == 17);
         WaitFor(AtHome);
         Assert.False(Singleton<GuideModel>.Instance.showGuide);
     }
@@ -256,9 +251,9 @@ public class GuideJobTests : GameTest, IDisposable
         LogInAsGuest();
         Do("click LoginBtn", "clicked LoginBtn");
         WaitFor(InStory);
-        Assert.Equal(0, Player().guideState);
+        Assert.Equal(0, Role().guideState);
         Do("click SkipBtn", "clicked SkipBtn");
-        WaitFor(() => Player().guideState == 1);
+        WaitFor(() => Role().guideState == 1);
         At(1, 0);
         Assert.False(InStory());
 
@@ -267,6 +262,6 @@ public class GuideJobTests : GameTest, IDisposable
         Do("click LoginBtn", "clicked LoginBtn");
         At(1, 0);
         Assert.Equal("GetGold", GameManager.instance.curGuideInfo.function);
-        Assert.Equal(1, Player().guideState);
+        Assert.Equal(1, Role().guideState);
     }
 }

@@ -10,11 +10,6 @@ public class HomeJobTests : GameTest
         return Singleton<ElementModel>.Instance.GetOnlyElement(type);
     }
 
-    Role Role()
-    {
-        return server.accounts[0].role;
-    }
-
     // Hours go by for the mines, on the server as in the game
     void HoursPass(double hours)
     {
@@ -95,8 +90,8 @@ public class HomeJobTests : GameTest
         // a level won gives 10 protected gold; a guard of 200 then takes the 50 grow gold, the 10 and 5 diamonds for the
         // lack of 140 (140 * 60 / (the mine's 200 an hour * diamondGold 10))
         NewSearchView.Instance.Clear();
-        BattleRoundJobTests.EnterLevelOne();
-        BattleRoundJobTests.Swipes("right", 7);
+        EnterLevelOne();
+        Swipes("right", 7);
         WaitFor(() => NewResultView.Instance.IsOpen && Singleton<UserModel>.Instance.SystemGold == 10);
         Do("click Button_Return", "clicked Button_Return");
         WaitFor(AtHome);

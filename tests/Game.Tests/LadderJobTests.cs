@@ -11,18 +11,6 @@ public class LadderJobTests : GameTest
         return server.accounts.Find(a => a.role != null);
     }
 
-    Account Other(long uid, string name, int cup)
-    {
-        Account other = new Account { uid = uid, name = name, role = new Role(name, "") { cup = cup } };
-        server.accounts.Add(other);
-        return other;
-    }
-
-    static void Click(string path)
-    {
-        Do("click " + path, "clicked " + path);
-    }
-
     static bool Says(string path, string text)
     {
         return Commands.Find(path) != null && Text(path) == text;

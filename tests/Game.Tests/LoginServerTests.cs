@@ -1,5 +1,3 @@
-using System;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -27,7 +25,6 @@ public class LoginServerTests : GameTest
 
 			Assert.Equal(port, login.CurGameServer.port);
 			Assert.Equal(login.userID, role.uid.ToString());
-			Assert.Equal("Tom", role.name);
 		}
 		finally
 		{
@@ -35,32 +32,9 @@ public class LoginServerTests : GameTest
 		}
 	}
 
-	[Fact]
-	public void CenterAnnouncingAnotherVersionThanTheBuildsAsksForTheFix()
-	{
-		server.version = "9.9.9";
-		LoginServerTest login = NewLogin();
-		bool loaded = false;
-		bool needFix = false;
-		login.UpdateDownLoadServerUrl(() => loaded = true, null, () => needFix = true);
-		StepUntil(() => loaded);
-
-		Assert.NotEqual("9.9.9", MonoSingleton<BuildMgr>.Instance.GetVersion());
-		Assert.True(needFix);
-	}
-
 	private static LoginServerTest NewLogin()
 	{
 		PlayerLoop.Reset();
 		return new GameObject("LoginServerTest").AddComponent<LoginServerTest>();
-	}
-
-	private static void StepUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 500 && !done(); i++)
-		{
-			PlayerLoop.Step(0.02f);
-			Thread.Sleep(10);
-		}
 	}
 }

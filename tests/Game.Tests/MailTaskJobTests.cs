@@ -176,16 +176,7 @@ public class MailTaskJobTests : GameTest
         Do("click ReturnBtn", "clicked ReturnBtn");
         WaitFor(AtHome);
 
-        Do("click Button_Attack", "clicked Button_Attack");
-        WaitFor(() => NewSearchView.Instance.IsOpen);
-        Do("click Button_Search", "clicked Button_Search");
-        WaitFor(() => NewAttackView.Instance.IsOpen);
-        Commands.Run("wait 1");
-        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
-        Commands.Run("wait 1");
-        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
-        WaitFor(() => NewAttackingView.Instance.IsOpen);
-        Commands.Run("wait 1");
+        AttackAPlayer();
         foreach (string way in new[] { "right", "right", "right", "right", "right", "right", "right", "down", "right" })
         {
             Commands.Run("swipe " + way);

@@ -1,6 +1,5 @@
 using AttackModeState = ReplayModeState;
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,39 +7,9 @@ using Xunit;
 // the be-attacked alert on the home screen, and the back key's quit panel.
 public class MoreJobTests : GameTest
 {
-    public MoreJobTests()
-    {
-        NewSearchView.Instance.Clear();
-    }
-
-    Role Guest()
-    {
-        return server.accounts[0].role;
-    }
-
     static string LabelIn(string parent, string name)
     {
         return UIUtility.GetComponent<UILabel>(Commands.Find(parent).transform, name).text;
-    }
-
-    static bool Shown(string name)
-    {
-        return Commands.Find(name) != null;
-    }
-
-    // Level 1 from the home screen's attack button, its cost paid, the cat waiting for orders
-    static void EnterLevelOne()
-    {
-        Do("click Button_Attack", "clicked Button_Attack");
-        WaitFor(() => NewSearchView.Instance.IsOpen);
-        Commands.Run("wait 0.5");
-        Do("click Level(Clone)", "clicked Level(Clone)");
-        Do("click changeBtn", "clicked changeBtn");
-        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
-        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
-        Commands.Run("wait 1");
-        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
-        WaitFor(() => NewAttackingView.Instance.IsOpen && AttackMode.instant.targetState == AttackModeState.waitOrder);
     }
 
     // Each restart costs the life the strongest guard would take (10 of 100): the tenth leaves none
@@ -67,27 +36,23 @@ public class MoreJobTests : GameTest
         Do("click Button_Yes", "clicked Button_Yes");
         WaitFor(() => !NewCatDieView.Instance.IsOpen);
         Assert.Equal(DataManager.instant.maxLife, DataManager.instant.currentLife);
-        Assert.Equal(40, Guest().stone);
+        Assert.Equal(40, Role().stone);
         Assert.Equal(40, Singleton<UserModel>.Instance.GrowStone);
         Assert.True(AttackMode.instant.canControl);
 
         // a win after a retry counts one star: its share of the level's gold (TCommonConstantHoriz 76: 30 of 100)
-        for (int i = 0; i < 7; i++)
-        {
-            Commands.Run("swipe right");
-            Commands.Run("wait 3");
-        }
+        Swipes("right", 7);
         WaitFor(() => NewResultView.Instance.IsOpen);
         Assert.Equal(1, PVEModel.Instance.win.star);
         Assert.Equal("3", Text("Label_PVEGetGold"));
-        Assert.Equal(3, Guest().systemgold);
+        Assert.Equal(3, Role().systemgold);
     }
 
     [Fact]
     public void RetryWithTooLittleStoneIsRefused()
     {
         GoHome();
-        Guest().stone = 8;
+        Role().stone = 8;
         EnterLevelOne();
         Assert.Equal(3, Singleton<UserModel>.Instance.GrowStone);
         bool asked = false;
@@ -106,17 +71,13 @@ public class MoreJobTests : GameTest
     {
         GoHome();
         EnterLevelOne();
-        for (int i = 0; i < 7; i++)
-        {
-            Commands.Run("swipe right");
-            Commands.Run("wait 3");
-        }
+        Swipes("right", 7);
         WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_PVEDouble"));
         Assert.False(Shown("Button_Solution"));
         Do("click Button_PVEDouble", "clicked Button_PVEDouble");
         WaitFor(() => LabelIn("uiview_result", "jibeiPVE") == "已加2倍");
-        Assert.Equal(20, Guest().systemgold);
-        Assert.Equal(2, Guest().doubleCard);
+        Assert.Equal(20, Role().systemgold);
+        Assert.Equal(2, Role().doubleCard);
         Assert.Equal(2, Singleton<UserModel>.Instance.UserInfo.doubleCard);
         Assert.Equal(20, Singleton<UserModel>.Instance.SystemGold);
 
@@ -127,7 +88,7 @@ public class MoreJobTests : GameTest
         WaitFor(() => Shown("Button_PVEDouble"));
         Do("click Button_PVEDouble", "clicked Button_PVEDouble");
         WaitFor(() => Text("AlertLabel") == "操作失败");
-        Assert.Equal(20, Guest().systemgold);
+        Assert.Equal(20, Role().systemgold);
 
         Do("click Button_NextCheckpoint", "clicked Button_NextCheckpoint");
         WaitFor(() => NewAttackView.Instance.IsOpen && PVEModel.Instance.Level == 2);
@@ -147,7 +108,7 @@ public class MoreJobTests : GameTest
         Assert.False(Shown("Button_PVEDouble"));
         Assert.False(Shown("Button_NextCheckpoint"));
         Assert.Empty(server.pve[server.accounts[0].role].stars);
-        Assert.Equal(500, Guest().gold);
+        Assert.Equal(500, Role().gold);
 
         Do("click Button_Solution", "clicked Button_Solution");
         WaitFor(() => Shown("Button_BuyLack"));
@@ -215,17 +176,6 @@ public class MoreJobTests : GameTest
 
         Do("key Escape", "pressed Escape (seen in the next frame)");
         Commands.Run("wait 0.5");
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Do("click Button_Ok", "clicked Button_Ok");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Application.Quit", log.ToString());
+        Assert.Contains("Application.Quit", Logged(() => Do("click Button_Ok", "clicked Button_Ok")));
     }
 }

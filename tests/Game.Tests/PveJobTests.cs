@@ -11,14 +11,8 @@ public class PveJobTests : GameTest
         return Commands.Find(name).GetComponent<UILabel>().text;
     }
 
-    // The level list is kept by the panel's singleton until the panel is destroyed; each test's game is new
-    public PveJobTests()
-    {
-        NewSearchView.Instance.Clear();
-    }
-
     [Fact]
-    public void LevelOneWonBySwipesGivesThreeStarsAndItsGold()
+    public void LevelOneWonBySwipesGivesThreeStarsAndItsGoldThenHomeTakesTapsAgain()
     {
         GoHome();
         Do("click Button_Attack", "clicked Button_Attack");
@@ -38,11 +32,7 @@ public class PveJobTests : GameTest
         Commands.Run("wait 1");
 
         // seven steps right along the rail: the cat stands on the box
-        for (int i = 0; i < 7; i++)
-        {
-            Commands.Run("swipe right");
-            Commands.Run("wait 3");
-        }
+        Swipes("right", 7);
         WaitFor(() => NewResultView.Instance.IsOpen);
         Assert.Equal("7", Label("Label_Steps"));
         Assert.Equal(new List<byte> { 1, 1, 1, 1, 1, 1, 1 }, server.pve[server.accounts[0].role].steps);
@@ -52,30 +42,8 @@ public class PveJobTests : GameTest
         Assert.Equal(10, server.accounts[0].role.systemgold);
         Assert.Equal(10, Singleton<UserModel>.Instance.SystemGold);
         WaitFor(() => PVEModel.Instance.TotalStar == 3);
-    }
 
-    // Back home after the won level, the home map is the player's again: its units' level tags, and a tap opens a unit's menu
-    [Fact]
-    public void BackHomeAfterAWonLevelTheUnitsShowTagsAndTakeTaps()
-    {
-        GoHome();
-        Do("click Button_Attack", "clicked Button_Attack");
-        WaitFor(() => NewSearchView.Instance.IsOpen);
-        Commands.Run("wait 0.5");
-        Do("click Level(Clone)", "clicked Level(Clone)");
-        Do("click changeBtn", "clicked changeBtn");
-        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
-        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
-        Commands.Run("wait 1");
-        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
-        WaitFor(() => NewAttackingView.Instance.IsOpen && AttackMode.instant.targetState == AttackModeState.waitOrder);
-        Commands.Run("wait 1");
-        for (int i = 0; i < 7; i++)
-        {
-            Commands.Run("swipe right");
-            Commands.Run("wait 3");
-        }
-        WaitFor(() => NewResultView.Instance.IsOpen);
+        // back home, the home map is the player's again: its units' level tags, and a tap opens a unit's menu
         Do("click Button_Return", "clicked Button_Return");
         WaitFor(AtHome);
         WhenTheHomeTakesTaps();

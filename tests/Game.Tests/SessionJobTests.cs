@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -18,22 +17,11 @@ public class SessionJobTests : GameTest
         server.notices.Add("今晚维护");
         Boot();
         WaitFor(() => HotFixTipView.Instance.IsOpen && NoticeView.Instance.IsOpen);
-        Assert.Equal(StrUtil.GetText("检测更新"), Text("uiview_HotFixTipsView/label_title"));
-        Assert.Equal(StrUtil.GetText("下载"), Text("Button_sure/Label_sure"));
+        Assert.Equal("检测更新", Text("uiview_HotFixTipsView/label_title"));
+        Assert.Equal("下载", Text("Button_sure/Label_sure"));
         Assert.Equal("今晚维护", Text("uiview_NoticeView/Label_Content"));
 
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Do("click Button_sure", "clicked Button_sure");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Application.OpenURL http://127.0.0.1:" + port + "/", log.ToString());
+        Assert.Contains("Application.OpenURL http://127.0.0.1:" + port + "/", Logged(() => Do("click Button_sure", "clicked Button_sure")));
         Assert.False(HotFixTipView.Instance.IsOpen);
     }
 
@@ -77,7 +65,7 @@ public class SessionJobTests : GameTest
 
         WaitFor(() => ReminderView.Instance.IsOpen);
         Assert.False(GameManager.instance.IsConnect);
-        Assert.Equal(StrUtil.GetText("连接已断开，请重新登录"), Text("uiview_ReminderView/Label_Content"));
+        Assert.Equal("连接已断开，请重新登录", Text("uiview_ReminderView/Label_Content"));
         Do("click Button_Ok", "clicked Button_Ok");
         Commands.Run("wait 1");
         Assert.True(AtLogin());

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,11 +6,6 @@ using Xunit;
 // and the first-recharge panel, each bought through the item's buy button against the stand-in server.
 public class ShopJobTests : GameTest
 {
-    Role Player()
-    {
-        return server.accounts.Single().role;
-    }
-
     // Opens the shop's page (ShopType - 1) and buys its first item
     internal static void Buy(string page)
     {
@@ -47,11 +41,11 @@ public class ShopJobTests : GameTest
         GoHome();
         Watch(13028);
         Buy("shop7");
-        WaitFor(() => !ShopShieldView.Instance.IsOpen && Player().diamond == 40);
+        WaitFor(() => !ShopShieldView.Instance.IsOpen && Role().diamond == 40);
         Commands.Run("wait 0.5");
         Assert.Equal(40, Singleton<UserModel>.Instance.UserInfo.diamond);
-        Assert.Equal(Player().shieldTime, Singleton<UserModel>.Instance.ShieldTime);
-        Assert.InRange(Player().shieldTime - TimeUtility.LastSrvTimeNow(), 7000000, 7200000);
+        Assert.Equal(Role().shieldTime, Singleton<UserModel>.Instance.ShieldTime);
+        Assert.InRange(Role().shieldTime - TimeUtility.LastSrvTimeNow(), 7000000, 7200000);
         Assert.Equal("40", Text("Account_Diamond/Label_Nums"));
         Assert.Contains("小时", Text("Account_Shield/Label_Nums"));
 
@@ -85,18 +79,18 @@ public class ShopJobTests : GameTest
         Buy("shop3");
         Assert.Equal("钻石数量不足", Text("Alert/AlertLabel"));
         Assert.Equal(new[] { 13030, 13030 }, asked);
-        Assert.Equal(2, Player().maxThread);
+        Assert.Equal(2, Role().maxThread);
     }
 
     [Fact]
     public void GoldTheServerRefusesGivesNothing()
     {
         GoHome();
-        Player().stone = 0;
+        Role().stone = 0;
         Buy("shop2");
         Commands.Run("wait 1");
         Assert.Equal(500, Singleton<UserModel>.Instance.GrowGold);
-        Assert.Equal(500, Player().gold);
+        Assert.Equal(500, Role().gold);
         Assert.True(ShopResourceView.Instance.IsOpen);
     }
 
@@ -118,7 +112,7 @@ public class ShopJobTests : GameTest
         GameObject.Find("uiview_PaymentView/sv/grid/0").SendMessage("OnClick");
         Commands.Run("wait 3");
         Assert.Equal(50, Singleton<UserModel>.Instance.UserInfo.diamond);
-        Assert.Equal(50, Player().diamond);
+        Assert.Equal(50, Role().diamond);
         Assert.False(Singleton<RechargeModel>.Instance.isRecharge);
         Assert.Equal(0, Singleton<RechargeModel>.Instance.FirstRecharge);
     }

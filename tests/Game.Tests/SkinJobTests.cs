@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,11 +6,6 @@ using Xunit;
 // diamonds and put on, and the guard handbook the skin page opens.
 public class SkinJobTests : GameTest
 {
-    Role Player()
-    {
-        return server.accounts.Single().role;
-    }
-
     static void OpenShop(string page)
     {
         Do("click Button_OpenShop", "clicked Button_OpenShop");
@@ -49,7 +43,7 @@ public class SkinJobTests : GameTest
         Do("click Guard0", "clicked Guard0");
         Do("click Sprite_BuyAndUse", "clicked Sprite_BuyAndUse");
         WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 300 && !ShopGuardView.Instance.IsOpen);
-        Assert.Equal(300, Player().gold);
+        Assert.Equal(300, Role().gold);
         WaitFor(() => Text("Account_GrowGold/Label_Nums") == "300");
         ElementInfo guard = Singleton<UserModel>.Instance.UserInfo.elementInfoList.Single(e => e.code == 2);
         Assert.Equal(901, guard.useSkin);
@@ -79,9 +73,9 @@ public class SkinJobTests : GameTest
         Click(guard + "/SmallTabel/1");
         Click(guard + "/SmallTabel/1/Sprite_BuyAndUse");
         WaitFor(() => !ShopSkinView.Instance.IsOpen && Singleton<UserModel>.Instance.UserInfo.diamond == 30);
-        Assert.Equal(new[] { 802 }, Player().skinList);
+        Assert.Equal(new[] { 802 }, Role().skinList);
         Assert.True(Singleton<CultivateModel>.Instance.isHava(802));
-        Assert.Equal(802, Player().elements.Single(e => e.id == 1008).useSkin);
+        Assert.Equal(802, Role().elements.Single(e => e.id == 1008).useSkin);
         Assert.Equal(802, Singleton<UserModel>.Instance.UserInfo.elementInfoList.Single(e => e.id == 1008).useSkin);
         Assert.Equal("30", Text("Account_Diamond/Label_Nums"));
         Assert.Equal(new[] { 13068, 13070 }, asked);
@@ -92,7 +86,7 @@ public class SkinJobTests : GameTest
     {
         GoHome();
         Watch(13068, 13070);
-        Player().diamond = 10;
+        Role().diamond = 10;
         OpenShop("shop4");
         string guard = GuardSkins();
         Click(guard);
@@ -101,8 +95,8 @@ public class SkinJobTests : GameTest
         Commands.Run("wait 1");
         Assert.Equal("操作失败", Text("Alert/AlertLabel"));
         Assert.False(Singleton<CultivateModel>.Instance.isHava(802));
-        Assert.Empty(Player().skinList);
-        Assert.Equal(801, Player().elements.Single(e => e.id == 1008).useSkin);
+        Assert.Empty(Role().skinList);
+        Assert.Equal(801, Role().elements.Single(e => e.id == 1008).useSkin);
         Assert.Equal(new[] { 13068 }, asked);
     }
 

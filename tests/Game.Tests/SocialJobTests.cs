@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 // Unions, union chat and friends, from the home screen's chat button (UnionCenterView) against the stand-in server.
@@ -6,35 +5,11 @@ public class SocialJobTests : GameTest
 {
     Account me;
 
-    // The panel and the models are singletons that outlive a test's scene: its pages go as when the game destroys its UI
-    public SocialJobTests()
-    {
-        UnionCenterView.Instance.Destroy();
-        UnionModel.Instance.Init();
-        FriendModel.Instance.Init();
-        ChatModel.Instance.Clear();
-        // the filter loads TKeyWordAndroid at its first use (UtilityTests launches it with words of its own)
-        BadWordFitler.Inst.Clear();
-    }
-
-    // Another player of the server, known to it by a role of its own
-    Account Other(long uid, string name, int cup)
-    {
-        Account other = new Account { uid = uid, name = name, role = new Role(name, "") { cup = cup } };
-        server.accounts.Add(other);
-        return other;
-    }
-
     void OpenCenter()
     {
         me = server.accounts.Find(a => a.name == GuestName());
         Do("click Button_OpenChat", "clicked Button_OpenChat");
         WaitFor(() => UnionCenterView.Instance.CurShowPage == 1);
-    }
-
-    static void Click(string path)
-    {
-        Do("click " + path, "clicked " + path);
     }
 
     [Fact]

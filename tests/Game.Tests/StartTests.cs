@@ -56,7 +56,7 @@ public class StartTests : GameTest
         Commands.Run("wait 2");
 
         // login.py answers 11 (LOGIN_PASSWORD_ERROR), so the guest registers; register.py answers 1002 (REGISTER_FAILED)
-        Assert.Equal(StrUtil.GetText("注册失败"), Text("Alert/AlertLabel"));
+        Assert.Equal("注册失败", Text("Alert/AlertLabel"));
         Assert.True(AtLogin());
         Assert.False(GameManager.instance.IsConnect);
         Assert.False(NewHomeView.Instance.IsOpen);

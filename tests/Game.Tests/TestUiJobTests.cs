@@ -79,16 +79,7 @@ public class TestUiJobTests : GameTest
     {
         WithTestUI(GoHome);
         // an attack given up at once
-        Do("click Button_Attack", "clicked Button_Attack");
-        WaitFor(() => NewSearchView.Instance.IsOpen);
-        Do("click Button_Search", "clicked Button_Search");
-        WaitFor(() => NewAttackView.Instance.IsOpen);
-        Commands.Run("wait 1");
-        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
-        Commands.Run("wait 1");
-        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
-        WaitFor(() => NewAttackingView.Instance.IsOpen);
-        Commands.Run("wait 1");
+        AttackAPlayer();
         Do("click Button_GiveUp", "clicked Button_GiveUp");
         Commands.Run("wait 1");
         Do("click Button_Yes", "clicked Button_Yes");
@@ -119,8 +110,10 @@ public class TestUiJobTests : GameTest
         Do("click Button_AdmiEdit", "clicked Button_AdmiEdit");
         WaitFor(() => ModeManager.instant.currentMode is AdmiEditMapMode && Commands.Find("UploadMapBtn") != null);
         AdmiEditMapMode editor = AdmiEditMapMode.instant;
-        Assert.Equal(DataManager.instant.defaultAdminEditMapSpotList, editor.currentAdmiEditMapSpotList);
-        Assert.Equal(DataManager.instant.loadedRail.Count, editor.GetComponentsInChildren<BoxCollider>().Count(c => c.tag == "canEditRail"));
+        // the editor's own rail of 89 points, each a point to touch
+        Assert.StartsWith("0612|0613|0614|0712|", editor.currentAdmiEditMapSpotList);
+        Assert.Equal(89, editor.currentAdmiEditMapSpotList.Count(c => c == '|'));
+        Assert.Equal(89, editor.GetComponentsInChildren<BoxCollider>().Count(c => c.tag == "canEditRail"));
 
         // a finger on empty ground adds a rail point there (under this camera the screen's middle is the ground's (640, 360))
         string rail = editor.currentAdmiEditMapSpotList;

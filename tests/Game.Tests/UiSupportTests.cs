@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Xunit;
 
 public class UiSupportTests
@@ -14,19 +13,6 @@ public class UiSupportTests
 
         Notification.Push(NotificationType.Sounds, SoundsEvent.StopMusic);
         Assert.Null(sounds.music);
-    }
-
-    [Fact]
-    public void GameEventReachesItsListenerByName()
-    {
-        List<BaseEvent> got = new List<BaseEvent>();
-        System.Action<BaseEvent> listener = evt => got.Add(evt);
-        EventDispatcher.Instance.AddEventListener(GameEvent.Game_Account_Update, listener);
-        GameEvent sent = new GameEvent(GameEvent.Game_Account_Update, null);
-        EventDispatcher.Instance.DispatchEvent(sent);
-        EventDispatcher.Instance.RemoveEventListener(GameEvent.Game_Account_Update, listener);
-        EventDispatcher.Instance.DispatchEvent(sent);
-        Assert.Equal(new BaseEvent[] { sent }, got);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -8,22 +7,6 @@ using Xunit;
 public class UnionJobTests : GameTest
 {
     Account me;
-
-    public UnionJobTests()
-    {
-        UnionCenterView.Instance.Destroy();
-        UnionModel.Instance.Init();
-        FriendModel.Instance.Init();
-        ChatModel.Instance.Clear();
-        MailModel.Instance.Clear();
-    }
-
-    Account Other(long uid, string name, int cup)
-    {
-        Account other = new Account { uid = uid, name = name, role = new Role(name, "") { cup = cup } };
-        server.accounts.Add(other);
-        return other;
-    }
 
     // The player logs in leading 猫咪联盟 (20001), with the members given
     GameServer.UnionRecord Lead(int cup, params Account[] members)
@@ -57,11 +40,6 @@ public class UnionJobTests : GameTest
     {
         Click("Button_OpenChat");
         WaitFor(() => UnionCenterView.Instance.CurShowPage == 1);
-    }
-
-    static void Click(string path)
-    {
-        Do("click " + path, "clicked " + path);
     }
 
     [Fact]

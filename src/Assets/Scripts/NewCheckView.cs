@@ -175,7 +175,7 @@ public class NewCheckView : APanelBase
                 CultivateModel.Instance.openFrom = CheckViewOpenFrom.other;//防止多次返回
 
                 // 布局保存成功
-                UserModel.Instance.OnRetEnableLayout(NewEditView.laskClickPos);
+                UserModel.Instance.OnRetEnableLayout(MapModel.Instance.EditEnableLayout);
                 NewEditView.CheckBack = -1;
             }, null, true);
             }, null, true);
