@@ -26,8 +26,7 @@ public class AttackedJobTests : GameTest
     public void AlertAfterAOneStarAndAThreeStarLoss()
     {
         GoHome();
-        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
-        server.accounts.Add(other);
+        Account other = Other(20001, "大橘", 0);
         BeatenBy(other, 1);
         SeeTheAlert();
         Assert.False(Singleton<UserModel>.Instance.HasExitPerfect);
@@ -52,8 +51,7 @@ public class AttackedJobTests : GameTest
     {
         GoHome();
         Account a = server.accounts[0];
-        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
-        server.accounts.Add(other);
+        Account other = Other(20001, "大橘", 0);
         foreach (int stars in new[] { 3, 1 })
         {
             As(other, 13046, w => { w.writeInt(1); w.writeLong(0); });

@@ -14,8 +14,7 @@ public class BattleJobTests : GameTest
     // Another player who attacked the guest's base and took two stars
     Account AttackedBy()
     {
-        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
-        server.accounts.Add(other);
+        Account other = Other(20001, "大橘", 0);
         GameServer.Battle battle = new GameServer.Battle { id = 1, attacker = other, defender = Guest(), stars = 2, gold = 40, cup = 20, aidkitPos = "8,12" };
         battle.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 3600000;
         battle.steps.AddRange(new[] { 4, 4, 1 });

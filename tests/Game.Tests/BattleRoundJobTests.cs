@@ -90,8 +90,7 @@ public class BattleRoundJobTests : GameTest
     public void AnAttackOnAnotherMapTakesTheDoorsStonesAndTheDoubleItsCard()
     {
         GoHome();
-        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
-        server.accounts.Add(other);
+        Account other = Other(20001, "大橘", 0);
         As(other, 13064, w => { });
         As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
         AttackAPlayer();
@@ -118,9 +117,8 @@ public class BattleRoundJobTests : GameTest
     {
         GoHome();
         // the player met, whose checked layout kept the steps of its check
-        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
+        Account other = Other(20001, "大橘", 0);
         other.role.layout.solution.AddRange(new[] { 1, 1, 1, 1, 1, 1, 1, 0, 1 });
-        server.accounts.Add(other);
         // on map 2 (mapLevel 2), whose solution costs 5 diamonds (TCommonNumberSetting 21)
         As(other, 13064, w => { });
         As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));

@@ -163,8 +163,7 @@ public class MailTaskJobTests : GameTest
     {
         GoHome();
         Account me = server.accounts[0];
-        Account other = new Account { name = "other", uid = 20001, role = new Role("大橘", "") };
-        server.accounts.Add(other);
+        Account other = Other(20001, "大橘", 0);
         As(other, 13046, w => { w.writeInt(3); w.writeLong(me.uid); });
         As(other, 13048, w => { w.writeLong(me.uid); w.writeUTF("8,12"); });
         As(other, 13056, w => { w.writeLong(me.uid); w.writeInt(0); w.writeInt(0); });

@@ -2,6 +2,8 @@ using Xunit;
 
 public class WireFormatTests
 {
+	// The bytes as the server reads them (big-endian, writeUTF's two-byte length): the game and the stand-in share
+	// MsgWriter and MsgReader, so no job would show another order
 	[Fact]
 	public void WriteUtfIsLengthThenUtf8AndReadsBack()
 	{
