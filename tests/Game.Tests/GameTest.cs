@@ -82,7 +82,12 @@ public abstract class GameTest : IDisposable
     // What the Player does on a fresh install: a new scene, its GameManager, the first second
     protected static void Boot()
     {
-        // a fresh process: no panel shown or queued by the tests below the start, nor shown hidden by an earlier login
+        // a fresh process: no panel shown or queued by the tests below the start, nor shown hidden by an earlier login,
+        // and no unit menu left shown (a tap on its unit would close it)
+        if (CultivateChooseView.Instance.ItemIsShow)
+        {
+            CultivateChooseView.Instance.PlayTween(false);
+        }
         Singleton<UIMgr>.Instance.DestoryAllUI();
         Singleton<UIMgr>.Instance.DestoryQueue();
         foreach (APanelBase preShown in new APanelBase[] { UnionCheckListView.Instance, ActiveCenterView.Instance, ShopSkinView.Instance })
@@ -229,7 +234,8 @@ public abstract class GameTest : IDisposable
         Do("click LoginBtn", "clicked LoginBtn");
         WaitFor(AtHome);
         // the activity centre shows once a session over the home screen; closed, the home takes taps
-        WaitFor(() => ActiveCenterView.Instance.IsOpen && ActiveCenterView.Instance.CanClick());
+        // (once its first page came: until then the wait mask covers the close button)
+        WaitFor(() => ActiveCenterView.Instance.IsOpen && ActiveCenterView.Instance.CanClick() && ActiveCenterView.Instance.CurShowPage != ActivePageType.None);
         Do("click Button_Close", "clicked Button_Close");
         WaitFor(() => !ActiveCenterView.Instance.IsOpen && NewHomeView.Instance.IsCanControl);
         Commands.Run("wait 1");
