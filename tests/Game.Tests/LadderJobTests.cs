@@ -16,6 +16,15 @@ public class LadderJobTests : GameTest
         return Commands.Find(path) != null && Text(path) == text;
     }
 
+    // The profile of the player on that row of a rank list, through its menu's first button
+    static void OpenProfile(string row)
+    {
+        Click(row);
+        WaitFor(() => PopupView.Instance.IsOpen);
+        Click("uiview_PopupView/CenterPosHolder/sv/grid/0");
+        WaitFor(() => OtherPersonalView.Instance.IsOpen);
+    }
+
     [Fact]
     public void LadderAndSeason()
     {
@@ -133,10 +142,7 @@ public class LadderJobTests : GameTest
         Click("RightArrow");
         WaitFor(() => Says("Grid_Self/0/Label_Name", "富猫") && Says("Grid_Self/0/LostGoldLabel", "150"));
 
-        Click("Grid_Self/0");
-        WaitFor(() => PopupView.Instance.IsOpen);
-        Click("uiview_PopupView/CenterPosHolder/sv/grid/0");
-        WaitFor(() => OtherPersonalView.Instance.IsOpen);
+        OpenProfile("Grid_Self/0");
         Assert.Equal("50.00%", Text("uiview_OtherPersonal/HistoryDefenseRate"));
         Assert.Equal("100", Text("uiview_OtherPersonal/HistoryCup"));
     }
@@ -154,10 +160,7 @@ public class LadderJobTests : GameTest
         As(small, 13056, w => { w.writeLong(big.uid); w.writeInt(1); w.writeInt(0); });
         Click("Button_OpenRanking");
         WaitFor(() => Says("Grid_Self/1/Label_Name", "小猫"));
-        Click("Grid_Self/1");
-        WaitFor(() => PopupView.Instance.IsOpen);
-        Click("uiview_PopupView/CenterPosHolder/sv/grid/0");
-        WaitFor(() => OtherPersonalView.Instance.IsOpen);
+        OpenProfile("Grid_Self/1");
         Assert.Equal("10", Text("uiview_OtherPersonal/Label_Cup"));
         Assert.Equal("10", Text("uiview_OtherPersonal/HistoryCup"));
     }
