@@ -98,6 +98,7 @@ public class NewCheckView : APanelBase
                 EditMode.editEnterType = EnterEditTpye.Check;
                 if (CultivateModel.Instance.openFrom == CheckViewOpenFrom.Cultivate)
                 {
+                    CloseUI();
                     DataManager.instant.TransformMode(TransformModeType.ToCultivateEditMode);
                     CultivateEditMode.instant.fc = FromCultivate.Check;
                 }

@@ -25,6 +25,7 @@ public class UpgradeLimitItem : AItemBase
 
         UIUtility.Safe_NGUI(ref Label_CostGold, Utils.GetNumToStr(info.GetUpgradeCostGold()) + string.Empty);
         ActObj_CanUpgrade.value = info.CanUpgrade;
+        Label_Limit.gameObject.SetActive(!info.CanUpgrade);
         actionType = 0;
         if (info.CanUpgrade)
         {

@@ -50,6 +50,12 @@ public abstract class APanelBase
             AddEventListener();
         }
         Refresh();
+        if (OnOpenEvent != null)
+        {
+            Action<APanelBase> call = OnOpenEvent;
+            OnOpenEvent = null;
+            call(this);
+        }
         if (isPlayTween)
         {
             PlayShowAnim();
@@ -57,12 +63,6 @@ public abstract class APanelBase
         else
         {
             OpenOver();
-        }
-        if (OnOpenEvent != null)
-        {
-            Action<APanelBase> call = OnOpenEvent;
-            OnOpenEvent = null;
-            call(this);
         }
     }
 
