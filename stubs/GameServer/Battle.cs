@@ -97,7 +97,7 @@ public partial class GameServer
 		}
 		GC_SearchOpponent_Msg msg = new GC_SearchOpponent_Msg { stype = type, name = "", image = "", aidkitPos = "" };
 		int cost = type == 1 ? CityInterface.GetNumberSettingValue(NumsettingType.MapCostAndLevel, current.role.lv) : 0;
-		if (opponent == null || !PayGold(current.role, cost))
+		if (opponent == null || !PayLack(current.role, 1, cost))
 		{
 			msg.feedback = -1;
 			replies.Add(Reply(13047, msg.Write));
@@ -123,7 +123,8 @@ public partial class GameServer
 	}
 
 	// Begin (uid, the aid kit's spot) and again (uid): the battle under way with that opponent goes on. Beginning opens
-	// the opponent's door for its stones (TCommonNumberSetting 3 at the door's level, as NewUnlockView shows them)
+	// the opponent's door for its stones (TCommonNumberSetting 3 at the door's level, as NewUnlockView shows them; the lack
+	// bought with diamonds, as it offers), but a direct match's, which has no door (NewPhysV)
 	private int GoesOn(MsgReader request, bool begin)
 	{
 		long uid = request.readLong();
@@ -134,7 +135,7 @@ public partial class GameServer
 		}
 		if (begin)
 		{
-			if (!Pay(current.role, 4, CityInterface.GetNumberSettingValue(NumsettingType.DoorCostAndLevel, ElementsOf(battle.defender.role, UnitType.Door)[0].Level)))
+			if (battle.type != 3 && !PayLack(current.role, 4, CityInterface.GetNumberSettingValue(NumsettingType.DoorCostAndLevel, ElementsOf(battle.defender.role, UnitType.Door)[0].Level)))
 			{
 				return -1;
 			}
@@ -207,7 +208,7 @@ public partial class GameServer
 	{
 		Battle battle = battles.FindLast(b => b.attacker == current);
 		GC_UserDoubleCard_Msg msg = new GC_UserDoubleCard_Msg();
-		if (battle == null || battle.gold == 0 || battle.doubled || current.role.doubleCard < 1)
+		if (battle == null || battle.gold == 0 || battle.doubled || !UseDoubleCard())
 		{
 			msg.feedback = -1;
 		}
@@ -216,12 +217,25 @@ public partial class GameServer
 			msg.mul = 2;
 			msg.addGold = battle.gold;
 			Give(current.role, 1, battle.gold);
-			current.role.doubleCard--;
 			battle.doubled = true;
 		}
 		replies.Add(Reply(13077, msg.Write));
 		PushAttributes(replies);
 		PushResources(replies);
+	}
+
+	// Takes a double card, or with none left one bought for its diamonds (TMiaoElf 3, as the result view offers it); false
+	// when the diamonds lack too
+	private bool UseDoubleCard()
+	{
+		Role role = current.role;
+		role.RecoverCards(Now());
+		if (role.doubleCard < 1)
+		{
+			return Pay(role, 3, Singleton<TMiaoElfManager>.Instance.GetItem(3).need);
+		}
+		role.doubleCard--;
+		return true;
 	}
 
 	// 1 the battles on the player's base, 2 the player's attacks, the latest first

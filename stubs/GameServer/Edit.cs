@@ -1,4 +1,4 @@
-// The layout part of the stand-in: the home layout the check saved (plain, forced, with a replaced guard, or as the
+// The layout part of the stand-in: the home layout the check saved (plain, with a replaced guard, or as the
 // one enabled), the other map a change offers (taken with its cost once the new layout is saved), and the next arena's
 // map, whose saved layout raises the map level and brings the level's reward (TCommonNumberSetting type 16).
 using System;
@@ -23,11 +23,6 @@ public partial class GameServer
 			replies.Add(Reply(13043, new GC_EnableLayout_Msg { id = current.role.layout.id }.Write));
 		};
 		handlers[13072] = ReplaceElement;
-		handlers[13112] = (request, replies) =>
-		{
-			Keep(Layout(request));
-			replies.Add(Reply(13113, new GC_ForceSaveLayout_Msg().Write));
-		};
 		handlers[13064] = (request, replies) => replies.Add(Reply(13065, new GC_ModifyMapId_Msg { mapid = Offer(current.role.mapid % 2 + 1) }.Write));
 		handlers[13066] = (request, replies) =>
 		{
@@ -45,7 +40,7 @@ public partial class GameServer
 		return map;
 	}
 
-	// The layout of a request that carries only that (13112, 13062)
+	// The layout of a request that carries only that (13062)
 	private static DefenseInfo Layout(MsgReader request)
 	{
 		DefenseInfo layout = new DefenseInfo();

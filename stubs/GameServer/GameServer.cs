@@ -2,6 +2,7 @@
 // LoginServerTest parses, see Login.cs) and the game channel (any POST whose body is a packet), which answers each
 // request id through the handlers table, with the project's own GC_*_Msg classes. A device's session is a cookie that
 // entering the game server sets; once the account signs in again elsewhere, the old session's requests are answered as kicked.
+// A player is online while its session is live: it asked within the last 30 seconds (the game's heartbeat asks every 10).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -108,7 +109,12 @@ public partial class GameServer
 			{
 				current = accounts.Find(a => a.uid.ToString() == request.QueryString["uid"]);
 				Cookie session = request.Cookies["session"];
-				context.Response.OutputStream.Write(current != null && session != null && session.Value != current.userCode ? Kicked() : GameChannel(body.ToArray()));
+				bool kicked = current != null && session != null && session.Value != current.userCode;
+				if (current != null && !kicked)
+				{
+					current.lastAsked = Now();
+				}
+				context.Response.OutputStream.Write(kicked ? Kicked() : GameChannel(body.ToArray()));
 			}
 			else
 			{
@@ -135,6 +141,13 @@ public partial class GameServer
 			context.Response.StatusCode = 500;
 		}
 		context.Response.Close();
+	}
+
+	// Whether the player's live session asked within the last 30 seconds
+	private bool Online(long uid)
+	{
+		Account account = accounts.Find(a => a.uid == uid);
+		return account != null && Now() - account.lastAsked < 30000;
 	}
 
 	// A request of a session the account's later sign-in ended: the account-state push (13002) with KICKED (TCommonError -1005)

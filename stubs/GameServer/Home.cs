@@ -21,31 +21,42 @@ public partial class GameServer
 		return ElementDataInfo.Create(current.role.elements.Find(e => e.id == id));
 	}
 
-	// CG_CollectResources -> GC_CollectResources: what the mine made since its last collection, up to its capacity
+	// What the mine holds: what it made since its last collection (or level) and what it kept, up to its capacity
+	private static int Made(ElementDataInfo info, long now)
+	{
+		ElementInfo element = info.DataMsg;
+		return (int)Math.Min(info.Capacity, info.ProduceSpeed * (now - element.collectStartTime) / 3600000 + element.tmpResource);
+	}
+
+	// CG_CollectResources -> GC_CollectResources: the store takes what the mine holds, as far as it goes (count); the mine
+	// keeps the rest
 	private void Collect(MsgReader request, List<MsgWriter> replies)
 	{
-		int type = request.readInt();
+		int type = request.readInt() == (int)CollectResType.GrowGold ? 1 : 4;
 		ElementDataInfo info = HomeElement(request);
 		ElementInfo element = info.DataMsg;
+		Role role = current.role;
 		long now = Now();
+		int made = Made(info, now);
+		int had = type == 1 ? role.gold : role.stone;
+		Give(role, type, made);
 		GC_CollectResources_Msg msg = new GC_CollectResources_Msg();
-		msg.count = (int)Math.Min(info.Capacity, info.ProduceSpeed * (now - element.collectStartTime) / 3600000 + element.tmpResource);
-		Give(current.role, type == (int)CollectResType.GrowGold ? 1 : 4, msg.count);
+		msg.count = (type == 1 ? role.gold : role.stone) - had;
 		element.collectStartTime = now;
-		element.tmpResource = 0;
+		element.tmpResource = made - msg.count;
 		msg.elementInfo = element;
 		replies.Add(Reply(13021, msg.Write));
 		PushResources(replies);
 	}
 
-	// CG_UpgradeElement -> GC_UpgradeElement: the upgrade's gold is taken (PayGold: the lack bought with diamonds) and its
+	// CG_UpgradeElement -> GC_UpgradeElement: the upgrade's gold is taken (PayLack: the lack bought with diamonds) and its
 	// time starts; -1 when the diamonds lack too, or a worker lacks (each upgrade or build running takes one)
 	private void Upgrade(MsgReader request, List<MsgWriter> replies)
 	{
 		ElementDataInfo info = HomeElement(request);
 		Role role = current.role;
 		GC_UpgradeElement_Msg msg = new GC_UpgradeElement_Msg();
-		if (info.IsUpgrade || role.UseThread >= role.maxThread || !PayGold(role, info.GetUpgradeCostGold()))
+		if (info.IsUpgrade || role.UseThread >= role.maxThread || !PayLack(role, 1, info.GetUpgradeCostGold()))
 		{
 			msg.feedback = -1;
 		}
@@ -59,22 +70,18 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// The gold the player's mines make in an hour
-	private static int GoldSpeed(Role role)
+	// What the player's mines of that kind (gold or stone) make in an hour
+	private static int Speed(Role role, UnitType type)
 	{
 		int speed = 0;
-		foreach (ElementInfo element in role.elements)
-		{
-			ElementDataInfo info = ElementDataInfo.Create(element);
-			speed += info.type == UnitType.GoldCreator ? info.ProduceSpeed : 0;
-		}
+		ElementsOf(role, type).ForEach(e => speed += e.ProduceSpeed);
 		return speed;
 	}
 
 	// CG_AccelerateUpgradeElement -> GC_AccelerateUpgradeElement. accelerateType 1: gold cuts the upgrade's time
 	// (TCommonConstantHoriz 2 percent of it, for 3 percent of its gold); 2: diamonds finish it at once (one for each
 	// diamondTime minutes left); 3: the upgrade is called off and its gold given back; 4: its time is up. A finished
-	// upgrade raises the level.
+	// upgrade raises the level; a mine keeps what it made at its old speed.
 	private void Accelerate(MsgReader request, List<MsgWriter> replies)
 	{
 		ElementDataInfo info = HomeElement(request);
@@ -102,6 +109,8 @@ public partial class GameServer
 		else
 		{
 			role.diamond -= type == 2 ? diamonds : 0;
+			element.tmpResource = Made(info, Now());
+			element.collectStartTime = Now();
 			element.lv++;
 			element.upgrades = element.upgradesTime = 0;
 		}

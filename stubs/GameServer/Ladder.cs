@@ -1,8 +1,9 @@
 // The ladder, rank and profile part of the stand-in: rank lists (13038) and another player's profile (13128), answered
 // from the players and unions of this server; the gold columns come from the kept battles.
 // A season lasts seasonLength (the setting SEASON_MINUTES, 30 days if unset): the first login, heartbeat or rank list after
-// its end closes it, keeping its standings as last season's, giving each player its TMatch reward by mail (TEmail 4; the
-// cups go back to the row's resetNumber) and the first three unions' members theirs (TCommonNumberSetting 39, TEmail 5).
+// its end closes it, keeping its standings as last season's, giving each player the TMatch reward of its most cups of the
+// season by mail (TEmail 4; the cups go back to the row's resetNumber, and reach the player with its next heartbeat) and the
+// first three unions' members theirs (TCommonNumberSetting 39, TEmail 5).
 using System;
 using System.Collections.Generic;
 
@@ -15,6 +16,8 @@ public partial class GameServer
 
 	// Last season's standings (none until a season has ended)
 	public List<RankingInfo> lastSeason = new List<RankingInfo>();
+	// The players whose cups the season's end reset, until their next heartbeat
+	private HashSet<Role> cupsReset = new HashSet<Role>();
 
 	partial void LadderReplies()
 	{
@@ -28,6 +31,10 @@ public partial class GameServer
 		{
 			EndSeason();
 			beat(request, replies);
+			if (cupsReset.Remove(current?.role))
+			{
+				PushResources(replies);
+			}
 		};
 		handlers[13038] = (request, replies) =>
 		{
@@ -128,7 +135,7 @@ public partial class GameServer
 			TMatch reached = null;
 			foreach (TMatch match in TMatchManager.Instance.GetAllItem())
 			{
-				if (match.matchNumber <= role.cup && (reached == null || match.matchNumber > reached.matchNumber))
+				if (match.matchNumber <= role.SeasonCup && (reached == null || match.matchNumber > reached.matchNumber))
 				{
 					reached = match;
 				}
@@ -137,7 +144,9 @@ public partial class GameServer
 			{
 				SendMail(role, 4, reached.reward, reached.name, role.cup.ToString(), standing.ranking.ToString());
 				role.SetCup(Math.Min(role.cup, reached.resetNumber));
+				cupsReset.Add(role);
 			}
+			role.seasonCup = 0;
 		}
 		foreach (RankingInfo standing in lastSeasons[4])
 		{

@@ -116,5 +116,7 @@ public class Account
 	public string password;
 	public long uid;
 	public string userCode;
+	// when the live session last asked on the game channel (GameServer.Online)
+	public long lastAsked;
 	public Role role;
 }

@@ -69,10 +69,11 @@ public partial class GameServer
 		return GameConst.getShowItemInfoByStr(cell)[0];
 	}
 
-	// Takes a stone cost; -1 (TCommonError FAILED, as every refusal here) when the player lacks it
+	// Takes a stone cost, the lack bought with diamonds as the door offers it (NewUnlockView); -1 (TCommonError FAILED, as
+	// every refusal here) when the diamonds lack too
 	private int PayStone(string cell)
 	{
-		return Pay(current.role, 4, Item(cell).itemNum) ? 0 : -1;
+		return PayLack(current.role, 4, Item(cell).itemNum) ? 0 : -1;
 	}
 
 	private void PveInfo(MsgReader request, List<MsgWriter> replies)
@@ -178,7 +179,7 @@ public partial class GameServer
 		Grant(msg.reward, replies);
 	}
 
-	// Doubling the gold of the level just won, once, with a double card
+	// Doubling the gold of the level just won, once, with a double card (or one bought)
 	private void PveDouble(MsgReader request, List<MsgWriter> replies)
 	{
 		CG_Pve_DoubleCar_Msg asked = new CG_Pve_DoubleCar_Msg();
@@ -186,16 +187,16 @@ public partial class GameServer
 		PveRecord record = Pve();
 		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
 		GC_Pve_DoubleCar_Msg msg = new GC_Pve_DoubleCar_Msg();
-		if (level == null || current.role.doubleCard < 1 || !record.won.Remove(asked.id))
+		if (level == null || !record.won.Contains(asked.id) || !UseDoubleCard())
 		{
 			msg.feedback = -1;
 		}
 		else
 		{
+			record.won.Remove(asked.id);
 			msg.mul = 2;
 			msg.addGold = record.gold.itemNum;
 			Give(current.role, record.gold.itemType, msg.addGold);
-			current.role.doubleCard--;
 		}
 		replies.Add(Reply(13127, msg.Write));
 		PushAttributes(replies);

@@ -20,6 +20,7 @@ public partial class GameServer
 			current.role.guideState = GuideDone;
 		}
 		Role role = current.role;
+		role.RecoverCards(Now());
 		GC_Loading_Role_Msg msg = new GC_Loading_Role_Msg();
 		msg.uid = current.uid;
 		msg.name = role.name;
@@ -42,6 +43,7 @@ public partial class GameServer
 		msg.maxThread = role.maxThread;
 		msg.useThread = role.UseThread;
 		msg.doubleCard = role.doubleCard;
+		msg.doubleCardEndTime = role.doubleCardEndTime;
 		msg.shieldTime = role.shieldTime;
 		msg.buyItemInfoList = role.bought;
 		msg.skinList = role.skinList;
@@ -51,15 +53,18 @@ public partial class GameServer
 		replies.Add(SystemTime());
 	}
 
+	// The home asks once the next double card's time has passed: the attributes follow with the cards and the next time
 	private void Refresh(MsgReader request, List<MsgWriter> replies)
 	{
 		replies.Add(Reply(13102, new GC_Refresh_Msg().Write));
+		PushAttributes(replies);
 	}
 
+	// The season's cups: the most of this season, which its reward goes by (NewMathItem)
 	private void Season(MsgReader request, List<MsgWriter> replies)
 	{
 		GC_Season_Msg msg = new GC_Season_Msg();
-		msg.seasonCup = current.role.cup;
+		msg.seasonCup = current.role.SeasonCup;
 		replies.Add(Reply(13135, msg.Write));
 	}
 
@@ -96,18 +101,19 @@ public partial class GameServer
 		return true;
 	}
 
-	// Gold as above, the lack bought with diamonds as the game's offer prices it (NewTipView: lack * 60 / (the gold
-	// mines' speed an hour * diamondGold)); false when the diamonds lack too
-	private static bool PayGold(Role role, int price)
+	// Gold or stone (type 1 or 4) as above, the lack bought with diamonds as the game's offer prices it (NewTipView.GetNeedDiamond:
+	// lack * 60 / (the gold mines' speed an hour * diamondGold, or the stone makers' * diamondSight)); false when the diamonds lack too
+	private static bool PayLack(Role role, int type, int price)
 	{
-		int lack = price - role.gold - role.systemgold;
-		int diamonds = lack <= 0 ? 0 : Mathf.CeilToInt(lack * 60f / (GoldSpeed(role) * GameConst.Diamond.GetDiamondByType(GameConst.Diamond.diamondGold)));
+		int lack = price - (type == 1 ? role.gold + role.systemgold : role.stone);
+		int diamondType = type == 1 ? GameConst.Diamond.diamondGold : GameConst.Diamond.diamondSight;
+		int diamonds = lack <= 0 ? 0 : Mathf.CeilToInt(lack * 60f / (Speed(role, type == 1 ? UnitType.GoldCreator : UnitType.StoneCreator) * GameConst.Diamond.GetDiamondByType(diamondType)));
 		if (role.diamond < diamonds)
 		{
 			return false;
 		}
 		role.diamond -= diamonds;
-		Pay(role, 1, price - Math.Max(lack, 0));
+		Pay(role, type, price - Math.Max(lack, 0));
 		return true;
 	}
 
@@ -186,7 +192,8 @@ public partial class GameServer
 	private void PushAttributes(List<MsgWriter> replies)
 	{
 		Role role = current.role;
-		replies.Add(Reply(13084, new GC_UpdateAtt_Msg { shieldTime = role.shieldTime, useThread = role.UseThread, maxThread = role.maxThread, doubleCard = role.doubleCard }.Write));
+		role.RecoverCards(Now());
+		replies.Add(Reply(13084, new GC_UpdateAtt_Msg { shieldTime = role.shieldTime, useThread = role.UseThread, maxThread = role.maxThread, doubleCard = role.doubleCard, doubleCardEndTime = role.doubleCardEndTime }.Write));
 	}
 }
 
@@ -209,12 +216,16 @@ public class Role
 	public int systemgold;
 	public int stone = 50;
 	public int cup;
-	// the most cups the player had (SetCup)
+	// the most cups the player had (SetCup), and the most of this season
 	public int maxCup;
+	public int seasonCup;
 	public int guideState;
 	public int maxThread = 1;
-	// double cards: a new record holds the most that recover (TCommonConstantHoriz 43 doubleCardMax)
+	// double cards: a new record holds the most that recover (TCommonConstantHoriz 43 doubleCardMax); one comes back each
+	// DoubleCardPeriod, at doubleCardEndTime (0 while none lacks)
+	public const long DoubleCardPeriod = 8 * 3600000L;
 	public int doubleCard = 3;
+	public long doubleCardEndTime;
 	public long shieldTime;
 	public List<BuyItemInfo> bought = new List<BuyItemInfo>();
 	public List<int> skinList = new List<int>();
@@ -233,11 +244,36 @@ public class Role
 		get { return Math.Max(maxCup, cup); }
 	}
 
-	// The cups become that many; the most the player had is kept
+	public int SeasonCup
+	{
+		get { return Math.Max(seasonCup, cup); }
+	}
+
+	// The cups become that many; the most the player had, and of this season, is kept
 	public void SetCup(int value)
 	{
 		maxCup = Math.Max(MaxCup, value);
+		seasonCup = Math.Max(SeasonCup, value);
 		cup = value;
+	}
+
+	// The double cards whose time came by now are back; the time of the next starts when one lacks
+	public void RecoverCards(long now)
+	{
+		int max = int.Parse(TCommonConstantHorizManager.Instance.GetItem(43).value);
+		if (doubleCard < max && doubleCardEndTime == 0)
+		{
+			doubleCardEndTime = now + DoubleCardPeriod;
+		}
+		while (doubleCard < max && doubleCardEndTime <= now)
+		{
+			doubleCard++;
+			doubleCardEndTime += DoubleCardPeriod;
+		}
+		if (doubleCard >= max)
+		{
+			doubleCardEndTime = 0;
+		}
 	}
 
 	public Role(string name, string image)

@@ -23,7 +23,7 @@ public partial class GameServer
 		Role role = current.role;
 		TElement guard = Singleton<TElementManager>.Instance.GetItem(request.readInt());
 		GC_BuyGuard_Msg msg = new GC_BuyGuard_Msg();
-		if (guard == null || role.UseThread >= role.maxThread || !(guard.purchaseType == 3 ? PayGold(role, guard.price) : Pay(role, 3, guard.price)))
+		if (guard == null || role.UseThread >= role.maxThread || !(guard.purchaseType == 3 ? PayLack(role, 1, guard.price) : Pay(role, 3, guard.price)))
 		{
 			msg.feedback = -1;
 			replies.Add(Reply(13027, msg.Write));
@@ -66,8 +66,8 @@ public partial class GameServer
 		PushResources(replies);
 	}
 
-	// A blue elf (PropType 11) for its TMiaoElf diamonds adds a worker; grow gold (PropType 1) costs its TResources consume
-	// in diamonds (buyType 2) or stone (buyType 4) and gives its exchangeValue, as far as the boxes hold
+	// A blue elf (PropType 11) for its TMiaoElf diamonds adds a worker, a double card (12) a card; grow gold (PropType 1) costs
+	// its TResources consume in diamonds (buyType 2) or stone (buyType 4) and gives its exchangeValue, as far as the boxes hold
 	private void BuyResource(MsgReader request, List<MsgWriter> replies)
 	{
 		Role role = current.role;
@@ -79,6 +79,10 @@ public partial class GameServer
 		if (elf != null && type == 11 && Pay(role, 3, elf.need))
 		{
 			role.maxThread++;
+		}
+		else if (elf != null && type == 12 && Pay(role, 3, elf.need))
+		{
+			role.doubleCard++;
 		}
 		else if (elf != null && (type == 8 || type == 9) && Pay(role, 3, elf.need * count))
 		{

@@ -61,7 +61,7 @@ public partial class GameServer
 				foreach (KeyValuePair<long, int> member in union.members)
 				{
 					Role role = RoleOf(member.Key);
-					msg.roleList.Add(new GuildRoleInfo { id = member.Key, name = role.name, pic = role.image, cup = role.cup, position = member.Value, online = 1 });
+					msg.roleList.Add(new GuildRoleInfo { id = member.Key, name = role.name, pic = role.image, cup = role.cup, position = member.Value, online = Online(member.Key) ? 1 : 0 });
 				}
 			}
 			replies.Add(Reply(16007, msg.Write));

@@ -100,7 +100,7 @@ public partial class GameServer
 	private GuildRoleInfo RoleInfo(long uid)
 	{
 		Role role = RoleOf(uid);
-		return new GuildRoleInfo { id = uid, name = role.name, pic = role.image, cup = role.cup, online = 1 };
+		return new GuildRoleInfo { id = uid, name = role.name, pic = role.image, cup = role.cup, online = Online(uid) ? 1 : 0 };
 	}
 
 	// value 1 takes the applicant in (if still in no union; it hears of it), 0 refuses

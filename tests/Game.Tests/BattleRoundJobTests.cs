@@ -112,6 +112,27 @@ public class BattleRoundJobTests : GameTest
         Assert.Equal(45, Singleton<UserModel>.Instance.GrowStone);
     }
 
+    // With no double card left the double offers one for its diamonds (TMiaoElf 3: 10): bought, it doubles the 150 gold
+    [Fact]
+    public void TheDoubleWithNoCardBuysOne()
+    {
+        GoHome();
+        Role().doubleCard = 0;
+        GoHome();
+        AttackAPlayer();
+        Swipes("right", 7);
+        Swipes("down", 1);
+        Swipes("right", 1);
+        WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_Double"));
+        Do("click Button_Double", "clicked Button_Double");
+        WaitFor(() => Shown("Button_BuyLack"));
+        Assert.Equal("10", Text("Label_CostDiamond"));
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 750);
+        Assert.Equal(40, Singleton<UserModel>.Instance.UserInfo.diamond);
+        Assert.Equal((40, 0), (Role().diamond, Role().doubleCard));
+    }
+
     [Fact]
     public void AGivenUpAttackShowsTheDefendersSolution()
     {
