@@ -20,7 +20,7 @@ public class PCLogin : LoginBase {
                     StateCall(CheckState.Succeed);
                 }
                 Singleton<UtilsTools>.Instance.setUserData(player_head:headIcon);
-            });
+            },()=>StateCall(CheckState.Failed));
         }
     }
 }

@@ -192,4 +192,39 @@ public class HomeJobTests : GameTest
         Commands.Run("wait 1");
         Assert.False(Element(UnitType.StoneCreator).IsUpgrade);
     }
+
+    // The totem's upgrade shows its time over the totem, leaves the map its taps, and finishes when its time is up
+    [Fact]
+    public void TheTotemsUpgradeShowsItsTimeAndFinishesByIt()
+    {
+        GoHome();
+        // its level 2 waits for the door's: the door's lacking gold bought, its upgrade finished with diamonds
+        ElementDataInfo door = Element(UnitType.Door);
+        OpenUpgrade("Door");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => door.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        OpenUpgrade("Door");
+        Do("click Button_Finish", "clicked Button_Finish");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => door.Level == 2 && !door.IsUpgrade);
+
+        ElementDataInfo totem = Element(UnitType.Totem);
+        OpenUpgrade("Totem");
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => totem.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        Commands.Run("wait 1");
+        UILabel time = HomeMode.instant.GetEntity(totem.OnlyId).UpgradeTag.LeftTimeLabel;
+        Assert.True(time.gameObject.activeInHierarchy);
+        Assert.Equal(TimeUtility.TimeToDHMS(totem.UpgradeLeftTime, false), time.text);
+
+        // a tap on the mine still opens its menu; then the totem's time is up, on the server as in the game
+        OpenUpgrade("GoldCreater");
+        Do("click Button_Close", "clicked Button_Close");
+        Role().elements.Find(e => e.id == totem.OnlyId).upgrades = 1;
+        totem.DataMsg.upgrades = 1;
+        WaitFor(() => totem.Level == 2 && !totem.IsUpgrade);
+        Assert.Equal(2, Role().elements.Find(e => e.id == totem.OnlyId).lv);
+    }
 }

@@ -87,4 +87,18 @@ public class SessionJobTests : GameTest
         Assert.True(GameManager.instance.IsConnect);
         Assert.False(ReminderView.Instance.IsOpen);
     }
+
+    // The game started before its server found no login server's address (a new process has none): the guest login,
+    // once the server is up, fetches it first and goes on to the game
+    [Fact]
+    public void AGuestLoginAfterTheServerDidNotAnswerGoesOnOnceItDoes()
+    {
+        server.Stop();
+        LoginServerTest.loginServerInfo = string.Empty;
+        Boot();
+        server.Start(port);
+        LogInAsGuest();
+        Do("click LoginBtn", "clicked LoginBtn");
+        WaitFor(AtHome);
+    }
 }

@@ -780,6 +780,7 @@ public class UserModel : Singleton<UserModel>
         HasExitPerfect = false;
         if (SampleDef.Count > 1)
         {
+            for (int b = 0; b < SampleDef.Count - 1; b++)
             for (int a = 0; a < SampleDef.Count - 1; a++)
             {
                 if (SampleDef[a].battleTime < SampleDef[a + 1].battleTime)
@@ -787,10 +788,10 @@ public class UserModel : Singleton<UserModel>
                     DefenseRecordInfo temp = SampleDef[a];
                     SampleDef[a] = SampleDef[a + 1];
                     SampleDef[a + 1] = temp;
-                    if (SampleDef[a].start >= 3 || SampleDef[a + 1].start >= 3)
-                    {
-                        HasExitPerfect = true;
-                    }
+                }
+                if (SampleDef[a].start >= 3 || SampleDef[a + 1].start >= 3)
+                {
+                    HasExitPerfect = true;
                 }
             }
         }

@@ -191,7 +191,7 @@ public class LoginServerTest : MonoBehaviour
         userToken = token;
         if (string.IsNullOrEmpty(loginServerInfo))
         {
-            DownloadServersAdress(SetServerInfos, null, defeated);
+            DownloadServersAdress(SetServerInfos, () => { if (!string.IsNullOrEmpty(loginServerInfo)) GameLoginCenterServer(type, uin, token, callback, defeated); }, defeated);
             return;
         }
         string url = getCenterServerUrl(type, uin, token);
@@ -389,12 +389,12 @@ public class LoginServerTest : MonoBehaviour
     /// 注册
     /// 防修改注册参数代码加： isYKLogin = false;
     /// </summary>
-    public void RegistAccountNormal(string account, string password, string phoneNumber, Action callBack = null)
+    public void RegistAccountNormal(string account, string password, string phoneNumber, Action callBack = null, Action defeated = null)
     {
         CSLonginCallBack = callBack;
         if (string.IsNullOrEmpty(loginServerInfo))
         {
-            DownloadServersAdress(SetServerInfos);
+            DownloadServersAdress(SetServerInfos, () => { if (!string.IsNullOrEmpty(loginServerInfo)) RegistAccountNormal(account, password, phoneNumber, callBack, defeated); }, defeated);
             return;
         }
         string url = GetNormalRegistUrl(account, password, phoneNumber);
