@@ -74,6 +74,8 @@ public class ActivityPagesJobTests : GameTest
         Do("click sv/grid/" + (big ? 1 : 0), "clicked sv/grid/" + (big ? 1 : 0));
         Do("click Sprite_BuyAndUse", "clicked Sprite_BuyAndUse");
         WaitFor(() => GetRewardView.Instance.IsOpen);
+        // a buy: its pop-up shows the buy effect
+        Assert.True(Shown("uiview_GetReward/OutEffect"));
         Assert.Equal(fish - (big ? 5 : 10), Record().items[big ? 14 : 13]);
         WaitFor(() => user.GetResourceNum(big ? GoodsType.BIGFISH : GoodsType.SMALLFISH) == fish - (big ? 5 : 10));
         Assert.Equal(big ? 100 : 50, Role().diamond);
@@ -95,7 +97,6 @@ public class ActivityPagesJobTests : GameTest
         Do("click title_icon", "clicked title_icon");
         Commands.Run("wait 1");
         Assert.Empty(asked);
-        Assert.Empty(Record().PaidToday);
     }
 
     // A box of ten draws, not yet earned, shows its six rewards

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Xunit;
 
 // Two players on one server (B attacks A): A's be-attacked alert after a 1-star and a 3-star loss (13087), and the message
@@ -57,6 +58,8 @@ public class AttackedJobTests : GameTest
             As(other, 13046, w => { w.writeInt(1); w.writeLong(0); });
             As(other, 13048, w => { w.writeLong(a.uid); w.writeUTF(""); });
             As(other, 13056, w => { w.writeLong(a.uid); w.writeInt(stars); w.writeInt(0); });
+            // the next battle at a later time: the alert orders them by it
+            Thread.Sleep(10);
         }
         WaitFor(() => Text("Account_GrowGold/Label_Nums") == "315");
         SeeTheAlert();

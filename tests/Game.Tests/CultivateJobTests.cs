@@ -112,7 +112,7 @@ public class CultivateJobTests : GameTest
         Assert.Equal(3, Role().elements.Find(e => e.id == 1008).lv);
     }
 
-    static void Click(string path)
+    static void ClickAndWait(string path)
     {
         GameObject.Find(path).SendMessage("OnClick");
         Commands.Run("wait 0.5");
@@ -128,11 +128,11 @@ public class CultivateJobTests : GameTest
         string skins = "uiview_CultivateSkin/GoodsPanel/BigTable/0";
         Assert.Equal("守卫", Text(skins + "/Label_Name"));
         Assert.Equal("1/2", Text(skins + "/Label_Have"));
-        Click(skins);
+        ClickAndWait(skins);
         Assert.Equal("金甲守卫", Text(skins + "/Small_Tabel/1/Label_Name"));
-        Click(skins + "/Small_Tabel/1");
+        ClickAndWait(skins + "/Small_Tabel/1");
         Assert.Equal("购买并启用", Text(skins + "/Small_Tabel/1/Sprite_BuyAndUse/Label_Hint"));
-        Click(skins + "/Small_Tabel/1/Sprite_BuyAndUse");
+        ClickAndWait(skins + "/Small_Tabel/1/Sprite_BuyAndUse");
         WaitFor(() => !CultivateSkinView.Instance.IsOpen && Role().elements.Find(e => e.id == 1008).useSkin == 802);
         Assert.Equal(30, Role().diamond);
         Assert.Equal(802, Singleton<ElementModel>.Instance.GetElementInfoById(1008).UseSkin);
@@ -140,10 +140,10 @@ public class CultivateJobTests : GameTest
         Tap(1008);
         Choose(CultivateType.Skin);
         Assert.Equal("金甲守卫", Text(skins + "/Label_Name"));
-        Click(skins);
+        ClickAndWait(skins);
         Assert.Equal("守卫", Text(skins + "/Small_Tabel/1/Label_Name"));
-        Click(skins + "/Small_Tabel/1");
-        Click(skins + "/Small_Tabel/1/Sprite_BuyAndUse");
+        ClickAndWait(skins + "/Small_Tabel/1");
+        ClickAndWait(skins + "/Small_Tabel/1/Sprite_BuyAndUse");
         WaitFor(() => !CultivateSkinView.Instance.IsOpen && Role().elements.Find(e => e.id == 1008).useSkin == 801);
         Assert.Equal(30, Role().diamond);
         Assert.Equal(new[] { 13068, 13070, 13070 }, asked);
@@ -173,8 +173,8 @@ public class CultivateJobTests : GameTest
         Choose(CultivateType.Change);
         string item = "uiview_CultivateChange/GoodsPanel/BigTable/0";
         Assert.Equal("守卫B", Text(item + "/Label_Name"));
-        Click(item);
-        Click(item + "/btn_change");
+        ClickAndWait(item);
+        ClickAndWait(item + "/btn_change");
         WaitFor(() => ModeManager.instant.currentMode is CultivateEditMode && Commands.Find("SaveBtn") != null);
         Assert.Equal("已上阵守卫数:0/3", Text("uiview_CultivateEditView/LimitLabel"));
         Do("drag GardA 2 Point 34", "dragged GardA 2 to Point 34");
@@ -211,16 +211,16 @@ public class CultivateJobTests : GameTest
         Choose(CultivateType.HandBook);
         WaitFor(() => HandbookView.Instance.IsOpen);
         Assert.Equal(("猫", "1"), (Text("uiview_Handbook/Label_Name"), Text("uiview_Handbook/Label_Level")));
-        Click("uiview_Handbook/Button_Close");
+        ClickAndWait("uiview_Handbook/Button_Close");
         WaitFor(() => !HandbookView.Instance.IsOpen);
 
         Tap(cat.OnlyId);
         Choose(CultivateType.Skin);
         string skins = "uiview_CultivateSkin/GoodsPanel/BigTable/0";
         Assert.Equal(("猫", "1/1"), (Text(skins + "/Label_Name"), Text(skins + "/Label_Have")));
-        Click(skins);
+        ClickAndWait(skins);
         Assert.Equal(("猫", "已获得"), (Text(skins + "/Small_Tabel/0/Label_Name"), Text(skins + "/Small_Tabel/0/Label_get")));
-        Click("uiview_CultivateSkin/Button_Close");
+        ClickAndWait("uiview_CultivateSkin/Button_Close");
         WaitFor(() => !CultivateSkinView.Instance.IsOpen);
 
         Tap(cat.OnlyId);
@@ -250,7 +250,7 @@ public class CultivateJobTests : GameTest
         Choose(CultivateType.LevelUp);
         Assert.Equal(("2000", "3000"), (Text("Grid_Content/0/Table/Label_From"), Text("Grid_Content/0/Table/Label_To")));
         Assert.Equal("请先升级图腾至2级", Text("uiview_upgrade/Button_Upgrade/Label_Limit"));
-        Click("uiview_upgrade/Button_Close");
+        ClickAndWait("uiview_upgrade/Button_Close");
 
         ElementDataInfo mine = Singleton<ElementModel>.Instance.GetOnlyElement(UnitType.GoldCreator);
         Tap(mine.OnlyId);

@@ -32,7 +32,7 @@ public class GuideJobTests : GameTest, IDisposable
     }
 
     // The step's arrow points at its target, which the player then clicks
-    static void Click(string name)
+    static void FollowTheArrow(string name)
     {
         Assert.Equal(name, GameManager.instance.curGuideInfo.arrowTarget);
         Assert.Equal(Commands.Find(name).transform.position, Commands.Find("GuideArrow").transform.position);
@@ -99,7 +99,7 @@ public class GuideJobTests : GameTest, IDisposable
     public void AGuestWhoQuitsInPartNineGoesOnFromTheHome()
     {
         ElementInfo guard = UpToPartNine();
-        Click("Button_Edit");
+        FollowTheArrow("Button_Edit");
         At(9, 1);
         Do("click ReturnBtn", "clicked ReturnBtn");
         Commands.Run("wait 2");
@@ -139,22 +139,22 @@ public class GuideJobTests : GameTest, IDisposable
         // 1: the gold and the stone
         At(1, 0);
         Assert.True(AtHomeView());
-        Click("GetGoldTag");
+        FollowTheArrow("GetGoldTag");
         At(1, 1);
-        Click("GetKeyTag");
+        FollowTheArrow("GetKeyTag");
         // 2-5: the thief's replay plays on the home map's default solution
         WaitFor(() => ModeManager.instant.currentMode is GuideReplayMode);
         WaitFor(() => Role().guideState == 5);
         // 6: the shop's basic guards, the second one bought (the push of 7 follows the buy)
         At(6, 0);
         Assert.True(NewHomeView.Instance.IsOpen);
-        Click("Button_OpenShop");
+        FollowTheArrow("Button_OpenShop");
         At(6, 1);
-        Click("shop5");
+        FollowTheArrow("shop5");
         At(6, 2);
-        Click("Guard1");
+        FollowTheArrow("Guard1");
         At(6, 3);
-        Click("Sprite_BuyAndUse");
+        FollowTheArrow("Sprite_BuyAndUse");
         WaitFor(() => Role().guideState == 7);
         ElementInfo guard = Role().elements.Single(e => e.code == 4);
         Assert.True(guard.upgrades > 0);
@@ -163,7 +163,7 @@ public class GuideJobTests : GameTest, IDisposable
         Tap("GardC");
         At(8, 0);
         Assert.True(NewUpgradeView.Instance.IsOpen);
-        Click("Button_Finish");
+        FollowTheArrow("Button_Finish");
         WaitFor(() => Role().guideState == 9);
         Assert.Equal(1, guard.lv);
         Assert.True(Role().diamond < 50);
@@ -176,7 +176,7 @@ public class GuideJobTests : GameTest, IDisposable
     {
         At(9, 0);
         Assert.True(CultivateChooseView.Instance.IsOpen);
-        Click("Button_Edit");
+        FollowTheArrow("Button_Edit");
         At(9, 1);
         int n = 1;
         while (Vector3.Distance(Commands.Find("Point", n).transform.position, new Vector3(10, 0, 20)) > 0.1f)
@@ -185,9 +185,9 @@ public class GuideJobTests : GameTest, IDisposable
         }
         Do("drag GardC Point " + n, "dragged GardC to Point " + n);
         At(9, 2);
-        Click("SaveBtn");
+        FollowTheArrow("SaveBtn");
         At(9, 3);
-        Click("DisableButton");
+        FollowTheArrow("DisableButton");
         At(9, 4);
         RunToTheBox();
         WaitFor(() => Role().guideState == 10);
@@ -200,22 +200,22 @@ public class GuideJobTests : GameTest, IDisposable
     {
         // 10-12: the search page, a search, the door unlocked
         At(10, 0);
-        Click("Button_Attack");
+        FollowTheArrow("Button_Attack");
         At(11, 0);
-        Click("Button_Search");
+        FollowTheArrow("Button_Search");
         At(12, 0);
         Assert.True(ModeManager.instant.currentMode is AttackMode);
-        Click("Button_BeginBattle");
+        FollowTheArrow("Button_BeginBattle");
         At(12, 1);
-        Click("KeyHoleBtn");
+        FollowTheArrow("KeyHoleBtn");
         // 13: a long press on the opponent's guard 203 shows its handbook
         At(13, 1);
-        Click("TopTipLabel");
+        FollowTheArrow("TopTipLabel");
         At(13, 3);
         Do("press GardC 1.5", "pressed GardC for 1.5 s");
         At(13, 4);
         Assert.True(HandbookView.Instance.IsOpen);
-        Click("Button_Close");
+        FollowTheArrow("Button_Close");
         // the cat runs to the box; the won battle's result is saved as the guide's step 14
         At(13, 5);
         Assert.Equal("GoResult", GameManager.instance.curGuideInfo.function);
@@ -225,12 +225,12 @@ public class GuideJobTests : GameTest, IDisposable
         Assert.Equal(14, Role().guideState);
         Assert.True(NewResultView.Instance.IsOpen);
         Assert.True(Role().cup > 0);
-        Click("Button_Return");
+        FollowTheArrow("Button_Return");
         At(14, 2);
         Assert.True(NewLadderView.Instance.IsOpen);
-        Click("Button_Close");
+        FollowTheArrow("Button_Close");
         At(14, 3);
-        Click("Button_Return");
+        FollowTheArrow("Button_Return");
         // 15-16: home, and the guide done
         At(15, 0);
         WaitFor(() => Role().guideState == 17);

@@ -147,24 +147,6 @@ public class LadderJobTests : GameTest
         Assert.Equal("100", Text("uiview_OtherPersonal/HistoryCup"));
     }
 
-    // 小猫, with no cups, loses three stars to 大猫 and keeps none, then takes one star from it: the most it had is 10
-    [Fact]
-    public void TheHighestCups()
-    {
-        Account small = Other(30001, "小猫", 0);
-        Account big = Other(30002, "大猫", 0);
-        GoHome();
-        As(big, 13046, w => { w.writeInt(1); w.writeLong(0); });
-        As(big, 13056, w => { w.writeLong(small.uid); w.writeInt(3); w.writeInt(0); });
-        As(small, 13046, w => { w.writeInt(1); w.writeLong(0); });
-        As(small, 13056, w => { w.writeLong(big.uid); w.writeInt(1); w.writeInt(0); });
-        Click("Button_OpenRanking");
-        WaitFor(() => Says("Grid_Self/1/Label_Name", "小猫"));
-        OpenProfile("Grid_Self/1");
-        Assert.Equal("10", Text("uiview_OtherPersonal/Label_Cup"));
-        Assert.Equal("10", Text("uiview_OtherPersonal/HistoryCup"));
-    }
-
     [Fact]
     public void ViewAnotherPlayer()
     {

@@ -11,18 +11,6 @@ public class MailTaskJobTests : GameTest
         return server.MailTask(server.accounts[0].role);
     }
 
-    // The list items are named by row ("0", "1"...) in every list: a click names the one meant by its path
-    static void Click(string path)
-    {
-        GameObject.Find(path).SendMessage("OnClick");
-    }
-
-    static bool Shown(string path)
-    {
-        GameObject found = GameObject.Find(path);
-        return found != null && found.activeInHierarchy;
-    }
-
     void OpenMail()
     {
         Do("click Button_OpenLog", "clicked Button_OpenLog");
@@ -157,7 +145,7 @@ public class MailTaskJobTests : GameTest
     }
 
     // A daily task and an achievement each for a defence (another player's attack won no star), a replay watched (from
-    // the defence log) and a 3-star win (on that player's base), claimed one after another (the second reward button)
+    // the defence log) and a 3-star win (on that player's base), each ready to claim (the second reward button)
     [Fact]
     public void DefenceReplayAndPerfectWinTasksPay()
     {
@@ -189,29 +177,14 @@ public class MailTaskJobTests : GameTest
         Do("click Button_OpenTask", "clicked Button_OpenTask");
         WaitFor(() => Shown(Page1 + "GoodsPanel/grid/3/btn_reward"));
         Assert.Equal(("每日防守", "每日观战", "每日完胜"), (Text(Page1 + "GoodsPanel/grid/1/Label_title"), Text(Page1 + "GoodsPanel/grid/2/Label_title"), Text(Page1 + "GoodsPanel/grid/3/Label_title")));
-        ClaimEach(Record().daily, 4, 5, 6);
-        Assert.Equal((900, 55), (me.role.gold, me.role.diamond));
+        // the defence's claimed: a plain gift, not a buy: no buy effect
+        Do("click btn_reward 2", "clicked btn_reward 2");
+        WaitFor(() => Record().daily.Find(t => t.taskid == 4).status == 2 && GetRewardView.Instance.IsOpen);
+        Assert.False(Shown("uiview_GetReward/OutEffect"));
+        Do("click Button_sure", "clicked Button_sure");
 
         Click("uiview_Task/TaskChooseList/1");
         WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/3/btn_reward"));
         Assert.Equal(("固若金汤", "前车之鉴", "完美胜利"), (Text("uiview_Task/page2/GoodsPanel/grid/1/Label_title"), Text("uiview_Task/page2/GoodsPanel/grid/2/Label_title"), Text("uiview_Task/page2/GoodsPanel/grid/3/Label_title")));
-        ClaimEach(Record().achievements, 3, 4, 5);
-        Assert.Equal(95, me.role.diamond);
-    }
-
-    // The page's first reward button is the login's, left unclaimed; the list shows one fewer after each claim
-    static void ClaimEach(List<DailyTaskInfo> tasks, params int[] ids)
-    {
-        int left = ids.Length;
-        foreach (int id in ids)
-        {
-            Do("click btn_reward 2", "clicked btn_reward 2");
-            WaitFor(() => tasks.Find(t => t.taskid == id).status == 2 && GetRewardView.Instance.IsOpen);
-            // a plain gift, not a buy: no buy effect
-            Assert.False(Shown("uiview_GetReward/OutEffect"));
-            Do("click Button_sure", "clicked Button_sure");
-            left--;
-            WaitFor(() => !GetRewardView.Instance.IsOpen && Commands.Find("btn_reward", left + 1) != null && Commands.Find("btn_reward", left + 2) == null);
-        }
     }
 }

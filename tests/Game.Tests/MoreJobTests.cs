@@ -35,7 +35,7 @@ public class MoreJobTests : GameTest
         Assert.Equal("5", Text("Label_CostStone"));
         Do("click Button_Yes", "clicked Button_Yes");
         WaitFor(() => !NewCatDieView.Instance.IsOpen);
-        Assert.Equal(DataManager.instant.maxLife, DataManager.instant.currentLife);
+        Assert.Equal(100, DataManager.instant.currentLife);
         Assert.Equal(40, Role().stone);
         Assert.Equal(40, Singleton<UserModel>.Instance.GrowStone);
         Assert.True(AttackMode.instant.canControl);

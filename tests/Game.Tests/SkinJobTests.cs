@@ -14,7 +14,7 @@ public class SkinJobTests : GameTest
         Commands.Run("wait 1");
     }
 
-    static void Click(string path)
+    static void ClickAndWait(string path)
     {
         GameObject.Find(path).SendMessage("OnClick");
         Commands.Run("wait 0.5");
@@ -66,12 +66,12 @@ public class SkinJobTests : GameTest
         OpenShop("shop4");
         string guard = GuardSkins();
         Assert.Equal("1/2", Text(guard + "/table_twoLine/Label_twoRight"));
-        Click(guard);
+        ClickAndWait(guard);
         Assert.Equal("金甲守卫", Text(guard + "/SmallTabel/1/Label_Name"));
         Assert.Equal("购买并启用", Text(guard + "/SmallTabel/1/Sprite_BuyAndUse/Label_Hint"));
         Assert.Equal("20", Text(guard + "/SmallTabel/1/table_buy/Label_Money"));
-        Click(guard + "/SmallTabel/1");
-        Click(guard + "/SmallTabel/1/Sprite_BuyAndUse");
+        ClickAndWait(guard + "/SmallTabel/1");
+        ClickAndWait(guard + "/SmallTabel/1/Sprite_BuyAndUse");
         WaitFor(() => !ShopSkinView.Instance.IsOpen && Singleton<UserModel>.Instance.UserInfo.diamond == 30);
         Assert.Equal(new[] { 802 }, Role().skinList);
         Assert.True(Singleton<CultivateModel>.Instance.isHava(802));
@@ -89,9 +89,9 @@ public class SkinJobTests : GameTest
         Role().diamond = 10;
         OpenShop("shop4");
         string guard = GuardSkins();
-        Click(guard);
-        Click(guard + "/SmallTabel/1");
-        Click(guard + "/SmallTabel/1/Sprite_BuyAndUse");
+        ClickAndWait(guard);
+        ClickAndWait(guard + "/SmallTabel/1");
+        ClickAndWait(guard + "/SmallTabel/1/Sprite_BuyAndUse");
         Commands.Run("wait 1");
         Assert.Equal("操作失败", Text("Alert/AlertLabel"));
         Assert.False(Singleton<CultivateModel>.Instance.isHava(802));
@@ -105,11 +105,11 @@ public class SkinJobTests : GameTest
     {
         GoHome();
         OpenShop("shop4");
-        Click(GuardSkins() + "/sprite_handbook");
+        ClickAndWait(GuardSkins() + "/sprite_handbook");
         WaitFor(() => HandbookView.Instance.IsOpen);
         Assert.Equal("守卫", Text("uiview_Handbook/Label_Name"));
         Assert.Equal("1", Text("uiview_Handbook/Label_Level"));
-        Click("uiview_Handbook/Button_Close");
+        ClickAndWait("uiview_Handbook/Button_Close");
         WaitFor(() => !HandbookView.Instance.IsOpen);
     }
 }

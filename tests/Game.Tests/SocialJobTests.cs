@@ -40,7 +40,7 @@ public class SocialJobTests : GameTest
         Assert.Equal("创建成功", Text("AlertLabel"));
         Assert.False(UnionTipsView.Instance.IsOpen);
 
-        // a chat line's listed word becomes one star, the line keeps its length
+        // a chat line's listed word becomes a star a character, the line keeps its length
         Do("type Union_LogPage/input 大家好傻逼", "typed into Union_LogPage/input");
         Click("btn_send");
         WaitFor(() => Commands.Find("my_state") != null);
