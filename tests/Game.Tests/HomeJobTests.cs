@@ -32,6 +32,32 @@ public class HomeJobTests : GameTest
         GameObject.Find("uiview_CultivateChoose/CenterPosHolder/grid/1").SendMessage("OnClick");
     }
 
+    // The unit's upgrade begun, its lacking gold bought with diamonds
+    static void BeginUpgrade(string unit, ElementDataInfo info)
+    {
+        OpenUpgrade(unit);
+        Do("click Button_Upgrade", "clicked Button_Upgrade");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => info.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+    }
+
+    // The upgrade finished at once for diamonds
+    static void FinishForDiamonds(string unit, ElementDataInfo info)
+    {
+        OpenUpgrade(unit);
+        Do("click Button_Finish", "clicked Button_Finish");
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => info.Level == 2 && !info.IsUpgrade);
+    }
+
+    // The upgrade's time is up, on the server as in the game
+    void TimeIsUp(ElementDataInfo info)
+    {
+        Role().elements.Find(e => e.id == info.OnlyId).upgrades = 1;
+        info.DataMsg.upgrades = 1;
+        WaitFor(() => info.Level == 2 && !info.IsUpgrade);
+    }
+
     [Fact]
     public void CollectGold()
     {
@@ -131,25 +157,14 @@ public class HomeJobTests : GameTest
     {
         GoHome();
         ElementDataInfo door = Element(UnitType.Door);
-        OpenUpgrade("Door");
-        Do("click Button_Upgrade", "clicked Button_Upgrade");
-        Do("click Button_BuyLack", "clicked Button_BuyLack");
-        WaitFor(() => door.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
-        Role().elements.Find(e => e.id == door.OnlyId).upgrades = 1;
-        door.DataMsg.upgrades = 1;
-        WaitFor(() => door.Level == 2 && !door.IsUpgrade);
+        BeginUpgrade("Door", door);
+        TimeIsUp(door);
         Commands.Run("wait 1");
         Assert.Equal("2", HomeMode.instant.GetEntity(door.OnlyId).LevelTag.LevelLabel.text);
 
         ElementDataInfo box = Element(UnitType.Box);
-        OpenUpgrade("Box");
-        Do("click Button_Upgrade", "clicked Button_Upgrade");
-        Do("click Button_BuyLack", "clicked Button_BuyLack");
-        WaitFor(() => box.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
-        OpenUpgrade("Box");
-        Do("click Button_Finish", "clicked Button_Finish");
-        Do("click Button_BuyLack", "clicked Button_BuyLack");
-        WaitFor(() => box.Level == 2 && !box.IsUpgrade);
+        BeginUpgrade("Box", box);
+        FinishForDiamonds("Box", box);
         Commands.Run("wait 1");
         Assert.False(NewUpgradeView.Instance.IsOpen);
         Assert.Equal("2", HomeMode.instant.GetEntity(box.OnlyId).LevelTag.LevelLabel.text);
@@ -191,32 +206,21 @@ public class HomeJobTests : GameTest
         GoHome();
         // its level 2 waits for the door's: the door's lacking gold bought, its upgrade finished with diamonds
         ElementDataInfo door = Element(UnitType.Door);
-        OpenUpgrade("Door");
-        Do("click Button_Upgrade", "clicked Button_Upgrade");
-        Do("click Button_BuyLack", "clicked Button_BuyLack");
-        WaitFor(() => door.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
-        OpenUpgrade("Door");
-        Do("click Button_Finish", "clicked Button_Finish");
-        Do("click Button_BuyLack", "clicked Button_BuyLack");
-        WaitFor(() => door.Level == 2 && !door.IsUpgrade);
+        BeginUpgrade("Door", door);
+        FinishForDiamonds("Door", door);
 
         ElementDataInfo totem = Element(UnitType.Totem);
-        OpenUpgrade("Totem");
-        Do("click Button_Upgrade", "clicked Button_Upgrade");
-        Do("click Button_BuyLack", "clicked Button_BuyLack");
-        WaitFor(() => totem.IsUpgrade && !NewUpgradeView.Instance.IsOpen);
+        BeginUpgrade("Totem", totem);
         Commands.Run("wait 1");
         UILabel time = HomeMode.instant.GetEntity(totem.OnlyId).UpgradeTag.LeftTimeLabel;
         Assert.True(time.gameObject.activeInHierarchy);
         // of its 20 minutes
         Assert.StartsWith("19分", time.text);
 
-        // a tap on the mine still opens its menu; then the totem's time is up, on the server as in the game
+        // a tap on the mine still opens its menu; then the totem's time is up
         OpenUpgrade("GoldCreater");
         Do("click Button_Close", "clicked Button_Close");
-        Role().elements.Find(e => e.id == totem.OnlyId).upgrades = 1;
-        totem.DataMsg.upgrades = 1;
-        WaitFor(() => totem.Level == 2 && !totem.IsUpgrade);
+        TimeIsUp(totem);
         Assert.Equal(2, Role().elements.Find(e => e.id == totem.OnlyId).lv);
     }
 }
