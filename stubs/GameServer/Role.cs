@@ -221,6 +221,8 @@ public class Role
 	public int seasonCup;
 	public int guideState;
 	public int maxThread = 1;
+	// a new player's mines start with an hour's making, so that their tags show at the tutorial's first step
+	public const long MadeAtStart = 3600000L;
 	// double cards: a new record holds the most that recover (TCommonConstantHoriz 43 doubleCardMax); one comes back each
 	// DoubleCardPeriod, at doubleCardEndTime (0 while none lacks)
 	public const long DoubleCardPeriod = 8 * 3600000L;
@@ -285,7 +287,7 @@ public class Role
 		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		for (int i = 0; i < codes.Length; i++)
 		{
-			elements.Add(new ElementInfo { id = 1001 + i, code = codes[i], lv = 1, useSkin = skins[i], collectStartTime = now });
+			elements.Add(new ElementInfo { id = 1001 + i, code = codes[i], lv = 1, useSkin = skins[i], collectStartTime = now - MadeAtStart });
 		}
 		elements[8].isVision = 1;
 		layout.layoutInfoList.Add(new LayoutInfo { layoutid = 1001, x = 5, y = 12, orientation = 2 });

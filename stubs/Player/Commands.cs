@@ -26,7 +26,8 @@ public static class Commands
                 Wait(float.Parse(words[1]));
                 return "waited " + words[1] + " s";
             case "click":
-                target = Named(all, ref at, out said);
+                // like a finger, a click on the UI reaches only an object with an enabled collider
+                target = Named(all, ref at, out said, true);
                 if (target == null)
                 {
                     return "no active " + said;
@@ -113,51 +114,64 @@ public static class Commands
     // The n-th active object of that name: those on the UI first, then those elsewhere in the scene
     public static GameObject Find(string name, int n)
     {
+        return Find(name, n, false);
+    }
+
+    static GameObject Find(string name, int n, bool touch)
+    {
         Transform ui = GameObject.FindObjectOfType<UIRoot>().transform;
         List<GameObject> found = new List<GameObject>();
-        Find(ui, name, true, found);
+        Find(ui, name, touch, found);
         if (n == 1 && found.Count == 0)
         {
-            return GameObject.Find(name);
+            GameObject go = GameObject.Find(name);
+            return go == null || !touch || go.transform.root != ui.root || Touched(go.transform) ? go : null;
         }
         foreach (GameObject root in PlayerLoop.SceneRoots())
         {
             if (root.transform != ui.root)
             {
-                Find(root.transform, name, false, found);
+                Find(root.transform, name, null, found);
             }
         }
         return n >= 1 && n <= found.Count ? found[n - 1] : null;
     }
 
-    static void Find(Transform t, string name, bool ui, List<GameObject> found)
+    // touch: on the UI, true for a finger (an enabled collider), false for a look (no collider or an enabled one); null off it
+    static void Find(Transform t, string name, bool? touch, List<GameObject> found)
     {
         if (!t.gameObject.activeInHierarchy)
         {
             return;
         }
         BoxCollider box = t.GetComponent<BoxCollider>();
-        if (t.name == name && (!ui || box == null || box.enabled))
+        if (t.name == name && (touch == null || (box == null ? touch == false : box.enabled)))
         {
             found.Add(t.gameObject);
         }
         for (int i = 0; i < t.childCount; i++)
         {
-            Find(t.GetChild(i), name, ui, found);
+            Find(t.GetChild(i), name, touch, found);
         }
     }
 
     // NAME [N] from the word at i on: the N-th active object of that name, the first if no N follows
-    static GameObject Named(string[] words, ref int i, out string said)
+    static GameObject Named(string[] words, ref int i, out string said, bool touch = false)
     {
         said = i < words.Length ? words[i++] : "";
         int n;
         if (i < words.Length && int.TryParse(words[i], out n))
         {
             said += " " + words[i++];
-            return Find(said.Substring(0, said.IndexOf(' ')), n);
+            return Find(said.Substring(0, said.IndexOf(' ')), n, touch);
         }
-        return Find(said);
+        return Find(said, 1, touch);
+    }
+
+    static bool Touched(Transform t)
+    {
+        BoxCollider box = t.GetComponent<BoxCollider>();
+        return box != null && box.enabled;
     }
 
     static void Print(Transform t, int depth, StringBuilder text)

@@ -50,7 +50,7 @@ public class ActivityJobTests : GameTest
         WaitFor(() => PageText("Active_EveryDayPage/Label_count") == "本月已签到1次" && Role().diamond == 60);
         Assert.Equal("已领取", PageText("Active_EveryDayPage/btn_get/Label_get"));
         WaitFor(() => Singleton<UserModel>.Instance.UserInfo.diamond == 60);
-        Do("click btn_get", "clicked btn_get");
+        ClickAgain("btn_get");
         Assert.Equal("今日奖励已领取", Text("AlertLabel"));
         Assert.Equal(1, server.activities[Role()].signed);
     }

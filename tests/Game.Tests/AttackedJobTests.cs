@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -46,7 +47,7 @@ public class AttackedJobTests : GameTest
     }
 
     // 大橘's three stars, then one: the alert brings the gold they took (150, three tenths of 500; 35, a tenth of the 350
-    // left), and advises after the three stars though they came first
+    // left), lists them newest first, and advises after the three stars though they came first
     [Fact]
     public void TwoAttacksLowerTheGoldAtTheAlertAndTheThreeStarsAdvise()
     {
@@ -63,6 +64,8 @@ public class AttackedJobTests : GameTest
         }
         WaitFor(() => Text("Account_GrowGold/Label_Nums") == "315");
         SeeTheAlert();
+        // the alert's list, newest first
+        Assert.Equal(new[] { 1, 3 }, Singleton<UserModel>.Instance.SampleDef.Select(d => d.start));
         Assert.True(Singleton<UserModel>.Instance.HasExitPerfect);
         Assert.Equal("建议修改布局", Text("ConditionTip"));
     }

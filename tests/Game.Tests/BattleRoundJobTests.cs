@@ -133,6 +133,32 @@ public class BattleRoundJobTests : GameTest
         Assert.Equal((40, 0), (Role().diamond, Role().doubleCard));
     }
 
+    // With no stones for the door (5 at level 1) its lack is bought with diamonds: the door opens and the battle takes orders
+    [Fact]
+    public void ABattleWhoseDoorStonesWereBoughtTakesOrders()
+    {
+        GoHome();
+        Role().stone = 0;
+        GoHome();
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Do("click Button_Search", "clicked Button_Search");
+        WaitFor(() => NewAttackView.Instance.IsOpen && AttackMode.instant != null);
+        Commands.Run("wait 1");
+        Do("click Button_BeginBattle", "clicked Button_BeginBattle");
+        Commands.Run("wait 1");
+        Do("click KeyHoleBtn", "clicked KeyHoleBtn");
+        WaitFor(() => Shown("Button_BuyLack"));
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => NewAttackingView.Instance.IsOpen && AttackMode.instant.targetState == ReplayModeState.waitOrder);
+        Commands.Run("wait 1");
+        Swipes("right", 7);
+        Swipes("down", 1);
+        Swipes("right", 1);
+        WaitFor(() => NewResultView.Instance.IsOpen);
+        Assert.Equal(3, Assert.Single(server.battles).stars);
+    }
+
     [Fact]
     public void AGivenUpAttackShowsTheDefendersSolution()
     {

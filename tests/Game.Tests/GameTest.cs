@@ -175,6 +175,13 @@ public abstract class GameTest : IDisposable
         Do("click " + path, "clicked " + path);
     }
 
+    // A button clicked again once its cooldown is over (ButtonCDEvent: its collider is off for 0.5 s after a click)
+    protected static void ClickAgain(string path)
+    {
+        Commands.Run("wait 0.6");
+        Click(path);
+    }
+
     protected static bool Shown(string name)
     {
         return Commands.Find(name) != null;

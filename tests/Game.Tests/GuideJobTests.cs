@@ -31,12 +31,12 @@ public class GuideJobTests : GameTest, IDisposable
         WaitFor(() => Singleton<GuideModel>.Instance.curStep == part && GameManager.instance.guideIndex == index && Commands.Find("GuideTips") != null);
     }
 
-    // The step's arrow points at its target, which the player then clicks
-    static void FollowTheArrow(string name)
+    // The step's arrow points at its target, which the player then clicks (or the button on it that a finger touches)
+    static void FollowTheArrow(string name, string touched = null)
     {
         Assert.Equal(name, GameManager.instance.curGuideInfo.arrowTarget);
         Assert.Equal(Commands.Find(name).transform.position, Commands.Find("GuideArrow").transform.position);
-        Do("click " + name, "clicked " + name);
+        Do("click " + (touched ?? name), "clicked " + (touched ?? name));
     }
 
     // A tap on the home map's unit the step's arrow points at (it opens the unit's menu, CultivateChooseView)
@@ -83,11 +83,12 @@ public class GuideJobTests : GameTest, IDisposable
         Assert.Equal(10, asked.Count(id => id == 13085));
         Assert.Equal(new[] { 13020, 13020, 13026, 13022, 13040, 13046, 13048 }, asked.Where(id => id != 13085));
 
-        // logging in again starts at home
+        // logging in again starts at home, under its title
         Boot();
         LogInAsGuest();
         Do("click LoginBtn", "clicked LoginBtn");
         WaitFor(AtHome);
+        Assert.Equal(Role().name + " 的家园", Text("uiview_home/TitleLabel"));
         Assert.False(InStory());
         Assert.False(Singleton<GuideModel>.Instance.showGuide);
     }
@@ -139,9 +140,9 @@ public class GuideJobTests : GameTest, IDisposable
         // 1: the gold and the stone
         At(1, 0);
         Assert.True(AtHomeView());
-        FollowTheArrow("GetGoldTag");
+        FollowTheArrow("GetGoldTag", "GetGoldTag/Pos/GetBtn");
         At(1, 1);
-        FollowTheArrow("GetKeyTag");
+        FollowTheArrow("GetKeyTag", "GetKeyTag/Pos/GetBtn");
         // 2-5: the thief's replay plays on the home map's default solution
         WaitFor(() => ModeManager.instant.currentMode is GuideReplayMode);
         WaitFor(() => Role().guideState == 5);

@@ -10,18 +10,6 @@ public class HomeJobTests : GameTest
         return Singleton<ElementModel>.Instance.GetOnlyElement(type);
     }
 
-    // Hours go by for the mines, on the server as in the game
-    void HoursPass(double hours)
-    {
-        long time = (long)(hours * 3600000);
-        foreach (ElementInfo element in Role().elements)
-        {
-            element.collectStartTime -= time;
-        }
-        Element(UnitType.GoldCreator).DataMsg.collectStartTime -= time;
-        Element(UnitType.StoneCreator).DataMsg.collectStartTime -= time;
-    }
-
     // A tap on the unit opens the cultivate menu over it; its second button (升级) the upgrade panel
     static void OpenUpgrade(string unit)
     {
@@ -61,9 +49,8 @@ public class HomeJobTests : GameTest
     [Fact]
     public void CollectGold()
     {
+        // a new player's mine starts with an hour's making, its tag shown
         GoHome();
-        Assert.Null(Commands.Find("GetBtn"));
-        HoursPass(1);
         WaitFor(() => Commands.Find("GetBtn") != null);
         Do("click GetBtn", "clicked GetBtn");
         WaitFor(() => Singleton<UserModel>.Instance.GrowGold == 600);

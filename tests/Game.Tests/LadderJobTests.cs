@@ -139,7 +139,7 @@ public class LadderJobTests : GameTest
         WaitFor(() => Commands.Find("RankList_WroldPage") != null);
         Click("RightArrow");
         WaitFor(() => Says("Grid_Self/0/Label_Name", "大盗猫") && Says("Grid_Self/0/GetGoldLabel", "150"));
-        Click("RightArrow");
+        ClickAgain("RightArrow");
         WaitFor(() => Says("Grid_Self/0/Label_Name", "富猫") && Says("Grid_Self/0/LostGoldLabel", "150"));
 
         OpenProfile("Grid_Self/0");

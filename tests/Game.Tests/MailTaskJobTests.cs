@@ -177,9 +177,11 @@ public class MailTaskJobTests : GameTest
         Do("click Button_OpenTask", "clicked Button_OpenTask");
         WaitFor(() => Shown(Page1 + "GoodsPanel/grid/3/btn_reward"));
         Assert.Equal(("每日防守", "每日观战", "每日完胜"), (Text(Page1 + "GoodsPanel/grid/1/Label_title"), Text(Page1 + "GoodsPanel/grid/2/Label_title"), Text(Page1 + "GoodsPanel/grid/3/Label_title")));
-        // the defence's claimed: a plain gift, not a buy: no buy effect
+        // the defence's claimed, its 200 gold paid (TDailyTask 4): a plain gift, not a buy: no buy effect
+        int gold = Singleton<UserModel>.Instance.GrowGold;
         Do("click btn_reward 2", "clicked btn_reward 2");
         WaitFor(() => Record().daily.Find(t => t.taskid == 4).status == 2 && GetRewardView.Instance.IsOpen);
+        WaitFor(() => Singleton<UserModel>.Instance.GrowGold == gold + 200);
         Assert.False(Shown("uiview_GetReward/OutEffect"));
         Do("click Button_sure", "clicked Button_sure");
 

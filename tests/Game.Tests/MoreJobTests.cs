@@ -154,7 +154,7 @@ public class MoreJobTests : GameTest
         Assert.Equal("请选择举报原因", Text("AlertLabel"));
         Do("click Toggle_2", "clicked Toggle_2");
         Do("type Input_Content cheats", "typed into Input_Content");
-        Do("click Button_Commit", "clicked Button_Commit");
+        ClickAgain("Button_Commit");
         WaitFor(() => server.reports.Count == 1 && !Report.Instance.IsOpen);
         CG_Report_Msg sent = server.reports[0];
         Assert.Equal((2, server.accounts[0].uid, 20001L, "2", "cheats", 1L), (sent.code, sent.reportedUid, sent.beReportedUid, sent.reportedType, sent.report, sent.logId));

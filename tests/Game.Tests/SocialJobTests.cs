@@ -167,7 +167,7 @@ public class SocialJobTests : GameTest
         Click("btn_search");
         WaitFor(() => Text("AlertLabel") == "您所搜索的公会不存在");
         Do("type Union_CreatePage/input 喵", "typed into Union_CreatePage/input");
-        Click("btn_search");
+        ClickAgain("btn_search");
         Assert.Equal("请输入正确格式的公会ID", Text("AlertLabel"));
     }
 }

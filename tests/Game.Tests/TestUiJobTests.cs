@@ -67,7 +67,7 @@ public class TestUiJobTests : GameTest
         Assert.Equal("输入地图Id无效", Text("Alert/AlertLabel"));
 
         Do("type Input_Self 2", "typed into Input_Self");
-        Do("click Button_Yes", "clicked Button_Yes");
+        ClickAgain("Button_Yes");
         WaitFor(() => ModeManager.instant.currentMode is EditMode && Commands.Find("SaveBtn") != null);
         Assert.Equal(2, DataManager.instant.loadedMapId);
         Assert.Equal(EditType.TestChangeMap, Singleton<MapModel>.Instance.EditType);

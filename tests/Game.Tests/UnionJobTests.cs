@@ -92,7 +92,7 @@ public class UnionJobTests : GameTest
         Click("Button_Sure");
         Assert.Equal("公会名字不能为空", Text("AlertLabel"));
         Do("type input_mode/input 喵星联盟", "typed into input_mode/input");
-        Click("Button_Sure");
+        ClickAgain("Button_Sure");
         WaitFor(() => Text("uiview_UnionMgrView/Label_name") == "喵星联盟");
         Assert.Equal("喵星联盟", union.name);
         Assert.Equal(40, me.role.diamond);

@@ -169,6 +169,7 @@ public class NewUnlockView : APanelBase
             {
                 if (!GuideModel.Instance.showGuide)
                 {
+                    AttackMode.instant.canControl = true;
                     AttackMode.instant.BeginBattle();
                 }
             }, null, true, false);

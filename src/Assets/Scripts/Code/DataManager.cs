@@ -3603,7 +3603,7 @@ public class DataManager : MonoBehaviour
                 {
                     CultivateEditMode.instant.fc = FromCultivate.Home;
                 }
-                StartCoroutine(LoadingView.instance.AsynLoadModeAndNewView(ModeType.homeMode, UIPanelName.NewHomeView));
+                StartCoroutine(LoadingView.instance.AsynLoadModeAndNewView(ModeType.homeMode, UIPanelName.NewHomeView, NewHomeView.Instance.PlayHomeName));
                 break;
             case TransformModeType.ToNormalAttackMode:
                 StartCoroutine(LoadingView.instance.AsynLoadModeAndNewView(ModeType.attackMode, UIPanelName.NewAttackView));
