@@ -82,7 +82,7 @@ public class ActivityJobTests : GameTest
         Assert.Null(Commands.Find("btn_getmonth"));
         Do("click btn_buymonth", "clicked btn_buymonth");
         WaitFor(() => PaymentView.Instance.IsOpen);
-        GameObject.Find("uiview_PaymentView/sv/grid/0").SendMessage("OnClick");
+        Click("uiview_PaymentView/sv/grid/0");
         Commands.Run("wait 3");
         Assert.Equal(0, server.activities[Role()].monthCardEnd);
         Assert.Equal(50, Role().diamond);

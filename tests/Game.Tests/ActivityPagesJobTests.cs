@@ -149,7 +149,7 @@ public class ActivityPagesJobTests : GameTest
         Do("click BigTable/1", "clicked BigTable/1");
         Do("click Sprite_BuyAndUse", "clicked Sprite_BuyAndUse");
         WaitFor(() => PaymentView.Instance.IsOpen);
-        GameObject.Find("uiview_PaymentView/sv/grid/0").SendMessage("OnClick");
+        Click("uiview_PaymentView/sv/grid/0");
         Commands.Run("wait 3");
         Assert.Equal(50, Role().diamond);
         Assert.True(Singleton<RechargeModel>.Instance.isCanBuy(2));

@@ -79,7 +79,7 @@ public class BattleRoundJobTests : GameTest
         Do("click Button_OpenTask", "clicked Button_OpenTask");
         WaitFor(() => Shown("uiview_Task/page1/GoodsPanel/grid/2/Label_slider"));
         Assert.Equal("1/3", Text("uiview_Task/page1/GoodsPanel/grid/2/Label_slider"));
-        GameObject.Find("uiview_Task/TaskChooseList/1").SendMessage("OnClick");
+        Click("uiview_Task/TaskChooseList/1");
         WaitFor(() => Shown("uiview_Task/page2/GoodsPanel/grid/2/Label_slider"));
         Assert.Equal("1/10", Text("uiview_Task/page2/GoodsPanel/grid/2/Label_slider"));
     }

@@ -51,7 +51,7 @@ public class CultivateJobTests : GameTest
     // The menu's button of that CultivateType
     static void Choose(CultivateType type)
     {
-        GameObject.Find("uiview_CultivateChoose/CenterPosHolder/grid/" + Shown(type)).SendMessage("OnClick");
+        Click("uiview_CultivateChoose/CenterPosHolder/grid/" + Shown(type));
         Commands.Run("wait 0.5");
     }
 
@@ -114,7 +114,7 @@ public class CultivateJobTests : GameTest
 
     static void ClickAndWait(string path)
     {
-        GameObject.Find(path).SendMessage("OnClick");
+        Click(path);
         Commands.Run("wait 0.5");
     }
 

@@ -17,7 +17,7 @@ public class HomeJobTests : GameTest
         Do("press " + unit + " 0.2", "pressed " + unit + " for 0.2 s");
         Commands.Run("wait 0.5");
         Assert.Equal("升级", Text("uiview_CultivateChoose/CenterPosHolder/grid/1/Label_Name"));
-        GameObject.Find("uiview_CultivateChoose/CenterPosHolder/grid/1").SendMessage("OnClick");
+        Click("uiview_CultivateChoose/CenterPosHolder/grid/1");
     }
 
     // The unit's upgrade begun, its lacking gold bought with diamonds

@@ -109,7 +109,7 @@ public class ShopJobTests : GameTest
         Do("click Sprite_BuyAndUse", "clicked Sprite_BuyAndUse");
         WaitFor(() => PaymentView.Instance.IsOpen);
         Assert.Equal("微信支付", Text("uiview_PaymentView/sv/grid/0/Label"));
-        GameObject.Find("uiview_PaymentView/sv/grid/0").SendMessage("OnClick");
+        Click("uiview_PaymentView/sv/grid/0");
         Commands.Run("wait 3");
         Assert.Equal(50, Singleton<UserModel>.Instance.UserInfo.diamond);
         Assert.Equal(50, Role().diamond);

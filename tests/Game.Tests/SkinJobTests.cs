@@ -16,7 +16,7 @@ public class SkinJobTests : GameTest
 
     static void ClickAndWait(string path)
     {
-        GameObject.Find(path).SendMessage("OnClick");
+        Click(path);
         Commands.Run("wait 0.5");
     }
 
