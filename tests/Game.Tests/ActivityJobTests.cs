@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 using Xunit;
 
 // The activity centre from the home screen's button (10017): the daily sign-in (10022/10025), the seven-day gift

@@ -1,6 +1,5 @@
 using AttackModeState = ReplayModeState;
 using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
 // Battles one after another: each takes the player's orders, the result panel leaves with its battle, an aid kit on the

@@ -1,5 +1,4 @@
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 // The shop from the home screen's button: its hub, shields, resources and blue elves, recharges (billing answers unpaid)

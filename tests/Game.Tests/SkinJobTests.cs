@@ -1,5 +1,4 @@
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 // Guards and skins from the shop: a basic guard bought for gold onto the map's free rest spot, a guard's skin bought for
