@@ -164,10 +164,11 @@ public abstract class GameTest : IDisposable
         Assert.True(done());
     }
 
-    // The home map takes a finger only while nothing covers it (HomeMode.canControl, from NewHomeView.IsCanControl each frame)
+    // The home map takes a finger only while nothing covers it (HomeMode.canControl, from NewHomeView.IsCanControl each frame),
+    // nor the mask that a request still unanswered raises after a moment (DataManager.Update)
     protected static void WhenTheHomeTakesTaps()
     {
-        WaitFor(() => HomeMode.instant.canControl);
+        WaitFor(() => HomeMode.instant.canControl && NetMsgControl.MsgTypeTempDict.Count == 0);
     }
 
     protected static void Click(string path)
@@ -241,8 +242,8 @@ public abstract class GameTest : IDisposable
         Do("click LoginBtn", "clicked LoginBtn");
         WaitFor(AtHome);
         // the activity centre shows once a session over the home screen; closed, the home takes taps
-        // (once its first page came: until then the wait mask covers the close button)
-        WaitFor(() => ActiveCenterView.Instance.IsOpen && ActiveCenterView.Instance.CanClick() && ActiveCenterView.Instance.CurShowPage != ActivePageType.None);
+        // (once its page came, and every request it sent is answered: until then the wait mask covers the close button)
+        WaitFor(() => ActiveCenterView.Instance.IsOpen && ActiveCenterView.Instance.CanClick() && ActiveCenterView.Instance.CurShowPage != ActivePageType.None && NetMsgControl.MsgTypeTempDict.Count == 0);
         Do("click Button_Close", "clicked Button_Close");
         WaitFor(() => !ActiveCenterView.Instance.IsOpen && NewHomeView.Instance.IsCanControl);
         Commands.Run("wait 1");
