@@ -59,6 +59,11 @@ public class WXLoginView : APanelBase
     public void RefreshContent(bool showLogin)
     {
         logging = !showLogin;
+        //回到登录选项时没有进行中的登录(账号登录的错误不再当作游客)
+        if (showLogin)
+        {
+            ReLoginMgr.LoginType = ReLoginType.None;
+        }
         List<ReLoginType> offered = ConfigServerInfo.id_taskDic[1].LonginList;
         foreach (KeyValuePair<GameObject, ReLoginType> pair in loginButtons)
         {

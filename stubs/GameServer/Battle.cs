@@ -12,6 +12,10 @@ public partial class GameServer
 		public Account attacker;
 		public Account defender;
 		public int type;
+		// the log id of the attack a back attack (type 2) answers
+		public long revenges;
+		// fought on a base whose shield ran: it took nothing from it
+		public bool shielded;
 		public int stars;
 		public int gold;
 		public int cup;
@@ -22,6 +26,12 @@ public partial class GameServer
 		public int message;
 		public List<int> steps = new List<int>();
 		public List<RewardBean> rewards = new List<RewardBean>();
+
+		// The record's mark: 2 a friend's spar (a direct match), 1 the shield's zero loss, 0 what was lost
+		public int Status
+		{
+			get { return type == 3 ? 2 : shielded ? 1 : 0; }
+		}
 	}
 
 	// The battles fought, in order (a battle's id is its place + 1)
@@ -44,6 +54,7 @@ public partial class GameServer
 		{
 			replies.Add(Reply(13049, new GC_BeginBattle_Msg { feedback = GoesOn(request, true) }.Write));
 			PushResources(replies);
+			PushAttributes(replies);
 		};
 		handlers[13050] = (request, replies) => replies.Add(Reply(13051, new GC_AgainBeginBattle_Msg { feedback = GoesOn(request, false) }.Write));
 		handlers[13052] = SaveArchives;
@@ -89,7 +100,7 @@ public partial class GameServer
 		}
 		else if (type == 2)
 		{
-			opponent = id > 0 && id <= battles.Count && battles[(int)id - 1].defender == current ? battles[(int)id - 1].attacker : null;
+			opponent = id > 0 && id <= battles.Count && battles[(int)id - 1].defender == current && !Revenged(id) ? battles[(int)id - 1].attacker : null;
 		}
 		else
 		{
@@ -104,7 +115,7 @@ public partial class GameServer
 			return;
 		}
 		Role role = opponent.role;
-		Battle battle = fighting[current] = new Battle { attacker = current, defender = opponent, type = type };
+		Battle battle = fighting[current] = new Battle { attacker = current, defender = opponent, type = type, revenges = type == 2 ? id : 0, shielded = role.shieldTime > Now() };
 		msg.uid = opponent.uid;
 		msg.name = role.name;
 		msg.image = role.image;
@@ -112,19 +123,28 @@ public partial class GameServer
 		msg.tmpgold = msg.gold = msg.growupgold = role.gold;
 		msg.mapid = role.mapid;
 		msg.battleLayoutInfoList = BaseOf(role);
-		// What each result (0 to 3 stars) would bring: a tenth of the opponent's gold a star, 10 cups a star, 10 lost on a defeat
+		// What each result (0 to 3 stars) would bring: a tenth of the opponent's gold a star, 10 cups a star, 10 lost on a
+		// defeat; nothing in a spar or on a shielded base
+		bool nothing = type == 3 || battle.shielded;
 		for (int stars = 0; stars <= 3; stars++)
 		{
-			battle.rewards.Add(new RewardBean { gold = type == 3 ? 0 : role.gold * stars / 10, cup = type == 3 ? 0 : stars == 0 ? -10 : 10 * stars });
+			battle.rewards.Add(new RewardBean { gold = nothing ? 0 : role.gold * stars / 10, cup = nothing ? 0 : stars == 0 ? -10 : 10 * stars });
 		}
 		msg.rewardList = battle.rewards;
 		replies.Add(Reply(13047, msg.Write));
 		PushResources(replies);
 	}
 
+	// Whether the attack of that log id was answered by a back attack fought
+	private bool Revenged(long id)
+	{
+		return battles.Exists(b => b.type == 2 && b.revenges == id);
+	}
+
 	// Begin (uid, the aid kit's spot) and again (uid): the battle under way with that opponent goes on. Beginning opens
 	// the opponent's door for its stones (TCommonNumberSetting 3 at the door's level, as NewUnlockView shows them; the lack
-	// bought with diamonds, as it offers), but a direct match's, which has no door (NewPhysV)
+	// bought with diamonds, as it offers), but a direct match's, which has no door (NewPhysV). An attacker whose shield
+	// runs loses 2 hours of it (NewUnlockView: 进攻扣除2小时护盾)
 	private int GoesOn(MsgReader request, bool begin)
 	{
 		long uid = request.readLong();
@@ -138,6 +158,10 @@ public partial class GameServer
 			if (battle.type != 3 && !PayLack(current.role, 4, CityInterface.GetNumberSettingValue(NumsettingType.DoorCostAndLevel, ElementsOf(battle.defender.role, UnitType.Door)[0].Level)))
 			{
 				return -1;
+			}
+			if (battle.type != 3 && current.role.shieldTime > Now())
+			{
+				current.role.shieldTime -= 2 * 3600000L;
 			}
 			battle.aidkitPos = request.readUTF();
 		}
@@ -251,8 +275,8 @@ public partial class GameServer
 				msg.defenseRecordInfoList.Insert(0, new DefenseRecordInfo
 				{
 					id = battle.id, uid = other.uid, name = other.role.name, image = other.role.image, tmpcup = other.role.cup,
-					gold = type == 1 ? -battle.gold : battle.gold, cup = type == 1 ? -battle.cup : battle.cup, start = battle.stars,
-					canCounterattack = type == 1 && battle.type == 2 ? 3 : 0, battleTime = battle.time, leaveMessage = battle.message
+					gold = type == 1 ? -battle.gold : battle.gold, cup = type == 1 ? -battle.cup : battle.cup, start = battle.stars, status = battle.Status,
+					canCounterattack = type != 1 ? 0 : battle.type == 3 ? 1 : battle.type == 2 ? 3 : Revenged(battle.id) ? 2 : 0, battleTime = battle.time, leaveMessage = battle.message
 				});
 			}
 		}
@@ -326,7 +350,9 @@ public partial class GameServer
 			return;
 		}
 		Give(battle.defender.role, 3, price);
-		msg.stepList.AddRange(battle.defender.role.layout.solution);
+		// a layout never checked is the map's start layout, whose solution the map table carries
+		List<int> steps = battle.defender.role.layout.solution;
+		msg.stepList.AddRange(steps.Count > 0 ? steps : TMapManager.Instance.GetMapDefaultSolutionList(battle.defender.role.mapid));
 		replies.Add(Reply(13079, msg.Write));
 		PushResources(replies);
 	}

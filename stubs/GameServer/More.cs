@@ -66,7 +66,7 @@ public partial class GameServer
 				msg.attackedPromptList.Add(new DefenseRecordInfo
 				{
 					id = battle.id, uid = battle.attacker.uid, name = other.name, image = other.image, gold = -battle.gold,
-					cup = -battle.cup, start = battle.stars, battleTime = battle.time
+					cup = -battle.cup, start = battle.stars, status = battle.Status, battleTime = battle.time
 				});
 				seenAttacks.Add(battle.id);
 			}

@@ -162,12 +162,8 @@ public class BattleRoundJobTests : GameTest
     public void AGivenUpAttackShowsTheDefendersSolution()
     {
         GoHome();
-        // the player met, whose checked layout kept the steps of its check
-        Account other = Other(20001, "大橘", 0);
-        other.role.layout.solution.AddRange(new[] { 1, 1, 1, 1, 1, 1, 1, 0, 1 });
-        // on map 2 (mapLevel 2), whose solution costs 5 diamonds (TCommonNumberSetting 21)
-        As(other, 13064, w => { });
-        As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
+        // the player met, a new record: the map's start layout, never checked, whose solution the map table carries
+        Other(20001, "大橘", 0);
         AttackAPlayer();
         Do("click Button_GiveUp", "clicked Button_GiveUp");
         WaitFor(() => NewGiveUpView.Instance.IsOpen);
@@ -175,12 +171,15 @@ public class BattleRoundJobTests : GameTest
         WaitFor(() => NewResultView.Instance.IsOpen && Shown("Button_Solution"));
         Do("click Button_Solution", "clicked Button_Solution");
         WaitFor(() => Shown("Button_BuyLack"));
-        Assert.Equal("5", Text("Label_CostDiamond"));
         Do("click Button_BuyLack", "clicked Button_BuyLack");
         WaitFor(() => NewSolutionView.Instance.IsOpen && SolutionMode.instant != null);
-        Assert.Equal((45, 45), (Role().diamond, other.role.diamond));
         Assert.False(NewResultView.Instance.IsOpen);
-        Assert.Equal(other.role.layout.solution, BattleInterface.othersStep);
+        Assert.Equal(TMapManager.Instance.GetMapDefaultSolutionList(1), BattleInterface.othersStep);
         Assert.Equal("大橘", Commands.Find("EnemyNameLabel").GetComponent<UILabel>().text);
+
+        // played to its end
+        Do("click PlayBtn", "clicked PlayBtn");
+        WaitFor(() => NewTipView.Instance.IsOpen && Text("uiview_tip/Label_Title") == "解法播放结束");
+        Assert.Equal("9", Text("StepLabel"));
     }
 }

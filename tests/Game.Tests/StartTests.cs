@@ -63,6 +63,27 @@ public class StartTests : GameTest
         Assert.Null(server.accounts.Find(a => a.role != null));
     }
 
+    // The account login (the title's test inputs) after a guest login whose notice was cancelled: no guest login is
+    // under way, so the login server's 11 is a wrong password, not an unknown guest to register
+    [Fact]
+    public void AWrongPasswordAfterACancelledGuestLoginSaysSoAndLogsNobodyIn()
+    {
+        Boot();
+        Do("click Button_UUID", "clicked Button_UUID");
+        Commands.Run("wait 0.5");
+        Do("click Button_cancel", "clicked Button_cancel");
+        WaitFor(() => Commands.Find("Button_UUID") != null);
+        Do("type Test_LoginIdInput nobody", "typed into Test_LoginIdInput");
+        Do("type Test_LoginPhoneNumInput wrong", "typed into Test_LoginPhoneNumInput");
+        Do("click Test_PhoneNumLoginBtn", "clicked Test_PhoneNumLoginBtn");
+        WaitFor(() => Text("Alert/AlertLabel") != "");
+        Commands.Run("wait 2");
+
+        Assert.Equal("用户名或者密码错误", Text("Alert/AlertLabel"));
+        Assert.True(AtLogin());
+        Assert.Empty(server.accounts);
+    }
+
     [Fact]
     public void WhenTheServerStopsAnsweringTheHeartbeatTheReconnectPanelLeadsBackToTheLogin()
     {

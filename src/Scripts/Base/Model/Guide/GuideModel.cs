@@ -178,12 +178,12 @@ public class GuideModel : Singleton<GuideModel>
         {
             return;
         }
+        if (WXLoginView.Instance.IsOpen)
+        {
+            WXLoginView.Instance.CloseUI();
+        }
         if (curStep == 0)
         {
-            if (WXLoginView.Instance.IsOpen)
-            {
-                WXLoginView.Instance.CloseUI();
-            }
             ViewManager.instance.ShowView(ViewType.GuideStoryView, null, null);
         }
         else
