@@ -317,11 +317,11 @@ public class CheckMode : ModeBase
         };
         gardSkill.OnUpdate += (float deltaTime) =>
         {
-			bool isAllSkillRed = false;
+			bool isAllSkillRed = true;
             
 			foreach(KeyValuePair<Units, UnitsData> dict in DataManager.instant.currentUnitsData)
 			{
-				isAllSkillRed = dict.Key.CheckMode_GardDoSkill();
+				isAllSkillRed = dict.Key.CheckMode_GardDoSkill() && isAllSkillRed;
 			}
             if (isAllSkillRed)
             {
