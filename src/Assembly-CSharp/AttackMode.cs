@@ -295,7 +295,7 @@ public class AttackMode : ModeBase
             bool skillDoFinish = true;
             foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentUnitsData)
             {
-                skillDoFinish = pair.Key.CheckMode_GardDoSkill();
+                skillDoFinish = pair.Key.CheckMode_GardDoSkill() && skillDoFinish;
             }
 
             if (skillDoFinish)
