@@ -265,7 +265,7 @@ public class UIWrapContentGroup : MonoBehaviour
                         int column = Mathf.RoundToInt((pos.x + 1) / cellWidth);
                         int row = -Mathf.RoundToInt(pos.y / cellHeight);
 
-                        int realIndex = row * maxPerLine + column;
+                        int realIndex = column * maxPerLine + row;
                         if (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex))// 同一个就刷新
                         {
                             t.localPosition = pos;
@@ -290,7 +290,7 @@ public class UIWrapContentGroup : MonoBehaviour
                         int column = Mathf.RoundToInt((pos.x + 1) / cellWidth);
                         int row = -Mathf.RoundToInt(pos.y / cellHeight);
 
-                        int realIndex = row * maxPerLine + column;
+                        int realIndex = column * maxPerLine + row;
                         if (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex))// 同一个刷新
                         {
                             t.localPosition = pos;
@@ -328,7 +328,7 @@ public class UIWrapContentGroup : MonoBehaviour
             {
                 int column = Mathf.RoundToInt(item.localPosition.x / cellWidth);
                 int row = -Mathf.RoundToInt((item.localPosition.y + 1) / cellHeight);
-                int realIndex = row * maxPerLine + column;
+                int realIndex = column * maxPerLine + row;
                 onInitializeItem(item.gameObject, index, realIndex);
             }
         }
@@ -374,12 +374,12 @@ public class UIWrapContentGroup : MonoBehaviour
         if (!mHorizontal)
         {
             float panelHeight = corners[1].y - corners[0].y;
-            maxChildNum = System.Convert.ToInt32((System.Math.Ceiling(panelHeight / cellHeight) - 1) * maxPerLine);
+            maxChildNum = System.Convert.ToInt32((System.Math.Ceiling(panelHeight / cellHeight) + 1) * maxPerLine);
         }
         else
         {
             float panelWidth = corners[2].x - corners[1].x;
-            maxChildNum = System.Convert.ToInt32((System.Math.Ceiling(panelWidth / cellWidth) - 1) * maxPerLine);
+            maxChildNum = System.Convert.ToInt32((System.Math.Ceiling(panelWidth / cellWidth) + 1) * maxPerLine);
         }
 
         return true;
