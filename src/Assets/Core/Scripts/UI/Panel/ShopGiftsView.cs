@@ -237,7 +237,7 @@ namespace Message
             bool isCanBug = RechargeModel.Instance.isCanBuy(tp.ID);
             this.ShowInfo.SetActive(!isCanBug);
             this.BottomBar.SetActive(isCanBug);
-            this.BottomBar.GetComponentInChildren<UISprite>().enabled = true;
+            this.BottomBar.GetComponentInChildren<UISprite>(true).enabled = true;
             Table_oneLine.gameObject.SetActive(isCanBug);
             Table_twoLine.gameObject.SetActive(isCanBug);
             sprite_icon.transform.localPosition = new Vector3(0, -12, 0);
