@@ -93,15 +93,16 @@ public class FishShopItem : ASelectItemBase {
         UIUtility.Safe_NGUI(ref icon, this.fishItem.icon);
         UIUtility.Snap_Sprite(this.icon, 0.55f, false);
 
-        UIUtility.Safe_NGUI(ref Label_need, Utils.GetNumToStr(GetNeedMoney(list[0])));
+        if (list.Count > 0)
+            UIUtility.Safe_NGUI(ref Label_need, Utils.GetNumToStr(GetNeedMoney(list[0])));
         if (fishItem.valuables == 1) {
             UIUtility.Safe_NGUI(ref dikuang, spec);
         } else {
             UIUtility.Safe_NGUI(ref dikuang, nor);
         }
 
-        bool isSkin = list[0] != null && list[0].type == (int)GoodsType.SKIN;
-        bool isGuard = list[0] != null && (list[0].type == (int)GoodsType.VISIONSPRIT || list[0].type == (int)GoodsType.GUARD);
+        bool isSkin = list.Count > 0 && list[0] != null && list[0].type == (int)GoodsType.SKIN;
+        bool isGuard = list.Count > 0 && list[0] != null && (list[0].type == (int)GoodsType.VISIONSPRIT || list[0].type == (int)GoodsType.GUARD);
         tips.gameObject.SetActive(isSkin || isGuard);
 
         if (isSkin) {
