@@ -112,7 +112,9 @@ public class ActiveEveryDayRechargeItem : AItemBase {
             if (all[i].type == 9 || all[i].type == 8) {
                 num = all[i].minValue / 60;
             }
-            para[i] = num.ToString();
+            if (i < para.Length) {
+                para[i] = num.ToString();
+            }
         }
 
         if (!string.IsNullOrEmpty(tRecharge.meowStone)) {
@@ -127,6 +129,7 @@ public class ActiveEveryDayRechargeItem : AItemBase {
                     bool isRate = splits[3] == "1";
                     AccountType line = GameConst.Currency.GetAccountType((GoodsType) info.itemType);
                     int maxNum = Singleton<UserModel>.Instance.GetAccountTypeCapcity(line);
+                    info.itemNum = num;
                     if (isRate) {
                         info.itemNum = Mathf.CeilToInt((maxNum * num * 1f) / 100f);
                     }
