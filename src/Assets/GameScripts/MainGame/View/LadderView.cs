@@ -136,6 +136,13 @@ public class LadderView : ViewBase
 
 
 
+        for (int j = barsParent.transform.childCount - 1; j >= DataManager.instant.LadderLocalDataList.Count; j--)
+        {
+            Transform surplusBar = barsParent.transform.GetChild(j);
+            surplusBar.parent = null;
+            Destroy(surplusBar.gameObject);
+        }
+
         LadderViewDataList = new List<LadderLocalData>(DataManager.instant.LadderLocalDataList);
         barsParent.GetComponent<UIGrid>().Reposition();
         barsTarget.ResetPosition();
