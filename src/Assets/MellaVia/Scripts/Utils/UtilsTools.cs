@@ -51,10 +51,10 @@ public class XmlMgr
         bool returnvalue = true;
         try
         {
-            if (!File.Exists(filePath))
+            if (File.Exists(filePath))
             {
             }
-            if (nodeName != string.Empty)
+            else if (nodeName != string.Empty)
             {
                 XmlDocument xDoc = new XmlDocument();
                 XmlNode node = xDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
