@@ -22,6 +22,7 @@ public class TweenList:MonoBehaviour
         if (tweenFinishCount == UITweenList.Count)
         {
             tweenFinishCount = 0;
+            if (OnFinished != null) OnFinished();
         }
     }
 }
