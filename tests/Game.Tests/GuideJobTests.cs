@@ -184,6 +184,9 @@ public class GuideJobTests : GameTest, IDisposable
         {
             n++;
         }
+        // a finger lifted off the guard where it rests: nothing happens, the step stays
+        Assert.DoesNotContain("Exception", Logged(() => Do("press GardC 1.5", "pressed GardC for 1.5 s")));
+        At(9, 1);
         Do("drag GardC Point " + n, "dragged GardC to Point " + n);
         At(9, 2);
         FollowTheArrow("SaveBtn");

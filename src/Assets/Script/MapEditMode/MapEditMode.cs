@@ -625,7 +625,7 @@ public class MapEditMode : ModeBase
                 {
                     if (units.OnDragDown != null)
                     {
-                        UnitsData data = DataManager.instant.currentUnitsData[units];
+                        UnitsData data = DataManager.instant.currentRestUnitsData.ContainsKey(units) ? DataManager.instant.currentRestUnitsData[units] : DataManager.instant.currentUnitsData[units];
                         if (data.x == units.dragDownPositon.x && data.y == units.dragDownPositon.y)
                         {
                             units.OnDragDown();
