@@ -329,7 +329,7 @@ public class ElementModel : Singleton<ElementModel>
         }
         else
         {
-            return 1;
+            return 0;
         }
     }
 
@@ -521,7 +521,7 @@ public class ElementModel : Singleton<ElementModel>
     public void ReMoveElement(ElementDataInfo info)
     {
 
-        UpdateUpgradeData(info);
+        ReMoveUpgradeData(info);
         if (_elementInfoIdDic.ContainsKey(info.OnlyId))
         {
             _elementInfoIdDic.Remove(info.OnlyId);
