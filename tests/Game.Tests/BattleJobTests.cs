@@ -22,6 +22,24 @@ public class BattleJobTests : GameTest
         return other;
     }
 
+    // The search's 50 gold (TCommonNumberSetting 12) is taken from the grow and the protected gold: only the rest is lacking
+    [Fact]
+    public void ASearchWithTooLittleGoldOffersWhatTheGrowAndProtectedGoldLack()
+    {
+        GoHome();
+        Guest().role.gold = 20;
+        Guest().role.systemgold = 10;
+        GoHome();
+        Do("click Button_Attack", "clicked Button_Attack");
+        WaitFor(() => NewSearchView.Instance.IsOpen);
+        Do("click Button_Search", "clicked Button_Search");
+        WaitFor(() => Shown("Button_BuyLack"));
+        Assert.Equal("20", Text("Label_LackGold"));
+        Do("click Button_BuyLack", "clicked Button_BuyLack");
+        WaitFor(() => NewAttackView.Instance.IsOpen);
+        Assert.Equal((0, 0), (Guest().role.gold, Guest().role.systemgold));
+    }
+
     [Fact]
     public void AttackAnotherPlayer()
     {

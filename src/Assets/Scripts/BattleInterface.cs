@@ -19,7 +19,7 @@ public class BattleInterface
         if (stone > UserModel.Instance.GrowGold + UserModel.Instance.SystemGold)
         {
             NewTipView.Instance.ShowTip(TipType.LackRes, StrUtil.GetText("寻找对手"), StrUtil.GetText("购买所缺少的资源:") + "\n"
-                + StrUtil.GetText("金矿(喵石生产机)等级越高，购买越便宜!"), OnRequestSearch, null, LackResType.Gold, stone - UserModel.Instance.GrowGold);
+                + StrUtil.GetText("金矿(喵石生产机)等级越高，购买越便宜!"), OnRequestSearch, null, LackResType.Gold, stone - UserModel.Instance.GrowGold - UserModel.Instance.SystemGold);
         }
         else
         {
