@@ -209,7 +209,10 @@ public class GuideAttackMode : ModeBase
             Cat cat = null;
             foreach (KeyValuePair<Units, UnitsData> u in DataManager.instant.currentUnitsData)
             {
-                cat = u.Key as Cat;
+                if (u.Key is Cat)
+                {
+                    cat = u.Key as Cat;
+                }
             }
             if (cat == null)
             {
