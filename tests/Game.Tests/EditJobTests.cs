@@ -54,6 +54,33 @@ public class EditJobTests : GameTest
         Assert.Contains(Role().layout.layoutInfoList, l => l.layoutid == 1008 && l.x == 4 && l.y == 10 && l.isBattle == 0);
     }
 
+    // A solution may take 30 steps (TCommonConstantHoriz 58): the 30th order that does not reach the box, the cat in line
+    // with it on (17,10) and (19,10), shows the limit
+    [Fact]
+    public void ASolutionLongerThanThirtyStepsIsStopped()
+    {
+        GoHome();
+        Do("click Button_Edit", "clicked Button_Edit");
+        WaitFor(() => ModeManager.instant.currentMode is EditMode && Commands.Find("SaveBtn") != null);
+        Do("click SaveBtn", "clicked SaveBtn");
+        WaitFor(() => Commands.Find("DisableButton") != null);
+        Do("click DisableButton", "clicked DisableButton");
+        Commands.Run("wait 1.5");
+        List<string> ways = ToTheBox.Take(8).ToList();
+        for (int i = 0; i < 11; i++)
+        {
+            ways.AddRange(new[] { "left", "right" });
+        }
+        foreach (string way in ways)
+        {
+            Assert.False(LimitStepView.Instance.IsOpen);
+            Do("swipe " + way, "swiped " + way);
+            Commands.Run("wait 2.5");
+        }
+        Assert.True(LimitStepView.Instance.IsOpen);
+        Assert.Equal("解法不可超过30步", Text("Msg"));
+    }
+
     // The guards of a new guest rest on the spots (4,10) and (4,14) (RestPoint 1 and 2); the editor's own touch handling
     // (MapEditMode.Control) moves the first onto the free spot (4,18), not onto the other's, and turns it with a tap
     [Fact]

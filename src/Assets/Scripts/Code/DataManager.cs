@@ -2650,13 +2650,13 @@ public class DataManager : MonoBehaviour
                     matcherGetCup = 0;
                     if (isVaccu)
                     {
-                        getGold = (int)((growGold * (1 - cupWithZengfu / 30) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
-                        matcherLostGold = (int)(growGold * (1 - cupWithZengfu / 30) * DiscountForStarLevel(_currentStarLevel));
+                        getGold = (int)((growGold * (1 - cupWithZengfu / 30f) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
+                        matcherLostGold = (int)(growGold * (1 - cupWithZengfu / 30f) * DiscountForStarLevel(_currentStarLevel));
                     }
                     else
                     {
-                        getGold = (int)((growGold * (1 + cupWithZengfu / 30) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
-                        matcherLostGold = (int)(growGold * (1 + cupWithZengfu / 30) * DiscountForStarLevel(_currentStarLevel));
+                        getGold = (int)((growGold * (1 + cupWithZengfu / 30f) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
+                        matcherLostGold = (int)(growGold * (1 + cupWithZengfu / 30f) * DiscountForStarLevel(_currentStarLevel));
                     }
                     if (cup < 300)//本方是新手
                     {
@@ -2674,15 +2674,15 @@ public class DataManager : MonoBehaviour
                     {
                         getCup = (30 - cupWithZengfu) / 3;
                         matcherGetCup = -(30 - cupWithZengfu) / 3;
-                        getGold = (int)((growGold * (1 - cupWithZengfu / 30) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
-                        matcherLostGold = (int)(growGold * (1 - cupWithZengfu / 30) * DiscountForStarLevel(_currentStarLevel));
+                        getGold = (int)((growGold * (1 - cupWithZengfu / 30f) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
+                        matcherLostGold = (int)(growGold * (1 - cupWithZengfu / 30f) * DiscountForStarLevel(_currentStarLevel));
                     }
                     else
                     {
                         getCup = (30 + cupWithZengfu) / 3;
                         matcherGetCup = -(30 + cupWithZengfu) / 3;
-                        getGold = (int)((growGold * (1 + cupWithZengfu / 30) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
-                        matcherLostGold = (int)(growGold * (1 + cupWithZengfu / 30) * DiscountForStarLevel(_currentStarLevel));
+                        getGold = (int)((growGold * (1 + cupWithZengfu / 30f) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
+                        matcherLostGold = (int)(growGold * (1 + cupWithZengfu / 30f) * DiscountForStarLevel(_currentStarLevel));
                     }
                     if (cup < 300)//本方是新手
                     {
@@ -2703,15 +2703,15 @@ public class DataManager : MonoBehaviour
                         getCup = 30 - cupWithZengfu;
                         matcherGetCup = -(30 - cupWithZengfu);
                         // 影响到属性面板
-                        getGold = (int)((growGold * (1 - cupWithZengfu / 30) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
-                        matcherLostGold = (int)(growGold * (1 - cupWithZengfu / 30) * DiscountForStarLevel(_currentStarLevel));
+                        getGold = (int)((growGold * (1 - cupWithZengfu / 30f) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
+                        matcherLostGold = (int)(growGold * (1 - cupWithZengfu / 30f) * DiscountForStarLevel(_currentStarLevel));
                     }
                     else
                     {
                         getCup = 30 + cupWithZengfu;
                         matcherGetCup = -(30 + cupWithZengfu);
-                        getGold = (int)((growGold * (1 + cupWithZengfu / 30) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
-                        matcherLostGold = (int)(growGold * (1 + cupWithZengfu / 30) * DiscountForStarLevel(_currentStarLevel));
+                        getGold = (int)((growGold * (1 + cupWithZengfu / 30f) + ConfigDataGameValue.id_gameValueDic[60000 + mapLevel].matchCostGold * 100) * DiscountForStarLevel(_currentStarLevel));
+                        matcherLostGold = (int)(growGold * (1 + cupWithZengfu / 30f) * DiscountForStarLevel(_currentStarLevel));
                     }
                     if (cup < 300)//本方是新手
                     {
@@ -3277,13 +3277,13 @@ public class DataManager : MonoBehaviour
                 }
                 if(item.Value.type == 101)
                 {
-                    Cat = item.Value;
+                    Cat = nextUnitsData[item.Key];
                 }
 
             }
 
             //当守门里的猫不在箱子上
-            if (Cat != null && Box != null && Cat.x != Box.x && Cat.y != Box.y) {
+            if (Cat != null && Box != null && (Cat.x != Box.x || Cat.y != Box.y)) {
                 Singleton<UIMgr>.Instance.ShowUI(UIPanelName.LimitStepView);
                 return;
             }
