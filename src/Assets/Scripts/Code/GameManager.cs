@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Security.Cryptography;
 using UnityEngine;
 
 /// <summary>
@@ -218,8 +219,20 @@ public class GameManager : MonoBehaviour
         Register();
         string account = PlayerPrefs.GetString("newaccount");
         PlayerPrefs.SetString("DefaultAccount", account);
-        PlayerPrefs.SetString("DefaultPwd", "123456");
-        LoginServerTest.Instance.RegistAccountNormal(account, "123456", "10000000000");
+        string pwd = NewPassword();
+        PlayerPrefs.SetString("DefaultPwd", pwd);
+        LoginServerTest.Instance.RegistAccountNormal(account, pwd, "10000000000");
+    }
+
+    //每个账号生成自己的随机密码(与原格式相同的6位数字)
+    static string NewPassword()
+    {
+        byte[] bytes = new byte[4];
+        using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+        {
+            rng.GetBytes(bytes);
+        }
+        return (BitConverter.ToUInt32(bytes, 0) % 1000000).ToString("D6");
     }
 
     #region 新手引导
