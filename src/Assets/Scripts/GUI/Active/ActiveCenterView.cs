@@ -99,7 +99,7 @@ public class ActiveCenterView : APanelBase
         int index = 0;
         if (page != ActivePageType.None)
         {//if not default showPage;
-            index = ButtonGroup.CurList.FindIndex(t => t.Page == page);
+            index = Math.Max(0, ButtonGroup.CurList.FindIndex(t => t.Page == page));
         }
         OnItemButtonClick(ButtonGroup.CurList[index]);
     }
