@@ -296,7 +296,9 @@ public class GuideReplayMode : ModeBase
                     Destroy(toCurrentLockPoint.Value);
                 }
             }
+            var previousLockPoints = CurrentLockPoints;
             CurrentLockPoints = NextLockPoints;
+            NextLockPoints = previousLockPoints;
             NextLockPoints.Clear();
 
             List<Units> prevKeysList = new List<Units>();
