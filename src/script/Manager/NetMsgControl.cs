@@ -648,7 +648,7 @@ public class NetMsgControl : Singleton<NetMsgControl>
     private static void OnMsgSaveMifyMapID(GC_SaveModifyMapId_Msg msg)
     {
         Debug.LogWarning("Save Successful!");
-        Singleton<UserModel>.Instance.ReplaceLayout(myDef, 0);
+        Singleton<UserModel>.Instance.ReplaceLayout(myDef, 0, true);
         Singleton<UserModel>.Instance.SetMapID(NewMapID);
     }
 

@@ -553,11 +553,13 @@ public class UserModel : Singleton<UserModel>
     /// 1为替换单位
     /// </summary>
     /// <param name="info"></param>
-    public DefenseInfo ReplaceLayout(DefenseInfo info ,int type =0)
+    public DefenseInfo ReplaceLayout(DefenseInfo info ,int type =0, bool allLayout = false)
     {
         DefenseInfo newInfo = ReplaceNewID(info,type);
         for (int i = 0; i < _srvMsg.defenseInfoList.Count; i++)
         {
+            if (!allLayout && _srvMsg.defenseInfoList[i].id != newInfo.id)
+                continue;
             _srvMsg.defenseInfoList[i].layoutInfoList = new List<LayoutInfo>(newInfo.layoutInfoList);
             _srvMsg.defenseInfoList[i].solution = new List<int>(newInfo.solution);
         }
