@@ -275,6 +275,7 @@ public class NewAttackingView : APanelBase {
         else if (obj.Equals(btn_add))
         {
             AddFriend();
+            AttackMode.instant.canControl = true;
         }
     }
     
