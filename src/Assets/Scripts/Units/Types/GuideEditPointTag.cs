@@ -41,7 +41,7 @@ public class GuideEditPointTag : UITag {
             {
                 Destroy(gameObject);
             }
-            else
+            else if (target != null)
             {
                 targetVec2 = Camera.main.WorldToScreenPoint(target.position + offest);
                 tp.from = new Vector2((targetVec2.x - Screen.width / 2f) * (GameManager.RootHeight * 1.0f / Screen.height), (targetVec2.y - Screen.height / 2f) * (GameManager.RootHeight * 1.0f / Screen.height));
