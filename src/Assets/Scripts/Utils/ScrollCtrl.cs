@@ -187,7 +187,7 @@ public class ScrollCtrl<T, U> where U : AItemBase
     public void MoveToIndex(int idx,bool tween = false)
     {
         Vector3 vec = GetPositionByIndex(idx);
-        scroll.MoveRelative(vec);
+        scroll.MoveRelative(panelLocalPos + vec - scroll.transform.localPosition);
     }
 
     private Vector3 GetPositionByIndex(int idx)
