@@ -64,17 +64,17 @@ public static class TransformUtilty
 
     public static void ResetScaleX(this Transform tran, bool setLocal = true)
     {
-        tran.SetScaleX(0, setLocal);
+        tran.SetScaleX(1, setLocal);
     }
 
     public static void ResetScaleY(this Transform tran, bool setLocal = true)
     {
-        tran.SetScaleY(0, setLocal);
+        tran.SetScaleY(1, setLocal);
     }
 
     public static void ResetScaleZ(this Transform tran, bool setLocal = true)
     {
-        tran.SetScaleZ(0, setLocal);
+        tran.SetScaleZ(1, setLocal);
     }
 
     public static void ResetPosX(this Transform tran, bool setLocal = true)
