@@ -13,6 +13,7 @@ public class UpdateCheck : MonoBehaviour
     private string localResUrl = string.Empty;
     private string remoteResUrl = string.Empty;
     private Action<double> calback = null;
+    private Action defeatCalback = null;
     private List<string> difFiles = new List<string>();
     private bool hasError = false;
     
@@ -42,6 +43,7 @@ public class UpdateCheck : MonoBehaviour
         localResUrl = Application.persistentDataPath;
         Debug.Log(localResUrl);
         calback = finished;
+        defeatCalback = defeated;
         hasError = false;
         CheckUpdate();
     }
@@ -95,6 +97,10 @@ public class UpdateCheck : MonoBehaviour
                 calback(1);
             }
         }
+        else
+        {
+            NotifyDefeated();
+        }
     }
 
 
@@ -125,6 +131,7 @@ public class UpdateCheck : MonoBehaviour
                     }
                     else//失败
                     {
+                        NotifyDefeated();
                         string fullName = localResUrl + "/" + _newFile;
                         int pos = fullName.LastIndexOf("/");
                         string fileDir = fullName.Substring(0, pos);
@@ -204,6 +211,14 @@ public class UpdateCheck : MonoBehaviour
                 fs.Flush();
             }
         }
+    }
+
+    private void NotifyDefeated()
+    {
+        Action cb = defeatCalback;
+        defeatCalback = null;
+        if (cb != null)
+            cb();
     }
 
     private bool IsUnderLocalRes(string fullName)
