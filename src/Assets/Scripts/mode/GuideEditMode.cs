@@ -208,9 +208,6 @@ public class GuideEditMode : ModeBase
                     {
                         choosePosX = DataManager.instant.currentRestUnitsData[unitsChoosed.GetComponent<Units>()].x;
                         choosePosY = DataManager.instant.currentRestUnitsData[unitsChoosed.GetComponent<Units>()].y;
-                        DataManager.instant.currentUnitsData.Add(unitsChoosed.GetComponent<Gard>(), DataManager.instant.currentRestUnitsData[unitsChoosed.GetComponent<Gard>()]);
-                        DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Gard>()].isRest = 0;
-                        DataManager.instant.currentRestUnitsData.Remove(unitsChoosed.GetComponent<Gard>());
                     }
                     else
                     {
@@ -257,6 +254,12 @@ public class GuideEditMode : ModeBase
 
                     if (unitsChoosed.GetComponent<Gard>() && !doorFind && !boxFind && gardCount < 4)//如果选中门或箱子则不允许拖动，点上gard数不能超过4个
                     {
+                        if (DataManager.instant.currentRestUnitsData.ContainsKey(unitsChoosed.GetComponent<Units>()))
+                        {
+                            DataManager.instant.currentUnitsData.Add(unitsChoosed.GetComponent<Gard>(), DataManager.instant.currentRestUnitsData[unitsChoosed.GetComponent<Gard>()]);
+                            DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Gard>()].isRest = 0;
+                            DataManager.instant.currentRestUnitsData.Remove(unitsChoosed.GetComponent<Gard>());
+                        }
                         int last_choosePosX = DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Units>()].x;
                         int last_choosePosY = DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Units>()].y;
                         int last_count = 0;
@@ -327,9 +330,6 @@ public class GuideEditMode : ModeBase
                     {
                         choosePosX = DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Units>()].x;
                         choosePosY = DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Units>()].y;
-                        DataManager.instant.currentRestUnitsData.Add(unitsChoosed.GetComponent<Gard>(), DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Gard>()]);
-                        DataManager.instant.currentRestUnitsData[unitsChoosed.GetComponent<Gard>()].isRest = 1;
-                        DataManager.instant.currentUnitsData.Remove(unitsChoosed.GetComponent<Gard>());
                     }
 
                     if (hitPosX == choosePosX && hitPosY == choosePosY)
@@ -354,6 +354,12 @@ public class GuideEditMode : ModeBase
 
                     if (unitsChoosed.GetComponent<Gard>() && !gardFind)
                     {
+                        if (!DataManager.instant.currentRestUnitsData.ContainsKey(unitsChoosed.GetComponent<Units>()))
+                        {
+                            DataManager.instant.currentRestUnitsData.Add(unitsChoosed.GetComponent<Gard>(), DataManager.instant.currentUnitsData[unitsChoosed.GetComponent<Gard>()]);
+                            DataManager.instant.currentRestUnitsData[unitsChoosed.GetComponent<Gard>()].isRest = 1;
+                            DataManager.instant.currentUnitsData.Remove(unitsChoosed.GetComponent<Gard>());
+                        }
                         int last_count = 0;
                         int last_index = 1;
                         int last_choosePosX = DataManager.instant.currentRestUnitsData[unitsChoosed.GetComponent<Units>()].x;
@@ -477,7 +483,7 @@ public class GuideEditMode : ModeBase
             {
                 if (units.OnDragDown != null)
                 {
-                    UnitsData result = DataManager.instant.currentUnitsData[units];
+                    UnitsData result = DataManager.instant.currentRestUnitsData.ContainsKey(units) ? DataManager.instant.currentRestUnitsData[units] : DataManager.instant.currentUnitsData[units];
                     if (result.x == units.dragDownPositon.x && result.y == units.dragDownPositon.y)
                     {
                         units.OnDragDown();
