@@ -326,7 +326,7 @@ public class ReplayMode : ModeBase
             //技能更新
             foreach (var i in DataManager.instant.currentUnitsData)
             {
-                isFinish = i.Key.CheckMode_GardDoSkill();
+                isFinish = i.Key.CheckMode_GardDoSkill() && isFinish;
             }
 
             if (isFinish)
