@@ -375,7 +375,7 @@ public class SolutionMode : ModeBase
 
             foreach (var item in DataManager.instant.currentUnitsData)
             {
-                isAllGardsGoFinish = item.Key.CheckMode_GardDoSkill();
+                isAllGardsGoFinish = item.Key.CheckMode_GardDoSkill() && isAllGardsGoFinish;
             }
 
             if (isAllGardsGoFinish)
