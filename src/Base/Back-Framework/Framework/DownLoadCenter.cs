@@ -87,10 +87,12 @@ public class DownLoadCenter : MonoSingleton<DownLoadCenter>
 	 */
 	private IEnumerator LoadAssetFromLocal(string path, LocalLoadType type, string name, string id, bool isUnloadNow, string url){
 		string _name = name;
+		SetValueCallBack_Texture textureCall = CallBack_Texture;
         FileService.CreateNewDirectroy(Application.persistentDataPath + "/LocalCache");
-        string filepath = "jar:file://" + Application.persistentDataPath +"/LocalCache/"+ _name;
+        string filepath = "file://" + Application.persistentDataPath +"/LocalCache/"+ _name;
         Debug.Log("本地获取路径:" + filepath);
-		w = new WWW(filepath);
+		WWW w = new WWW(filepath);
+		this.w = w;
 		loadStart = true;
 		yield return w;
         
@@ -124,7 +126,7 @@ public class DownLoadCenter : MonoSingleton<DownLoadCenter>
 			if(type == LocalLoadType.text)
 				CallBack_Text(txt);
 			else if(type == LocalLoadType.texture){
-				CallBack_Texture(name, texture);
+				textureCall(name, texture);
             }else
 				CallBack(obj);
 
@@ -139,9 +141,12 @@ public class DownLoadCenter : MonoSingleton<DownLoadCenter>
 	 */
     private IEnumerator LoadAssetFromWWW(string url, LocalLoadType type, string name, string id, bool isUnloadNow){
         Debug.Log(url);
-		w = new WWW(url);
+		WWW w = new WWW(url);
+		this.w = w;
+		SetValueCallBack_Texture textureCall = CallBack_Texture;
 		loadStart = true;
 		yield return w;
+		if (!string.IsNullOrEmpty(w.error)) { Debug.LogError(w.error); yield break; }
         
         if (w.isDone)
         {
@@ -188,7 +193,7 @@ public class DownLoadCenter : MonoSingleton<DownLoadCenter>
                 Debug.Log("本地url:" + Application.persistentDataPath + "/LocalCache/"+ cacheName);
                 CacheToLocal(name,url);
                 if(type == LocalLoadType.texture){
-                    CallBack_Texture(name, texture);
+                    textureCall(name, texture);
                 }else
                     CallBack(obj);
             }
