@@ -181,9 +181,9 @@ public class BadWordFitler
         {
             try
             {
-                if (x.IsMatch(str))
+                if (x.IsMatch(newStr))
                 {
-                    newStr = x.Replace(str, rep.ToString());
+                    newStr = x.Replace(newStr, rep.ToString());
 
                     //填充长度
                     int fix = str.Length - newStr.Length;
