@@ -40,6 +40,10 @@ public class TaskPageThreeItem : AItemBase
 			Debugger.LogError("活动数据为空");
 			return;
 		}
+		if (data is ActiveType)
+		{
+			this.type = (ActiveType)(object)data;
+		}
 		this.RefreshContent();
 	}
 
