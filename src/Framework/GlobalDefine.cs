@@ -4,8 +4,8 @@ using UnityEngine;
 public class GlobalDefine {
     public const string Version = "1.0.7"; // 整包版本号
     public const string downloadURL = "https://fir.im/CatThief";
-    public static readonly string kLocalDataFilePath = Application.persistentDataPath + "/" + DataManager.instant.id + "_localData.json";
-    public static readonly string kLevelUpLocalDataFilePath = Application.persistentDataPath + "/" + DataManager.instant.id + "_levelUpLocalData.json";
+    public static string kLocalDataFilePath { get { return Application.persistentDataPath + "/" + DataManager.instant.id + "_localData.json"; } }
+    public static string kLevelUpLocalDataFilePath { get { return Application.persistentDataPath + "/" + DataManager.instant.id + "_levelUpLocalData.json"; } }
 
     public const int GET_PCODE_CD = 60;            // 客户端每n秒获取手机验证码
     public const int HEART_BEAT_CD = 10;           // 客户端每n秒发送一次心跳包
