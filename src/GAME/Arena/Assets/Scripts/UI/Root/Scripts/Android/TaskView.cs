@@ -251,6 +251,11 @@ public class TaskView : ViewBase {
         }
         else
         {
+            for (int i = 0; i < Mathf.Abs(dif); i++)
+            {
+                UIEventListener.Get(bars[i].taskBtn).onClick = null;
+                GameObject.Destroy(bars[i].gameObject);
+            }
             bars.RemoveRange(0, Mathf.Abs(dif));
         }
 
