@@ -323,6 +323,7 @@ public class ElementDataInfo : UnitInfo
         {
             return elfTime;
         }
+        elfTime /= 1000;
         //秒
         int secondTime = Mathf.CeilToInt((Capacity - ResNum) * 3600 / (ProduceSpeed * 2));
         if (secondTime <= elfTime)
@@ -330,7 +331,7 @@ public class ElementDataInfo : UnitInfo
             return secondTime;
         }
         //正常生产速度剩余收集量
-        int leftNum = (Capacity - ResNum) - ProduceSpeed * 2 * elfTime;
+        int leftNum = (Capacity - ResNum) - ProduceSpeed * 2 * elfTime / 3600;
         int resutl = leftNum * 3600 / ProduceSpeed + elfTime;
         return resutl;
     }
