@@ -1,7 +1,15 @@
 using UnityEngine;
+using System.Security.Cryptography;
 
 public class PCLogin : LoginBase {
     public PCLogin() {
+    }
+    private static string GenerateRandomPassword() {
+        byte[] bytes = new byte[8];
+        using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider()) {
+            rng.GetBytes(bytes);
+        }
+        return System.BitConverter.ToString(bytes).Replace("-", "").ToLowerInvariant();
     }
     public override void SendToLogin(System.Action<CheckState> StateCall) {
         UserPrefsData localdata = Singleton<UtilsTools>.Instance.ReadUserData();
@@ -11,7 +19,7 @@ public class PCLogin : LoginBase {
             DebugManager.AlertMsg("自动注册帐号...", true);
             GameManager.instance.Register();
             string registAccount = PlayerPrefs.GetString("newaccount");
-            string pwd = "123456";
+            string pwd = GenerateRandomPassword();
             System.Random rd = new System.Random();
             int num = rd.Next(1, 53);
             string headIcon = num.ToString();

@@ -82,6 +82,8 @@ public class AttackedJobTests : GameTest
         Click("LoginBtn");
         WaitFor(AtHome);
         Account b = server.accounts[1];
+        // the PC login registers the account with a password of its own, not one every such account shares
+        Assert.NotEqual("123456", b.password);
         Click("Button_Attack");
         WaitFor(() => NewSearchView.Instance.IsOpen);
         Click("Button_Search");
