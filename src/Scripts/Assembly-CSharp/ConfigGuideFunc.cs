@@ -8,6 +8,7 @@ public class ConfigGuideFunc : MonoBehaviour
     private GameObject GardC_1;
     
     bool isSave;
+    bool isClick;
     public void NextGuide()
     {
 
@@ -233,7 +234,6 @@ public class ConfigGuideFunc : MonoBehaviour
 
     public void ConfirmFinishUpgrade()
     {
-        bool isClick = false;
        int timeflag = 0;
         if (NewTipView.Instance.IsOpen)
         {
