@@ -19,7 +19,12 @@ public class LimitList<T> : List<T> {
     public LimitList(IEnumerable<T> collection, int capacity)
         : base(collection)
     {
-        base.Capacity = capacity > 0 ? capacity : 1;
+        int limit = capacity > 0 ? capacity : 1;
+        if (base.Count > limit)
+        {
+            base.RemoveRange(0, base.Count - limit);
+        }
+        base.Capacity = limit;
     }
 
     public new void Add(T item)
@@ -285,7 +290,7 @@ public class ChatModel : Singleton<ChatModel>
         {
             uuid = 0;
         }
-        NetMsgControl.Instance.RequestSendChat((int)ChatMode, uuid, msg, () =>
+        NetMsgControl.Instance.RequestSendChat((int)chatType, uuid, msg, () =>
         {
             var tempInfo = new ChatInfo();
 
@@ -295,7 +300,7 @@ public class ChatModel : Singleton<ChatModel>
             tempInfo.time = TimeUtility.LastSrvTimeNow();
             tempInfo.pic = Singleton<UserModel>.Instance.Image;
 
-            switch (ChatMode)
+            switch (chatType)
             {
                 case ChatType.World:
                     world.Add(tempInfo);
