@@ -280,7 +280,7 @@ public class TaskModel : Singleton<TaskModel> {
         {
             return 1;
         }
-        return 1;
+        return 0;
     }
 
     /// <summary>
@@ -503,7 +503,7 @@ public class TaskModel : Singleton<TaskModel> {
         {
             return 1;
         }
-        return 1;
+        return 0;
     }
 
 
