@@ -256,7 +256,7 @@ public class UnionModel : Singleton<UnionModel> {
 	}
 	public GuildInfo CurUnionInfo{
 		get{
-			return MyUnionInfo.info;
+			return MyUnionInfo == null ? null : MyUnionInfo.info;
 		}
 	}
 
