@@ -128,7 +128,10 @@ public class MapModel : Singleton<MapModel>
         LoadUnitsDataList();
         //玩家的猫是特殊的 要额外设置
         DataManager.instant.loadedCat = new UnitsData();
-        DataManager.instant.loadedCat.Init(DataManager.instant.loadedDoor.x, DataManager.instant.loadedDoor.y, 2, 101, catLevel, 0, 0, 0, catSkin);
+        if (DataManager.instant.loadedDoor != null)
+        {
+            DataManager.instant.loadedCat.Init(DataManager.instant.loadedDoor.x, DataManager.instant.loadedDoor.y, 2, 101, catLevel, 0, 0, 0, catSkin);
+        }
     }
 
     /// <summary>
@@ -270,7 +273,7 @@ public class MapModel : Singleton<MapModel>
 		string att = skin.addAttribute;
 		if (att ==  null) return damage;
 
-		if (att.Contains ("|")) 
+		if (!string.IsNullOrEmpty (att)) 
 		{
 			string[] addArray = att.Split ('|');
 			string select = string.Empty;
@@ -387,7 +390,8 @@ public class MapModel : Singleton<MapModel>
 			ElementDataInfo info = null;
 			UnitsData _unitInfo = null;
 			LayoutInfo _layoutInfo = null;
-			this.LevelUpLayout = new DefenseInfo ();
+			if (this.LevelUpLayout != defenseInfo)
+				this.LevelUpLayout = new DefenseInfo ();
 			for (int i = 0; i < layoutInfList.Count; i++) 
 			{
 				_layoutInfo = layoutInfList [i];
@@ -432,6 +436,11 @@ public class MapModel : Singleton<MapModel>
             _layoutInfo = layoutInfList[i];
             //根据id去查找对应的information
 			ElementDataInfo tempInfo = ElementModel.Instance.GetElementInfoByCode((int)layoutInfList[i].layoutid);
+			if (tempInfo == null)
+			{
+				Debug.LogError("布局元素在元素列表中不存在~~~!!!");
+				continue;
+			}
 			long id = tempInfo.OnlyId;
             info = ElementModel.Instance.GetElementInfoById(id);
             if (info != null)

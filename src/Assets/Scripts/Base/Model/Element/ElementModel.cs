@@ -171,7 +171,7 @@ public class ElementModel : Singleton<ElementModel>
             return temp;
         }
 
-        if (addAttribute.Contains("|"))
+        if (!string.IsNullOrEmpty(addAttribute))
         {
             string[] tempArray = addAttribute.Split(new[] { '|' });
             string tempstr = string.Empty;
