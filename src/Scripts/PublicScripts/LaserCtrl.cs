@@ -11,7 +11,7 @@ public class LaserCtrl : MonoBehaviour {
     public List<GameObject> laserList;
     private List<GameObject> tempPool = new List<GameObject>();
 
-    private void Awake() {
+    private void OnEnable() {
         ModeManager.instant.currentMode.OnShowDangerPoint.Add(ShowLaser);
     }
     public void ShowLaser() {
