@@ -60,7 +60,7 @@ public class Pool<T>:Singleton<Pool<T>> where T:new()
             int num = count - maxSize;
             for (int i = 0; i < num; i++)
             {
-                _itemList.RemoveAt(i); 
+                _itemList.RemoveAt(0); 
             }
         }
     }
