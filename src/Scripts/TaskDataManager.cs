@@ -85,6 +85,13 @@ public class TaskDataManager : MonoBehaviour {
 
                     if (item.Value.level < DataManager.instant.currentChoosedEntity.Value.level) {
                         DataManager.instant.currentChoosedEntity = new KeyValuePair<Entity, UnitsData>(item.Key, item.Value);
+                        if (item.Value.type > 100 && item.Value.type < 200) {
+                            _choosedCostGold = ConfigDataGameValue.id_gameValueDic[10000 + item.Value.level].ugradeCostGold;
+                        } else if (item.Value.type > 200 && item.Value.type < 300) {
+                            _choosedCostGold = ConfigDataGameValue.id_gameValueDic[20000 + item.Value.level].ugradeCostGold;
+                        } else {
+                            _choosedCostGold = ConfigDataGameValue.id_gameValueDic[item.Value.type * 100 + item.Value.level].ugradeCostGold;
+                        }
                     } else if (item.Value.level == DataManager.instant.currentChoosedEntity.Value.level) {
                         KeyValuePair<Entity, UnitsData> tempData = DataManager.instant.currentChoosedEntity;
 
@@ -139,6 +146,13 @@ public class TaskDataManager : MonoBehaviour {
 
         if (item.Value.level < DataManager.instant.currentChoosedEntity.Value.level) {
             DataManager.instant.currentChoosedEntity = new KeyValuePair<Entity, UnitsData>(item.Key,item.Value);
+            if (item.Value.type > 100 && item.Value.type < 200) {
+                _choosedCostGold = ConfigDataGameValue.id_gameValueDic[10000 + item.Value.level].ugradeCostGold;
+            } else if (item.Value.type > 200 && item.Value.type < 300) {
+                _choosedCostGold = ConfigDataGameValue.id_gameValueDic[20000 + item.Value.level].ugradeCostGold;
+            } else {
+                _choosedCostGold = ConfigDataGameValue.id_gameValueDic[item.Value.type * 100 + item.Value.level].ugradeCostGold;
+            }
         }else if (item.Value.level == DataManager.instant.currentChoosedEntity.Value.level) {
             KeyValuePair<Entity, UnitsData> tempData = DataManager.instant.currentChoosedEntity;
 
@@ -161,7 +175,7 @@ public class TaskDataManager : MonoBehaviour {
             _choosedCostGold = _choosedGetGold;
             if (curGetGold < _choosedGetGold) {
                 DataManager.instant.currentChoosedEntity = new KeyValuePair<Entity, UnitsData>(item.Key, item.Value);
-                _choosedGetGold = curGetGold;
+                _choosedCostGold = curGetGold;
             }
         }
     }
