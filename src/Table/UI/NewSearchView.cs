@@ -165,7 +165,8 @@ public class NewSearchView : APanelBase
         int index = 0;
         Array.ForEach(array, x =>
         {
-            if (!dic.ContainsKey(index))
+            bool isNewItem = !dic.ContainsKey(index);
+            if (isNewItem)
             {
                 var item = LevelItem.Create(LevelView, x.coordinate);
                 item.Reset();
@@ -195,7 +196,7 @@ public class NewSearchView : APanelBase
             }
             index++;
 
-            if (!string.IsNullOrEmpty(x.assemblyCoordinate))
+            if (isNewItem && !string.IsNullOrEmpty(x.assemblyCoordinate))
             {
                 var codes = x.assemblyCoordinate.Split('#');
                 Array.ForEach(codes, y =>
