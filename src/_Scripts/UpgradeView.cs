@@ -113,6 +113,11 @@ public class UpgradeView : ViewBase
         //播放按钮点击音效
         PlayBtnClickSound();
 
+        if (HomeMode.instant.upgradingEntity == null)
+        {
+            UpgradeElement();
+            return;
+        }
         int needDiamond = 0;
         DebugManager.Log("有单位正在升级", DebugManager.DEBUG_TYPE.LOG);
 
