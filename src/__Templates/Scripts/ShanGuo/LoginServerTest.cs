@@ -811,7 +811,7 @@ public class LoginServerTest : MonoBehaviour
         {
             m_CurGameServer = getCurGameServer(isNewPlayer);
         }
-        if (!string.IsNullOrEmpty(m_CurGameServer.ip))//只要中心有返回值 哪怕是0.0.0.0我们都能继续拿着这个值继续走
+        if (m_CurGameServer != null && !string.IsNullOrEmpty(m_CurGameServer.ip))//只要中心有返回值 哪怕是0.0.0.0我们都能继续拿着这个值继续走
         {
             NetService.instance.StartNewCoroutine(GetLoginGameServerUrl(m_CurGameServer), GetLoginGameResult, true);
         }
@@ -835,6 +835,7 @@ public class LoginServerTest : MonoBehaviour
                 if (ConfigGameServers == null)
                 {
                     Debug.LogError("ConfigGameServers is NULL");
+                    return null;
                 }
                 foreach (GameServerConfig t in ConfigGameServers)
                 {
@@ -847,6 +848,10 @@ public class LoginServerTest : MonoBehaviour
         }
         //如果是新玩家或者 没找到最近玩的那个服
 
+        if (ConfigGameServers == null || NewServer == null)
+        {
+            return null;
+        }
         if (NewServer.Count > 0)
         {
             System.Random random = new System.Random();
