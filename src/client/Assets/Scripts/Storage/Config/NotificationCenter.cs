@@ -50,7 +50,7 @@ public class NotificationCenter : Singleton<NotificationCenter>
         
         if (evt != null)
         {
-            var enumerator = callbacks.GetEnumerator();
+            var enumerator = new List<Action<BaseEvent>>(callbacks).GetEnumerator();
             while (enumerator.MoveNext())
             {
                 enumerator.Current(evt);
@@ -58,7 +58,7 @@ public class NotificationCenter : Singleton<NotificationCenter>
         }
         else
         {
-            var enumerator = callbacks.GetEnumerator();
+            var enumerator = new List<Action<BaseEvent>>(callbacks).GetEnumerator();
             while (enumerator.MoveNext())
             {
                 enumerator.Current(null);
