@@ -11,7 +11,7 @@ public static class GameConst
 
         List<TypeAndValue> dataList = new List<TypeAndValue>();
 
-        string[] strList = data.Split('|');
+        string[] strList = data.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
         for (int i = 0; i < strList.Length; i++)
         {
@@ -33,7 +33,7 @@ public static class GameConst
 
         List<TypeAndValue> dataList = new List<TypeAndValue>();
 
-        string[] strList = data.Split('|');
+        string[] strList = data.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
         for (int i = 0; i < strList.Length; i++)
         {
