@@ -142,6 +142,10 @@ public class NetMsgControl : Singleton<NetMsgControl>
                     CallBackDic.Remove(type);
                 }
             }
+            else
+            {
+                CallBackDic.Remove(type);
+            }
             Limit = false;
         }
 
@@ -2087,8 +2091,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     static void RegisterDefaultCB<T>(Action cb)
     {
-        if (cb == null) return;
         Type type = typeof(T);
+        if (cb == null)
+        {
+            defaultCallB.Remove(type);
+            return;
+        }
         if (defaultCallB.ContainsKey(type))
         {
             defaultCallB[type] = cb;
