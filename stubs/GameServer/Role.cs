@@ -80,7 +80,7 @@ public partial class GameServer
 	}
 
 	// Takes price of the item type (UserModel.UpdateItem: 1 gold, 3 diamond, 4 stone) if the player has it; gold is
-	// grow gold and then protected gold, as the game counts it (ShopGuardItem.checkMoney, NewUpgradeView_2)
+	// grow gold and then protected gold, as the game counts it (ShopGuardItem.checkMoney, NewUpgradeView)
 	private static bool Pay(Role role, int type, int price)
 	{
 		int have = type == 1 ? role.gold + role.systemgold : type == 3 ? role.diamond : role.stone;
