@@ -143,7 +143,7 @@ public partial class GameServer
 
 	// Begin (uid, the aid kit's spot) and again (uid): the battle under way with that opponent goes on. Beginning opens
 	// the opponent's door for its stones (TCommonNumberSetting 3 at the door's level, as NewUnlockView shows them; the lack
-	// bought with diamonds, as it offers), but a direct match's, which has no door (NewPhysV). An attacker whose shield
+	// bought with diamonds, as it offers), but a direct match's, which has no door (NewAttackView). An attacker whose shield
 	// runs loses 2 hours of it (NewUnlockView: 进攻扣除2小时护盾)
 	private int GoesOn(MsgReader request, bool begin)
 	{
