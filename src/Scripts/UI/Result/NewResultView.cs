@@ -78,7 +78,7 @@ public class NewResultView : APanelBase
 
 	UILabel jibei, jibeiPVE;
 
-	TweenScale mmmm;
+	TweenScale remarkTween;
 
 	GameObject w;
 
@@ -154,7 +154,7 @@ public class NewResultView : APanelBase
 
 		growTweenPVE = Label_PVEGetGold.GetComponent<TweenNum>();
 
-		mmmm = Label_Remark.GetComponent<TweenScale>();
+		remarkTween = Label_Remark.GetComponent<TweenScale>();
 
 		Item_CatTip = UIUtility.Control("Item_CatTip", m_gameobj);
 
@@ -609,9 +609,9 @@ public class NewResultView : APanelBase
 
 		Label_Remark.gameObject.SetActive(true);
 
-		mmmm.ResetToBeginning();
+		remarkTween.ResetToBeginning();
 
-		mmmm.PlayForward();
+		remarkTween.PlayForward();
 
 		yield return new WaitForSeconds(0.35f);
 

@@ -8,13 +8,13 @@ public class ExpressionItem : MonoBehaviour
     public bool isChosen;
     public GameObject gou;
 
-    Action<ExpressionItem> ccc;
+    Action<ExpressionItem> callback;
 
     public void SetTex(int id, string texture, Action<ExpressionItem> cb)
     {
         this.id = id;
         this.tt.mainTexture = Resources.Load<Texture>("Texture/" + texture);
-        ccc = cb;
+        callback = cb;
         UIEventListener.Get(gameObject).onClick += SetChosen;
     }
 
@@ -36,7 +36,7 @@ public class ExpressionItem : MonoBehaviour
         }
         
         isChosen = true;
-        ccc(this);
+        callback(this);
         gou.SetActive(isChosen);
     }
 
