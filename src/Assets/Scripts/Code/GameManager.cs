@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
 
     //超过该时间无心跳或请求回包则断线
     const float ReplyWait = 15f;
-    float heartTime = 10f;
+    float heartTime = GlobalDefine.HEART_BEAT_CD;
     float nextHeart;
     float lastReply;
     float waitSince = -1f;

@@ -84,7 +84,7 @@ public class NewEditView : APanelBase
             {
                 NewMapEdittView.subMode = NewMapEditMode.Map;
                 Singleton<NetMsgControl>.Instance.RequestChangeMap(() => DataManager.instant.TransformMode(TransformModeType.ToMapEditMode));
-            }, null, 3, int.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(14).value));
+            }, null, LackResType.Diamond, int.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(14).value));
         }
     }
 }

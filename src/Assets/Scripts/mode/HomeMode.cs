@@ -148,7 +148,7 @@ public class HomeMode : ModeBase
             isLongClick = false;
             unitsChoosed = Touched();
         }
-        else if (Input.GetMouseButton(0) && unitsChoosed != null && downTime >= 1f && !isLongClick)
+        else if (Input.GetMouseButton(0) && unitsChoosed != null && downTime >= GlobalDefine.LongClickTime && !isLongClick)
         {
             isLongClick = true;
             ShowChoose(unitsChoosed, true);

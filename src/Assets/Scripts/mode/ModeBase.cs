@@ -77,9 +77,9 @@ public class ModeBase : MonoBehaviour
     //在(x,y)点朝dir创建
     public GameObject CreatUnits(int x, int y, WorldDiretion dir, GameObject prefab, int level, long onlyId, int useSkin, bool isVision)
     {
-        GameObject go = (GameObject)Instantiate(prefab, transform);
+        GameObject go = Instantiate(prefab, transform);
         go.name = prefab.name;
-        go.transform.position = new Vector3(x, 0.01f, y);
+        go.transform.position = new Vector3(x, GlobalDefine.UnitsHeight, y);
         go.transform.eulerAngles = new Vector3(0f, (int)dir * 90f, 0f);
         Entity entity = go.GetComponent<Entity>();
         if (entity != null)
@@ -214,7 +214,7 @@ public class ModeBase : MonoBehaviour
         foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentUnitsData)
         {
             int numAndRank = DataManager.instant.PointExistUnitsNumAndRank(pair.Value.x, pair.Value.y, DataManager.instant.currentUnitsData, pair.Key);
-            pair.Key.transform.position = new Vector3(pair.Value.x, 0.01f, pair.Value.y) + pair.Key.OverlapOffset(numAndRank / 100, numAndRank % 100);
+            pair.Key.transform.position = new Vector3(pair.Value.x, GlobalDefine.UnitsHeight, pair.Value.y) + pair.Key.OverlapOffset(numAndRank / 100, numAndRank % 100);
         }
     }
 

@@ -18,7 +18,7 @@ public class TSkinManager : TableManager<TSkin, TSkinManager>
 	/// </summary>
 	public List<TSkin> getAllGuradDefaultSkin ()
 	{
-		return new List<TSkin>(GetAllItem()).FindAll(t => t.buyType == 1);
+		return new List<TSkin>(GetAllItem()).FindAll(t => t.buyType == GameConst.SKIN.BUYTYPE.Default);
 	}
 
 	/// <summary>
@@ -26,7 +26,7 @@ public class TSkinManager : TableManager<TSkin, TSkinManager>
 	/// </summary>
 	public TSkin getDefaultSkin (int actionType, int level = 1)
 	{
-		List<TSkin> list = getAllSkinByType(actionType).FindAll(t => t.buyType == 1);
+		List<TSkin> list = getAllSkinByType(actionType).FindAll(t => t.buyType == GameConst.SKIN.BUYTYPE.Default);
 		string[] levels = Singleton<TCommonConstantHorizManager>.Instance.GetItem(115).value.Split('|');
 		int stage = 0;
 		while (stage < list.Count - 1 && stage + 1 < levels.Length && level >= int.Parse(levels[stage + 1]))

@@ -90,7 +90,7 @@ public class Cat : Units
 		}
 		DataManager.instant.currentUnitsData.Remove(aid);
 		Destroy(aid.gameObject);
-		Notification.Push(NotificationType.Sounds, 3, GlobalDefine.kSound_GotAid);
+		Notification.Push(NotificationType.Sounds, SoundsEvent.PlaySound, GlobalDefine.kSound_GotAid);
 		DataManager.instant.currentLife = DataManager.instant.maxLife;
 		DataManager.instant.ReduceLife(0);
 	}

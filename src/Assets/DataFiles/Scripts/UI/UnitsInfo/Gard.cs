@@ -28,7 +28,7 @@ public class Gard : Units
 		RaycastHit hit;
 		bool onMe = Input.GetMouseButton(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, 1) && hit.collider.gameObject == gameObject;
 		pressTime = onMe ? (pressTime < 0f ? 0f : pressTime + Time.deltaTime) : -1f;
-		if (pressTime >= 1f)
+		if (pressTime >= GlobalDefine.LongClickTime)
 		{
 			pressTime = -1f;
 			OnLongClick();

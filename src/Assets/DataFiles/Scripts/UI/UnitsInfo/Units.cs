@@ -17,7 +17,7 @@ public class Units : Entity
 	//向(x,y)+offset走一步,到达时返回true
 	public bool Move(int x, int y, Vector3 offset)
 	{
-		Vector3 target = new Vector3(x, 0.01f, y) + offset;
+		Vector3 target = new Vector3(x, GlobalDefine.UnitsHeight, y) + offset;
 		Vector3 delta = target - transform.position;
 		float step = Speed * Time.deltaTime;
 		transform.position = delta.magnitude <= step ? target : transform.position + delta.normalized * step;
