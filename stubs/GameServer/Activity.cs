@@ -12,23 +12,23 @@ public partial class GameServer
 
 	partial void ActivityReplies()
 	{
-		handlers[10017] = ShowActivities;
-		handlers[10018] = (request, replies) => replies.Add(Reply(10019, new GC_Show_SevenDaysActivity_Msg { day = Active().Day, state = Active().sevenTaken == Active().Day ? 2 : 1 }.Write));
-		handlers[10020] = SevenDaysReward;
-		handlers[10022] = ShowSignIn;
-		handlers[10025] = SignInReward;
-		handlers[10038] = ShowCard;
-		handlers[10040] = CardReward;
-		handlers[10026] = (request, replies) => replies.Add(Reply(10027, new GC_Show_LuckShopInfo_Msg { ids = new List<int>(Array.ConvertAll(TActivityLuckDrawShopManager.Instance.GetAllItem(), t => t.ID)) }.Write));
-		handlers[10028] = BuyLuckShop;
-		handlers[10007] = (request, replies) => replies.Add(Reply(10008, new GC_Get_EvaluationSharing_ActivityInfo_Msg { activityId = (int)ActivePageType.SharePage, pushState = 1 }.Write));
-		handlers[10009] = (request, replies) => replies.Add(Reply(10010, new GC_Get_EvaluationSharing_ActivitySaveState_Msg().Write));
-		handlers[10011] = ShowDayRecharge;
-		handlers[10015] = DayRechargeBox;
-		handlers[10030] = (request, replies) => replies.Add(Reply(10031, new GC_Show_LuckDrawInfo_Msg { count = Active().Draws, ids = Active().BoxesTaken }.Write));
-		handlers[10032] = LuckDraw;
-		handlers[10034] = LuckDrawReward;
-		handlers[10036] = LuckDrawBox;
+		handlers[NetMessageType.CG_Show_Activity] = ShowActivities;
+		handlers[NetMessageType.CG_Show_SevenDaysActivity] = (request, replies) => replies.Add(Reply(NetMessageType.GC_Show_SevenDaysActivity, new GC_Show_SevenDaysActivity_Msg { day = Active().Day, state = Active().sevenTaken == Active().Day ? 2 : 1 }.Write));
+		handlers[NetMessageType.CG_Reward_SevenDaysActivity] = SevenDaysReward;
+		handlers[NetMessageType.CG_Show_DaySignInActivity] = ShowSignIn;
+		handlers[NetMessageType.CG_Reward_DaySignInActivity] = SignInReward;
+		handlers[NetMessageType.CG_Show_Card] = ShowCard;
+		handlers[NetMessageType.CG_Reward_Card] = CardReward;
+		handlers[NetMessageType.CG_Show_LuckShopInfo] = (request, replies) => replies.Add(Reply(NetMessageType.GC_Show_LuckShopInfo, new GC_Show_LuckShopInfo_Msg { ids = new List<int>(Array.ConvertAll(TActivityLuckDrawShopManager.Instance.GetAllItem(), t => t.ID)) }.Write));
+		handlers[NetMessageType.CG_Buy_LuckShop] = BuyLuckShop;
+		handlers[NetMessageType.CG_Get_EvaluationSharing_ActivityInfo] = (request, replies) => replies.Add(Reply(NetMessageType.GC_Get_EvaluationSharing_ActivityInfo, new GC_Get_EvaluationSharing_ActivityInfo_Msg { activityId = (int)ActivePageType.SharePage, pushState = 1 }.Write));
+		handlers[NetMessageType.CG_Get_EvaluationSharing_ActivitySaveState] = (request, replies) => replies.Add(Reply(NetMessageType.GC_Get_EvaluationSharing_ActivitySaveState, new GC_Get_EvaluationSharing_ActivitySaveState_Msg().Write));
+		handlers[NetMessageType.CG_DayRechargeActivity] = ShowDayRecharge;
+		handlers[NetMessageType.CG_GetBoxReward] = DayRechargeBox;
+		handlers[NetMessageType.CG_Show_LuckDrawInfo] = (request, replies) => replies.Add(Reply(NetMessageType.GC_Show_LuckDrawInfo, new GC_Show_LuckDrawInfo_Msg { count = Active().Draws, ids = Active().BoxesTaken }.Write));
+		handlers[NetMessageType.CG_Use_LuckDraw] = LuckDraw;
+		handlers[NetMessageType.CG_Reward_LuckDraw] = LuckDrawReward;
+		handlers[NetMessageType.CG_Reward_LuckDrawCount] = LuckDrawBox;
 	}
 
 	public ActivityRecord Active()
@@ -51,7 +51,7 @@ public partial class GameServer
 			bool red = summary.ID == (int)ActivityType.SEVENDAYACTIVITY ? record.sevenTaken != record.Day : summary.ID == (int)ActivityType.DayLogin && !record.SignedToday;
 			msg.activityList.Add(new Activity { id = summary.ID, isOpen = summary.openClose, red = red ? 1 : 0, endTime = record.EndTime });
 		}
-		replies.Add(Reply(10000, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Show_Activity, msg.Write));
 	}
 
 	// Today's gift of the seven days, once
@@ -63,12 +63,12 @@ public partial class GameServer
 		if (day == null || day.ID != record.Day || record.sevenTaken == record.Day)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(10021, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Reward_SevenDaysActivity, msg.Write));
 			return;
 		}
 		record.sevenTaken = record.Day;
 		msg.rewardList = GameConst.getShowItemInfoByStr(day.prop);
-		replies.Add(Reply(10021, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Reward_SevenDaysActivity, msg.Write));
 		Grant(msg.rewardList, replies);
 	}
 
@@ -80,7 +80,7 @@ public partial class GameServer
 		msg.month = 1;
 		msg.day = record.SignedToday ? record.signed : record.signed + 1;
 		msg.state = record.SignedToday ? 2 : 1;
-		replies.Add(Reply(10023, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Show_DaySignInActivity, msg.Write));
 	}
 
 	private void SignInReward(MsgReader request, List<MsgWriter> replies)
@@ -93,13 +93,13 @@ public partial class GameServer
 		if (row == null || record.SignedToday || day != record.signed + 1)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(10024, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Reward_DaySignInActivity, msg.Write));
 			return;
 		}
 		record.signed++;
 		record.lastSigned = DateTime.UtcNow.Date;
 		msg.rewardList = GameConst.getShowItemInfoByStr(row.prop);
-		replies.Add(Reply(10024, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Reward_DaySignInActivity, msg.Write));
 		Grant(msg.rewardList, replies);
 	}
 
@@ -112,7 +112,7 @@ public partial class GameServer
 		bool month = record.monthCardEnd > Now();
 		msg.beans.Add(new ActivityStateBean { id = 1, state = !month ? 0 : record.monthTaken == DateTime.UtcNow.Date ? 2 : 1 });
 		msg.beans.Add(new ActivityStateBean { id = 2, state = !record.lifetimeCard ? 0 : record.yearTaken == DateTime.UtcNow.Date ? 2 : 1 });
-		replies.Add(Reply(10039, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Show_Card, msg.Write));
 	}
 
 	// A card holder's gift of the day (TCommonConstantHoriz 103 month, 106 lifetime)
@@ -126,7 +126,7 @@ public partial class GameServer
 		if (!holder || (month ? record.monthTaken : record.yearTaken) == DateTime.UtcNow.Date)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(10041, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Reward_Card, msg.Write));
 			return;
 		}
 		if (month)
@@ -138,7 +138,7 @@ public partial class GameServer
 			record.yearTaken = DateTime.UtcNow.Date;
 		}
 		msg.rewardList = GameConst.getShowItemInfoByStr(TCommonConstantHorizManager.Instance.GetItem(month ? 103 : 106).value);
-		replies.Add(Reply(10041, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Reward_Card, msg.Write));
 		Grant(msg.rewardList, replies);
 	}
 
@@ -165,7 +165,7 @@ public partial class GameServer
 		{
 			msg.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = item.Key, itemNum = item.Value });
 		}
-		replies.Add(Reply(13003, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_UpdateItemInfoList, msg.Write));
 	}
 
 	// A fish-shop exchange takes its buyTypePar of fish (buytype 13 small, 14 big) and gives its drop
@@ -177,12 +177,12 @@ public partial class GameServer
 		if (row == null || !record.items.ContainsKey(row.buytype) || record.items[row.buytype] < row.buyTypePar)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(10029, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Buy_LuckShop, msg.Write));
 			return;
 		}
 		record.items[row.buytype] -= row.buyTypePar;
 		msg.rewardList = GameConst.getShowItemInfoByStr(row.drop);
-		replies.Add(Reply(10029, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Buy_LuckShop, msg.Write));
 		GrantItems(msg.rewardList, replies);
 	}
 
@@ -197,7 +197,7 @@ public partial class GameServer
 		if (cost == null || record.items[16] < int.Parse(cost.consume))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(10033, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Use_LuckDraw, msg.Write));
 			return;
 		}
 		record.items[16] -= int.Parse(cost.consume);
@@ -215,7 +215,7 @@ public partial class GameServer
 			msg.rewardList.Add(new ActivityStateBean { id = won.ID });
 		}
 		record.Draws += msg.rewardList.Count;
-		replies.Add(Reply(10033, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Use_LuckDraw, msg.Write));
 		PushActivityItems(replies);
 	}
 
@@ -228,7 +228,7 @@ public partial class GameServer
 			items.AddRange(GameConst.getShowItemInfoByStr(TActivityLuckDrawDropManager.Instance.GetItem(id).drop));
 		}
 		record.drawn.Clear();
-		replies.Add(Reply(10035, new GC_Reward_LuckDraw_Msg().Write));
+		replies.Add(Reply(NetMessageType.GC_Reward_LuckDraw, new GC_Reward_LuckDraw_Msg().Write));
 		GrantItems(items, replies);
 	}
 
@@ -242,12 +242,12 @@ public partial class GameServer
 		if (box == null || record.Draws < count || record.BoxesTaken.Contains(count))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(10037, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Reward_LuckDrawCount, msg.Write));
 			return;
 		}
 		record.BoxesTaken.Add(count);
 		msg.rewardList = GameConst.getShowItemInfoByStr(box.consume);
-		replies.Add(Reply(10037, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Reward_LuckDrawCount, msg.Write));
 		GrantItems(msg.rewardList, replies);
 	}
 
@@ -262,7 +262,7 @@ public partial class GameServer
 			msg.stateList.Add(new ActivityStateBean { id = pack.ID, state = record.PaidToday.Contains(pack.ID) ? 2 : 1 });
 		}
 		msg.state = record.PaidToday.Count == 0 ? 0 : record.boxTaken == DateTime.UtcNow.Date ? 2 : 1;
-		replies.Add(Reply(10012, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_DayRechargeActivity, msg.Write));
 	}
 
 	// The day's box gives the meow stone of the packs paid today
@@ -273,7 +273,7 @@ public partial class GameServer
 		if (record.PaidToday.Count == 0 || record.boxTaken == DateTime.UtcNow.Date)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(10016, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_GetBoxReward, msg.Write));
 			return;
 		}
 		record.boxTaken = DateTime.UtcNow.Date;
@@ -285,7 +285,7 @@ public partial class GameServer
 				msg.rewardList.AddRange(GameConst.getShowItemInfoByStr(stone));
 			}
 		}
-		replies.Add(Reply(10016, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_GetBoxReward, msg.Write));
 		GrantItems(msg.rewardList, replies);
 	}
 }

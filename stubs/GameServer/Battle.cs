@@ -49,20 +49,20 @@ public partial class GameServer
 
 	partial void BattleReplies()
 	{
-		handlers[13046] = SearchOpponent;
-		handlers[13048] = (request, replies) =>
+		handlers[NetMessageType.CG_SearchOpponent] = SearchOpponent;
+		handlers[NetMessageType.CG_BeginBattle] = (request, replies) =>
 		{
-			replies.Add(Reply(13049, new GC_BeginBattle_Msg { feedback = GoesOn(request, true) }.Write));
+			replies.Add(Reply(NetMessageType.GC_BeginBattle, new GC_BeginBattle_Msg { feedback = GoesOn(request, true) }.Write));
 			PushResources(replies);
 			PushAttributes(replies);
 		};
-		handlers[13050] = (request, replies) => replies.Add(Reply(13051, new GC_AgainBeginBattle_Msg { feedback = GoesOn(request, false) }.Write));
-		handlers[13052] = SaveArchives;
-		handlers[13056] = WinBattle;
-		handlers[13076] = DoubleGold;
-		handlers[13032] = RecordList;
-		handlers[13074] = RecordSolution;
-		handlers[13078] = SeeSolution;
+		handlers[NetMessageType.CG_AgainBeginBattle] = (request, replies) => replies.Add(Reply(NetMessageType.GC_AgainBeginBattle, new GC_AgainBeginBattle_Msg { feedback = GoesOn(request, false) }.Write));
+		handlers[NetMessageType.CG_SaveArchives] = SaveArchives;
+		handlers[NetMessageType.CG_WinBattle] = WinBattle;
+		handlers[NetMessageType.CG_UserDoubleCard] = DoubleGold;
+		handlers[NetMessageType.CG_GetDefenseRecordList] = RecordList;
+		handlers[NetMessageType.CG_GetDefenseRecordSolution] = RecordSolution;
+		handlers[NetMessageType.CG_SeeSolution] = SeeSolution;
 	}
 
 	// A player's base as the attacker meets it: the buildings on their spots, the guards where the layout puts them
@@ -111,7 +111,7 @@ public partial class GameServer
 		if (opponent == null || !PayLack(current.role, 1, cost))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13047, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_SearchOpponent, msg.Write));
 			return;
 		}
 		Role role = opponent.role;
@@ -131,7 +131,7 @@ public partial class GameServer
 			battle.rewards.Add(new RewardBean { gold = nothing ? 0 : role.gold * stars / 10, cup = nothing ? 0 : stars == 0 ? -10 : 10 * stars });
 		}
 		msg.rewardList = battle.rewards;
-		replies.Add(Reply(13047, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_SearchOpponent, msg.Write));
 		PushResources(replies);
 	}
 
@@ -182,7 +182,7 @@ public partial class GameServer
 		{
 			msg.feedback = -1;
 		}
-		replies.Add(Reply(13053, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_SaveArchives, msg.Write));
 	}
 
 	// The result (uid, stars, the cat's steps): the battle goes to the logs, its gold and cups pass between the two
@@ -200,7 +200,7 @@ public partial class GameServer
 		if (!fighting.Remove(current, out battle) || battle.defender.uid != uid)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13057, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_WinBattle, msg.Write));
 			return;
 		}
 		battle.stars = msg.stars = stars;
@@ -214,7 +214,7 @@ public partial class GameServer
 		battle.defender.role.gold -= battle.gold;
 		current.role.SetCup(Math.Max(0, current.role.cup + battle.cup));
 		battle.defender.role.SetCup(Math.Max(0, battle.defender.role.cup - battle.cup));
-		replies.Add(Reply(13057, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_WinBattle, msg.Write));
 		PushResources(replies);
 		Progress(TaskType.Attack, replies);
 		if (stars == 3)
@@ -243,7 +243,7 @@ public partial class GameServer
 			Give(current.role, 1, battle.gold);
 			battle.doubled = true;
 		}
-		replies.Add(Reply(13077, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_UserDoubleCard, msg.Write));
 		PushAttributes(replies);
 		PushResources(replies);
 	}
@@ -280,7 +280,7 @@ public partial class GameServer
 				});
 			}
 		}
-		replies.Add(Reply(13033, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_GetDefenseRecordList, msg.Write));
 	}
 
 	// A battle's replay: the defender's base as it is and the attacker's cat and steps
@@ -292,7 +292,7 @@ public partial class GameServer
 		{
 			battle = null;
 		}
-		replies.Add(Reply(13075, Solution(battle).Write));
+		replies.Add(Reply(NetMessageType.GC_GetDefenseRecordSolution, Solution(battle).Write));
 		if (battle != null)
 		{
 			Progress(TaskType.Watch, replies);
@@ -340,20 +340,20 @@ public partial class GameServer
 		long id = request.readLong();
 		Battle battle = id > 0 && id <= battles.Count ? battles[(int)id - 1] : null;
 		ConfigDataBase.LoadAll();
-		TCommonNumberSetting cost = battle == null ? null : TCommonNumberSettingManager.Instance.GetItem(21, TMapManager.Instance.GetItem(battle.defender.role.mapid).mapLevel);
+		TCommonNumberSetting cost = battle == null ? null : TCommonNumberSettingManager.Instance.GetItem(GameConst.NumberSetting.ARENA_LOOK_NEED_NUM, TMapManager.Instance.GetItem(battle.defender.role.mapid).mapLevel);
 		int price = cost == null ? 0 : int.Parse(cost.consume);
 		GC_SeeSolution_Msg msg = new GC_SeeSolution_Msg();
 		if (battle == null || battle.attacker != current || !Pay(current.role, 3, price))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13079, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_SeeSolution, msg.Write));
 			return;
 		}
 		Give(battle.defender.role, 3, price);
 		// a layout never checked is the map's start layout, whose solution the map table carries
 		List<int> steps = battle.defender.role.layout.solution;
 		msg.stepList.AddRange(steps.Count > 0 ? steps : TMapManager.Instance.GetMapDefaultSolutionList(battle.defender.role.mapid));
-		replies.Add(Reply(13079, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_SeeSolution, msg.Write));
 		PushResources(replies);
 	}
 }

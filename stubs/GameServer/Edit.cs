@@ -11,27 +11,27 @@ public partial class GameServer
 
 	partial void EditReplies()
 	{
-		handlers[13040] = (request, replies) =>
+		handlers[NetMessageType.CG_SaveLayout] = (request, replies) =>
 		{
 			CG_SaveLayout_Msg asked = new CG_SaveLayout_Msg();
 			asked.Read(request);
-			Save(asked.defenseInfoList, replies, feedback => Reply(13041, new GC_SaveLayout_Msg { feedback = feedback }.Write));
+			Save(asked.defenseInfoList, replies, feedback => Reply(NetMessageType.GC_SaveLayout, new GC_SaveLayout_Msg { feedback = feedback }.Write));
 		};
-		handlers[13042] = (request, replies) =>
+		handlers[NetMessageType.CG_EnableLayout] = (request, replies) =>
 		{
 			current.role.layout.id = request.readInt();
-			replies.Add(Reply(13043, new GC_EnableLayout_Msg { id = current.role.layout.id }.Write));
+			replies.Add(Reply(NetMessageType.GC_EnableLayout, new GC_EnableLayout_Msg { id = current.role.layout.id }.Write));
 		};
-		handlers[13072] = ReplaceElement;
-		handlers[13064] = (request, replies) => replies.Add(Reply(13065, new GC_ModifyMapId_Msg { mapid = Offer(current.role.mapid % 2 + 1) }.Write));
-		handlers[13066] = (request, replies) =>
+		handlers[NetMessageType.CG_ReplaceElement] = ReplaceElement;
+		handlers[NetMessageType.CG_ModifyMapId] = (request, replies) => replies.Add(Reply(NetMessageType.GC_ModifyMapId, new GC_ModifyMapId_Msg { mapid = Offer(current.role.mapid % 2 + 1) }.Write));
+		handlers[NetMessageType.CG_SaveModifyMapId] = (request, replies) =>
 		{
 			CG_SaveModifyMapId_Msg asked = new CG_SaveModifyMapId_Msg();
 			asked.Read(request);
-			Save(asked.defenseInfoList, replies, feedback => Reply(13067, new GC_SaveModifyMapId_Msg { feedback = feedback }.Write));
+			Save(asked.defenseInfoList, replies, feedback => Reply(NetMessageType.GC_SaveModifyMapId, new GC_SaveModifyMapId_Msg { feedback = feedback }.Write));
 		};
-		handlers[13060] = (request, replies) => replies.Add(Reply(13061, new GC_OpenAdvanced_Msg { mapid = Offer(current.role.lv + 1) }.Write));
-		handlers[13062] = FinishAdvanced;
+		handlers[NetMessageType.CG_OpenAdvanced] = (request, replies) => replies.Add(Reply(NetMessageType.GC_OpenAdvanced, new GC_OpenAdvanced_Msg { mapid = Offer(current.role.lv + 1) }.Write));
+		handlers[NetMessageType.CG_FinishAdvanced] = FinishAdvanced;
 	}
 
 	private int Offer(int map)
@@ -96,7 +96,7 @@ public partial class GameServer
 		element.code = asked.code;
 		element.useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(Singleton<TElementManager>.Instance.GetItem(asked.code).actionType).ID;
 		Keep(asked.defenseInfoList);
-		replies.Add(Reply(13073, new GC_ReplaceElement_Msg { elementInfo = element, defenseInfoList = current.role.layout }.Write));
+		replies.Add(Reply(NetMessageType.GC_ReplaceElement, new GC_ReplaceElement_Msg { elementInfo = element, defenseInfoList = current.role.layout }.Write));
 	}
 
 	// The next arena's layout: the player goes up a map level, onto the offered map, and gets the level's reward
@@ -110,7 +110,7 @@ public partial class GameServer
 		Keep(layout);
 		GC_FinishAdvanced_Msg msg = new GC_FinishAdvanced_Msg { mapid = role.mapid, maplv = role.lv };
 		msg.defenseInfoList.Add(role.layout);
-		replies.Add(Reply(13063, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_FinishAdvanced, msg.Write));
 		List<ShowItemInfo> rewards = GameConst.getShowItemInfoByStr(CityInterface.GetNumberSettingStringValue(NumsettingType.MapLevelUpReward, role.lv));
 		rewards.ForEach(reward => reward.itemType = reward.itemType == 2 ? 1 : reward.itemType);
 		Grant(rewards, replies);

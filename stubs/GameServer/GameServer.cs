@@ -24,10 +24,10 @@ public partial class GameServer
 
 	public GameServer()
 	{
-		handlers[13090] = Heartbeat;
-		handlers[13018] = LoadingRole;
-		handlers[13101] = Refresh;
-		handlers[13134] = Season;
+		handlers[NetMessageType.CG_Heartbeat] = Heartbeat;
+		handlers[NetMessageType.CG_Loading_Role] = LoadingRole;
+		handlers[NetMessageType.CG_Refresh] = Refresh;
+		handlers[NetMessageType.CG_Season] = Season;
 		HomeReplies();
 		EditReplies();
 		PveReplies();
@@ -153,7 +153,7 @@ public partial class GameServer
 	// A request of a session the account's later sign-in ended: the account-state push (13002) with KICKED (TCommonError -1005)
 	private static byte[] Kicked()
 	{
-		return Reply(13002, new GC_User_Unusual_Msg { feedback = -1005 }.Write).GetPacket();
+		return Reply(NetMessageType.GC_User_Unusual, new GC_User_Unusual_Msg { feedback = -1005 }.Write).GetPacket();
 	}
 
 	private byte[] GameChannel(byte[] packet)
@@ -191,12 +191,12 @@ public partial class GameServer
 	{
 		GC_System_Time_Msg time = new GC_System_Time_Msg();
 		time.time = Now();
-		return Reply(13001, time.Write);
+		return Reply(NetMessageType.GC_System_Time, time.Write);
 	}
 
 	private void Heartbeat(MsgReader request, List<MsgWriter> replies)
 	{
-		replies.Add(Reply(13091, new GC_Heartbeat_Msg().Write));
+		replies.Add(Reply(NetMessageType.GC_Heartbeat, new GC_Heartbeat_Msg().Write));
 		replies.Add(SystemTime());
 	}
 }

@@ -16,12 +16,12 @@ public partial class GameServer
 	// the search page, the new search, the battle's start
 	private static readonly Dictionary<int, int> guideEnds = new Dictionary<int, int>
 	{
-		{ 6, 13026 }, { 8, 13022 }, { 9, 13040 }, { 10, 13114 }, { 11, 13046 }, { 12, 13048 }
+		{ 6, NetMessageType.CG_BuyGuard }, { 8, NetMessageType.CG_AccelerateUpgradeElement }, { 9, NetMessageType.CG_SaveLayout }, { 10, NetMessageType.CG_Pve_Info }, { 11, NetMessageType.CG_SearchOpponent }, { 12, NetMessageType.CG_BeginBattle }
 	};
 
 	partial void GuideReplies()
 	{
-		handlers[13085] = UpdateGuideState;
+		handlers[NetMessageType.CG_UpdateGuideState] = UpdateGuideState;
 		foreach (KeyValuePair<int, int> end in guideEnds)
 		{
 			int step = end.Key;
@@ -36,8 +36,8 @@ public partial class GameServer
 				}
 			};
 		}
-		Action<MsgReader, List<MsgWriter>> search = handlers[13046];
-		handlers[13046] = (request, replies) =>
+		Action<MsgReader, List<MsgWriter>> search = handlers[NetMessageType.CG_SearchOpponent];
+		handlers[NetMessageType.CG_SearchOpponent] = (request, replies) =>
 		{
 			GuideOpponent();
 			search(request, replies);
@@ -69,6 +69,6 @@ public partial class GameServer
 
 	private MsgWriter GuideState()
 	{
-		return Reply(13086, new GC_UpdateGuideState_Msg { guideState = current.role.guideState }.Write);
+		return Reply(NetMessageType.GC_UpdateGuideState, new GC_UpdateGuideState_Msg { guideState = current.role.guideState }.Write);
 	}
 }

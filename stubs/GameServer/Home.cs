@@ -9,9 +9,9 @@ public partial class GameServer
 {
 	partial void HomeReplies()
 	{
-		handlers[13020] = Collect;
-		handlers[13024] = Upgrade;
-		handlers[13022] = Accelerate;
+		handlers[NetMessageType.CG_CollectResources] = Collect;
+		handlers[NetMessageType.CG_UpgradeElement] = Upgrade;
+		handlers[NetMessageType.CG_AccelerateUpgradeElement] = Accelerate;
 	}
 
 	private ElementDataInfo HomeElement(MsgReader request)
@@ -45,7 +45,7 @@ public partial class GameServer
 		element.collectStartTime = now;
 		element.tmpResource = made - msg.count;
 		msg.elementInfo = element;
-		replies.Add(Reply(13021, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_CollectResources, msg.Write));
 		PushResources(replies);
 	}
 
@@ -66,7 +66,7 @@ public partial class GameServer
 			info.DataMsg.upgrades = Now() + info.GetUpgradeCostTime() * 1000L;
 		}
 		msg.elementInfo = info.DataMsg;
-		replies.Add(Reply(13025, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_UpgradeElement, msg.Write));
 		PushResources(replies);
 	}
 
@@ -115,7 +115,7 @@ public partial class GameServer
 			element.upgrades = element.upgradesTime = 0;
 		}
 		msg.elementInfo = element;
-		replies.Add(Reply(13023, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_AccelerateUpgradeElement, msg.Write));
 		PushResources(replies);
 	}
 }

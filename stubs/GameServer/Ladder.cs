@@ -21,13 +21,13 @@ public partial class GameServer
 
 	partial void LadderReplies()
 	{
-		Action<MsgReader, List<MsgWriter>> login = handlers[13018], beat = handlers[13090];
-		handlers[13018] = (request, replies) =>
+		Action<MsgReader, List<MsgWriter>> login = handlers[NetMessageType.CG_Loading_Role], beat = handlers[NetMessageType.CG_Heartbeat];
+		handlers[NetMessageType.CG_Loading_Role] = (request, replies) =>
 		{
 			EndSeason();
 			login(request, replies);
 		};
-		handlers[13090] = (request, replies) =>
+		handlers[NetMessageType.CG_Heartbeat] = (request, replies) =>
 		{
 			EndSeason();
 			beat(request, replies);
@@ -36,12 +36,12 @@ public partial class GameServer
 				PushResources(replies);
 			}
 		};
-		handlers[13038] = (request, replies) =>
+		handlers[NetMessageType.CG_GetRanking] = (request, replies) =>
 		{
 			EndSeason();
 			Ranking(request, replies);
 		};
-		handlers[13128] = (request, replies) =>
+		handlers[NetMessageType.CG_Get_RoleInfo] = (request, replies) =>
 		{
 			long uid = request.readLong();
 			Role role = RoleOf(uid);
@@ -64,7 +64,7 @@ public partial class GameServer
 				msg.guildPic = union == null ? 0 : int.Parse(union.pic);
 				msg.elementList = role.elements;
 			}
-			replies.Add(Reply(13129, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Get_RoleInfo, msg.Write));
 		};
 	}
 
@@ -78,7 +78,7 @@ public partial class GameServer
 		msg.rankingInfoList = list;
 		msg.roleRankingInfo = list.Find(r => r.uid == current.uid) ?? new RankingInfo { uid = current.uid, name = current.role.name, image = current.role.image, ranking = 51 };
 		msg.seasonRankingInfoList = msg.rankAtt == 1 ? lastSeason : lastSeasons.TryGetValue(msg.rankAtt, out List<RankingInfo> last) ? last : new List<RankingInfo>();
-		replies.Add(Reply(13039, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_GetRanking, msg.Write));
 	}
 
 	// The list of a rankAtt, the battles counted being those fought from one time to another, in order with their places

@@ -23,71 +23,71 @@ public partial class GameServer
 
 	partial void MailTaskReplies()
 	{
-		Action<MsgReader, List<MsgWriter>> login = handlers[13018], beat = handlers[13090];
-		handlers[13018] = (request, replies) =>
+		Action<MsgReader, List<MsgWriter>> login = handlers[NetMessageType.CG_Loading_Role], beat = handlers[NetMessageType.CG_Heartbeat];
+		handlers[NetMessageType.CG_Loading_Role] = (request, replies) =>
 		{
 			login(request, replies);
 			Progress(TaskType.Login, replies);
 			SendMails(replies);
 		};
-		handlers[13090] = (request, replies) =>
+		handlers[NetMessageType.CG_Heartbeat] = (request, replies) =>
 		{
 			beat(request, replies);
 			SendMails(replies);
 		};
-		handlers[14000] = MailList;
-		handlers[14002] = (request, replies) =>
+		handlers[NetMessageType.CG_Get_EmailList] = MailList;
+		handlers[NetMessageType.CG_Read_Email] = (request, replies) =>
 		{
 			Email mail = FindMail(request);
 			if (mail != null && mail.status == 0)
 			{
 				mail.status = 1;
 			}
-			replies.Add(Reply(14003, new GC_Read_Email_Msg { feedback = mail == null ? -1 : 0 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Read_Email, new GC_Read_Email_Msg { feedback = mail == null ? -1 : 0 }.Write));
 		};
-		handlers[14004] = (request, replies) =>
+		handlers[NetMessageType.CG_Receive_Annex] = (request, replies) =>
 		{
 			Email mail = FindMail(request);
-			replies.Add(Reply(14005, new GC_Receive_Annex_Msg { feedback = mail == null || mail.type != 2 ? -1 : 0 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Receive_Annex, new GC_Receive_Annex_Msg { feedback = mail == null || mail.type != 2 ? -1 : 0 }.Write));
 			if (mail != null && mail.type == 2)
 			{
 				TakeAnnex(mail, replies);
 			}
 		};
-		handlers[14009] = (request, replies) =>
+		handlers[NetMessageType.CG_Delete_Email] = (request, replies) =>
 		{
 			Email mail = FindMail(request);
-			replies.Add(Reply(14010, new GC_Delete_Email_Msg { feedback = mail == null ? -1 : 0 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Delete_Email, new GC_Delete_Email_Msg { feedback = mail == null ? -1 : 0 }.Write));
 			MailTask().mails.Remove(mail);
 		};
-		handlers[14006] = (request, replies) =>
+		handlers[NetMessageType.CG_Onekey_Read_Email] = (request, replies) =>
 		{
 			MailTask().mails.FindAll(m => m.type == 2).ForEach(m => TakeAnnex(m, replies));
-			replies.Insert(0, Reply(14007, new GC_Onekey_Read_Email_Msg().Write));
+			replies.Insert(0, Reply(NetMessageType.GC_Onekey_Read_Email, new GC_Onekey_Read_Email_Msg().Write));
 		};
-		handlers[14011] = (request, replies) =>
+		handlers[NetMessageType.CG_Delete_EmailAll] = (request, replies) =>
 		{
 			MailTaskRecord record = MailTask();
 			record.mails.FindAll(m => m.status != 0 && m.type == 2).ForEach(m => TakeAnnex(m, replies));
 			record.mails.RemoveAll(m => m.status != 0);
-			replies.Insert(0, Reply(14012, new GC_Delete_EmailAll_Msg().Write));
+			replies.Insert(0, Reply(NetMessageType.GC_Delete_EmailAll, new GC_Delete_EmailAll_Msg().Write));
 		};
-		handlers[13004] = DailyTasks;
-		handlers[13006] = LivenessBox;
-		handlers[13008] = DailyTaskReward;
-		handlers[13095] = (request, replies) =>
+		handlers[NetMessageType.CG_DailyTaskShowInfo] = DailyTasks;
+		handlers[NetMessageType.CG_DailyTaskLivenessBox] = LivenessBox;
+		handlers[NetMessageType.CG_DailyTaskReceiveReward] = DailyTaskReward;
+		handlers[NetMessageType.CG_ShareTask] = (request, replies) =>
 		{
-			replies.Add(Reply(13096, new GC_ShareTask_Msg().Write));
+			replies.Add(Reply(NetMessageType.GC_ShareTask, new GC_ShareTask_Msg().Write));
 			Progress(TaskType.Share, replies);
 		};
-		handlers[18000] = (request, replies) =>
+		handlers[NetMessageType.CG_AchieveTask_List] = (request, replies) =>
 		{
 			GC_AchieveTask_List_Msg msg = new GC_AchieveTask_List_Msg();
 			msg.maplv = current.role.lv;
 			msg.taskList = MailTask().achievements;
-			replies.Add(Reply(18001, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_AchieveTask_List, msg.Write));
 		};
-		handlers[18002] = AchievementReward;
+		handlers[NetMessageType.CG_AchieveTask_Reward] = AchievementReward;
 	}
 
 	// The player's record; a new one holds every task of the tables and the welcome mail (TEmail 1) with its gift
@@ -144,7 +144,7 @@ public partial class GameServer
 		foreach (Email mail in record.unsent)
 		{
 			record.mails.Add(mail);
-			replies.Add(Reply(14008, new GC_EmailInfoPush_Msg { emailInfo = mail }.Write));
+			replies.Add(Reply(NetMessageType.GC_EmailInfoPush, new GC_EmailInfoPush_Msg { emailInfo = mail }.Write));
 		}
 		record.unsent.Clear();
 	}
@@ -153,7 +153,7 @@ public partial class GameServer
 	{
 		GC_Get_Email_List_Msg msg = new GC_Get_Email_List_Msg();
 		msg.getEmailList.AddRange(MailTask().mails);
-		replies.Add(Reply(14001, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Get_Email_List, msg.Write));
 	}
 
 	// The mail a request names (its key), null if the player has no such mail (the answer is then FAILED, -1)
@@ -184,14 +184,14 @@ public partial class GameServer
 		{
 			if (Count(task, TDailyTaskManager.Instance.GetItem(task.taskid), condition) && role == current.role)
 			{
-				replies.Add(Reply(13010, new GC_DailyTaskFinishPush_Msg { dailyTask = task }.Write));
+				replies.Add(Reply(NetMessageType.GC_DailyTaskFinishPush, new GC_DailyTaskFinishPush_Msg { dailyTask = task }.Write));
 			}
 		}
 		foreach (DailyTaskInfo task in record.achievements)
 		{
 			if (Count(task, TAchiTaskManager.Instance.GetItem(task.taskid), condition) && role == current.role)
 			{
-				replies.Add(Reply(18004, new GC_AchieveTask_FinishPush_Msg { task = task }.Write));
+				replies.Add(Reply(NetMessageType.GC_AchieveTask_FinishPush, new GC_AchieveTask_FinishPush_Msg { task = task }.Write));
 			}
 		}
 	}
@@ -215,7 +215,7 @@ public partial class GameServer
 		msg.livenessBoxs.AddRange(record.boxes);
 		msg.maplv = current.role.lv;
 		msg.dailyTaskList = record.daily;
-		replies.Add(Reply(13005, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_DailyTaskShowInfo, msg.Write));
 	}
 
 	// A finished task's reward: its liveness and its items for the map level (TDailyTask accountAward "lv#type_id_min_max:...")
@@ -228,7 +228,7 @@ public partial class GameServer
 		if (task == null || task.status != 1)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13009, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_DailyTaskReceiveReward, msg.Write));
 			return;
 		}
 		TDailyTask table = TDailyTaskManager.Instance.GetItem(id);
@@ -236,7 +236,7 @@ public partial class GameServer
 		record.liveness += table.active;
 		msg.liveness = record.liveness;
 		msg.itemInfoList = Items(table.accountAward, current.role.lv);
-		replies.Add(Reply(13009, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_DailyTaskReceiveReward, msg.Write));
 		Grant(msg.itemInfoList, replies);
 	}
 
@@ -245,17 +245,17 @@ public partial class GameServer
 	{
 		int box = request.readInt();
 		MailTaskRecord record = MailTask();
-		TCommonNumberSetting need = TCommonNumberSettingManager.Instance.GetItem(1, box);
+		TCommonNumberSetting need = TCommonNumberSettingManager.Instance.GetItem(GameConst.NumberSetting.TASK_BOX_ID, box);
 		GC_DailyTaskLivenessBox_Msg msg = new GC_DailyTaskLivenessBox_Msg();
 		if (need == null || record.boxes.Contains(box) || record.liveness < int.Parse(need.consume))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13007, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_DailyTaskLivenessBox, msg.Write));
 			return;
 		}
 		record.boxes.Add(box);
-		msg.itemInfoList = Items(TCommonNumberSettingManager.Instance.GetItem(2, current.role.lv).consume, box);
-		replies.Add(Reply(13007, msg.Write));
+		msg.itemInfoList = Items(TCommonNumberSettingManager.Instance.GetItem(GameConst.NumberSetting.ARENA_LV_BOX_REWARD, current.role.lv).consume, box);
+		replies.Add(Reply(NetMessageType.GC_DailyTaskLivenessBox, msg.Write));
 		Grant(msg.itemInfoList, replies);
 	}
 
@@ -286,13 +286,13 @@ public partial class GameServer
 		if (task == null || task.status != 1)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(18003, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_AchieveTask_Reward, msg.Write));
 			return;
 		}
 		task.status = 2;
 		msg.itemInfoList = GameConst.getShowItemInfoByStr(TAchiTaskManager.Instance.GetItem(id).accountAward);
 		msg.taskList = record.achievements;
-		replies.Add(Reply(18003, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_AchieveTask_Reward, msg.Write));
 		Grant(msg.itemInfoList, replies);
 	}
 }

@@ -7,9 +7,9 @@ public partial class GameServer
 {
 	partial void MessageReplies()
 	{
-		handlers[13130] = LeaveMessage;
-		handlers[13103] = OtherRecordList;
-		handlers[13105] = OtherRecordSolution;
+		handlers[NetMessageType.CG_LeaveMessage] = LeaveMessage;
+		handlers[NetMessageType.CG_GetOtherDefenseRecordList] = OtherRecordList;
+		handlers[NetMessageType.CG_GetOtherDefenseRecordSolution] = OtherRecordSolution;
 	}
 
 	private Battle Kept(long id)
@@ -32,7 +32,7 @@ public partial class GameServer
 		{
 			battle.message = asked.leaveMessage;
 		}
-		replies.Add(Reply(13131, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_LeaveMessage, msg.Write));
 	}
 
 	// A player's logs by uid: state 1 the battles on that player's base, 2 that player's attacks, the latest first
@@ -45,7 +45,7 @@ public partial class GameServer
 		if (player == null)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13104, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_GetOtherDefenseRecordList, msg.Write));
 			return;
 		}
 		foreach (Battle battle in battles)
@@ -61,12 +61,12 @@ public partial class GameServer
 				});
 			}
 		}
-		replies.Add(Reply(13104, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_GetOtherDefenseRecordList, msg.Write));
 	}
 
 	// Any kept battle's replay
 	private void OtherRecordSolution(MsgReader request, List<MsgWriter> replies)
 	{
-		replies.Add(Reply(13106, Solution(Kept(request.readLong())).Write));
+		replies.Add(Reply(NetMessageType.GC_GetOtherDefenseRecordSolution, Solution(Kept(request.readLong())).Write));
 	}
 }

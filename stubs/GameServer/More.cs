@@ -12,25 +12,25 @@ public partial class GameServer
 
 	partial void MoreReplies()
 	{
-		Action<MsgReader, List<MsgWriter>> login = handlers[13018], beat = handlers[13090];
-		handlers[13018] = (request, replies) =>
+		Action<MsgReader, List<MsgWriter>> login = handlers[NetMessageType.CG_Loading_Role], beat = handlers[NetMessageType.CG_Heartbeat];
+		handlers[NetMessageType.CG_Loading_Role] = (request, replies) =>
 		{
 			announced.Remove(current);
 			login(request, replies);
 			AnnounceAttacks(replies);
 		};
-		handlers[13090] = (request, replies) =>
+		handlers[NetMessageType.CG_Heartbeat] = (request, replies) =>
 		{
 			beat(request, replies);
 			AnnounceAttacks(replies);
 		};
-		handlers[13087] = SeeAttacks;
-		handlers[13109] = (request, replies) =>
+		handlers[NetMessageType.CG_SeeAttackedRecord] = SeeAttacks;
+		handlers[NetMessageType.CG_Report] = (request, replies) =>
 		{
 			CG_Report_Msg asked = new CG_Report_Msg();
 			asked.Read(request);
 			reports.Add(asked);
-			replies.Add(Reply(13110, new GC_Report_Msg().Write));
+			replies.Add(Reply(NetMessageType.GC_Report, new GC_Report_Msg().Write));
 		};
 	}
 
@@ -47,7 +47,7 @@ public partial class GameServer
 		if (msg.remindList.Count > 0 && (!announced.TryGetValue(current, out before) || before != ids))
 		{
 			announced[current] = ids;
-			replies.Add(Reply(13092, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_GetAttackedRemindList, msg.Write));
 			PushResources(replies);
 		}
 	}
@@ -71,6 +71,6 @@ public partial class GameServer
 				seenAttacks.Add(battle.id);
 			}
 		}
-		replies.Add(Reply(13088, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_SeeAttackedRecord, msg.Write));
 	}
 }

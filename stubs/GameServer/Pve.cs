@@ -36,14 +36,14 @@ public partial class GameServer
 
 	partial void PveReplies()
 	{
-		handlers[13114] = PveInfo;
-		handlers[13116] = (request, replies) => PveLevel(request, replies, 13117, false);
-		handlers[13124] = (request, replies) => PveLevel(request, replies, 13125, true);
-		handlers[13118] = PveAgain;
-		handlers[13120] = PveWin;
-		handlers[13122] = PveStarReward;
-		handlers[13126] = PveDouble;
-		handlers[13132] = PveSolutionReply;
+		handlers[NetMessageType.CG_Pve_Info] = PveInfo;
+		handlers[NetMessageType.CG_Pve_Begin] = (request, replies) => PveLevel(request, replies, NetMessageType.GC_Pve_Begin, false);
+		handlers[NetMessageType.CG_Pve_Plan] = (request, replies) => PveLevel(request, replies, NetMessageType.GC_Pve_Plan, true);
+		handlers[NetMessageType.CG_Pve_Again] = PveAgain;
+		handlers[NetMessageType.CG_Pve_Win] = PveWin;
+		handlers[NetMessageType.CG_Pve_StarReward] = PveStarReward;
+		handlers[NetMessageType.CG_Pve_DoubleCar] = PveDouble;
+		handlers[NetMessageType.CG_Pve_SeeSolution] = PveSolutionReply;
 	}
 
 	private PveRecord Pve()
@@ -84,7 +84,7 @@ public partial class GameServer
 		GC_Pve_Info_Msg msg = new GC_Pve_Info_Msg { type = asked.type, totalStar = TotalStars(record) };
 		msg.starList.AddRange(record.stars);
 		msg.rewardList.AddRange(record.boxes);
-		replies.Add(Reply(13115, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Pve_Info, msg.Write));
 	}
 
 	// Begin shows the level, Plan enters it and takes its cost; a level past the first one not yet won is refused
@@ -117,7 +117,7 @@ public partial class GameServer
 		asked.Read(request);
 		TPve level = Singleton<TPveManager>.Instance.GetItem(asked.id);
 		GC_Pve_Again_Msg msg = new GC_Pve_Again_Msg { feedback = level == null ? -1 : PayStone(level.againNeed) };
-		replies.Add(Reply(13119, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Pve_Again, msg.Write));
 		PushResources(replies);
 	}
 
@@ -149,7 +149,7 @@ public partial class GameServer
 			record.gold = gold;
 			msg.reward.Add(gold);
 		}
-		replies.Add(Reply(13121, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Pve_Win, msg.Write));
 		PushResources(replies);
 	}
 
@@ -175,7 +175,7 @@ public partial class GameServer
 			}
 		}
 		msg.rewardList.AddRange(record.boxes);
-		replies.Add(Reply(13123, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Pve_StarReward, msg.Write));
 		Grant(msg.reward, replies);
 	}
 
@@ -198,7 +198,7 @@ public partial class GameServer
 			msg.addGold = record.gold.itemNum;
 			Give(current.role, record.gold.itemType, msg.addGold);
 		}
-		replies.Add(Reply(13127, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Pve_DoubleCar, msg.Write));
 		PushAttributes(replies);
 		PushResources(replies);
 	}
@@ -209,6 +209,6 @@ public partial class GameServer
 		asked.Read(request);
 		GC_Pve_SeeSolution_Msg msg = new GC_Pve_SeeSolution_Msg();
 		msg.stepList.AddRange(PveSolution);
-		replies.Add(Reply(13133, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Pve_SeeSolution, msg.Write));
 	}
 }

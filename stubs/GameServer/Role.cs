@@ -49,14 +49,14 @@ public partial class GameServer
 		msg.skinList = role.skinList;
 		msg.elementInfoList = role.elements;
 		msg.defenseInfoList.Add(role.layout);
-		replies.Add(Reply(13019, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Loading_Role, msg.Write));
 		replies.Add(SystemTime());
 	}
 
 	// The home asks once the next double card's time has passed: the attributes follow with the cards and the next time
 	private void Refresh(MsgReader request, List<MsgWriter> replies)
 	{
-		replies.Add(Reply(13102, new GC_Refresh_Msg().Write));
+		replies.Add(Reply(NetMessageType.GC_Refresh, new GC_Refresh_Msg().Write));
 		PushAttributes(replies);
 	}
 
@@ -65,7 +65,7 @@ public partial class GameServer
 	{
 		GC_Season_Msg msg = new GC_Season_Msg();
 		msg.seasonCup = current.role.SeasonCup;
-		replies.Add(Reply(13135, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Season, msg.Write));
 	}
 
 	private static long Now()
@@ -185,7 +185,7 @@ public partial class GameServer
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 3, itemNum = role.diamond });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 4, itemNum = role.stone });
 		items.UpdateItemInfoList.Add(new UpdateItemInfo { itemType = 5, itemNum = role.cup });
-		replies.Add(Reply(13003, items.Write));
+		replies.Add(Reply(NetMessageType.GC_UpdateItemInfoList, items.Write));
 	}
 
 	// The push of the player's attributes (13084)
@@ -193,7 +193,7 @@ public partial class GameServer
 	{
 		Role role = current.role;
 		role.RecoverCards(Now());
-		replies.Add(Reply(13084, new GC_UpdateAtt_Msg { shieldTime = role.shieldTime, useThread = role.UseThread, maxThread = role.maxThread, doubleCard = role.doubleCard, doubleCardEndTime = role.doubleCardEndTime }.Write));
+		replies.Add(Reply(NetMessageType.GC_UpdateAtt, new GC_UpdateAtt_Msg { shieldTime = role.shieldTime, useThread = role.UseThread, maxThread = role.maxThread, doubleCard = role.doubleCard, doubleCardEndTime = role.doubleCardEndTime }.Write));
 	}
 }
 

@@ -9,10 +9,10 @@ public partial class GameServer
 {
 	partial void ShopReplies()
 	{
-		handlers[13026] = BuyGuard;
-		handlers[13028] = BuyShield;
-		handlers[13030] = BuyResource;
-		handlers[14017] = FirstChargeReward;
+		handlers[NetMessageType.CG_BuyGuard] = BuyGuard;
+		handlers[NetMessageType.CG_BuyShield] = BuyShield;
+		handlers[NetMessageType.CG_BuyResource] = BuyResource;
+		handlers[NetMessageType.CG_Reward_FirstCharge] = FirstChargeReward;
 	}
 
 	// A basic guard: its TElement price in gold (purchaseType 3, the lack bought with diamonds as for an upgrade) or diamonds;
@@ -26,7 +26,7 @@ public partial class GameServer
 		if (guard == null || role.UseThread >= role.maxThread || !(guard.purchaseType == 3 ? PayLack(role, 1, guard.price) : Pay(role, 3, guard.price)))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13027, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_BuyGuard, msg.Write));
 			return;
 		}
 		msg.elementInfo = new ElementInfo { id = 1001 + role.elements.Count, code = guard.ID, lv = 0, upgradesTime = Now(), upgrades = Now() + guard.creationTime * 1000L, useSkin = Singleton<TSkinManager>.Instance.getDefaultSkin(guard.actionType).ID, collectStartTime = Now() };
@@ -35,7 +35,7 @@ public partial class GameServer
 		int spot = TMapManager.Instance.GetMapWaitSpotInitList(role.mapid).Find(s => !role.layout.layoutInfoList.Exists(l => l.x * 100 + l.y == s));
 		role.layout.layoutInfoList.Add(new LayoutInfo { layoutid = msg.elementInfo.id, x = spot / 100, y = spot % 100, orientation = 2 });
 		msg.defenseInfoList.Add(role.layout);
-		replies.Add(Reply(13027, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_BuyGuard, msg.Write));
 		PushAttributes(replies);
 		PushResources(replies);
 	}
@@ -52,7 +52,7 @@ public partial class GameServer
 		if (shield == null || (last != null && now - last.lastBuyTime < shield.CDTime * 1000L) || !Pay(role, 3, shield.buyprice))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(13029, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_BuyShield, msg.Write));
 			return;
 		}
 		int[] hours = { 0, 2, 24, 48 };
@@ -61,7 +61,7 @@ public partial class GameServer
 		role.bought.Add(new BuyItemInfo { code = type, lastBuyTime = now });
 		msg.shieldTime = role.shieldTime;
 		msg.buyItemInfo = role.bought[role.bought.Count - 1];
-		replies.Add(Reply(13029, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_BuyShield, msg.Write));
 		PushAttributes(replies);
 		PushResources(replies);
 	}
@@ -97,7 +97,7 @@ public partial class GameServer
 		{
 			msg.feedback = -1;
 		}
-		replies.Add(Reply(13031, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_BuyResource, msg.Write));
 		if (msg.feedback == 0)
 		{
 			PushAttributes(replies);
@@ -115,12 +115,12 @@ public partial class GameServer
 		if (pack == null || record.firstCharge != 1)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(14018, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Reward_FirstCharge, msg.Write));
 			return;
 		}
 		msg.state = record.firstCharge = 2;
 		msg.rewardList = GameConst.getShowItemInfoByStr(pack.pacProp);
-		replies.Add(Reply(14018, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Reward_FirstCharge, msg.Write));
 		GrantItems(msg.rewardList, replies);
 	}
 }

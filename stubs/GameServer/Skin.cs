@@ -6,8 +6,8 @@ public partial class GameServer
 {
 	partial void SkinReplies()
 	{
-		handlers[13068] = BuySkin;
-		handlers[13070] = UseSkin;
+		handlers[NetMessageType.CG_BuySkin] = BuySkin;
+		handlers[NetMessageType.CG_UseSkin] = UseSkin;
 	}
 
 	private void BuySkin(MsgReader request, List<MsgWriter> replies)
@@ -15,7 +15,7 @@ public partial class GameServer
 		Role role = current.role;
 		TSkin skin = Singleton<TSkinManager>.Instance.GetItem(request.readInt());
 		GC_BuySkin_Msg msg = new GC_BuySkin_Msg();
-		if (skin == null || skin.buyType != 2 || role.skinList.Contains(skin.ID) || !Pay(role, 3, int.Parse(skin.buyTypePar)))
+		if (skin == null || skin.buyType != GameConst.SKIN.BUYTYPE.Buy || role.skinList.Contains(skin.ID) || !Pay(role, 3, int.Parse(skin.buyTypePar)))
 		{
 			msg.feedback = -1;
 		}
@@ -24,7 +24,7 @@ public partial class GameServer
 			role.skinList.Add(skin.ID);
 		}
 		msg.skinList = role.skinList;
-		replies.Add(Reply(13069, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_BuySkin, msg.Write));
 		if (msg.feedback == 0)
 		{
 			PushAttributes(replies);
@@ -40,7 +40,7 @@ public partial class GameServer
 		TSkin skin = Singleton<TSkinManager>.Instance.GetItem(request.readInt());
 		GC_UseSkin_Msg msg = new GC_UseSkin_Msg();
 		if (element == null || skin == null || skin.actionType != Singleton<TElementManager>.Instance.GetItem(element.code).actionType
-			|| (skin.buyType != 1 && !role.skinList.Contains(skin.ID)))
+			|| (skin.buyType != GameConst.SKIN.BUYTYPE.Default && !role.skinList.Contains(skin.ID)))
 		{
 			msg.feedback = -1;
 		}
@@ -49,6 +49,6 @@ public partial class GameServer
 			element.useSkin = skin.ID;
 			msg.elementInfo = element;
 		}
-		replies.Add(Reply(13071, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_UseSkin, msg.Write));
 	}
 }

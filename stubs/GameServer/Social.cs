@@ -36,21 +36,21 @@ public partial class GameServer
 
 	partial void SocialReplies()
 	{
-		handlers[16000] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_Recommend] = (request, replies) =>
 		{
 			GC_Guild_Recommend_Msg msg = new GC_Guild_Recommend_Msg();
 			msg.info = unions.FindAll(u => !u.members.ContainsKey(current.uid)).ConvertAll(GuildOf);
-			replies.Add(Reply(16001, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Recommend, msg.Write));
 		};
-		handlers[16002] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_Search] = (request, replies) =>
 		{
 			UnionRecord union = UnionById(request.readLong());
 			GC_Guild_Search_Msg msg = new GC_Guild_Search_Msg();
 			msg.info = union == null ? new GuildInfo { name = "", pic = "0", desc = "" } : GuildOf(union);
-			replies.Add(Reply(16003, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Search, msg.Write));
 		};
-		handlers[16004] = CreateUnion;
-		handlers[16006] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_Create] = CreateUnion;
+		handlers[NetMessageType.CG_Guild_Info] = (request, replies) =>
 		{
 			UnionRecord union = UnionById(request.readLong());
 			GC_Guild_Info_Msg msg = new GC_Guild_Info_Msg();
@@ -64,12 +64,12 @@ public partial class GameServer
 					msg.roleList.Add(new GuildRoleInfo { id = member.Key, name = role.name, pic = role.image, cup = role.cup, position = member.Value, online = Online(member.Key) ? 1 : 0 });
 				}
 			}
-			replies.Add(Reply(16007, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Info, msg.Write));
 		};
-		handlers[16008] = Appoint;
-		handlers[16010] = JoinUnion;
-		handlers[16016] = LeaveUnion;
-		handlers[14019] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_Appoint] = Appoint;
+		handlers[NetMessageType.CG_Guild_Apply] = JoinUnion;
+		handlers[NetMessageType.CG_Guild_Out] = LeaveUnion;
+		handlers[NetMessageType.CG_Chat_Send] = (request, replies) =>
 		{
 			request.readInt();
 			request.readLong();
@@ -80,9 +80,9 @@ public partial class GameServer
 			{
 				union.chats.Add(chat);
 			}
-			replies.Add(Reply(14020, new GC_Chat_Send_Msg { feedback = union == null ? -1 : 0 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Chat_Send, new GC_Chat_Send_Msg { feedback = union == null ? -1 : 0 }.Write));
 		};
-		handlers[14021] = (request, replies) =>
+		handlers[NetMessageType.CG_Chat_Refresh] = (request, replies) =>
 		{
 			GC_Chat_Refresh_Msg msg = new GC_Chat_Refresh_Msg();
 			msg.type = request.readInt();
@@ -91,7 +91,7 @@ public partial class GameServer
 			{
 				msg.msgs.AddRange(union.chats);
 			}
-			replies.Add(Reply(14022, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Chat_Refresh, msg.Write));
 		};
 		FriendReplies();
 	}
@@ -104,14 +104,14 @@ public partial class GameServer
 		if (role.guild != 0 || !Pay(role, 3, int.Parse(TCommonConstantHorizManager.Instance.GetItem(80).value)))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(16005, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Create, msg.Write));
 			return;
 		}
 		UnionRecord union = new UnionRecord { id = 20001 + unions.Count, name = request.readUTF() };
 		union.members[current.uid] = 1;
 		unions.Add(union);
 		role.guild = msg.guildId = union.id;
-		replies.Add(Reply(16005, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_Create, msg.Write));
 		PushResources(replies);
 	}
 
@@ -124,7 +124,7 @@ public partial class GameServer
 		if (union == null || current.role.guild != 0 || (union.checkType == 1 && current.role.cup < union.needCup))
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(16015, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Apply, msg.Write));
 			return;
 		}
 		if (union.checkType == 1)
@@ -133,13 +133,13 @@ public partial class GameServer
 			{
 				union.applicants.Add(current.uid);
 			}
-			replies.Add(Reply(16015, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Apply, msg.Write));
 			return;
 		}
 		Enter(union, current.uid);
 		msg.id = union.id;
-		replies.Add(Reply(16015, msg.Write));
-		replies.Add(Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_Apply, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_RoleChange, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
 	}
 
 	private void Enter(UnionRecord union, long uid)
@@ -160,16 +160,16 @@ public partial class GameServer
 		if (union == null || union.members[current.uid] != 1 || uid == current.uid || !union.members.ContainsKey(uid) || position < 0 || position > 2)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(16009, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Appoint, msg.Write));
 			return;
 		}
 		union.members[uid] = position;
-		replies.Add(Reply(16009, msg.Write));
-		Push(uid, Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id, position = position }.Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_Appoint, msg.Write));
+		Push(uid, Reply(NetMessageType.GC_Guild_RoleChange, new GC_Guild_RoleChange_Msg { id = union.id, position = position }.Write));
 		if (position == 1)
 		{
 			union.members[current.uid] = 0;
-			replies.Add(Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_RoleChange, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
 			SystemLine(union, 4, RoleOf(uid).name);
 		}
 	}
@@ -185,7 +185,7 @@ public partial class GameServer
 		int mine = union == null ? 0 : union.members[current.uid];
 		if (union == null || !union.members.ContainsKey(uid) || (type == 1 && (uid == current.uid || mine == 0 || (mine == 2 && union.members[uid] != 0))))
 		{
-			replies.Add(Reply(16017, new GC_Guild_Out_Msg { feedback = -1 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Out, new GC_Guild_Out_Msg { feedback = -1 }.Write));
 			return;
 		}
 		bool leader = union.members[uid] == 1;
@@ -194,7 +194,7 @@ public partial class GameServer
 		SystemLine(union, type == 0 ? 2 : 3, RoleOf(uid).name);
 		if (type == 1)
 		{
-			Push(uid, Reply(16030, new GC_Guild_RoleChange_Msg().Write));
+			Push(uid, Reply(NetMessageType.GC_Guild_RoleChange, new GC_Guild_RoleChange_Msg().Write));
 			SendMail(RoleOf(uid), 3, "", union.name);
 		}
 		if (union.members.Count == 0)
@@ -206,12 +206,12 @@ public partial class GameServer
 			foreach (long next in union.members.Keys)
 			{
 				union.members[next] = 1;
-				Push(next, Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id, position = 1 }.Write));
+				Push(next, Reply(NetMessageType.GC_Guild_RoleChange, new GC_Guild_RoleChange_Msg { id = union.id, position = 1 }.Write));
 				SystemLine(union, 4, RoleOf(next).name);
 				break;
 			}
 		}
-		replies.Add(Reply(16017, new GC_Guild_Out_Msg().Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_Out, new GC_Guild_Out_Msg().Write));
 	}
 
 	// A line of TSystemMessage in the union's chat, with its parameters
@@ -243,7 +243,7 @@ public partial class GameServer
 
 	private void FriendReplies()
 	{
-		handlers[17000] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_List] = (request, replies) =>
 		{
 			GC_Gayfriend_List_Msg msg = new GC_Gayfriend_List_Msg();
 			msg.gayfriendList.Add(FriendInfo(current.uid));
@@ -253,9 +253,9 @@ public partial class GameServer
 			}
 			msg.gayfriendList.Sort((a, b) => b.cup.CompareTo(a.cup));
 			msg.giveList = Gifts().FindAll(g => g.Item1 == current.uid).ConvertAll(g => g.Item2);
-			replies.Add(Reply(17001, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_List, msg.Write));
 		};
-		handlers[17002] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_Apply] = (request, replies) =>
 		{
 			long uid = request.readLong();
 			GC_Gayfriend_Apply_Msg msg = new GC_Gayfriend_Apply_Msg();
@@ -264,23 +264,23 @@ public partial class GameServer
 			{
 				friendRequests.Add((current.uid, uid));
 			}
-			replies.Add(Reply(17003, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_Apply, msg.Write));
 		};
-		handlers[17004] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_Delete] = (request, replies) =>
 		{
 			long uid = request.readLong();
 			friends.Remove((current.uid, uid));
 			friends.Remove((uid, current.uid));
-			replies.Add(Reply(17005, new GC_Gayfriend_Delete_Msg().Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_Delete, new GC_Gayfriend_Delete_Msg().Write));
 		};
-		handlers[17006] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_CheckList] = (request, replies) =>
 		{
 			GC_Gayfriend_CheckList_Msg msg = new GC_Gayfriend_CheckList_Msg();
 			msg.gayfriendList = friendRequests.FindAll(r => r.Item2 == current.uid).ConvertAll(r => FriendInfo(r.Item1));
-			replies.Add(Reply(17007, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_CheckList, msg.Write));
 		};
 		// type 0 agrees, 1 refuses
-		handlers[17008] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_Check] = (request, replies) =>
 		{
 			int type = request.readInt();
 			long uid = request.readLong();
@@ -290,9 +290,9 @@ public partial class GameServer
 				friends.Add((uid, current.uid));
 				friends.Add((current.uid, uid));
 			}
-			replies.Add(Reply(17009, new GC_Gayfriend_Check_Msg().Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_Check, new GC_Gayfriend_Check_Msg().Write));
 		};
-		handlers[17010] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_Recommend] = (request, replies) =>
 		{
 			GC_Gayfriend_Recommend_Msg msg = new GC_Gayfriend_Recommend_Msg();
 			foreach (Account other in accounts)
@@ -303,18 +303,18 @@ public partial class GameServer
 				}
 			}
 			msg.applyList = friendRequests.FindAll(r => r.Item1 == current.uid).ConvertAll(r => r.Item2);
-			replies.Add(Reply(17011, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_Recommend, msg.Write));
 		};
-		handlers[17012] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_Search] = (request, replies) =>
 		{
 			long uid = request.readLong();
 			GC_Gayfriend_Search_Msg msg = new GC_Gayfriend_Search_Msg();
 			msg.feedback = RoleOf(uid) == null ? -1 : 0;
 			msg.gayfriend = msg.feedback == 0 ? FriendInfo(uid) : new GayfriendInfo { name = "", pic = "", guildName = "" };
-			replies.Add(Reply(17013, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_Search, msg.Write));
 		};
 		// a gift a day to each friend: it reaches the friend as a mail
-		handlers[17014] = (request, replies) =>
+		handlers[NetMessageType.CG_Gayfriend_Give] = (request, replies) =>
 		{
 			long uid = request.readLong();
 			bool given = Gifts().Contains((current.uid, uid)) || !friends.Contains((current.uid, uid));
@@ -323,7 +323,7 @@ public partial class GameServer
 				gifts.Add((current.uid, uid));
 				SendMail(RoleOf(uid), 2, FriendGift, current.role.name);
 			}
-			replies.Add(Reply(17015, new GC_Gayfriend_Give_Msg { feedback = given ? -1 : 0 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Gayfriend_Give, new GC_Gayfriend_Give_Msg { feedback = given ? -1 : 0 }.Write));
 		};
 	}
 

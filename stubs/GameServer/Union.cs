@@ -11,18 +11,18 @@ public partial class GameServer
 
 	partial void UnionReplies()
 	{
-		Action<MsgReader, List<MsgWriter>> login = handlers[13018], beat = handlers[13090];
-		handlers[13018] = (request, replies) =>
+		Action<MsgReader, List<MsgWriter>> login = handlers[NetMessageType.CG_Loading_Role], beat = handlers[NetMessageType.CG_Heartbeat];
+		handlers[NetMessageType.CG_Loading_Role] = (request, replies) =>
 		{
 			login(request, replies);
 			SendPushes(replies);
 		};
-		handlers[13090] = (request, replies) =>
+		handlers[NetMessageType.CG_Heartbeat] = (request, replies) =>
 		{
 			beat(request, replies);
 			SendPushes(replies);
 		};
-		handlers[16011] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_CheckList] = (request, replies) =>
 		{
 			UnionRecord union = Officer();
 			GC_Guild_CheckList_Msg msg = new GC_Guild_CheckList_Msg { feedback = union == null ? -1 : 0 };
@@ -30,11 +30,11 @@ public partial class GameServer
 			{
 				msg.roleList = union.applicants.ConvertAll(RoleInfo);
 			}
-			replies.Add(Reply(16012, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_CheckList, msg.Write));
 		};
-		handlers[16013] = Check;
-		handlers[16018] = Rename;
-		handlers[16020] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_Check] = Check;
+		handlers[NetMessageType.CG_Guild_Rename] = Rename;
+		handlers[NetMessageType.CG_Guild_UpdatePic] = (request, replies) =>
 		{
 			int pic = request.readInt();
 			UnionRecord union = Officer();
@@ -43,9 +43,9 @@ public partial class GameServer
 			{
 				union.pic = pic.ToString();
 			}
-			replies.Add(Reply(16021, new GC_Guild_UpdatePic_Msg { feedback = union != null && owned ? 0 : -1 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_UpdatePic, new GC_Guild_UpdatePic_Msg { feedback = union != null && owned ? 0 : -1 }.Write));
 		};
-		handlers[16022] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_UpdateInfo] = (request, replies) =>
 		{
 			int type = request.readInt();
 			int cup = request.readInt();
@@ -57,9 +57,9 @@ public partial class GameServer
 				union.needCup = cup;
 				union.desc = desc;
 			}
-			replies.Add(Reply(16023, new GC_Guild_UpdateInfo_Msg { feedback = union == null ? -1 : 0 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_UpdateInfo, new GC_Guild_UpdateInfo_Msg { feedback = union == null ? -1 : 0 }.Write));
 		};
-		handlers[16027] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_Setting] = (request, replies) =>
 		{
 			UnionRecord union = UnionById(current.role.guild);
 			GC_Guild_Setting_Msg msg = new GC_Guild_Setting_Msg { feedback = union == null ? -1 : 0 };
@@ -69,25 +69,25 @@ public partial class GameServer
 				msg.cup = union.needCup;
 				msg.renameCount = union.renameCount;
 			}
-			replies.Add(Reply(16028, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Setting, msg.Write));
 		};
-		handlers[16029] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_RoleChange] = (request, replies) =>
 		{
 			UnionRecord union = UnionById(current.role.guild);
-			replies.Add(Reply(16030, new GC_Guild_RoleChange_Msg { id = current.role.guild, position = union == null ? 0 : union.members[current.uid] }.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_RoleChange, new GC_Guild_RoleChange_Msg { id = current.role.guild, position = union == null ? 0 : union.members[current.uid] }.Write));
 		};
 		// every icon of TGuildPhoto is the union's to use
-		handlers[16032] = (request, replies) =>
+		handlers[NetMessageType.CG_Guild_PicList] = (request, replies) =>
 		{
 			GC_Guild_PicList_Msg msg = new GC_Guild_PicList_Msg();
 			foreach (TGuildPhoto photo in TGuildPhotoManager.Instance.GetAllItem())
 			{
 				msg.picList.Add(photo.id);
 			}
-			replies.Add(Reply(16033, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_PicList, msg.Write));
 		};
-		handlers[16024] = (request, replies) => replies.Add(Reply(16025, BoxInfo().Write));
-		handlers[16026] = TakeBox;
+		handlers[NetMessageType.CG_Guild_BoxInfo] = (request, replies) => replies.Add(Reply(NetMessageType.GC_Guild_BoxInfo, BoxInfo().Write));
+		handlers[NetMessageType.CG_Guild_BoxReward] = TakeBox;
 	}
 
 	// The player's union if the player leads it or is its deputy
@@ -114,9 +114,9 @@ public partial class GameServer
 		if (asked && value == 1 && RoleOf(uid).guild == 0 && !full)
 		{
 			Enter(union, uid);
-			Push(uid, Reply(16030, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
+			Push(uid, Reply(NetMessageType.GC_Guild_RoleChange, new GC_Guild_RoleChange_Msg { id = union.id }.Write));
 		}
-		replies.Add(Reply(16014, new GC_Guild_Check_Msg { feedback = asked && !full ? 0 : -1 }.Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_Check, new GC_Guild_Check_Msg { feedback = asked && !full ? 0 : -1 }.Write));
 	}
 
 	// A new name (not empty) costs the diamonds of the union's next rename (TCommonNumberSetting 36, by renames made)
@@ -127,12 +127,12 @@ public partial class GameServer
 		TCommonNumberSetting cost = union == null ? null : TCommonNumberSettingManager.Instance.GetItem(36, union.renameCount);
 		if (union == null || name == "" || cost == null || !Pay(current.role, 3, int.Parse(cost.consume)))
 		{
-			replies.Add(Reply(16019, new GC_Guild_Rename_Msg { feedback = -1 }.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_Rename, new GC_Guild_Rename_Msg { feedback = -1 }.Write));
 			return;
 		}
 		union.name = name;
 		union.renameCount++;
-		replies.Add(Reply(16019, new GC_Guild_Rename_Msg().Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_Rename, new GC_Guild_Rename_Msg().Write));
 		PushResources(replies);
 	}
 
@@ -176,13 +176,13 @@ public partial class GameServer
 		if (box.state != 1)
 		{
 			msg.feedback = -1;
-			replies.Add(Reply(16031, msg.Write));
+			replies.Add(Reply(NetMessageType.GC_Guild_BoxReward, msg.Write));
 			return;
 		}
 		boxesTaken.Add((current.uid, DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7))));
 		string reward = TCommonNumberSettingManager.Instance.GetItem(38, box.level).consume.Split(':')[current.role.lv - 1].Split('#')[1];
 		msg.itemList = GameConst.getShowItemInfoByStr(reward);
-		replies.Add(Reply(16031, msg.Write));
+		replies.Add(Reply(NetMessageType.GC_Guild_BoxReward, msg.Write));
 		Grant(msg.itemList, replies);
 	}
 }

@@ -41,7 +41,7 @@ public class ActivityPagesJobTests : GameTest
     public void DrawTheLotteryThenExchangeTheFish()
     {
         OpenPage(ActivePageType.LotteryPage);
-        Watch(10032, 10034, 13030);
+        Watch(NetMessageType.CG_Use_LuckDraw, NetMessageType.CG_Reward_LuckDraw, NetMessageType.CG_BuyResource);
         Assert.Equal("0", PageText("Active_LotteryPage/lottery_have"));
         Assert.Equal("1", PageText("Active_LotteryPage/lottery_1/lottery1_need"));
         Do("click lottery_1", "clicked lottery_1");
@@ -50,7 +50,7 @@ public class ActivityPagesJobTests : GameTest
 
         Do("click Button_BuyLack", "clicked Button_BuyLack");
         WaitFor(() => GetRewardView.Instance.IsOpen);
-        Assert.Equal(new[] { 13030, 10032, 10034 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_BuyResource, NetMessageType.CG_Use_LuckDraw, NetMessageType.CG_Reward_LuckDraw }, asked);
         Assert.Equal(40, Role().diamond);
         Assert.Equal(1, Record().Draws);
         UserModel user = Singleton<UserModel>.Instance;
@@ -86,7 +86,7 @@ public class ActivityPagesJobTests : GameTest
     public void DailyRechargeHasNothingToClaim()
     {
         OpenPage(ActivePageType.RechargePage);
-        Watch(10015);
+        Watch(NetMessageType.CG_GetBoxReward);
         Assert.Equal("每日小礼包", PageText("Active_EveryDayRecharge/grid/0/Label_title"));
         Assert.Equal("60钻石+1000金币", PageText("Active_EveryDayRecharge/grid/0/Label_desc"));
         Assert.Equal("￥30", PageText("Active_EveryDayRecharge/grid/1/btn_Buy/Label_buy"));

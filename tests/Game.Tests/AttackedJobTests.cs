@@ -56,9 +56,9 @@ public class AttackedJobTests : GameTest
         Account other = Other(20001, "大橘", 0);
         foreach (int stars in new[] { 3, 1 })
         {
-            As(other, 13046, w => { w.writeInt(1); w.writeLong(0); });
-            As(other, 13048, w => { w.writeLong(a.uid); w.writeUTF(""); });
-            As(other, 13056, w => { w.writeLong(a.uid); w.writeInt(stars); w.writeInt(0); });
+            As(other, NetMessageType.CG_SearchOpponent, w => { w.writeInt(1); w.writeLong(0); });
+            As(other, NetMessageType.CG_BeginBattle, w => { w.writeLong(a.uid); w.writeUTF(""); });
+            As(other, NetMessageType.CG_WinBattle, w => { w.writeLong(a.uid); w.writeInt(stars); w.writeInt(0); });
             // the next battle at a later time: the alert orders them by it
             Thread.Sleep(10);
         }

@@ -90,8 +90,8 @@ public class BattleRoundJobTests : GameTest
     {
         GoHome();
         Account other = Other(20001, "大橘", 0);
-        As(other, 13064, w => { });
-        As(other, 13066, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
+        As(other, NetMessageType.CG_ModifyMapId, w => { });
+        As(other, NetMessageType.CG_SaveModifyMapId, w => new CG_SaveModifyMapId_Msg { defenseInfoList = other.role.layout }.Write(w));
         AttackAPlayer();
         Assert.Equal(2, Singleton<PlayerModel>.Instance.MapId);
         Assert.Equal(45, Role().stone);

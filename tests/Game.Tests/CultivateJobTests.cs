@@ -13,8 +13,8 @@ public class CultivateJobTests : GameTest
     // level 2: guards go up to level 3)
     void GoHomeWith(int code, int level)
     {
-        System.Action<MsgReader, List<MsgWriter>> load = server.handlers[13018];
-        server.handlers[13018] = (request, replies) =>
+        System.Action<MsgReader, List<MsgWriter>> load = server.handlers[NetMessageType.CG_Loading_Role];
+        server.handlers[NetMessageType.CG_Loading_Role] = (request, replies) =>
         {
             if (server.current.role == null)
             {
@@ -122,7 +122,7 @@ public class CultivateJobTests : GameTest
     public void AGuardsSkinBoughtAndPutOnThenItsOwnSkinAgain()
     {
         GoHome();
-        Watch(13068, 13070);
+        Watch(NetMessageType.CG_BuySkin, NetMessageType.CG_UseSkin);
         Tap(1008);
         Choose(CultivateType.Skin);
         string skins = "uiview_CultivateSkin/GoodsPanel/BigTable/0";
@@ -146,7 +146,7 @@ public class CultivateJobTests : GameTest
         ClickAndWait(skins + "/Small_Tabel/1/Sprite_BuyAndUse");
         WaitFor(() => !CultivateSkinView.Instance.IsOpen && Role().elements.Find(e => e.id == 1008).useSkin == 801);
         Assert.Equal(30, Role().diamond);
-        Assert.Equal(new[] { 13068, 13070, 13070 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_BuySkin, NetMessageType.CG_UseSkin, NetMessageType.CG_UseSkin }, asked);
     }
 
     // The check: a tap starts it, then the cat's way to the box (see EditJobTests)
@@ -168,7 +168,7 @@ public class CultivateJobTests : GameTest
     public void APhantomGuardChangedForAnotherThroughTheCultivateEditor()
     {
         GoHome();
-        Watch(13072, 13040);
+        Watch(NetMessageType.CG_ReplaceElement, NetMessageType.CG_SaveLayout);
         Tap(1009);
         Choose(CultivateType.Change);
         string item = "uiview_CultivateChange/GoodsPanel/BigTable/0";
@@ -196,7 +196,7 @@ public class CultivateJobTests : GameTest
         LayoutInfo back = Role().layout.layoutInfoList.Single(l => l.layoutid == 1008);
         Assert.Equal((10, 20, 3, 1), (phantom.x, phantom.y, phantom.orientation, phantom.isBattle));
         Assert.Equal((4, 10, 0), (back.x, back.y, back.isBattle));
-        Assert.Equal(new[] { 13072, 13040 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_ReplaceElement, NetMessageType.CG_SaveLayout }, asked);
     }
 
     // A long press opens the menu at once; its handbook and its skin page show the cat, its upgrade ends when its time
@@ -265,7 +265,7 @@ public class CultivateJobTests : GameTest
     public void AnUpgradeCalledOffGivesItsGoldBack()
     {
         GoHome();
-        Watch(13022);
+        Watch(NetMessageType.CG_AccelerateUpgradeElement);
         Tap(1008);
         Assert.Null(Shown(CultivateType.Cancel));
         Choose(CultivateType.LevelUp);
@@ -277,6 +277,6 @@ public class CultivateJobTests : GameTest
         Assert.Equal(500, Role().gold);
         Assert.Equal((1, 0L), (Role().elements.Find(e => e.id == 1008).lv, Role().elements.Find(e => e.id == 1008).upgrades));
         Assert.Equal(0, Singleton<UserModel>.Instance.UserInfo.useThread);
-        Assert.Equal(new[] { 13022 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_AccelerateUpgradeElement }, asked);
     }
 }

@@ -16,8 +16,8 @@ public class EditJobTests : GameTest
     // A new guest whose record has these cups and diamonds when the game first loads it
     void GoHomeWith(int cup, int diamond)
     {
-        System.Action<MsgReader, List<MsgWriter>> load = server.handlers[13018];
-        server.handlers[13018] = (request, replies) =>
+        System.Action<MsgReader, List<MsgWriter>> load = server.handlers[NetMessageType.CG_Loading_Role];
+        server.handlers[NetMessageType.CG_Loading_Role] = (request, replies) =>
         {
             server.current.role = server.current.role ?? new Role("", "") { cup = cup, diamond = diamond };
             load(request, replies);

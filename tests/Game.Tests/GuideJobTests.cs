@@ -75,13 +75,13 @@ public class GuideJobTests : GameTest, IDisposable
     [Fact]
     public void ANewGuestIsLedThroughTheTutorial()
     {
-        Watch(13085, 13020, 13026, 13022, 13040, 13046, 13048);
+        Watch(NetMessageType.CG_UpdateGuideState, NetMessageType.CG_CollectResources, NetMessageType.CG_BuyGuard, NetMessageType.CG_AccelerateUpgradeElement, NetMessageType.CG_SaveLayout, NetMessageType.CG_SearchOpponent, NetMessageType.CG_BeginBattle);
         ElementInfo guard = UpToPartNine();
         PartNine(guard);
         FromPartTen();
         // the parts that save themselves (the story's end, 1-5, 7, 13 with the result, 15, 16) and the requests the waiting ones end with
-        Assert.Equal(10, asked.Count(id => id == 13085));
-        Assert.Equal(new[] { 13020, 13020, 13026, 13022, 13040, 13046, 13048 }, asked.Where(id => id != 13085));
+        Assert.Equal(10, asked.Count(id => id == NetMessageType.CG_UpdateGuideState));
+        Assert.Equal(new int[] { NetMessageType.CG_CollectResources, NetMessageType.CG_CollectResources, NetMessageType.CG_BuyGuard, NetMessageType.CG_AccelerateUpgradeElement, NetMessageType.CG_SaveLayout, NetMessageType.CG_SearchOpponent, NetMessageType.CG_BeginBattle }, asked.Where(id => id != NetMessageType.CG_UpdateGuideState));
 
         // logging in again starts at home, under its title
         Boot();

@@ -119,7 +119,7 @@ public class HomeJobTests : GameTest
     public void AWorkerStaysBusyThroughABuyAndALogin()
     {
         GoHome();
-        Watch(13024);
+        Watch(NetMessageType.CG_UpgradeElement);
         OpenUpgrade("GoldCreater");
         Do("click Button_Upgrade", "clicked Button_Upgrade");
         WaitFor(() => Element(UnitType.GoldCreator).IsUpgrade && !NewUpgradeView.Instance.IsOpen);
@@ -134,7 +134,7 @@ public class HomeJobTests : GameTest
         Do("click Button_Upgrade", "clicked Button_Upgrade");
         Assert.Equal("蓝色喵精灵全部都在忙。是否立刻完成当前建造？", Text("uiview_tip/Table_Content/Label_Content"));
         Commands.Run("wait 1");
-        Assert.Equal(new[] { 13024 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_UpgradeElement }, asked);
     }
 
     // The door and the box stand on the map as Units, not Builds: each finishes its upgrade, the door when its time is up

@@ -132,8 +132,8 @@ public class LadderJobTests : GameTest
         GoHome();
         foreach (int stars in new[] { 3, 0 })
         {
-            As(thief, 13046, w => { w.writeInt(1); w.writeLong(0); });
-            As(thief, 13056, w => { w.writeLong(victim.uid); w.writeInt(stars); w.writeInt(0); });
+            As(thief, NetMessageType.CG_SearchOpponent, w => { w.writeInt(1); w.writeLong(0); });
+            As(thief, NetMessageType.CG_WinBattle, w => { w.writeLong(victim.uid); w.writeInt(stars); w.writeInt(0); });
         }
         Click("Button_OpenRanking");
         WaitFor(() => Commands.Find("RankList_WroldPage") != null);

@@ -7,9 +7,9 @@ public class LoginServerTests : GameTest
 	public void RegisteredAccountEntersTheListedGameServerWhoseChannelAnswersAsThatPlayer()
 	{
 		GCMessage.SocketCallbackFunc old;
-		GCMessage.dicMessageMethod.TryGetValue(13019, out old);
+		GCMessage.dicMessageMethod.TryGetValue(NetMessageType.GC_Loading_Role, out old);
 		GC_Loading_Role_Msg role = null;
-		GCMessage.dicMessageMethod[13019] = reader => { role = new GC_Loading_Role_Msg(); role.Read(reader); };
+		GCMessage.dicMessageMethod[NetMessageType.GC_Loading_Role] = reader => { role = new GC_Loading_Role_Msg(); role.Read(reader); };
 		try
 		{
 			LoginServerTest login = NewLogin();
@@ -28,7 +28,7 @@ public class LoginServerTests : GameTest
 		}
 		finally
 		{
-			if (old == null) GCMessage.dicMessageMethod.Remove(13019); else GCMessage.dicMessageMethod[13019] = old;
+			if (old == null) GCMessage.dicMessageMethod.Remove(NetMessageType.GC_Loading_Role); else GCMessage.dicMessageMethod[NetMessageType.GC_Loading_Role] = old;
 		}
 	}
 

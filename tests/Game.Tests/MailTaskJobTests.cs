@@ -152,9 +152,9 @@ public class MailTaskJobTests : GameTest
         GoHome();
         Account me = server.accounts[0];
         Account other = Other(20001, "大橘", 0);
-        As(other, 13046, w => { w.writeInt(3); w.writeLong(me.uid); });
-        As(other, 13048, w => { w.writeLong(me.uid); w.writeUTF("8,12"); });
-        As(other, 13056, w => { w.writeLong(me.uid); w.writeInt(0); w.writeInt(0); });
+        As(other, NetMessageType.CG_SearchOpponent, w => { w.writeInt(3); w.writeLong(me.uid); });
+        As(other, NetMessageType.CG_BeginBattle, w => { w.writeLong(me.uid); w.writeUTF("8,12"); });
+        As(other, NetMessageType.CG_WinBattle, w => { w.writeLong(me.uid); w.writeInt(0); w.writeInt(0); });
 
         Do("click Button_OpenLog", "clicked Button_OpenLog");
         WaitFor(() => Commands.Find("Button_Replay") != null);

@@ -56,7 +56,7 @@ public class MoreJobTests : GameTest
         EnterLevelOne();
         Assert.Equal(3, Singleton<UserModel>.Instance.GrowStone);
         bool asked = false;
-        server.handlers[13118] = (request, replies) => asked = true;
+        server.handlers[NetMessageType.CG_Pve_Again] = (request, replies) => asked = true;
         RestartUntilTheCatDies();
         Do("click Button_Yes", "clicked Button_Yes");
         WaitFor(() => NewTipView.Instance.IsOpen);

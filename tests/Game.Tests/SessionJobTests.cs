@@ -30,8 +30,8 @@ public class SessionJobTests : GameTest
     {
         GoHome();
         ManualResetEventSlim answer = new ManualResetEventSlim();
-        Action<MsgReader, System.Collections.Generic.List<MsgWriter>> logs = server.handlers[13032];
-        server.handlers[13032] = (request, replies) =>
+        Action<MsgReader, System.Collections.Generic.List<MsgWriter>> logs = server.handlers[NetMessageType.CG_GetDefenseRecordList];
+        server.handlers[NetMessageType.CG_GetDefenseRecordList] = (request, replies) =>
         {
             answer.Wait(10000);
             logs(request, replies);

@@ -38,7 +38,7 @@ public class ShopJobTests : GameTest
     public void AShieldCostsItsDiamondsAndCoolsDown()
     {
         GoHome();
-        Watch(13028);
+        Watch(NetMessageType.CG_BuyShield);
         Buy("shop7");
         WaitFor(() => !ShopShieldView.Instance.IsOpen && Role().diamond == 40);
         Commands.Run("wait 0.5");
@@ -56,14 +56,14 @@ public class ShopJobTests : GameTest
         Do("click 0", "clicked 0");
         Assert.Equal("护盾购买冷却中", Text("Alert/AlertLabel"));
         Assert.Equal("no active Sprite_BuyAndUse", Commands.Run("click Sprite_BuyAndUse"));
-        Assert.Equal(new[] { 13028 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_BuyShield }, asked);
     }
 
     [Fact]
     public void GoldCostsStoneAndABlueElfAddsAWorker()
     {
         GoHome();
-        Watch(13030);
+        Watch(NetMessageType.CG_BuyResource);
         Buy("shop2");
         WaitFor(() => !ShopResourceView.Instance.IsOpen && Singleton<UserModel>.Instance.GrowGold == 600);
         Assert.Equal(40, Singleton<UserModel>.Instance.UserInfo.stone);
@@ -77,7 +77,7 @@ public class ShopJobTests : GameTest
         // A second elf costs more diamonds than are left: the game refuses before asking the server
         Buy("shop3");
         Assert.Equal("钻石数量不足", Text("Alert/AlertLabel"));
-        Assert.Equal(new[] { 13030, 13030 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_BuyResource, NetMessageType.CG_BuyResource }, asked);
         Assert.Equal(2, Role().maxThread);
     }
 

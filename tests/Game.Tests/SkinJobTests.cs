@@ -35,7 +35,7 @@ public class SkinJobTests : GameTest
     public void ABasicGuardCostsItsGoldAndStandsOnTheFreeRestSpot()
     {
         GoHome();
-        Watch(13026);
+        Watch(NetMessageType.CG_BuyGuard);
         OpenShop("shop5");
         Assert.Equal("守卫B", Text("Guard0/Label_Name"));
         Assert.Equal("200", Text("Guard0/table_twoLine/Label_twoRight"));
@@ -49,7 +49,7 @@ public class SkinJobTests : GameTest
         LayoutInfo spot = Singleton<UserModel>.Instance.GetDefenseInfo(Singleton<UserModel>.Instance.CurEnableLayout).layoutInfoList.Single(l => l.layoutid == guard.id);
         Assert.Equal((4, 18), (spot.x, spot.y));
         Assert.False(DataManager.instant.IsEmptyRestPos(out _));
-        Assert.Equal(new[] { 13026 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_BuyGuard }, asked);
 
         // An owned basic guard is no longer offered
         OpenShop("shop5");
@@ -61,7 +61,7 @@ public class SkinJobTests : GameTest
     public void ASkinBoughtForDiamondsIsPutOnTheGuard()
     {
         GoHome();
-        Watch(13068, 13070);
+        Watch(NetMessageType.CG_BuySkin, NetMessageType.CG_UseSkin);
         OpenShop("shop4");
         string guard = GuardSkins();
         Assert.Equal("1/2", Text(guard + "/table_twoLine/Label_twoRight"));
@@ -77,14 +77,14 @@ public class SkinJobTests : GameTest
         Assert.Equal(802, Role().elements.Single(e => e.id == 1008).useSkin);
         Assert.Equal(802, Singleton<UserModel>.Instance.UserInfo.elementInfoList.Single(e => e.id == 1008).useSkin);
         Assert.Equal("30", Text("Account_Diamond/Label_Nums"));
-        Assert.Equal(new[] { 13068, 13070 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_BuySkin, NetMessageType.CG_UseSkin }, asked);
     }
 
     [Fact]
     public void ASkinTheServerRefusesIsNeitherOwnedNorPutOn()
     {
         GoHome();
-        Watch(13068, 13070);
+        Watch(NetMessageType.CG_BuySkin, NetMessageType.CG_UseSkin);
         Role().diamond = 10;
         OpenShop("shop4");
         string guard = GuardSkins();
@@ -96,7 +96,7 @@ public class SkinJobTests : GameTest
         Assert.False(Singleton<CultivateModel>.Instance.isHava(802));
         Assert.Empty(Role().skinList);
         Assert.Equal(801, Role().elements.Single(e => e.id == 1008).useSkin);
-        Assert.Equal(new[] { 13068 }, asked);
+        Assert.Equal(new int[] { NetMessageType.CG_BuySkin }, asked);
     }
 
     [Fact]

@@ -89,7 +89,7 @@ public class StartTests : GameTest
     {
         GoHome();
 
-        server.handlers[13090] = (request, replies) => { };
+        server.handlers[NetMessageType.CG_Heartbeat] = (request, replies) => { };
         Commands.Run("wait 10");
         Assert.False(DisConnectView.Instance.IsOpen);
         WaitFor(() => DisConnectView.Instance.IsOpen);

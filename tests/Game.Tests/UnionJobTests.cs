@@ -55,8 +55,8 @@ public class UnionJobTests : GameTest
         WaitFor(() => !UnionMgrView.Instance.IsOpen);
         Assert.Equal(1, union.checkType);
 
-        As(asker, 16010, w => w.writeLong(20001));
-        As(other, 16010, w => w.writeLong(20001));
+        As(asker, NetMessageType.CG_Guild_Apply, w => w.writeLong(20001));
+        As(other, NetMessageType.CG_Guild_Apply, w => w.writeLong(20001));
         Assert.Equal(0, asker.role.guild);
         Click("Union_LogPage/btn_check");
         WaitFor(() => UnionCheckListView.Instance.IsOpen);
@@ -70,7 +70,7 @@ public class UnionJobTests : GameTest
         WaitFor(() => UnionModel.Instance.GetCheckList().Count == 0);
         Assert.Empty(union.applicants);
         Assert.False(union.members.ContainsKey(other.uid));
-        Assert.Contains((16030, union.id), As(asker, 13090, w => { }).ConvertAll(p => (p.Item1, p.Item1 == 16030 ? ReadUnion(p.Item2) : 0L)));
+        Assert.Contains((NetMessageType.GC_Guild_RoleChange, union.id), As(asker, NetMessageType.CG_Heartbeat, w => { }).ConvertAll(p => (p.Item1, p.Item1 == NetMessageType.GC_Guild_RoleChange ? ReadUnion(p.Item2) : 0L)));
     }
 
     static long ReadUnion(MsgReader roleChange)
@@ -140,11 +140,11 @@ public class UnionJobTests : GameTest
         Assert.False(union.members.ContainsKey(member.uid));
         Assert.Equal(0, member.role.guild);
 
-        List<int> told = As(member, 13090, w => { }).ConvertAll(p => p.Item1);
-        Assert.Contains(16030, told);
-        Assert.Contains(14008, told);
+        List<int> told = As(member, NetMessageType.CG_Heartbeat, w => { }).ConvertAll(p => p.Item1);
+        Assert.Contains(NetMessageType.GC_Guild_RoleChange, told);
+        Assert.Contains(NetMessageType.GC_EmailInfoPush, told);
         Assert.Equal(3, server.MailTask(member.role).mails[1].modeid);
-        As(member, 14019, w => { w.writeInt(2); w.writeLong(20001); w.writeUTF("我还在"); });
+        As(member, NetMessageType.CG_Chat_Send, w => { w.writeInt(2); w.writeLong(20001); w.writeUTF("我还在"); });
         Assert.DoesNotContain(union.chats, c => c.msg == "我还在");
 
         Click("Union_ControlPage/grid/0");
@@ -157,7 +157,7 @@ public class UnionJobTests : GameTest
     {
         Account leader = Other(30001, "会长猫", 300);
         LogIn(0, 0, leader);
-        As(leader, 16016, w => { w.writeInt(1); w.writeLong(me.uid); });
+        As(leader, NetMessageType.CG_Guild_Out, w => { w.writeInt(1); w.writeLong(me.uid); });
         Do("type Union_LogPage/input 我还在", "typed into Union_LogPage/input");
         Click("btn_send");
         WaitFor(() => Text("AlertLabel") == "操作失败");
@@ -225,8 +225,8 @@ public class UnionJobTests : GameTest
         Account friend = Other(30001, "好友猫", 100);
         server.friends.Add((friend.uid, me.uid));
         server.friends.Add((me.uid, friend.uid));
-        Assert.Equal(0, As(friend, 17014, w => w.writeLong(me.uid))[0].Item2.readInt());
-        List<(int, MsgReader)> again = As(friend, 17014, w => w.writeLong(me.uid));
+        Assert.Equal(0, As(friend, NetMessageType.CG_Gayfriend_Give, w => w.writeLong(me.uid))[0].Item2.readInt());
+        List<(int, MsgReader)> again = As(friend, NetMessageType.CG_Gayfriend_Give, w => w.writeLong(me.uid));
         Assert.Equal(-1, again[0].Item2.readInt());
         WaitFor(() => MailModel.Instance.MyMailDic != null && MailModel.Instance.MyMailDic.Count == 2);
         Click("Button_OpenLog");

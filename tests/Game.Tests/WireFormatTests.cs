@@ -23,7 +23,7 @@ public class WireFormatTests
 	{
 		GameServer server = GameTest.StartChannel();
 		CG_Loading_Role_Msg got = null;
-		server.handlers[13018] = (reader, replies) => { CG_Loading_Role_Msg msg = new CG_Loading_Role_Msg(); msg.Read(reader); got = msg; };
+		server.handlers[NetMessageType.CG_Loading_Role] = (reader, replies) => { CG_Loading_Role_Msg msg = new CG_Loading_Role_Msg(); msg.Read(reader); got = msg; };
 		try
 		{
 			RoleCGMessage.CG_Loading_Role("head_3", "小猫", "cn", false);
