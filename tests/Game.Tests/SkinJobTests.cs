@@ -78,6 +78,8 @@ public class SkinJobTests : GameTest
         Assert.Equal(802, Singleton<UserModel>.Instance.UserInfo.elementInfoList.Single(e => e.id == 1008).useSkin);
         Assert.Equal("30", Text("Account_Diamond/Label_Nums"));
         Assert.Equal(new int[] { NetMessageType.CG_BuySkin, NetMessageType.CG_UseSkin }, asked);
+        // the guard on the home map is rebuilt in the skin's model
+        Assert.NotNull(HomeMode.instant.GetEntity(1008).transform.Find("Models/GardA_2(Clone)"));
     }
 
     [Fact]

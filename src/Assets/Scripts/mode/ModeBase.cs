@@ -86,6 +86,19 @@ public class ModeBase : MonoBehaviour
         {
             entity.ActivateTrueModel(DataManager.instant.FormatLevel(level));
         }
+        //皮肤模型放进Models,隐身的染色
+        TSkin skin = Singleton<TSkinManager>.Instance.GetItem(useSkin);
+        GameObject skinModel = skin == null ? null : MonoSingleton<PreLoadMgr>.Instance.GetSkinEntityObj(skin.modelPreset);
+        if (skinModel != null && go.transform.Find("Models") != null)
+        {
+            GameObject model = Instantiate(skinModel, go.transform.Find("Models"), false);
+            if (isVision)
+            {
+                Material mat = model.GetComponentInChildren<SkinnedMeshRenderer>().material;
+                mat.shader = Shader.Find("Unlit/ColorUnlit");
+                mat.color = NGUIMath.HexToColor(0x1A00DDFF);
+            }
+        }
         return go;
     }
 
