@@ -267,9 +267,9 @@ public class UIMgr : Singleton<UIMgr>
         APanelBase panel = GetUI(uibaseName);
         if (panel != null)
         {
+            RemoveByClose(panel);
             m_uIbaseDic.Remove(uibaseName);
             allShowDict.Remove(uibaseName);
-            RemoveByClose(panel);
             panel.Destroy();
             panel.ResetData();
         }
