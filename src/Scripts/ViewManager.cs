@@ -80,8 +80,8 @@ public class ViewManager : MonoBehaviour {
         }
         else if (m_curView != null)
         {
-            HideView(m_curView, view, args);
             m_viewStack.Push(m_curView.viewType);
+            HideView(m_curView, view, args);
         }
         return view;
     }
