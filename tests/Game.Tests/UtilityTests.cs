@@ -28,6 +28,12 @@ public class UtilityTests
         Assert.True(filter.Match("bigzombie"));
         Assert.True(filter.Match("kit ty"));
         Assert.Equal("x*x*****", filter.ReplaceBadWord("xzombiex", '*'));
+
+        // a keyword that is no pattern leaves its group out, and the filter goes on
+        filter.Clear();
+        filter.LaunchBadWord(new List<string> { "(zombie" });
+        Assert.False(filter.Match("kitty"));
+        Assert.Equal("kitty", filter.ReplaceBadWord("kitty", '*'));
     }
 
     [Fact]

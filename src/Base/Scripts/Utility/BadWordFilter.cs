@@ -79,7 +79,14 @@ public class BadWordFitler
             }
             tempStr = tempStr.TrimEnd('|');
 
-            matchs.Add(new Regex(tempStr));
+            try
+            {
+                matchs.Add(new Regex(tempStr));
+            }
+            catch
+            {
+                //这里需要捕获屏蔽词库可能有个别不合法词的情况，过滤器要保证系统足够健壮
+            }
 
             counter += Limit;
         }
