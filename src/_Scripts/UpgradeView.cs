@@ -134,7 +134,7 @@ public class UpgradeView : ViewBase
         if (Singleton<ElementModel>.Instance.IsInUpgradeList(_info.OnlyId)) return;
         Singleton<NetMsgControl>.Instance.RequestAccelerateUpgradeElement(_info.OnlyId,
             _info.Level == 0 ? (int)ElementType.Create : (int)ElementType.Upgrade,
-            (int)OPERATE_TYPE.Gold,
+            (int)OPERATE_TYPE.Diamond,
             () =>
             {
                 ViewManager.instance.ShowLastView();

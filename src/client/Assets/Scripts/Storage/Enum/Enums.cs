@@ -1047,6 +1047,7 @@ public enum ElementType
 public enum OPERATE_TYPE
 {
     Gold = 1,
+    Diamond = 2,
 }
 
 public enum EReconnectType
