@@ -566,7 +566,7 @@ public class MapModel : Singleton<MapModel>
     {
         this.SavedDefenseInfo = new DefenseInfo();
         Dictionary<long, LayoutInfo> savedMapData = new Dictionary<long, LayoutInfo>();
-        List<LayoutInfo> layList = UserModel.Instance.GetDefenseInfo(1).layoutInfoList;
+        List<LayoutInfo> layList = UserModel.Instance.GetDefenseInfo(mapIndex).layoutInfoList;
         LayoutInfo temp = null;
         for (int i = 0; i < layList.Count; i++)
         {
