@@ -403,12 +403,12 @@ public static class MUtils
         return string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 
-    public static void UpdateCDTime(long cdTime, float lastUpdateTime)
+    public static void UpdateCDTime(ref long cdTime, ref float lastUpdateTime)
     {
         float curTime = UnityEngine.Time.time;
         if (cdTime > 0)
         {
-            cdTime -= (long)(curTime - lastUpdateTime) * 1000;
+            cdTime -= (long)((curTime - lastUpdateTime) * 1000);
             if (cdTime < 0)
             {
                 cdTime = 0;
