@@ -89,9 +89,10 @@ public class ModeBase : MonoBehaviour
         //皮肤模型放进Models,隐身的染色
         TSkin skin = Singleton<TSkinManager>.Instance.GetItem(useSkin);
         GameObject skinModel = skin == null ? null : MonoSingleton<PreLoadMgr>.Instance.GetSkinEntityObj(skin.modelPreset);
-        if (skinModel != null && go.transform.Find("Models") != null)
+        Transform models = go.transform.Find("Models");
+        if (skinModel != null && models != null)
         {
-            GameObject model = Instantiate(skinModel, go.transform.Find("Models"), false);
+            GameObject model = Instantiate(skinModel, models, false);
             if (isVision)
             {
                 Material mat = model.GetComponentInChildren<SkinnedMeshRenderer>().material;
